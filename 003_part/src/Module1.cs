@@ -1,0 +1,5496 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.InteropServices;
+using System.Security;
+using System.Text;
+using System.Threading;
+
+internal partial class Module1
+{
+    [FixedAddressValueType]
+    internal static int uninitialized;
+    [FixedAddressValueType]
+    internal static f.Progress.State vtablesState;
+    [FixedAddressValueType]
+    internal static bool isDefaultDomain;
+    [FixedAddressValueType]
+    internal static f.Progress.State nativeState;
+    [FixedAddressValueType]
+    internal static int initialized;
+    [FixedAddressValueType]
+    internal static f.Progress.State perProcessState;
+    [FixedAddressValueType]
+    internal static f.Progress.State perAppDomainState;
+    [FixedAddressValueType]
+    internal static uint __exit_list_size_app_domain;
+    [FixedAddressValueType]
+    internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+    [FixedAddressValueType]
+    internal static unsafe delegate*<void>* __onexitend_app_domain;
+    [FixedAddressValueType]
+    internal static unsafe void* lockHandle;
+    [FixedAddressValueType]
+    internal static int lockCount;
+
+    [DllImport("MSVCR80.dll", EntryPoint = "_encode_pointer", CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    public unsafe static extern void* _encode_pointer(void* pointer);
+
+    [DllImport("MSVCR80.dll", EntryPoint = "_decode_pointer", CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    public unsafe static extern void* _decode_pointer(void* pointer);
+
+    [DllImport("MSVCR80.dll", EntryPoint = "_encoded_null", CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    public unsafe static extern void* _encoded_null();
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void* _getFiberPtrId();
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void _amsg_exit(int code);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void __security_init_cookie();
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void Sleep(uint milliseconds);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void ThrowModuleLoadException(string message, Exception innerException);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void ThrowModuleLoadException(string message);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void AbortModuleLoad();
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void ThrowNestedModuleLoadException(Exception innerException, Exception nestedException);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void RegisterModuleUninitializer(EventHandler handler);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void _cexit();
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void terminate();
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* pointers);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern boost.filesystem.path* CopyPath(boost.filesystem.path* target, boost.filesystem.path* source);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void DestroyPath(boost.filesystem.path* path);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.bm* ConstructString(std.bm* target, sbyte* text);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.bm* ConstructString(std.bm* target, std.bm* source);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void DestroyString(std.bm* target);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern sbyte* StringCStr(std.bm* target);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.bv* ConstructLocale(std.bv* target, std.bv* source);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void DestroyLocale(std.bv* target);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.ex* CopyExObject(std.ex* target, std.ex* source);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.ez* CopyEzObject(std.ez* target, std.ez* source);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void* @new(uint size);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern int __CxxQueryExceptionSize();
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int __CxxDetectRethrow(void* exception);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void _CxxThrowException(void* exception, _s__ThrowInfo* throwInfo);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void __CxxUnregisterExceptionObject(void* storage, int rethrow);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void delete(void* pointer);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern int _purecall();
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int __CxxExceptionFilter(void* exception, void* type, int adjectives, void* buffer);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void DeleteArray(void* pointer);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void _invalid_parameter_noinfo();
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern boost.system.error_category* GetSystemCategory();
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern boost.system.error_category* GetGenericCategory();
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int __CxxRegisterExceptionObject(void* exception, void* storage);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void* malloc(uint size);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void free(void* pointer);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.exception* ConstructException(std.exception* target, std.exception* source);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.exception* ConstructException(std.exception* target, sbyte** message);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.exception* ConstructException(std.exception* target);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void DestroyException(std.exception* target);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern sbyte* ExceptionWhat(std.exception* target);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern uint StringLength(sbyte* text);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe static extern bool IsLess(int* left, int* right);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern int QueryNativeState();
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe static extern bool StreamGood(std.ios_base* stream);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int StreamFlags(std.ios_base* stream);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int StreamWidth(std.ios_base* stream);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int StreamWidth(std.ios_base* stream, int width);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void DestroyStringStream(std.ek* stream);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.bm* ConstructString(std.bm* target);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.bm* AssignString(std.bm* target, std.bm* source);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.bm* AssignString(std.bm* target, sbyte* text);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.bm* AppendChar(std.bm* target, sbyte character);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.ar* StringIterator(std.bm* target, std.ar* result);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern uint StringSize(std.bm* target);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe static extern bool StringEmpty(std.bm* target);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.bv* ConstructLocale(std.bv* target);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void SetStreamState(std.cl* stream, int state, [MarshalAs(UnmanagedType.U1)] bool reraise);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.cd* StreamBuffer(std.cl* stream);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.cn* WriteNumber(std.cn* stream, int value);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.cn* WriteNumber(std.cn* stream, uint value);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.cn* FlushStream(std.cn* stream);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.ek* ConstructStringStream(std.ek* stream, int mode, int flags);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.bm* StringStreamStr(std.ek* stream, std.bm* result);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern sbyte* StringData(std.bm* target);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int PutChar(std.cd* buffer, sbyte character);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void LockBuffer(std.cd* buffer);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern sbyte StreamFill(std.cl* stream);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void UnlockBuffer(std.cd* buffer);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.cn* StreamTie(std.cl* stream);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void OsfxStream(std.cn* stream);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int PutChars(std.cd* buffer, sbyte* text, int count);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void SwapString(std.bm* target, std.bm* other);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void BuildString(std.bm* target, std.mn* items);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern boost.mo* CreateFromString(boost.mo* result, std.bm* text);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void OutputDebugStringA(sbyte* text);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern long ToTimestamp(int year, int month, int day, int hour, int minute, int second);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void FromTimestamp(long timestamp, int* year, int* month, int* day, int* hour, int* minute, int* second);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void WriteLogEntry(sbyte* source, sbyte* message, std.bv* locale, std.bn* logger);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.bn* GetDefaultLogger();
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe static extern bool StringLess(std.bm* left, std.bm* right);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    public static extern bool QueryFlag();
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.bad_cast* CopyBadCast(std.bad_cast* target, std.bad_cast* source);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void DestroyBadCast(std.bad_cast* target);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.bm* TransformString(std.bm* result, std.bm* source, [MarshalAs(UnmanagedType.U1)] bool option);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe static extern bool PathEquals(boost.filesystem.path* path, std.bm* text);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern std.bm* CombineStrings(std.bm* result, std.bm* source);
+
+    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int memmove_s(void* destination, uint destinationSize, void* source, uint count);
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsDllMainReasonKnown()
+    {
+        bool result;
+        if (__native_dllmain_reason != uint.MaxValue)
+        {
+            result = true;
+        }
+        else
+        {
+            result = false;
+        }
+
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsProcessAttach()
+    {
+        return __native_dllmain_reason == 1u;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsProcessDetach()
+    {
+        return __native_dllmain_reason == 0u;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsVcclritReasonKnown()
+    {
+        bool result;
+        if (__native_vcclrit_reason != uint.MaxValue)
+        {
+            result = true;
+        }
+        else
+        {
+            result = false;
+        }
+
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsSafeForManagedCode()
+    {
+        bool result;
+        // MaxValue marks "no DllMain reason recorded", which is treated as safe; only process
+        // attach or detach with no other reason set returns false.
+        if (__native_dllmain_reason == uint.MaxValue)
+        {
+            result = true;
+        }
+        else if (__native_vcclrit_reason != uint.MaxValue)
+        {
+            result = true;
+        }
+        else if (__native_dllmain_reason != 1u && __native_dllmain_reason != 0u)
+        {
+            result = true;
+        }
+        else
+        {
+            result = false;
+        }
+
+        return result;
+    }
+
+    internal unsafe static int KeepAliveCallback(void* cookie)
+    {
+        GC.KeepAlive(int.MaxValue);
+        return 0;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool ShouldInitializeDefaultDomain()
+    {
+        bool result;
+        // Default-domain setup runs when that path is enabled and not yet done, or when the other
+        // path is enabled, not yet done and native start-up has not begun.
+        if ((bff() && !vo) || (bfg() && !vq && __native_startup_state == default(__enative_startup_state)))
+        {
+            result = true;
+        }
+        else
+        {
+            result = false;
+        }
+
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool GetDomainFlag()
+    {
+        return vp;
+    }
+
+    internal static void ResetInitialized()
+    {
+        initialized = 0;
+    }
+
+    internal static void ResetUninitialized()
+    {
+        uninitialized = 0;
+    }
+
+    internal static void ResetIsDefaultDomain()
+    {
+        isDefaultDomain = false;
+    }
+
+    internal static void ResetPerProcessState()
+    {
+        perProcessState = default(f.Progress.State);
+    }
+
+    internal static void ResetNativeState()
+    {
+        nativeState = default(f.Progress.State);
+    }
+
+    internal static void ResetPerAppDomainState()
+    {
+        perAppDomainState = default(f.Progress.State);
+    }
+
+    internal static void ResetVtablesState()
+    {
+        vtablesState = default(f.Progress.State);
+    }
+
+    internal unsafe static void InitializeDefaultAppDomain(f.LanguageSupport* _this)
+    {
+        SetHandleTarget((j*)_this, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        bfj();
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static void InitializeUninitializer(f.LanguageSupport* _this)
+    {
+        SetHandleTarget((j*)_this, "The C++ module failed to load during registration for the unload events.\n");
+        RegisterModuleUninitializer(new EventHandler(DomainUnload));
+    }
+
+    internal static void RunAppExitCallback()
+    {
+        _app_exit_callback();
+    }
+
+    /// <summary>
+    /// Per-domain exit callbacks run first; the C runtime exit and native start-state reset happen
+    /// only if this module started the runtime.
+    /// </summary>
+    internal unsafe static int UninitializeNative(void* cookie)
+    {
+        _exit_callback();
+        vo = false;
+        if (vz)
+        {
+            _cexit();
+            __native_startup_state = default(__enative_startup_state);
+            vz = false;
+        }
+
+        vq = false;
+        return 0;
+    }
+
+    [PrePrepareMethod]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    internal static void DomainUnload(object source, EventArgs arguments)
+    {
+        // Runs at most once per module: skipped if start-up never finished, and the exchange
+        // blocks a second unload call on any thread.
+        if (initialized == 0 || Interlocked.Exchange(ref uninitialized, 1) != 0)
+        {
+            return;
+        }
+
+        // The counter tracks loaded instances; only the call that brings it to zero runs the
+        // process-wide shutdown after the per-domain exit callbacks.
+        bool decrementResult = Interlocked.Decrement(ref vr) == 0;
+        _app_exit_callback();
+        if (decrementResult)
+        {
+            bga();
+        }
+    }
+
+    [DebuggerStepThrough]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    internal unsafe static void Cleanup(f.LanguageSupport* _this, Exception innerException)
+    {
+        // Cleanup runs inside a failed load; a second failure here is reported nested with the
+        // first rather than replacing it.
+        try
+        {
+            bool lastAssembly = Interlocked.Decrement(ref vr) == 0;
+            RunAppExitCallback();
+            if (lastAssembly)
+            {
+                bga();
+            }
+        }
+        catch (Exception ex)
+        {
+            ThrowNestedModuleLoadException(innerException, ex);
+        }
+        catch
+        {
+            ThrowNestedModuleLoadException(innerException, null);
+        }
+    }
+
+    [DebuggerStepThrough]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    internal unsafe static void Initialize(f.LanguageSupport* _this)
+    {
+        // Set only inside the finally so the increment and the flag cannot be split by an
+        // asynchronous abort; cleanup then decrements only what was really counted.
+        bool safeToDecrement = false;
+        RuntimeHelpers.PrepareConstrainedRegions();
+        try
+        {
+            // The handle's text becomes the message of any load exception thrown below, so each
+            // stage overwrites it before it starts.
+            SetHandleTarget((j*)_this, "The C++ module failed to load.\n");
+            RuntimeHelpers.PrepareConstrainedRegions();
+            try
+            {
+            }
+            finally
+            {
+                Interlocked.Increment(ref vr);
+                safeToDecrement = true;
+            }
+
+            // If this throws, Cleanup undoes the count and the module load exception carries the
+            // stage message and cause.
+            bfx(_this);
+        }
+        catch (Exception ex)
+        {
+            if (safeToDecrement)
+            {
+                Cleanup(_this, ex);
+            }
+
+            ThrowModuleLoadException(GetHandleTarget((j*)_this), ex);
+        }
+        catch
+        {
+            if (safeToDecrement)
+            {
+                Cleanup(_this, null);
+            }
+
+            ThrowModuleLoadException(GetHandleTarget((j*)_this), (Exception)null);
+        }
+    }
+
+    internal unsafe static f.LanguageSupport* ConstructLanguageSupport(f.LanguageSupport* _this)
+    {
+        AllocHandle((j*)_this);
+        return _this;
+    }
+
+    internal unsafe static void DestroyLanguageSupport(f.LanguageSupport* _this)
+    {
+        FreeHandle((j*)_this);
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static j* AllocHandle(j* _this)
+    {
+        // The GC handle is allocated empty and its 32-bit value stored in the first field of the
+        // native object; the other handle helpers rebuild it from that field.
+        IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
+        *(int*)_this = intPtr.ToInt32();
+        return _this;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static void FreeHandle(j* _this)
+    {
+        GCHandle gCHandle = (GCHandle)new IntPtr(*(int*)_this);
+        gCHandle.Free();
+        *(int*)_this = 0;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static j* SetHandleTarget(j* _this, string text)
+    {
+        GCHandle gCHandle = (GCHandle)new IntPtr(*(int*)_this);
+        gCHandle.Target = text;
+        return _this;
+    }
+
+    internal unsafe static string GetHandleTarget(j* _this)
+    {
+        GCHandle gCHandle = (GCHandle)new IntPtr(*(int*)_this);
+        return (string)gCHandle.Target;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static ValueType GetLockHandle()
+    {
+        if (lockHandle != null)
+        {
+            IntPtr intPtr = new IntPtr(lockHandle);
+            // Returns the handle boxed; null when no lock object has been stored.
+            return (ValueType)GCHandle.FromIntPtr(intPtr);
+        }
+
+        return null;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static void SetLockObject(object value)
+    {
+        lockHandle = null;
+        bgn(value);
+    }
+
+    [DebuggerStepThrough]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsLockInitialized()
+    {
+        bool result;
+        if (bgo() == null)
+        {
+            result = false;
+        }
+        else
+        {
+            result = true;
+        }
+
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static void AddLockRef()
+    {
+        // The lock object is created lazily on the first reference; the count restarts at 0 so
+        // this first reference brings it to 1.
+        if (!IsLockInitialized())
+        {
+            object value = new object();
+            lockHandle = null;
+            bgn(value);
+            lockCount = 0;
+        }
+
+        lockCount++;
+    }
+
+    [DebuggerStepThrough]
+    internal static void ReleaseLockRef()
+    {
+        // The last release drops the lock object; later references will create a new one.
+        lockCount--;
+        if (lockCount == 0)
+        {
+            bgp();
+        }
+    }
+
+    [DebuggerStepThrough]
+    internal static void EnterLock()
+    {
+        Monitor.Enter(bgo());
+    }
+
+    [DebuggerStepThrough]
+    internal static void ExitLock()
+    {
+        Monitor.Exit(bgo());
+    }
+
+    [DebuggerStepThrough]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool TryEnterLock()
+    {
+        // Enters only when a lock object exists, so calls before initialization do nothing and
+        // return false.
+        bool result = false;
+        if (IsLockInitialized())
+        {
+            Monitor.Enter(bgo());
+            result = true;
+        }
+
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool TryExitLock()
+    {
+        bool result = false;
+        if (IsLockInitialized())
+        {
+            Monitor.Exit(bgo());
+            result = true;
+        }
+
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool InitializeLock()
+    {
+        AddLockRef();
+        return IsLockInitialized();
+    }
+
+    [DebuggerStepThrough]
+    internal static void RemoveLockRef()
+    {
+        lockCount--;
+        if (lockCount == 0)
+        {
+            bgp();
+        }
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static int _initatexit_m()
+    {
+        bool flag = true;
+        int num = 0;
+        if (InitializeLock() == flag)
+        {
+            // 128 bytes holds 32 four-byte entries, matching the list size of 32. The begin
+            // pointer is stored encoded, and end starts equal to begin for an empty list.
+            IntPtr intPtr = Marshal.AllocHGlobal(128);
+            we = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+            wf = we;
+            wd = 32u;
+            num = 1;
+        }
+
+        return num;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static int _initatexit_app_domain()
+    {
+        bool flag = true;
+        if (InitializeLock() == flag)
+        {
+            IntPtr intPtr = Marshal.AllocHGlobal(128);
+            __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+            __onexitend_app_domain = __onexitbegin_app_domain;
+            __exit_list_size_app_domain = 32u;
+        }
+
+        // Reports success even if the lock could not be set up, unlike _initatexit_m, which
+        // returns 0 then.
+        return 1;
+    }
+
+    [DebuggerStepThrough]
+    internal static ModuleHandle GetThisModuleHandle()
+    {
+        return typeof(f.ThisModule).Module.ModuleHandle;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static delegate*<void*> ResolveFunctionPointer(delegate*<void*> methodToken)
+    {
+        IntPtr funcPtr;
+        RuntimeMethodHandle runtimeMethodHandle;
+        ModuleHandle moduleHandle = GetThisModuleHandle();
+        // The function pointer value is really a metadata token; it is resolved in this module to
+        // a callable address.
+        runtimeMethodHandle = moduleHandle.ResolveMethodHandle((int)methodToken);
+        funcPtr = runtimeMethodHandle.GetFunctionPointer();
+        return (delegate*<void*>)funcPtr.ToPointer();
+    }
+
+    internal unsafe static void* @new(uint __unnamed000, void* _Where)
+    {
+        return _Where;
+    }
+
+    internal unsafe static void delete(void* param0, void* param1)
+    {
+    }
+
+    internal unsafe static std._Iterator_base* InitIteratorBase(std._Iterator_base* _this)
+    {
+        *(int*)_this = 0;
+        return _this;
+    }
+
+    internal unsafe static sbyte* LogicErrorWhat(std.logic_error* _this)
+    {
+        // The message string starts at offset 12 in both error types, after the base exception
+        // fields.
+        return StringCStr((std.bm*)((nint)_this + 12));
+    }
+
+    internal unsafe static sbyte* RuntimeErrorWhat(std.runtime_error* _this)
+    {
+        return StringCStr((std.bm*)((nint)_this + 12));
+    }
+
+    internal unsafe static void InitNativeCategory()
+    {
+        wn = GetSystemCategory();
+    }
+
+    internal unsafe static void InitSystemCategory()
+    {
+        abz = GetSystemCategory();
+    }
+
+    internal unsafe static void InitGenericCategory()
+    {
+        yd = GetGenericCategory();
+    }
+
+    internal unsafe static void DestroyBadWeakPtr(boost.bad_weak_ptr* _this)
+    {
+        // bad_weak_ptr keeps only the std::exception base to release.
+        DestroyException((std.exception*)_this);
+    }
+
+    internal unsafe static void DestroyPathIterator(boost.filesystem.path.iterator* _this)
+    {
+        DestroyPath((boost.filesystem.path*)_this);
+    }
+
+    internal unsafe static FPoint3* AssignFPoint3(FPoint3* _this, FPoint3* v)
+    {
+        *(float*)_this = *(float*)v;
+        *(float*)((nint)_this + 4) = *(float*)((nint)v + 4);
+        *(float*)((nint)_this + 8) = *(float*)((nint)v + 8);
+        return _this;
+    }
+
+    internal unsafe static DPoint3* AssignDPoint3(DPoint3* _this, DPoint3* v)
+    {
+        *(double*)_this = *(double*)v;
+        *(double*)((nint)_this + 8) = *(double*)((nint)v + 8);
+        *(double*)((nint)_this + 16) = *(double*)((nint)v + 16);
+        return _this;
+    }
+
+    internal unsafe static FPoint2* AssignFPoint2(FPoint2* _this, FPoint2* v)
+    {
+        *(float*)_this = *(float*)v;
+        *(float*)((nint)_this + 4) = *(float*)((nint)v + 4);
+        return _this;
+    }
+
+    internal unsafe static DPoint2* AssignDPoint2(DPoint2* _this, DPoint2* v)
+    {
+        *(double*)_this = *(double*)v;
+        *(double*)((nint)_this + 8) = *(double*)((nint)v + 8);
+        return _this;
+    }
+
+    [SpecialName]
+    internal unsafe static FQuat* AssignFQuat(FQuat* _this, FQuat* q)
+    {
+        *(float*)_this = *(float*)q;
+        *(float*)((nint)_this + 4) = *(float*)((nint)q + 4);
+        *(float*)((nint)_this + 8) = *(float*)((nint)q + 8);
+        *(float*)((nint)_this + 12) = *(float*)((nint)q + 12);
+        return _this;
+    }
+
+    internal unsafe static boost.exception_detail.dk* InitExceptionInfoPtr(boost.exception_detail.dk* _this)
+    {
+        *(int*)_this = 0;
+        return _this;
+    }
+
+    internal unsafe static boost.exception_detail.error_info_container* GetExceptionInfo(boost.exception_detail.dk* _this)
+    {
+        return (boost.exception_detail.error_info_container*)*(int*)_this;
+    }
+
+    [SpecialName]
+    internal unsafe static std.fb* AssignFb(std.fb* _this, std.fb* _param0)
+    {
+        return _this;
+    }
+
+    internal unsafe static std.az* StringVectorBegin(std.ew* _this, std.az* _Pvector)
+    {
+        // Begin must not lie past last; otherwise the invalid-parameter handler runs before the
+        // iterator is filled in.
+        std.bm* ptr = (std.bm*)*(int*)((nint)_this + 4);
+        *(int*)_Pvector = 0;
+        if (!((nuint)ptr <= (uint)*(int*)((nint)_this + 8)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_Pvector = (int)_this;
+        *(int*)((nint)_Pvector + 4) = (int)ptr;
+        return _Pvector;
+    }
+
+    internal unsafe static std.az* StringVectorEnd(std.ew* _this, std.az* _Pvector)
+    {
+        std.bm* ptr = (std.bm*)*(int*)((nint)_this + 8);
+        *(int*)_Pvector = 0;
+        if (!((uint)*(int*)((nint)_this + 4) <= (nuint)ptr))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_Pvector = (int)_this;
+        *(int*)((nint)_Pvector + 4) = (int)ptr;
+        return _Pvector;
+    }
+
+    internal unsafe static uint StringVectorSize(std.ew* _this)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        int num;
+        // A null first pointer marks a vector that never allocated; size is 0 then, not a pointer
+        // difference.
+        if (first == 0u)
+        {
+            num = 0;
+        }
+        else
+        {
+            // Elements are 28-byte strings, so the byte span between first and last divided by 28
+            // is the count; for example a span of 84 bytes gives 3.
+            num = (*(int*)((nint)_this + 8) - (int)first) / 28;
+        }
+
+        return (uint)num;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool StringVectorBuy(std.ew* _this, uint _Capacity)
+    {
+        *(int*)((nint)_this + 4) = 0;
+        *(int*)((nint)_this + 8) = 0;
+        *(int*)((nint)_this + 12) = 0;
+        // A zero request leaves the vector in its empty, unallocated state and reports false so
+        // the caller skips copying.
+        if (_Capacity == 0u)
+        {
+            return false;
+        }
+
+        // 153391689 is the largest count whose byte size (count × 28) still fits in 32 bits;
+        // larger requests go to the length-error path before any allocation.
+        if (153391689u < _Capacity)
+        {
+            bke();
+        }
+
+        // All three pointers start at the new block: empty but with room for _Capacity elements,
+        // so end-of-storage is ptr + _Capacity × 28.
+        std.bm* ptr = bkg((std.fd*)_this, _Capacity);
+        *(int*)((nint)_this + 4) = (int)ptr;
+        *(int*)((nint)_this + 8) = (int)ptr;
+        *(int*)((nint)_this + 12) = (int)_Capacity * 28 + (int)ptr;
+        return true;
+    }
+
+    /// <summary>
+    /// Destroys every string in [first, last) before freeing the block; freeing first would leave
+    /// their own heap buffers leaked.
+    /// </summary>
+    internal unsafe static void StringVectorTidy(std.ew* _this)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        if (first != 0u)
+        {
+            std.bm* last = (std.bm*)*(int*)((nint)_this + 8);
+            std.bm* ptr = (std.bm*)first;
+            if (ptr != last)
+            {
+                do
+                {
+                    DestroyString(ptr);
+                    ptr = (std.bm*)((nint)ptr + 28);
+                }
+                while (ptr != last);
+            }
+
+            delete((void*)*(int*)((nint)_this + 4));
+        }
+
+        *(int*)((nint)_this + 4) = 0;
+        *(int*)((nint)_this + 8) = 0;
+        *(int*)((nint)_this + 12) = 0;
+    }
+
+    internal unsafe static std.fm* InitStringVectorVal(std.fm* _this, std.fd* _Al)
+    {
+        return _this;
+    }
+
+    [SpecialName]
+    internal unsafe static std.fd* ConstructStringAllocator(std.fd* _this, std.fd* _param0)
+    {
+        return _this;
+    }
+
+    [SpecialName]
+    internal unsafe static std.fq* CopyIteratorState(std.fq* _this, std.fq* _param0)
+    {
+        return _this;
+    }
+
+    internal unsafe static uint StringVectorMaxSize(std.ew* _this)
+    {
+        return 153391689u;
+    }
+
+    internal unsafe static void StringVectorDestroyRange(std.ew* _this, std.bm* _First, std.bm* _Last)
+    {
+        std.bm* ptr = _First;
+        if (_First != _Last)
+        {
+            do
+            {
+                DestroyString(ptr);
+                ptr = (std.bm*)((nint)ptr + 28);
+            }
+            while (ptr != _Last);
+        }
+    }
+
+    internal unsafe static void StringAllocatorDeallocate(std.fd* _this, std.bm* _Ptr, uint param2)
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal unsafe static std.az* InitStringIterator(std.az* _this, std.bm* _Ptr, std._Container_base* _Pvector)
+    {
+        *(int*)_this = 0;
+        // The pointer must lie within [first, last] of the owning vector; end is allowed, anything
+        // outside is rejected.
+        if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 4) > (nuint)_Ptr || !((nuint)_Ptr <= (uint)*(int*)((nint)_Pvector + 8)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_this = (int)_Pvector;
+        *(int*)((nint)_this + 4) = (int)_Ptr;
+        return _this;
+    }
+
+    internal unsafe static std.fy* InitIteratorProxy(std.fy* _this)
+    {
+        *(int*)_this = 0;
+        return _this;
+    }
+
+    internal unsafe static uint StringAllocatorMaxSize(std.fd* _this)
+    {
+        return 153391689u;
+    }
+
+    internal unsafe static uint DPoint2ArraySize(gf* _this)
+    {
+        return (uint)*(int*)((nint)_this + 4);
+    }
+
+    internal unsafe static DPoint2* DPoint2ArrayAt(gf* _this, uint i)
+    {
+        // Points are 16 bytes (two doubles) and the data pointer is at offset 12 of the array
+        // object; index 3 sits 48 bytes in.
+        return (DPoint2*)((int)(i * 16u) + *(int*)((nint)_this + 12));
+    }
+
+    internal unsafe static void DPoint2ArrayDestroyRange(gf* _this, uint first, uint last)
+    {
+    }
+
+    internal unsafe static uint FPoint2ArraySize(gg* _this)
+    {
+        return (uint)*(int*)((nint)_this + 4);
+    }
+
+    internal unsafe static FPoint2* FPoint2ArrayAt(gg* _this, uint i)
+    {
+        // FPoint2 is 8 bytes, so index 3 sits 24 bytes in.
+        return (FPoint2*)((int)(i * 8u) + *(int*)((nint)_this + 12));
+    }
+
+    internal unsafe static void FPoint2ArrayDestroyRange(gg* _this, uint first, uint last)
+    {
+    }
+
+    internal unsafe static uint DPoint3ArraySize(gh* _this)
+    {
+        return (uint)*(int*)((nint)_this + 4);
+    }
+
+    internal unsafe static DPoint3* DPoint3ArrayAt(gh* _this, uint i)
+    {
+        // DPoint3 is 24 bytes: three doubles.
+        return (DPoint3*)((int)(i * 24u) + *(int*)((nint)_this + 12));
+    }
+
+    internal unsafe static void DPoint3ArrayDestroyRange(gh* _this, uint first, uint last)
+    {
+    }
+
+    internal unsafe static uint FPoint3ArraySize(gi* _this)
+    {
+        return (uint)*(int*)((nint)_this + 4);
+    }
+
+    internal unsafe static FPoint3* FPoint3ArrayAt(gi* _this, uint i)
+    {
+        // FPoint3 is 12 bytes: three floats.
+        return (FPoint3*)((int)(i * 12u) + *(int*)((nint)_this + 12));
+    }
+
+    internal unsafe static void FPoint3ArrayDestroyRange(gi* _this, uint first, uint last)
+    {
+    }
+
+    internal unsafe static void DestroyStringRange(std.bm* _First, std.bm* _Last, std.fd* _Al)
+    {
+        std.bm* ptr = _First;
+        if (_First != _Last)
+        {
+            do
+            {
+                DestroyString(ptr);
+                ptr = (std.bm*)((nint)ptr + 28);
+            }
+            while (ptr != _Last);
+        }
+    }
+
+    internal unsafe static std._Nonscalar_ptr_iterator_tag PtrCategory(std.bm** param0, std.bm** param1)
+    {
+        std._Nonscalar_ptr_iterator_tag result = default(std._Nonscalar_ptr_iterator_tag);
+        return result;
+    }
+
+    internal unsafe static void DestroyStringRange(std.bm* _First, std.bm* _Last, std.fd* _Al, std._Nonscalar_ptr_iterator_tag param3)
+    {
+        if (_First != _Last)
+        {
+            do
+            {
+                DestroyString(_First);
+                _First = (std.bm*)((nint)_First + 28);
+            }
+            while (_First != _Last);
+        }
+    }
+
+    /// <summary>
+    /// Constructs a copy in storage that is already allocated. A null _Ptr skips construction but
+    /// still counts as done.
+    /// </summary>
+    internal unsafe static void PlaceString(std.fd* _this, std.bm* _Ptr, std.bm* _Val)
+    {
+        void* where = (void*)_Ptr;
+        std.bm* ptr = _Ptr;
+        bool constructed = false;
+        try
+        {
+            if (_Ptr != null)
+            {
+                ConstructString(_Ptr, _Val);
+            }
+
+            constructed = true;
+        }
+        finally
+        {
+            // The placement delete only runs if the copy constructor threw; it does nothing itself
+            // but keeps the call pairing of a placement new.
+            if (!constructed)
+            {
+                delete((void*)ptr, where);
+            }
+        }
+    }
+
+    internal unsafe static void DestroyStringAt(std.fd* _this, std.bm* _Ptr)
+    {
+        DestroyString(_Ptr);
+    }
+
+    internal unsafe static std.bm* StringIteratorPtr(std.az* _It)
+    {
+        return (std.bm*)*(int*)((nint)_It + 4);
+    }
+
+    internal unsafe static std._Nonscalar_ptr_iterator_tag PtrCategory(std.az* param0, std.bm** param1)
+    {
+        std._Nonscalar_ptr_iterator_tag result = default(std._Nonscalar_ptr_iterator_tag);
+        return result;
+    }
+
+    internal unsafe static void PlaceString(std.bm* _Ptr, std.bm* _Val)
+    {
+        void* where = (void*)_Ptr;
+        std.bm* ptr = _Ptr;
+        bool constructed = false;
+        try
+        {
+            if (_Ptr != null)
+            {
+                ConstructString(_Ptr, _Val);
+            }
+
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                delete((void*)ptr, where);
+            }
+        }
+    }
+
+    internal unsafe static void DestroyStringAt(std.bm* _Ptr)
+    {
+        DestroyString(_Ptr);
+    }
+
+    /// <summary>
+    /// Flag bit 0 says the object was heap-allocated; without it only the destructor runs, for
+    /// array or in-place use.
+    /// </summary>
+    internal unsafe static void* DeleteString(std.bm* _this, uint _Flags)
+    {
+        DestroyString(_this);
+        if ((_Flags & 1u) != 0)
+        {
+            delete((void*)_this);
+        }
+
+        return (void*)_this;
+    }
+
+    internal unsafe static std.bm* StringIteratorPtr(std.az* _It, std._Different_checked_iterator_base_type_tag param1)
+    {
+        return (std.bm*)*(int*)((nint)_It + 4);
+    }
+
+    internal unsafe static std.bm* StringIteratorRawPtr(std.az* _Right)
+    {
+        return (std.bm*)*(int*)((nint)_Right + 4);
+    }
+
+    internal unsafe static void InitNativeCategory2()
+    {
+        ajk = GetSystemCategory();
+    }
+
+    internal unsafe static void InitSystemCategory2()
+    {
+        aza = GetSystemCategory();
+    }
+
+    internal unsafe static void InitGenericCategory2()
+    {
+        anc = GetGenericCategory();
+    }
+
+    internal unsafe static boost.detail.shared_count* InitSharedCount(boost.detail.shared_count* _this)
+    {
+        *(int*)_this = 0;
+        return _this;
+    }
+
+    internal static void EnableSharedFromThis(boost.detail.sp_any_pointer p, boost.detail.sp_any_pointer param1, boost.detail.sp_any_pointer param2)
+    {
+    }
+
+    internal unsafe static DRECT* InitDRect(DRECT* _this, double l, double t, double r, double b)
+    {
+        *(double*)_this = l;
+        *(double*)((nint)_this + 8) = t;
+        *(double*)((nint)_this + 16) = r;
+        *(double*)((nint)_this + 24) = b;
+        return _this;
+    }
+
+    internal unsafe static RGBAi* InitRGBAi(RGBAi* _this)
+    {
+        return _this;
+    }
+
+    internal unsafe static RGBAi* InitRGBAi(RGBAi* _this, short _r, short _g, short _b, short _a)
+    {
+        *(short*)_this = _r;
+        *(short*)((nint)_this + 2) = _g;
+        *(short*)((nint)_this + 4) = _b;
+        *(short*)((nint)_this + 6) = _a;
+        return _this;
+    }
+
+    /// <summary>
+    /// Decodes with the system default code page up to the first zero byte.
+    /// </summary>
+    internal unsafe static string ToNetString(std.bm* str)
+    {
+        return new string(StringCStr(str));
+    }
+
+    /// <summary>
+    /// Uses StringSize rather than the terminator, so embedded zero bytes are kept and multibyte
+    /// UTF-8 sequences decode correctly.
+    /// </summary>
+    internal unsafe static string UTF8ToNetString(std.bm* str)
+    {
+        return new string(StringCStr(str), 0, (int)StringSize(str), Encoding.UTF8);
+    }
+
+    internal unsafe static void DestroyNegativeOverflow(boost.numeric.negative_overflow* _this)
+    {
+        // These overflow types destroy only the bad_cast base, which owns all of their state.
+        DestroyBadCast((std.bad_cast*)_this);
+    }
+
+    internal unsafe static void DestroyPositiveOverflow(boost.numeric.positive_overflow* _this)
+    {
+        DestroyBadCast((std.bad_cast*)_this);
+    }
+
+    internal unsafe static void DestroyBadNumericCast(boost.numeric.bad_numeric_cast* _this)
+    {
+        DestroyBadCast((std.bad_cast*)_this);
+    }
+
+    internal unsafe static void GetRoutes(KmlCLIWrapper.ManagedKMLDataExtractor* _this, std.mk* routes)
+    {
+        brf(routes);
+    }
+
+    /// <summary>
+    /// Copies native image names and georeference rectangles into managed lists and writes them as
+    /// ground overlays. The rectangle loop runs once per image name, so georef must hold at least
+    /// as many rectangles as images has strings, or RectVectorAt trips its bounds check.
+    /// </summary>
+    internal unsafe static void SaveGroundOverlay(std.bm* name, std.bm* outputFilename, std.ew* images, std.mq* georef, int drawOrder)
+    {
+        int num;
+        int i;
+        List<Geometry.RectGeo> list;
+        List<string> list2 = new List<string>();
+        list = new List<Geometry.RectGeo>();
+        // Names are read as plain C strings, not UTF-8; use UTF8ToNetString if non-ASCII paths
+        // must survive.
+        for (i = 0; i < (int)StringVectorSize(images); i++)
+        {
+            string item = new string(StringCStr(StringVectorAt(images, (uint)i)));
+            list2.Add(item);
+        }
+
+        num = 0;
+        // The do-while needs this guard: with zero images it would otherwise read rectangle 0 of a
+        // possibly empty vector.
+        if (0u != StringVectorSize(images))
+        {
+            do
+            {
+                DRECT* ptr = RectVectorAt(georef, (uint)num);
+                // A DRECT is four doubles at offsets 0, 8, 16 and 24, passed in that order (left,
+                // top, right, bottom as InitDRect writes them).
+                Geometry.RectGeo item2 = new Geometry.RectGeo(*(double*)ptr, *(double*)((nint)RectVectorAt(georef, (uint)num) + 8), *(double*)((nint)RectVectorAt(georef, (uint)num) + 16), *(double*)((nint)RectVectorAt(georef, (uint)num) + 24));
+                list.Add(item2);
+                num++;
+            }
+            while (num != (int)StringVectorSize(images));
+        }
+
+        string fileName;
+        fileName = new string(StringCStr(outputFilename));
+        Kml.KmlHelper.SaveGroundOverlay(new string(StringCStr(name)), fileName, list2, list, drawOrder);
+    }
+
+    internal unsafe static std.ew* ConstructStringVector(std.ew* _this)
+    {
+        *(int*)((nint)_this + 4) = 0;
+        *(int*)((nint)_this + 8) = 0;
+        *(int*)((nint)_this + 12) = 0;
+        return _this;
+    }
+
+    internal unsafe static void DestroyStringVector(std.ew* _this)
+    {
+        StringVectorTidy(_this);
+    }
+
+    internal unsafe static std.bm* StringVectorAt(std.ew* _this, uint _Pos)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        // Checked access: a null buffer or _Pos at or past size goes to the invalid-parameter
+        // handler instead of returning a pointer past the data.
+        if (first == 0u || !(_Pos < (uint)((*(int*)((nint)_this + 8) - (int)first) / 28)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        // Element address is first + _Pos × 28, e.g. index 2 sits 56 bytes in.
+        return (std.bm*)((int)(_Pos * 28u) + *(int*)((nint)_this + 4));
+    }
+
+    internal unsafe static std.mr* ConstructDoubleVector(std.mr* _this)
+    {
+        *(int*)((nint)_this + 4) = 0;
+        *(int*)((nint)_this + 8) = 0;
+        *(int*)((nint)_this + 12) = 0;
+        return _this;
+    }
+
+    internal unsafe static void DestroyDoubleVector(std.mr* _this)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        if (first != 0u)
+        {
+            delete((void*)first);
+        }
+
+        *(int*)((nint)_this + 4) = 0;
+        *(int*)((nint)_this + 8) = 0;
+        *(int*)((nint)_this + 12) = 0;
+    }
+
+    internal unsafe static uint DoubleVectorSize(std.mr* _this)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        int num;
+        if (first == 0u)
+        {
+            num = 0;
+        }
+        else
+        {
+            // Eight-byte elements, so the shift by 3 divides the byte span by 8; a 40-byte span
+            // holds 5 doubles.
+            num = *(int*)((nint)_this + 8) - (int)first >> 3;
+        }
+
+        return (uint)num;
+    }
+
+    internal unsafe static double* DoubleVectorAt(std.mr* _this, uint _Pos)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        if (first == 0u || !(_Pos < (uint)(*(int*)((nint)_this + 8) - (int)first >> 3)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return (double*)((int)(_Pos * 8u) + *(int*)((nint)_this + 4));
+    }
+
+    internal unsafe static std.ms* ConstructInt64Vector(std.ms* _this)
+    {
+        *(int*)((nint)_this + 4) = 0;
+        *(int*)((nint)_this + 8) = 0;
+        *(int*)((nint)_this + 12) = 0;
+        return _this;
+    }
+
+    internal unsafe static void DestroyInt64Vector(std.ms* _this)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        if (first != 0u)
+        {
+            delete((void*)first);
+        }
+
+        *(int*)((nint)_this + 4) = 0;
+        *(int*)((nint)_this + 8) = 0;
+        *(int*)((nint)_this + 12) = 0;
+    }
+
+    internal unsafe static uint Int64VectorSize(std.ms* _this)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        int num;
+        if (first == 0u)
+        {
+            num = 0;
+        }
+        else
+        {
+            num = *(int*)((nint)_this + 8) - (int)first >> 3;
+        }
+
+        return (uint)num;
+    }
+
+    internal unsafe static long* Int64VectorAt(std.ms* _this, uint _Pos)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        if (first == 0u || !(_Pos < (uint)(*(int*)((nint)_this + 8) - (int)first >> 3)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return (long*)((int)(_Pos * 8u) + *(int*)((nint)_this + 4));
+    }
+
+    internal unsafe static std.mq* ConstructRectVector(std.mq* _this)
+    {
+        *(int*)((nint)_this + 4) = 0;
+        *(int*)((nint)_this + 8) = 0;
+        *(int*)((nint)_this + 12) = 0;
+        return _this;
+    }
+
+    internal unsafe static void DestroyRectVector(std.mq* _this)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        if (first != 0u)
+        {
+            delete((void*)first);
+        }
+
+        *(int*)((nint)_this + 4) = 0;
+        *(int*)((nint)_this + 8) = 0;
+        *(int*)((nint)_this + 12) = 0;
+    }
+
+    internal unsafe static DRECT* RectVectorAt(std.mq* _this, uint _Pos)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        // DRECT is 32 bytes, so the shift by 5 turns the byte span into a count; a 96-byte span
+        // holds 3 rectangles.
+        if (first == 0u || !(_Pos < (uint)(*(int*)((nint)_this + 8) - (int)first >> 5)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return (DRECT*)((int)(_Pos * 32u) + *(int*)((nint)_this + 4));
+    }
+
+    internal unsafe static std.la.const_iterator* MapBegin(std.la* _this, std.la.const_iterator* param1)
+    {
+        *(int*)((nint)param1 + 4) = *(int*)((nint)_this + 4);
+        *(int*)param1 = (int)_this;
+        return param1;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool MapEmpty(std.la* _this)
+    {
+        return *(int*)((nint)_this + 8) == 0;
+    }
+
+    internal unsafe static void DestroyIntVector(std.nh* _this)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        if (first != 0u)
+        {
+            delete((void*)first);
+        }
+
+        *(int*)((nint)_this + 4) = 0;
+        *(int*)((nint)_this + 8) = 0;
+        *(int*)((nint)_this + 12) = 0;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static nj* AllocExtractorHandle(nj* _this)
+    {
+        IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
+        *(int*)_this = intPtr.ToInt32();
+        return _this;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static void FreeExtractorHandle(nj* _this)
+    {
+        GCHandle gCHandle = (GCHandle)new IntPtr(*(int*)_this);
+        gCHandle.Free();
+        *(int*)_this = 0;
+    }
+
+    [DebuggerStepThrough]
+    internal unsafe static nj* SetExtractorHandle(nj* _this, Kml.KmlDataExtractor t)
+    {
+        GCHandle gCHandle = (GCHandle)new IntPtr(*(int*)_this);
+        gCHandle.Target = t;
+        return _this;
+    }
+
+    internal unsafe static Kml.KmlDataExtractor GetExtractor(nj* _this)
+    {
+        GCHandle gCHandle = (GCHandle)new IntPtr(*(int*)_this);
+        return (Kml.KmlDataExtractor)gCHandle.Target;
+    }
+
+    internal unsafe static Kml.KmlDataExtractor GetExtractorConst(nj* _this)
+    {
+        GCHandle gCHandle = (GCHandle)new IntPtr(*(int*)_this);
+        return (Kml.KmlDataExtractor)gCHandle.Target;
+    }
+
+    internal unsafe static std.ml* ConstructErrorVector(std.ml* _this)
+    {
+        *(int*)((nint)_this + 4) = 0;
+        *(int*)((nint)_this + 8) = 0;
+        *(int*)((nint)_this + 12) = 0;
+        return _this;
+    }
+
+    internal unsafe static void DestroyErrorVector(std.ml* _this)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        if (first != 0u)
+        {
+            delete((void*)first);
+        }
+
+        *(int*)((nint)_this + 4) = 0;
+        *(int*)((nint)_this + 8) = 0;
+        *(int*)((nint)_this + 12) = 0;
+    }
+
+    internal unsafe static std.ld.iterator* SetBegin(std.ld* _this, std.ld.iterator* param1)
+    {
+        *(int*)((nint)param1 + 4) = *(int*)((nint)_this + 4);
+        *(int*)param1 = (int)_this;
+        return param1;
+    }
+
+    internal unsafe static uint SetSize(std.ld* _this)
+    {
+        return (uint)*(int*)((nint)_this + 8);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool SetEmpty(std.ld* _this)
+    {
+        return *(int*)((nint)_this + 8) == 0;
+    }
+
+    internal unsafe static std.ld.const_iterator* ResetSetConstIterator(std.ld.const_iterator* _this)
+    {
+        bve(_this);
+        return _this;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool SetIteratorNotEqual(std.ld.const_iterator* _this, std.ld.const_iterator* _Right)
+    {
+        // Iterators compare only within one container; a null or different owner goes to the
+        // invalid-parameter handler before the node pointers are compared.
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)_this + 4) != *(int*)((nint)_Right + 4);
+    }
+
+    internal unsafe static std.nl* ItemVectorBegin(std.mn* _this, std.nl* _Pvector)
+    {
+        std.nm* ptr = (std.nm*)*(int*)((nint)_this + 4);
+        *(int*)_Pvector = 0;
+        if (!((nuint)ptr <= (uint)*(int*)((nint)_this + 8)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_Pvector = (int)_this;
+        *(int*)((nint)_Pvector + 4) = (int)ptr;
+        return _Pvector;
+    }
+
+    internal unsafe static std.nl* ItemVectorEnd(std.mn* _this, std.nl* _Pvector)
+    {
+        std.nm* ptr = (std.nm*)*(int*)((nint)_this + 8);
+        *(int*)_Pvector = 0;
+        if (!((uint)*(int*)((nint)_this + 4) <= (nuint)ptr))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_Pvector = (int)_this;
+        *(int*)((nint)_Pvector + 4) = (int)ptr;
+        return _Pvector;
+    }
+
+    internal unsafe static std.nl* InitItemIterator(std.nl* _this)
+    {
+        *(int*)_this = 0;
+        *(int*)((nint)_this + 4) = 0;
+        return _this;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool ItemIteratorNotEqual(std.nl* _this, std.nl* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)_this + 4) != *(int*)((nint)_Right + 4);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool MapIteratorNotEqual(std.la.const_iterator* _this, std.la.const_iterator* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)_this + 4) != *(int*)((nint)_Right + 4);
+    }
+
+    internal unsafe static boost.mo* InitSharedPtr(boost.mo* _this)
+    {
+        *(int*)_this = 0;
+        *(int*)((nint)_this + 4) = 0;
+        return _this;
+    }
+
+    internal unsafe static std.oa* InitIteratorProxy(std.oa* _this)
+    {
+        *(int*)_this = 0;
+        return _this;
+    }
+
+    internal unsafe static uint StringVectorCapacity(std.ew* _this)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        int num;
+        if (first == 0u)
+        {
+            num = 0;
+        }
+        else
+        {
+            num = (*(int*)((nint)_this + 12) - (int)first) / 28;
+        }
+
+        return (uint)num;
+    }
+
+    internal unsafe static std.ba* StringVectorBegin(std.ew* _this, std.ba* _Pvector)
+    {
+        std.bm* ptr = (std.bm*)*(int*)((nint)_this + 4);
+        *(int*)_Pvector = 0;
+        if (!((nuint)ptr <= (uint)*(int*)((nint)_this + 8)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_Pvector = (int)_this;
+        *(int*)((nint)_Pvector + 4) = (int)ptr;
+        return _Pvector;
+    }
+
+    internal unsafe static std.ba* StringVectorEnd(std.ew* _this, std.ba* _Pvector)
+    {
+        std.bm* ptr = (std.bm*)*(int*)((nint)_this + 8);
+        *(int*)_Pvector = 0;
+        if (!((uint)*(int*)((nint)_this + 4) <= (nuint)ptr))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_Pvector = (int)_this;
+        *(int*)((nint)_Pvector + 4) = (int)ptr;
+        return _Pvector;
+    }
+
+    internal unsafe static std.fd* ConstructStringAllocator(std.fd* _this)
+    {
+        return _this;
+    }
+
+    internal unsafe static uint DoubleVectorCapacity(std.mr* _this)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        int num;
+        if (first == 0u)
+        {
+            num = 0;
+        }
+        else
+        {
+            num = *(int*)((nint)_this + 12) - (int)first >> 3;
+        }
+
+        return (uint)num;
+    }
+
+    internal unsafe static std.kx* DoubleVectorBegin(std.mr* _this, std.kx* _Pvector)
+    {
+        double* ptr = (double*)*(int*)((nint)_this + 4);
+        *(int*)_Pvector = 0;
+        if (!((nuint)ptr <= (uint)*(int*)((nint)_this + 8)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_Pvector = (int)_this;
+        *(int*)((nint)_Pvector + 4) = (int)ptr;
+        return _Pvector;
+    }
+
+    internal unsafe static std.kx* DoubleVectorEnd(std.mr* _this, std.kx* _Pvector)
+    {
+        double* ptr = (double*)*(int*)((nint)_this + 8);
+        *(int*)_Pvector = 0;
+        if (!((uint)*(int*)((nint)_this + 4) <= (nuint)ptr))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_Pvector = (int)_this;
+        *(int*)((nint)_Pvector + 4) = (int)ptr;
+        return _Pvector;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool DoubleVectorBuy(std.mr* _this, uint _Capacity)
+    {
+        *(int*)((nint)_this + 4) = 0;
+        *(int*)((nint)_this + 8) = 0;
+        *(int*)((nint)_this + 12) = 0;
+        if (_Capacity == 0u)
+        {
+            return false;
+        }
+
+        // 536870911 is 2^29 − 1, the most 8-byte elements that fit a 32-bit byte size.
+        if (536870911u < _Capacity)
+        {
+            bvw();
+        }
+
+        double* ptr = bvy((std.nr*)_this, _Capacity);
+        *(int*)((nint)_this + 4) = (int)ptr;
+        *(int*)((nint)_this + 8) = (int)ptr;
+        *(int*)((nint)_this + 12) = (int)_Capacity * 8 + (int)ptr;
+        return true;
+    }
+
+    internal unsafe static void DoubleVectorTidy(std.mr* _this)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        if (first != 0u)
+        {
+            delete((void*)first);
+        }
+
+        *(int*)((nint)_this + 4) = 0;
+        *(int*)((nint)_this + 8) = 0;
+        *(int*)((nint)_this + 12) = 0;
+    }
+
+    /// <summary>
+    /// Writes _Count copies of *_Val and returns the address just past them; a zero count returns
+    /// _Ptr unchanged.
+    /// </summary>
+    internal unsafe static double* DoubleVectorFill(std.mr* _this, double* _Ptr, uint _Count, double* _Val)
+    {
+        double* ptr;
+        uint num;
+        num = _Count;
+        ptr = _Ptr;
+        if (0u < _Count)
+        {
+            do
+            {
+                *ptr = *_Val;
+                num--;
+                ptr = (double*)((nint)ptr + 8);
+            }
+            while (num > 0u);
+        }
+
+        return (double*)((int)(_Count * 8u) + (nint)_Ptr);
+    }
+
+    internal unsafe static std.ob* InitDoubleVectorVal(std.ob* _this, std.nr* _Al)
+    {
+        return _this;
+    }
+
+    internal unsafe static std.nr* ConstructDoubleAllocator(std.nr* _this)
+    {
+        return _this;
+    }
+
+    [SpecialName]
+    internal unsafe static std.nr* ConstructDoubleAllocator(std.nr* _this, std.nr* _param0)
+    {
+        return _this;
+    }
+
+    internal unsafe static uint Int64VectorCapacity(std.ms* _this)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        int num;
+        if (first == 0u)
+        {
+            num = 0;
+        }
+        else
+        {
+            num = *(int*)((nint)_this + 12) - (int)first >> 3;
+        }
+
+        return (uint)num;
+    }
+
+    internal unsafe static std.ky* Int64VectorBegin(std.ms* _this, std.ky* _Pvector)
+    {
+        long* ptr = (long*)*(int*)((nint)_this + 4);
+        *(int*)_Pvector = 0;
+        if (!((nuint)ptr <= (uint)*(int*)((nint)_this + 8)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_Pvector = (int)_this;
+        *(int*)((nint)_Pvector + 4) = (int)ptr;
+        return _Pvector;
+    }
+
+    internal unsafe static std.ky* Int64VectorEnd(std.ms* _this, std.ky* _Pvector)
+    {
+        long* ptr = (long*)*(int*)((nint)_this + 8);
+        *(int*)_Pvector = 0;
+        if (!((uint)*(int*)((nint)_this + 4) <= (nuint)ptr))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_Pvector = (int)_this;
+        *(int*)((nint)_Pvector + 4) = (int)ptr;
+        return _Pvector;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool Int64VectorBuy(std.ms* _this, uint _Capacity)
+    {
+        *(int*)((nint)_this + 4) = 0;
+        *(int*)((nint)_this + 8) = 0;
+        *(int*)((nint)_this + 12) = 0;
+        if (_Capacity == 0u)
+        {
+            return false;
+        }
+
+        if (536870911u < _Capacity)
+        {
+            bwc();
+        }
+
+        long* ptr = bwe((std.nt*)_this, _Capacity);
+        *(int*)((nint)_this + 4) = (int)ptr;
+        *(int*)((nint)_this + 8) = (int)ptr;
+        *(int*)((nint)_this + 12) = (int)_Capacity * 8 + (int)ptr;
+        return true;
+    }
+
+    internal unsafe static void Int64VectorTidy(std.ms* _this)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        if (first != 0u)
+        {
+            delete((void*)first);
+        }
+
+        *(int*)((nint)_this + 4) = 0;
+        *(int*)((nint)_this + 8) = 0;
+        *(int*)((nint)_this + 12) = 0;
+    }
+
+    internal unsafe static long* Int64VectorFill(std.ms* _this, long* _Ptr, uint _Count, long* _Val)
+    {
+        long* ptr;
+        uint num;
+        num = _Count;
+        ptr = _Ptr;
+        if (0u < _Count)
+        {
+            do
+            {
+                *ptr = *_Val;
+                num--;
+                ptr = (long*)((nint)ptr + 8);
+            }
+            while (num > 0u);
+        }
+
+        return (long*)((int)(_Count * 8u) + (nint)_Ptr);
+    }
+
+    internal unsafe static std.oc* InitInt64VectorVal(std.oc* _this, std.nt* _Al)
+    {
+        return _this;
+    }
+
+    internal unsafe static std.nt* ConstructInt64Allocator(std.nt* _this)
+    {
+        return _this;
+    }
+
+    [SpecialName]
+    internal unsafe static std.nt* ConstructInt64Allocator(std.nt* _this, std.nt* _param0)
+    {
+        return _this;
+    }
+
+    internal unsafe static uint RectVectorCapacity(std.mq* _this)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        int num;
+        if (first == 0u)
+        {
+            num = 0;
+        }
+        else
+        {
+            num = *(int*)((nint)_this + 12) - (int)first >> 5;
+        }
+
+        return (uint)num;
+    }
+
+    internal unsafe static std.kz* RectVectorBegin(std.mq* _this, std.kz* _Pvector)
+    {
+        DRECT* ptr = (DRECT*)*(int*)((nint)_this + 4);
+        *(int*)_Pvector = 0;
+        if (!((nuint)ptr <= (uint)*(int*)((nint)_this + 8)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_Pvector = (int)_this;
+        *(int*)((nint)_Pvector + 4) = (int)ptr;
+        return _Pvector;
+    }
+
+    internal unsafe static std.kz* RectVectorEnd(std.mq* _this, std.kz* _Pvector)
+    {
+        DRECT* ptr = (DRECT*)*(int*)((nint)_this + 8);
+        *(int*)_Pvector = 0;
+        if (!((uint)*(int*)((nint)_this + 4) <= (nuint)ptr))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_Pvector = (int)_this;
+        *(int*)((nint)_Pvector + 4) = (int)ptr;
+        return _Pvector;
+    }
+
+    internal unsafe static uint RectVectorSize(std.mq* _this)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        int num;
+        if (first == 0u)
+        {
+            num = 0;
+        }
+        else
+        {
+            num = *(int*)((nint)_this + 8) - (int)first >> 5;
+        }
+
+        return (uint)num;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool RectVectorBuy(std.mq* _this, uint _Capacity)
+    {
+        *(int*)((nint)_this + 4) = 0;
+        *(int*)((nint)_this + 8) = 0;
+        *(int*)((nint)_this + 12) = 0;
+        if (_Capacity == 0u)
+        {
+            return false;
+        }
+
+        // 134217727 is 2^27 − 1, the most 32-byte rectangles that fit a 32-bit byte size.
+        if (134217727u < _Capacity)
+        {
+            bwi();
+        }
+
+        DRECT* ptr = bwk((std.nv*)_this, _Capacity);
+        *(int*)((nint)_this + 4) = (int)ptr;
+        *(int*)((nint)_this + 8) = (int)ptr;
+        *(int*)((nint)_this + 12) = (int)_Capacity * 32 + (int)ptr;
+        return true;
+    }
+
+    internal unsafe static void RectVectorTidy(std.mq* _this)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        if (first != 0u)
+        {
+            delete((void*)first);
+        }
+
+        *(int*)((nint)_this + 4) = 0;
+        *(int*)((nint)_this + 8) = 0;
+        *(int*)((nint)_this + 12) = 0;
+    }
+
+    internal unsafe static std.od* InitRectVectorVal(std.od* _this, std.nv* _Al)
+    {
+        return _this;
+    }
+
+    internal unsafe static std.nv* ConstructRectAllocator(std.nv* _this)
+    {
+        return _this;
+    }
+
+    [SpecialName]
+    internal unsafe static std.nv* ConstructRectAllocator(std.nv* _this, std.nv* _param0)
+    {
+        return _this;
+    }
+
+    internal unsafe static std.bm* MapNodeKey(std.oe._Node* _Pnode)
+    {
+        return (std.bm*)((nint)_Pnode + 12);
+    }
+
+    /// <summary>
+    /// The head node is a sentinel: its parent, left and right all point to itself and its nil flag
+    /// (offset 69) is set, so an empty map's begin and end are both the head.
+    /// </summary>
+    internal unsafe static std.la* ConstructMap(std.la* _this, std.lh* _Parg, std.of* _Al)
+    {
+        std.oe._Node* head;
+        std.lh comparer = *_Parg;
+        head = bzi(_this);
+        *(int*)((nint)_this + 4) = (int)head;
+        *(sbyte*)((nint)head + 69) = 1;
+        *(int*)((nint)head + 4) = (int)head;
+        *(int*)head = (int)head;
+        *(int*)((nint)head + 8) = (int)head;
+        *(int*)((nint)_this + 8) = 0;
+        return _this;
+    }
+
+    internal unsafe static std.la.iterator* MapBegin(std.la* _this, std.la.iterator* param1)
+    {
+        *(int*)((nint)param1 + 4) = *(int*)((nint)_this + 4);
+        *(int*)param1 = (int)_this;
+        return param1;
+    }
+
+    internal unsafe static uint MapSize(std.la* _this)
+    {
+        return (uint)*(int*)((nint)_this + 8);
+    }
+
+    /// <summary>
+    /// The owner is written only after the null check on _this, so a null map yields no owner.
+    /// </summary>
+    internal unsafe static std.la.iterator* MapFind(std.la* _this, std.la.iterator* _Result, std.bm* _Keyval)
+    {
+        std.oe._Node* node = bwu(_this, _Keyval);
+        *(int*)_Result = 0;
+        *(int*)((nint)_Result + 4) = (int)node;
+        // The node is stored first, and the owner is set only after the null check, so an iterator
+        // from a null map is never marked as owned.
+        if (_this == null)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_Result = (int)_this;
+        return _Result;
+    }
+
+    internal unsafe static std.la.const_iterator* MapFind(std.la* _this, std.la.const_iterator* _Result, std.bm* _Keyval)
+    {
+        std.oe._Node* node = bwu(_this, _Keyval);
+        *(int*)_Result = 0;
+        *(int*)((nint)_Result + 4) = (int)node;
+        if (_this == null)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_Result = (int)_this;
+        return _Result;
+    }
+
+    internal unsafe static std.of* ConstructMapAllocator(std.of* _this)
+    {
+        return _this;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool CompareKeys(std.lh* _this, std.bm* _Left, std.bm* _Right)
+    {
+        return StringLess(_Left, _Right);
+    }
+
+    internal unsafe static void TidyIntVector(std.nh* _this)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        if (first != 0u)
+        {
+            delete((void*)first);
+        }
+
+        *(int*)((nint)_this + 4) = 0;
+        *(int*)((nint)_this + 8) = 0;
+        *(int*)((nint)_this + 12) = 0;
+    }
+
+    internal unsafe static uint DataSetVectorCapacity(std.mk* _this)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        int num;
+        if (first == 0u)
+        {
+            num = 0;
+        }
+        else
+        {
+            // Capacity uses the end-of-storage pointer at offset 12; size uses the last pointer at
+            // offset 8. Data sets are 248 bytes each.
+            num = (*(int*)((nint)_this + 12) - (int)first) / 248;
+        }
+
+        return (uint)num;
+    }
+
+    internal unsafe static std.lb* DataSetVectorBegin(std.mk* _this, std.lb* _Pvector)
+    {
+        DataCLIWrapper.PointDataSet* ptr = (DataCLIWrapper.PointDataSet*)*(int*)((nint)_this + 4);
+        *(int*)_Pvector = 0;
+        if (!((nuint)ptr <= (uint)*(int*)((nint)_this + 8)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_Pvector = (int)_this;
+        *(int*)((nint)_Pvector + 4) = (int)ptr;
+        return _Pvector;
+    }
+
+    internal unsafe static std.lb* DataSetVectorEnd(std.mk* _this, std.lb* _Pvector)
+    {
+        DataCLIWrapper.PointDataSet* ptr = (DataCLIWrapper.PointDataSet*)*(int*)((nint)_this + 8);
+        *(int*)_Pvector = 0;
+        if (!((uint)*(int*)((nint)_this + 4) <= (nuint)ptr))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_Pvector = (int)_this;
+        *(int*)((nint)_Pvector + 4) = (int)ptr;
+        return _Pvector;
+    }
+
+    internal unsafe static uint DataSetVectorSize(std.mk* _this)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        int num;
+        if (first == 0u)
+        {
+            num = 0;
+        }
+        else
+        {
+            num = (*(int*)((nint)_this + 8) - (int)first) / 248;
+        }
+
+        return (uint)num;
+    }
+
+    internal unsafe static uint DataSetVectorMaxSize(std.mk* _this)
+    {
+        return 17318416u;
+    }
+
+    internal unsafe static void DataSetVectorDestroyRange(std.mk* _this, DataCLIWrapper.PointDataSet* _First, DataCLIWrapper.PointDataSet* _Last)
+    {
+        DataCLIWrapper.PointDataSet* ptr = _First;
+        if (_First != _Last)
+        {
+            do
+            {
+                bpm(ptr);
+                ptr = (DataCLIWrapper.PointDataSet*)((nint)ptr + 248);
+            }
+            while (ptr != _Last);
+        }
+    }
+
+    internal unsafe static void DataSetAllocatorDeallocate(std.op* _this, DataCLIWrapper.PointDataSet* _Ptr, uint param2)
+    {
+        delete((void*)_Ptr);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool ErrorVectorBuy(std.ml* _this, uint _Capacity)
+    {
+        *(int*)((nint)_this + 4) = 0;
+        *(int*)((nint)_this + 8) = 0;
+        *(int*)((nint)_this + 12) = 0;
+        if (_Capacity == 0u)
+        {
+            return false;
+        }
+
+        // Error elements are 4 bytes, so up to 2^30 − 1 fit a 32-bit byte size.
+        if (1073741823u < _Capacity)
+        {
+            bxg();
+        }
+
+        DataCLIWrapper.Error* ptr = bxi((std.ny*)_this, _Capacity);
+        *(int*)((nint)_this + 4) = (int)ptr;
+        *(int*)((nint)_this + 8) = (int)ptr;
+        *(int*)((nint)_this + 12) = (int)_Capacity * 4 + (int)ptr;
+        return true;
+    }
+
+    internal unsafe static void ErrorVectorTidy(std.ml* _this)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        if (first != 0u)
+        {
+            delete((void*)first);
+        }
+
+        *(int*)((nint)_this + 4) = 0;
+        *(int*)((nint)_this + 8) = 0;
+        *(int*)((nint)_this + 12) = 0;
+    }
+
+    internal unsafe static std.ot* InitErrorVectorVal(std.ot* _this, std.ny* _Al)
+    {
+        return _this;
+    }
+
+    internal unsafe static std.ny* ConstructErrorAllocator(std.ny* _this)
+    {
+        return _this;
+    }
+
+    [SpecialName]
+    internal unsafe static std.ny* ConstructErrorAllocator(std.ny* _this, std.ny* _param0)
+    {
+        return _this;
+    }
+
+    internal unsafe static sbyte* SetNodeIsNil(std.ou._Node* _Pnode)
+    {
+        return (sbyte*)((nint)_Pnode + 41);
+    }
+
+    internal unsafe static std.bm* SetNodeValue(std.ou._Node* _Pnode)
+    {
+        return (std.bm*)((nint)_Pnode + 12);
+    }
+
+    internal unsafe static std.ou._Node** SetNodeLeft(std.ou._Node* _Pnode)
+    {
+        return (std.ou._Node**)_Pnode;
+    }
+
+    internal unsafe static std.ou._Node** SetNodeRight(std.ou._Node* _Pnode)
+    {
+        return (std.ou._Node**)((nint)_Pnode + 8);
+    }
+
+    internal unsafe static std.bm* SetNodeKey(std.ou._Node* _Pnode)
+    {
+        return (std.bm*)((nint)_Pnode + 12);
+    }
+
+    /// <summary>
+    /// Same sentinel setup as ConstructMap, but set nodes keep the nil flag at offset 41 because
+    /// the string value is smaller than a map pair.
+    /// </summary>
+    internal unsafe static std.ld* ConstructSet(std.ld* _this, std.lh* _Parg, std.fd* _Al)
+    {
+        std.ou._Node* head;
+        std.lh comparer = *_Parg;
+        head = bxs(_this);
+        *(int*)((nint)_this + 4) = (int)head;
+        *(sbyte*)((nint)head + 41) = 1;
+        *(int*)((nint)head + 4) = (int)head;
+        *(int*)head = (int)head;
+        *(int*)((nint)head + 8) = (int)head;
+        *(int*)((nint)_this + 8) = 0;
+        return _this;
+    }
+
+    internal unsafe static std.ou._Node** SetLeftmost(std.ld* _this)
+    {
+        return (std.ou._Node**)*(int*)((nint)_this + 4);
+    }
+
+    internal unsafe static std.ou._Node** SetRoot(std.ld* _this)
+    {
+        return (std.ou._Node**)(*(int*)((nint)_this + 4) + 4);
+    }
+
+    internal unsafe static std.bm* StringKey(std.bm* _Val)
+    {
+        return _Val;
+    }
+
+    internal unsafe static std.ld.iterator* InitSetIterator(std.ld.iterator* _this, std.ou._Node* _Pnode, std.ld* _Plist)
+    {
+        *(int*)_this = 0;
+        *(int*)((nint)_this + 4) = (int)_Pnode;
+        if (_Plist == null)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_this = (int)_Plist;
+        return _this;
+    }
+
+    internal unsafe static std.ld.iterator* ConstructSetIterator(std.ld.iterator* _this)
+    {
+        bzp((std.ld.const_iterator*)_this);
+        return _this;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool SetIteratorEqual(std.ld.const_iterator* _this, std.ld.const_iterator* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)_this + 4) == *(int*)((nint)_Right + 4);
+    }
+
+    internal unsafe static std.ou._Node* SetIteratorNode(std.ld.const_iterator* _this)
+    {
+        return (std.ou._Node*)*(int*)((nint)_this + 4);
+    }
+
+    internal unsafe static std.nl* InitItemIterator(std.nl* _this, std.nm* _Ptr, std._Container_base* _Pvector)
+    {
+        *(int*)_this = 0;
+        if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 4) > (nuint)_Ptr || !((nuint)_Ptr <= (uint)*(int*)((nint)_Pvector + 8)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_this = (int)_Pvector;
+        *(int*)((nint)_this + 4) = (int)_Ptr;
+        return _this;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool ItemIteratorEqual(std.nl* _this, std.nl* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)_this + 4) == *(int*)((nint)_Right + 4);
+    }
+
+    internal unsafe static std.la.const_iterator* InitMapConstIterator(std.la.const_iterator* _this, std.oe._Node* _Pnode, std.la* _Plist)
+    {
+        *(int*)_this = 0;
+        *(int*)((nint)_this + 4) = (int)_Pnode;
+        if (_Plist == null)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_this = (int)_Plist;
+        return _this;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool MapIteratorEqual(std.la.const_iterator* _this, std.la.const_iterator* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)_this + 4) == *(int*)((nint)_Right + 4);
+    }
+
+    internal unsafe static std.oe._Node* MapIteratorNode(std.la.const_iterator* _this)
+    {
+        return (std.oe._Node*)*(int*)((nint)_this + 4);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool SentryOk(std.cn.sentry* _this)
+    {
+        // The sentry's ok flag is the byte at offset 4; output goes ahead only when it is nonzero.
+        return *(byte*)((nint)_this + 4) != 0;
+    }
+
+    internal unsafe static std.ox* InitIteratorProxy(std.ox* _this)
+    {
+        *(int*)_this = 0;
+        return _this;
+    }
+
+    internal unsafe static uint DoubleVectorMaxSize(std.mr* _this)
+    {
+        return 536870911u;
+    }
+
+    internal unsafe static void DoubleVectorDestroyRange(std.mr* _this, double* _First, double* _Last)
+    {
+    }
+
+    internal unsafe static void DoubleAllocatorDeallocate(std.nr* _this, double* _Ptr, uint param2)
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal unsafe static uint Int64VectorMaxSize(std.ms* _this)
+    {
+        return 536870911u;
+    }
+
+    internal unsafe static void Int64VectorDestroyRange(std.ms* _this, long* _First, long* _Last)
+    {
+    }
+
+    internal unsafe static void Int64AllocatorDeallocate(std.nt* _this, long* _Ptr, uint param2)
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal unsafe static uint RectVectorMaxSize(std.mq* _this)
+    {
+        return 134217727u;
+    }
+
+    internal unsafe static void RectVectorDestroyRange(std.mq* _this, DRECT* _First, DRECT* _Last)
+    {
+    }
+
+    internal unsafe static void RectAllocatorDeallocate(std.nv* _this, DRECT* _Ptr, uint param2)
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal unsafe static sbyte* MapNodeIsNil(std.oe._Node* _Pnode)
+    {
+        return (sbyte*)((nint)_Pnode + 69);
+    }
+
+    internal unsafe static std.oe._Node** MapNodeLeft(std.oe._Node* _Pnode)
+    {
+        return (std.oe._Node**)_Pnode;
+    }
+
+    internal unsafe static std.oe._Node** MapNodeParent(std.oe._Node* _Pnode)
+    {
+        return (std.oe._Node**)((nint)_Pnode + 4);
+    }
+
+    internal unsafe static std.oe._Node** MapNodeRight(std.oe._Node* _Pnode)
+    {
+        return (std.oe._Node**)((nint)_Pnode + 8);
+    }
+
+    internal unsafe static std.nn* MapNodeValue(std.oe._Node* _Pnode)
+    {
+        return (std.nn*)((nint)_Pnode + 12);
+    }
+
+    internal unsafe static std.oe._Node** MapRightmost(std.la* _this)
+    {
+        return (std.oe._Node**)(*(int*)((nint)_this + 4) + 8);
+    }
+
+    internal unsafe static std.oz* ConstructTreeBase(std.oz* _this, std.lh* _Parg, std.of* _Al)
+    {
+        std.lh comparer = *_Parg;
+        return _this;
+    }
+
+    internal unsafe static std.bm* MapValueKey(std.nn* _Val)
+    {
+        return (std.bm*)_Val;
+    }
+
+    [SpecialName]
+    internal unsafe static std.of* ConstructMapAllocator(std.of* _this, std.of* _param0)
+    {
+        return _this;
+    }
+
+    internal unsafe static void MapNodeDeallocate(std.pb* _this, std.oe._Node* _Ptr, uint param2)
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal unsafe static void DestroyMapNodePtr(std.pc* _this, std.oe._Node** _Ptr)
+    {
+    }
+
+    internal unsafe static void IntVectorDestroyRange(std.nh* _this, int* _First, int* _Last)
+    {
+    }
+
+    internal unsafe static void IntAllocatorDeallocate(std.pi* _this, int* _Ptr, uint param2)
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal unsafe static uint DataSetAllocatorMaxSize(std.op* _this)
+    {
+        return 17318416u;
+    }
+
+    internal unsafe static uint ErrorVectorMaxSize(std.ml* _this)
+    {
+        return 1073741823u;
+    }
+
+    internal unsafe static void ErrorVectorDestroyRange(std.ml* _this, DataCLIWrapper.Error* _First, DataCLIWrapper.Error* _Last)
+    {
+    }
+
+    internal unsafe static void ErrorAllocatorDeallocate(std.ny* _this, DataCLIWrapper.Error* _Ptr, uint param2)
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal unsafe static sbyte* SetNodeColor(std.ou._Node* _Pnode)
+    {
+        return (sbyte*)((nint)_Pnode + 40);
+    }
+
+    internal unsafe static std.ou._Node** SetNodeParent(std.ou._Node* _Pnode)
+    {
+        return (std.ou._Node**)((nint)_Pnode + 4);
+    }
+
+    internal unsafe static uint SetMaxSize(std.ld* _this)
+    {
+        return 153391689u;
+    }
+
+    internal unsafe static std.ou._Node** SetRightmost(std.ld* _this)
+    {
+        return (std.ou._Node**)(*(int*)((nint)_this + 4) + 8);
+    }
+
+    internal unsafe static std.pk* ConstructTreeBase(std.pk* _this, std.lh* _Parg, std.fd* _Al)
+    {
+        std.lh comparer = *_Parg;
+        return _this;
+    }
+
+    internal unsafe static void SetNodeDeallocate(std.pl* _this, std.ou._Node* _Ptr, uint param2)
+    {
+        delete((void*)_Ptr);
+    }
+
+    internal unsafe static void DestroySetNodePtr(std.pm* _this, std.ou._Node** _Ptr)
+    {
+    }
+
+    internal unsafe static std.ld.const_iterator* InitSetConstIterator(std.ld.const_iterator* _this, std.ou._Node* _Pnode, std.ld* _Plist)
+    {
+        *(int*)_this = 0;
+        *(int*)((nint)_this + 4) = (int)_Pnode;
+        if (_Plist == null)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_this = (int)_Plist;
+        return _this;
+    }
+
+    internal unsafe static std.ld.const_iterator* ConstructSetConstIterator(std.ld.const_iterator* _this)
+    {
+        bzp(_this);
+        return _this;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool StringIteratorNotEqual(std.az* _this, std.az* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)_this + 4) != *(int*)((nint)_Right + 4);
+    }
+
+    internal unsafe static std.ba* InitStringIterator(std.ba* _this, std.bm* _Ptr, std._Container_base* _Pvector)
+    {
+        *(int*)_this = 0;
+        if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 4) > (nuint)_Ptr || !((nuint)_Ptr <= (uint)*(int*)((nint)_Pvector + 8)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_this = (int)_Pvector;
+        *(int*)((nint)_this + 4) = (int)_Ptr;
+        return _this;
+    }
+
+    internal unsafe static int StringIteratorDifference(std.ba* _this, std.az* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        // The difference counts whole 28-byte strings; two iterators 56 bytes apart differ by 2.
+        return (*(int*)((nint)_this + 4) - *(int*)((nint)_Right + 4)) / 28;
+    }
+
+    internal unsafe static std.kx* InitDoubleIterator(std.kx* _this, double* _Ptr, std._Container_base* _Pvector)
+    {
+        *(int*)_this = 0;
+        if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 4) > (nuint)_Ptr || !((nuint)_Ptr <= (uint)*(int*)((nint)_Pvector + 8)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_this = (int)_Pvector;
+        *(int*)((nint)_this + 4) = (int)_Ptr;
+        return _this;
+    }
+
+    internal unsafe static int DoubleIteratorDifference(std.kx* _this, std.le* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)_this + 4) - *(int*)((nint)_Right + 4) >> 3;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool DoubleIteratorNotEqual(std.le* _this, std.le* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)_this + 4) != *(int*)((nint)_Right + 4);
+    }
+
+    internal unsafe static std.ky* InitInt64Iterator(std.ky* _this, long* _Ptr, std._Container_base* _Pvector)
+    {
+        *(int*)_this = 0;
+        if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 4) > (nuint)_Ptr || !((nuint)_Ptr <= (uint)*(int*)((nint)_Pvector + 8)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_this = (int)_Pvector;
+        *(int*)((nint)_this + 4) = (int)_Ptr;
+        return _this;
+    }
+
+    internal unsafe static int Int64IteratorDifference(std.ky* _this, std.lf* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)_this + 4) - *(int*)((nint)_Right + 4) >> 3;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool Int64IteratorNotEqual(std.lf* _this, std.lf* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)_this + 4) != *(int*)((nint)_Right + 4);
+    }
+
+    internal unsafe static std.kz* InitRectIterator(std.kz* _this, DRECT* _Ptr, std._Container_base* _Pvector)
+    {
+        *(int*)_this = 0;
+        if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 4) > (nuint)_Ptr || !((nuint)_Ptr <= (uint)*(int*)((nint)_Pvector + 8)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_this = (int)_Pvector;
+        *(int*)((nint)_this + 4) = (int)_Ptr;
+        return _this;
+    }
+
+    internal unsafe static int RectIteratorDifference(std.kz* _this, std.lg* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)_this + 4) - *(int*)((nint)_Right + 4) >> 5;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool RectIteratorNotEqual(std.lg* _this, std.lg* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)_this + 4) != *(int*)((nint)_Right + 4);
+    }
+
+    internal unsafe static std.la.iterator* InitMapIterator(std.la.iterator* _this)
+    {
+        *(int*)_this = 0;
+        *(int*)((nint)_this + 4) = 0;
+        return _this;
+    }
+
+    internal unsafe static std.la.iterator* InitMapIterator(std.la.iterator* _this, std.oe._Node* _Pnode, std.la* _Plist)
+    {
+        *(int*)_this = 0;
+        *(int*)((nint)_this + 4) = (int)_Pnode;
+        if (_Plist == null)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_this = (int)_Plist;
+        return _this;
+    }
+
+    internal unsafe static std.la.iterator* ConstructMapIterator(std.la.iterator* _this)
+    {
+        cbi((std.la.const_iterator*)_this);
+        return _this;
+    }
+
+    internal unsafe static std.la.iterator* MapIteratorArrow(std.la.iterator* _this)
+    {
+        cbh((std.la.const_iterator*)_this);
+        return _this;
+    }
+
+    internal unsafe static std.lb* InitDataSetIterator(std.lb* _this, DataCLIWrapper.PointDataSet* _Ptr, std._Container_base* _Pvector)
+    {
+        *(int*)_this = 0;
+        if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 4) > (nuint)_Ptr || !((nuint)_Ptr <= (uint)*(int*)((nint)_Pvector + 8)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_this = (int)_Pvector;
+        *(int*)((nint)_this + 4) = (int)_Ptr;
+        return _this;
+    }
+
+    internal unsafe static int DataSetIteratorDifference(std.lb* _this, std.pn* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        // PointDataSet elements are 248 bytes; 17318416 is the largest count whose byte size stays
+        // within 32 bits.
+        return (*(int*)((nint)_this + 4) - *(int*)((nint)_Right + 4)) / 248;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool DataSetIteratorNotEqual(std.pn* _this, std.pn* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)_this + 4) != *(int*)((nint)_Right + 4);
+    }
+
+    internal unsafe static std.pq* InitIteratorProxy(std.pq* _this)
+    {
+        *(int*)_this = 0;
+        return _this;
+    }
+
+    [SpecialName]
+    internal unsafe static std.mc* CopyMap(std.mc* _this, std.mc* _param0)
+    {
+        // Copying a map delegates to the map's own copy constructor; a shallow field copy would
+        // let both maps free the same nodes.
+        ConstructMap((std.la*)_this, (std.la*)_param0);
+        return _this;
+    }
+
+    internal unsafe static uint DoubleAllocatorMaxSize(std.nr* _this)
+    {
+        return 536870911u;
+    }
+
+    internal unsafe static uint Int64AllocatorMaxSize(std.nt* _this)
+    {
+        return 536870911u;
+    }
+
+    internal unsafe static uint RectAllocatorMaxSize(std.nv* _this)
+    {
+        return 134217727u;
+    }
+
+    internal unsafe static sbyte* MapNodeColor(std.oe._Node* _Pnode)
+    {
+        return (sbyte*)((nint)_Pnode + 68);
+    }
+
+    internal unsafe static uint MapMaxSize(std.la* _this)
+    {
+        // 76695844 bounds map nodes so the node count times node size stays within 32 bits.
+        return 76695844u;
+    }
+
+    internal unsafe static std.oe._Node** MapLeftmost(std.la* _this)
+    {
+        return (std.oe._Node**)*(int*)((nint)_this + 4);
+    }
+
+    internal unsafe static std.oe._Node** MapRoot(std.la* _this)
+    {
+        return (std.oe._Node**)(*(int*)((nint)_this + 4) + 4);
+    }
+
+    internal unsafe static std.pr* ConstructTreeBase(std.pr* _this, std.lh* _Parg, std.of* _Al)
+    {
+        std.lh comparer = *_Parg;
+        return _this;
+    }
+
+    internal unsafe static uint ErrorAllocatorMaxSize(std.ny* _this)
+    {
+        return 1073741823u;
+    }
+
+    internal unsafe static std.ps* ConstructTreeBase(std.ps* _this, std.lh* _Parg, std.fd* _Al)
+    {
+        std.lh comparer = *_Parg;
+        return _this;
+    }
+
+    internal unsafe static std.la.const_iterator* InitMapConstIterator(std.la.const_iterator* _this)
+    {
+        *(int*)_this = 0;
+        *(int*)((nint)_this + 4) = 0;
+        return _this;
+    }
+
+    internal unsafe static std.la.const_iterator* ConstructMapConstIterator(std.la.const_iterator* _this)
+    {
+        cbi(_this);
+        return _this;
+    }
+
+    internal unsafe static std.la.const_iterator* MapConstIteratorArrow(std.la.const_iterator* _this)
+    {
+        cbh(_this);
+        return _this;
+    }
+
+    internal unsafe static int StringIteratorDifference(std.az* _this, std.az* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return (*(int*)((nint)_this + 4) - *(int*)((nint)_Right + 4)) / 28;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool StringIteratorEqual(std.az* _this, std.az* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)_this + 4) == *(int*)((nint)_Right + 4);
+    }
+
+    internal unsafe static std.le* InitDoubleIterator(std.le* _this, double* _Ptr, std._Container_base* _Pvector)
+    {
+        *(int*)_this = 0;
+        if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 4) > (nuint)_Ptr || !((nuint)_Ptr <= (uint)*(int*)((nint)_Pvector + 8)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_this = (int)_Pvector;
+        *(int*)((nint)_this + 4) = (int)_Ptr;
+        return _this;
+    }
+
+    internal unsafe static int DoubleIteratorDifference(std.le* _this, std.le* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)_this + 4) - *(int*)((nint)_Right + 4) >> 3;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool DoubleIteratorEqual(std.le* _this, std.le* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)_this + 4) == *(int*)((nint)_Right + 4);
+    }
+
+    internal unsafe static std.lf* InitInt64Iterator(std.lf* _this, long* _Ptr, std._Container_base* _Pvector)
+    {
+        *(int*)_this = 0;
+        if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 4) > (nuint)_Ptr || !((nuint)_Ptr <= (uint)*(int*)((nint)_Pvector + 8)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_this = (int)_Pvector;
+        *(int*)((nint)_this + 4) = (int)_Ptr;
+        return _this;
+    }
+
+    internal unsafe static int Int64IteratorDifference(std.lf* _this, std.lf* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)_this + 4) - *(int*)((nint)_Right + 4) >> 3;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool Int64IteratorEqual(std.lf* _this, std.lf* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)_this + 4) == *(int*)((nint)_Right + 4);
+    }
+
+    internal unsafe static std.lg* InitRectIterator(std.lg* _this, DRECT* _Ptr, std._Container_base* _Pvector)
+    {
+        *(int*)_this = 0;
+        if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 4) > (nuint)_Ptr || !((nuint)_Ptr <= (uint)*(int*)((nint)_Pvector + 8)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_this = (int)_Pvector;
+        *(int*)((nint)_this + 4) = (int)_Ptr;
+        return _this;
+    }
+
+    internal unsafe static int RectIteratorDifference(std.lg* _this, std.lg* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)_this + 4) - *(int*)((nint)_Right + 4) >> 5;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool RectIteratorEqual(std.lg* _this, std.lg* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)_this + 4) == *(int*)((nint)_Right + 4);
+    }
+
+    internal unsafe static std.pn* InitDataSetIterator(std.pn* _this, DataCLIWrapper.PointDataSet* _Ptr, std._Container_base* _Pvector)
+    {
+        *(int*)_this = 0;
+        if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 4) > (nuint)_Ptr || !((nuint)_Ptr <= (uint)*(int*)((nint)_Pvector + 8)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_this = (int)_Pvector;
+        *(int*)((nint)_this + 4) = (int)_Ptr;
+        return _this;
+    }
+
+    internal unsafe static int DataSetIteratorDifference(std.pn* _this, std.pn* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return (*(int*)((nint)_this + 4) - *(int*)((nint)_Right + 4)) / 248;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool DataSetIteratorEqual(std.pn* _this, std.pn* _Right)
+    {
+        uint container = (uint)*(int*)_this;
+        if (container == 0u || (int)container != *(int*)_Right)
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        return *(int*)((nint)_this + 4) == *(int*)((nint)_Right + 4);
+    }
+
+    internal unsafe static std.pt* InitIteratorProxy(std.pt* _this)
+    {
+        *(int*)_this = 0;
+        return _this;
+    }
+
+    internal unsafe static std.pu* InitIteratorProxy(std.pu* _this)
+    {
+        *(int*)_this = 0;
+        return _this;
+    }
+
+    internal unsafe static std.pv* InitIteratorProxy(std.pv* _this)
+    {
+        *(int*)_this = 0;
+        return _this;
+    }
+
+    internal unsafe static std.pw* InitIteratorProxy(std.pw* _this)
+    {
+        *(int*)_this = 0;
+        return _this;
+    }
+
+    internal unsafe static std.le* DoubleVectorBegin(std.mr* _this, std.le* _Pvector)
+    {
+        double* ptr = (double*)*(int*)((nint)_this + 4);
+        *(int*)_Pvector = 0;
+        if (!((nuint)ptr <= (uint)*(int*)((nint)_this + 8)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_Pvector = (int)_this;
+        *(int*)((nint)_Pvector + 4) = (int)ptr;
+        return _Pvector;
+    }
+
+    internal unsafe static std.le* DoubleVectorEnd(std.mr* _this, std.le* _Pvector)
+    {
+        double* ptr = (double*)*(int*)((nint)_this + 8);
+        *(int*)_Pvector = 0;
+        if (!((uint)*(int*)((nint)_this + 4) <= (nuint)ptr))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_Pvector = (int)_this;
+        *(int*)((nint)_Pvector + 4) = (int)ptr;
+        return _Pvector;
+    }
+
+    internal unsafe static std.lf* Int64VectorBegin(std.ms* _this, std.lf* _Pvector)
+    {
+        long* ptr = (long*)*(int*)((nint)_this + 4);
+        *(int*)_Pvector = 0;
+        if (!((nuint)ptr <= (uint)*(int*)((nint)_this + 8)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_Pvector = (int)_this;
+        *(int*)((nint)_Pvector + 4) = (int)ptr;
+        return _Pvector;
+    }
+
+    internal unsafe static std.lf* Int64VectorEnd(std.ms* _this, std.lf* _Pvector)
+    {
+        long* ptr = (long*)*(int*)((nint)_this + 8);
+        *(int*)_Pvector = 0;
+        if (!((uint)*(int*)((nint)_this + 4) <= (nuint)ptr))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_Pvector = (int)_this;
+        *(int*)((nint)_Pvector + 4) = (int)ptr;
+        return _Pvector;
+    }
+
+    internal unsafe static std.lg* RectVectorBegin(std.mq* _this, std.lg* _Pvector)
+    {
+        DRECT* ptr = (DRECT*)*(int*)((nint)_this + 4);
+        *(int*)_Pvector = 0;
+        if (!((nuint)ptr <= (uint)*(int*)((nint)_this + 8)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_Pvector = (int)_this;
+        *(int*)((nint)_Pvector + 4) = (int)ptr;
+        return _Pvector;
+    }
+
+    internal unsafe static std.lg* RectVectorEnd(std.mq* _this, std.lg* _Pvector)
+    {
+        DRECT* ptr = (DRECT*)*(int*)((nint)_this + 8);
+        *(int*)_Pvector = 0;
+        if (!((uint)*(int*)((nint)_this + 4) <= (nuint)ptr))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_Pvector = (int)_this;
+        *(int*)((nint)_Pvector + 4) = (int)ptr;
+        return _Pvector;
+    }
+
+    internal unsafe static std.of* GetMapAllocator(std.la* _this, std.of* _Result)
+    {
+        return _Result;
+    }
+
+    internal unsafe static std.lh* GetMapComparer(std.la* _this, std.lh* _Result)
+    {
+        return _Result;
+    }
+
+    internal unsafe static std.oe* ConstructTreeBase(std.oe* _this, std.lh* _Parg, std.of* _Al)
+    {
+        std.lh comparer = *_Parg;
+        return _this;
+    }
+
+    internal unsafe static uint MapAllocatorMaxSize(std.of* _this)
+    {
+        return 76695844u;
+    }
+
+    internal unsafe static void ConstructMapNodePtr(std.pc* _this, std.oe._Node** _Ptr, std.oe._Node** _Val)
+    {
+        if (_Ptr != null)
+        {
+            *(int*)_Ptr = *(int*)_Val;
+        }
+    }
+
+    /// <summary>
+    /// Recurses only into the right child and walks left iteratively, so recursion depth follows
+    /// right branches rather than tree size. The sentinel (nil flag set) stops both directions.
+    /// </summary>
+    internal unsafe static void EraseSetSubtree(std.ld* _this, std.ou._Node* _Rootnode)
+    {
+        std.ou._Node* node = _Rootnode;
+        if (*(sbyte*)((nint)_Rootnode + 41) == 0)
+        {
+            do
+            {
+                EraseSetSubtree(_this, (std.ou._Node*)*(int*)((nint)node + 8));
+                node = (std.ou._Node*)*(int*)node;
+                // The next node is read before this node is freed; reading it afterwards would
+                // touch released memory.
+                DestroyString((std.bm*)((nint)_Rootnode + 12));
+                delete((void*)_Rootnode);
+                _Rootnode = node;
+            }
+            while (*(sbyte*)((nint)node + 41) == 0);
+        }
+    }
+
+    internal unsafe static std.ou* ConstructTreeBase(std.ou* _this, std.lh* _Parg, std.fd* _Al)
+    {
+        std.lh comparer = *_Parg;
+        return _this;
+    }
+
+    internal unsafe static void DestroySetNode(std.pl* _this, std.ou._Node* _Ptr)
+    {
+        DestroyString((std.bm*)((nint)_Ptr + 12));
+    }
+
+    internal unsafe static void ConstructSetNodePtr(std.pm* _this, std.ou._Node** _Ptr, std.ou._Node** _Val)
+    {
+        if (_Ptr != null)
+        {
+            *(int*)_Ptr = *(int*)_Val;
+        }
+    }
+
+    internal unsafe static std.ld.iterator* ResetSetIterator(std.ld.iterator* _this)
+    {
+        bve((std.ld.const_iterator*)_this);
+        return _this;
+    }
+
+    internal unsafe static std.pa* ConstructTreeTraits(std.pa* _this, std.lh _Parg)
+    {
+        return _this;
+    }
+
+    internal unsafe static std.ov* ConstructTreeTraits(std.ov* _this, std.lh _Parg)
+    {
+        return _this;
+    }
+
+    internal unsafe static std.bm* CopyStrings(std.bm* _First, std.bm* _Last, std.bm* _Dest)
+    {
+        std.bm* ptr;
+        int offset;
+        // The return value is _Dest plus the same number of whole 28-byte elements as the source
+        // span, i.e. one past the last written string.
+        std.bm* destination = (std.bm*)(((nint)_Last - (nint)_First) / 28 * 28 + (nint)_Dest);
+        ptr = _First;
+        if (_First != _Last)
+        {
+            // One fixed byte offset maps each source element to its destination, so a single
+            // pointer walks both ranges.
+            offset = (int)((nint)_Dest - (nint)_First);
+            do
+            {
+                AssignString((std.bm*)(offset + (nint)ptr), ptr);
+                ptr = (std.bm*)((nint)ptr + 28);
+            }
+            while (ptr != _Last);
+        }
+
+        return destination;
+    }
+
+    internal unsafe static double* CopyDoubles(double* _First, double* _Last, double* _Dest)
+    {
+        int size;
+        // Count of 8-byte elements; memmove_s receives the same byte size as both the buffer size
+        // and the copy length, so it never truncates.
+        int num = (int)((nint)_Last - (nint)_First >> 3);
+        size = num * 8;
+        nint end = size + (nint)_Dest;
+        if (num > 0)
+        {
+            memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return (double*)end;
+    }
+
+    internal unsafe static void FillDoubles(double* _First, uint _Count, double* _Val, std.nr* _Al)
+    {
+        double* ptr;
+        uint num = _Count;
+        ptr = _First;
+        if (0u < _Count)
+        {
+            do
+            {
+                *ptr = *_Val;
+                num--;
+                ptr = (double*)((nint)ptr + 8);
+            }
+            while (num > 0u);
+        }
+    }
+
+    internal unsafe static long* CopyInt64s(long* _First, long* _Last, long* _Dest)
+    {
+        int size;
+        int num = (int)((nint)_Last - (nint)_First >> 3);
+        size = num * 8;
+        nint end = size + (nint)_Dest;
+        if (num > 0)
+        {
+            memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return (long*)end;
+    }
+
+    internal unsafe static void FillInt64s(long* _First, uint _Count, long* _Val, std.nt* _Al)
+    {
+        long* ptr;
+        uint num = _Count;
+        ptr = _First;
+        if (0u < _Count)
+        {
+            do
+            {
+                *ptr = *_Val;
+                num--;
+                ptr = (long*)((nint)ptr + 8);
+            }
+            while (num > 0u);
+        }
+    }
+
+    internal unsafe static DataCLIWrapper.PointDataSet* CopyDataSets(DataCLIWrapper.PointDataSet* _First, DataCLIWrapper.PointDataSet* _Last, DataCLIWrapper.PointDataSet* _Dest)
+    {
+        DataCLIWrapper.PointDataSet* ptr;
+        int offset;
+        DataCLIWrapper.PointDataSet* destination = (DataCLIWrapper.PointDataSet*)(((nint)_Last - (nint)_First) / 248 * 248 + (nint)_Dest);
+        ptr = _First;
+        if (_First != _Last)
+        {
+            offset = (int)((nint)_Dest - (nint)_First);
+            do
+            {
+                cjr((DataCLIWrapper.PointDataSet*)(offset + (nint)ptr), ptr);
+                ptr = (DataCLIWrapper.PointDataSet*)((nint)ptr + 248);
+            }
+            while (ptr != _Last);
+        }
+
+        return destination;
+    }
+
+    internal unsafe static void DestroyDataSets(DataCLIWrapper.PointDataSet* _First, DataCLIWrapper.PointDataSet* _Last, std.op* _Al)
+    {
+        DataCLIWrapper.PointDataSet* ptr = _First;
+        if (_First != _Last)
+        {
+            do
+            {
+                bpm(ptr);
+                ptr = (DataCLIWrapper.PointDataSet*)((nint)ptr + 248);
+            }
+            while (ptr != _Last);
+        }
+    }
+
+    internal unsafe static void FillStrings(std.bm* _First, std.bm* _Last, std.bm* _Val)
+    {
+        std.bm* ptr = _First;
+        if (_First != _Last)
+        {
+            do
+            {
+                AssignString(ptr, _Val);
+                ptr = (std.bm*)((nint)ptr + 28);
+            }
+            while (ptr != _Last);
+        }
+    }
+
+    /// <summary>
+    /// Walks from the back and swaps rather than copies, so overlapping ranges shifted right stay
+    /// correct and no string buffer is duplicated.
+    /// </summary>
+    internal unsafe static std.bm* CopyStringsBackward(std.bm* _First, std.bm* _Last, std.bm* _Dest)
+    {
+        std.bm* ptr;
+        int offset;
+        std.bm* destination = (std.bm*)((nint)_Dest - ((nint)_Last - (nint)_First) / 28 * 28);
+        ptr = _Last;
+        if (_First != _Last)
+        {
+            offset = (int)((nint)_Dest - (nint)_Last);
+            do
+            {
+                ptr = (std.bm*)((nint)ptr - 28);
+                SwapString((std.bm*)(offset + (nint)ptr), ptr);
+            }
+            while (ptr != _First);
+        }
+
+        return destination;
+    }
+
+    internal unsafe static void DestroyDoubles(double* _First, double* _Last, std.nr* _Al)
+    {
+    }
+
+    internal unsafe static double* DoubleVectorUMove(std.mr* _this, double* _First, double* _Last, double* _Ptr)
+    {
+        int size;
+        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)num * 8;
+        nint end = size + (nint)_Ptr;
+        if (num > 0u)
+        {
+            memmove_s((void*)_Ptr, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return (double*)end;
+    }
+
+    internal unsafe static void FillDoubleRange(double* _First, double* _Last, double* _Val)
+    {
+        double* ptr = _First;
+        if (_First != _Last)
+        {
+            do
+            {
+                *ptr = *_Val;
+                ptr = (double*)((nint)ptr + 8);
+            }
+            while (ptr != _Last);
+        }
+    }
+
+    internal unsafe static double* CopyDoublesBackward(double* _First, double* _Last, double* _Dest)
+    {
+        int size;
+        double* ptr;
+        int num = (int)((nint)_Last - (nint)_First >> 3);
+        size = num * 8;
+        // The destination block ends at _Dest; it starts size bytes earlier. memmove_s handles the
+        // overlap.
+        ptr = (double*)((nint)_Dest - size);
+        if (num > 0)
+        {
+            memmove_s((void*)ptr, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return ptr;
+    }
+
+    internal unsafe static void DestroyInt64s(long* _First, long* _Last, std.nt* _Al)
+    {
+    }
+
+    internal unsafe static long* Int64VectorUMove(std.ms* _this, long* _First, long* _Last, long* _Ptr)
+    {
+        int size;
+        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)num * 8;
+        nint end = size + (nint)_Ptr;
+        if (num > 0u)
+        {
+            memmove_s((void*)_Ptr, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return (long*)end;
+    }
+
+    internal unsafe static void FillInt64Range(long* _First, long* _Last, long* _Val)
+    {
+        long* ptr = _First;
+        if (_First != _Last)
+        {
+            do
+            {
+                *ptr = *_Val;
+                ptr = (long*)((nint)ptr + 8);
+            }
+            while (ptr != _Last);
+        }
+    }
+
+    internal unsafe static long* CopyInt64sBackward(long* _First, long* _Last, long* _Dest)
+    {
+        int size;
+        long* ptr;
+        int num = (int)((nint)_Last - (nint)_First >> 3);
+        size = num * 8;
+        ptr = (long*)((nint)_Dest - size);
+        if (num > 0)
+        {
+            memmove_s((void*)ptr, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return ptr;
+    }
+
+    internal unsafe static void DestroyRects(DRECT* _First, DRECT* _Last, std.nv* _Al)
+    {
+    }
+
+    internal unsafe static void DestroyMapNodePtr(std.oe._Node** _Ptr)
+    {
+    }
+
+    internal unsafe static void DestroyInts(int* _First, int* _Last, std.pi* _Al)
+    {
+    }
+
+    internal unsafe static void FillDataSets(DataCLIWrapper.PointDataSet* _First, DataCLIWrapper.PointDataSet* _Last, DataCLIWrapper.PointDataSet* _Val)
+    {
+        DataCLIWrapper.PointDataSet* ptr = _First;
+        if (_First != _Last)
+        {
+            do
+            {
+                cjr(ptr, _Val);
+                ptr = (DataCLIWrapper.PointDataSet*)((nint)ptr + 248);
+            }
+            while (ptr != _Last);
+        }
+    }
+
+    internal unsafe static DataCLIWrapper.PointDataSet* CopyDataSetsBackward(DataCLIWrapper.PointDataSet* _First, DataCLIWrapper.PointDataSet* _Last, DataCLIWrapper.PointDataSet* _Dest)
+    {
+        DataCLIWrapper.PointDataSet* ptr;
+        int offset;
+        DataCLIWrapper.PointDataSet* destination = (DataCLIWrapper.PointDataSet*)((nint)_Dest - ((nint)_Last - (nint)_First) / 248 * 248);
+        ptr = _Last;
+        if (_First != _Last)
+        {
+            offset = (int)((nint)_Dest - (nint)_Last);
+            do
+            {
+                ptr = (DataCLIWrapper.PointDataSet*)((nint)ptr - 248);
+                cjr((DataCLIWrapper.PointDataSet*)(offset + (nint)ptr), ptr);
+            }
+            while (ptr != _First);
+        }
+
+        return destination;
+    }
+
+    internal unsafe static void DestroyErrors(DataCLIWrapper.Error* _First, DataCLIWrapper.Error* _Last, std.ny* _Al)
+    {
+    }
+
+    internal unsafe static void DestroySetNodePtr(std.ou._Node** _Ptr)
+    {
+    }
+
+    internal unsafe static void SwapChars(sbyte* _Left, sbyte* _Right)
+    {
+        sbyte value = *_Left;
+        *_Left = *_Right;
+        *_Right = value;
+    }
+
+    internal unsafe static std.pc* ConstructMapNodePtrAllocator(std.pc* _this, std.of* _Al)
+    {
+        return _this;
+    }
+
+    internal unsafe static std.pm* ConstructSetNodePtrAllocator(std.pm* _this, std.fd* _Al)
+    {
+        return _this;
+    }
+
+    internal unsafe static std.pb* ConstructMapNodeAllocator(std.pb* _this, std.of* _Al)
+    {
+        return _this;
+    }
+
+    internal unsafe static void ConstructMapNodePtr(std.oe._Node** _Ptr, std.oe._Node** _Val)
+    {
+        if (_Ptr != null)
+        {
+            *(int*)_Ptr = *(int*)_Val;
+        }
+    }
+
+    internal unsafe static std.pl* ConstructSetNodeAllocator(std.pl* _this, std.fd* _Al)
+    {
+        return _this;
+    }
+
+    internal unsafe static void DestroySetNode(std.ou._Node* _Ptr)
+    {
+        DestroyString((std.bm*)((nint)_Ptr + 12));
+    }
+
+    internal unsafe static void ConstructSetNodePtr(std.ou._Node** _Ptr, std.ou._Node** _Val)
+    {
+        if (_Ptr != null)
+        {
+            *(int*)_Ptr = *(int*)_Val;
+        }
+    }
+
+    internal unsafe static void DestroyOffsetSeparator(boost.offset_separator* _this)
+    {
+        // The offset list is a vector embedded at offset 4; only its buffer is freed, and all
+        // three of its pointers are zeroed.
+        boost.offset_separator* offsets = (boost.offset_separator*)((nint)_this + 4);
+        uint first = (uint)*(int*)offsets;
+        if (first != 0u)
+        {
+            delete((void*)first);
+        }
+
+        *(int*)offsets = 0;
+        *(int*)((nint)_this + 8) = 0;
+        *(int*)((nint)_this + 12) = 0;
+    }
+
+    internal unsafe static void* DeleteSetNode(std.ou._Node* _this, uint _Flags)
+    {
+        DestroyString((std.bm*)((nint)_this + 12));
+        if ((_Flags & 1u) != 0)
+        {
+            delete((void*)_this);
+        }
+
+        return (void*)_this;
+    }
+
+    internal unsafe static void DestroyNodeString(std.ou._Node* _Ptr)
+    {
+        DestroyString((std.bm*)((nint)_Ptr + 12));
+    }
+
+    internal unsafe static std.qs* InitIntVectorVal(std.qs* _this, std.pi* _Al)
+    {
+        return _this;
+    }
+
+    [SpecialName]
+    internal unsafe static std.pi* ConstructIntAllocator(std.pi* _this, std.pi* _param0)
+    {
+        return _this;
+    }
+
+    internal unsafe static std.lr* IntVectorBegin(std.nh* _this, std.lr* _Pvector)
+    {
+        int* ptr = (int*)*(int*)((nint)_this + 4);
+        *(int*)_Pvector = 0;
+        if (!((nuint)ptr <= (uint)*(int*)((nint)_this + 8)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_Pvector = (int)_this;
+        *(int*)((nint)_Pvector + 4) = (int)ptr;
+        return _Pvector;
+    }
+
+    internal unsafe static std.lr* IntVectorEnd(std.nh* _this, std.lr* _Pvector)
+    {
+        int* ptr = (int*)*(int*)((nint)_this + 8);
+        *(int*)_Pvector = 0;
+        if (!((uint)*(int*)((nint)_this + 4) <= (nuint)ptr))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_Pvector = (int)_this;
+        *(int*)((nint)_Pvector + 4) = (int)ptr;
+        return _Pvector;
+    }
+
+    internal unsafe static uint IntVectorSize(std.nh* _this)
+    {
+        uint first = (uint)*(int*)((nint)_this + 4);
+        int num;
+        if (first == 0u)
+        {
+            num = 0;
+        }
+        else
+        {
+            num = *(int*)((nint)_this + 8) - (int)first >> 2;
+        }
+
+        return (uint)num;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool IntVectorBuy(std.nh* _this, uint _Capacity)
+    {
+        *(int*)((nint)_this + 4) = 0;
+        *(int*)((nint)_this + 8) = 0;
+        *(int*)((nint)_this + 12) = 0;
+        if (_Capacity == 0u)
+        {
+            return false;
+        }
+
+        // Same 4-byte limit as the error vector: 2^30 − 1 ints.
+        if (1073741823u < _Capacity)
+        {
+            chi();
+        }
+
+        int* ptr = chj((std.pi*)_this, _Capacity);
+        *(int*)((nint)_this + 4) = (int)ptr;
+        *(int*)((nint)_this + 8) = (int)ptr;
+        *(int*)((nint)_this + 12) = (int)_Capacity * 4 + (int)ptr;
+        return true;
+    }
+
+    internal unsafe static uint IntVectorMaxSize(std.nh* _this)
+    {
+        return 1073741823u;
+    }
+
+    internal unsafe static std.lr* InitIntIterator(std.lr* _this, int* _Ptr, std._Container_base* _Pvector)
+    {
+        *(int*)_this = 0;
+        if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 4) > (nuint)_Ptr || !((nuint)_Ptr <= (uint)*(int*)((nint)_Pvector + 8)))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        *(int*)_this = (int)_Pvector;
+        *(int*)((nint)_this + 4) = (int)_Ptr;
+        return _this;
+    }
+
+    internal unsafe static std.rv* InitIteratorProxy(std.rv* _this)
+    {
+        *(int*)_this = 0;
+        return _this;
+    }
+
+    internal unsafe static uint IntAllocatorMaxSize(std.pi* _this)
+    {
+        return 1073741823u;
+    }
+
+    internal unsafe static boost.detail.sp_any_pointer* MakeAnyPointer(boost.detail.sp_any_pointer* param0, boost.mp* param1)
+    {
+        return param0;
+    }
+
+    internal unsafe static boost.detail.sp_any_pointer* MakeAnyPointer(boost.detail.sp_any_pointer* param0, KmlCLIWrapper.ManagedKMLDataExtractor* param1)
+    {
+        return param0;
+    }
+
+    internal unsafe static std.bm* UncheckedStringPtr(std.bm** _It)
+    {
+        return (std.bm*)*(int*)_It;
+    }
+
+    internal unsafe static std.random_access_iterator_tag* IteratorCategory(std.random_access_iterator_tag* param0, std.bm** param1, std.bm** param2)
+    {
+        return param0;
+    }
+
+    internal unsafe static std.bm* CopyStrings(std.bm* _First, std.bm* _Last, std.bm* _Dest, std.random_access_iterator_tag param3, std._Nonscalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    {
+        std.bm* ptr;
+        int offset;
+        std.bm* destination = (std.bm*)(((nint)_Last - (nint)_First) / 28 * 28 + (nint)_Dest);
+        ptr = _First;
+        if (_First != _Last)
+        {
+            offset = (int)((nint)_Dest - (nint)_First);
+            do
+            {
+                AssignString((std.bm*)(offset + (nint)ptr), ptr);
+                ptr = (std.bm*)((nint)ptr + 28);
+            }
+            while (ptr != _Last);
+        }
+
+        return destination;
+    }
+
+    internal unsafe static double* UncheckedDoublePtr(double** _It)
+    {
+        return (double*)*(int*)_It;
+    }
+
+    internal unsafe static std.random_access_iterator_tag* IteratorCategory(std.random_access_iterator_tag* param0, double** param1, double** param2)
+    {
+        return param0;
+    }
+
+    internal unsafe static std._Scalar_ptr_iterator_tag PtrCategory(double** param0, double** param1)
+    {
+        std._Scalar_ptr_iterator_tag result = default(std._Scalar_ptr_iterator_tag);
+        return result;
+    }
+
+    internal unsafe static double* CopyDoubles(double* _First, double* _Last, double* _Dest, std.random_access_iterator_tag param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    {
+        int size;
+        int num = (int)((nint)_Last - (nint)_First >> 3);
+        size = num * 8;
+        nint end = size + (nint)_Dest;
+        if (num > 0)
+        {
+            memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return (double*)end;
+    }
+
+    internal unsafe static void FillDoubles(double* _First, uint _Count, double* _Val, std.nr* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    {
+        double* ptr;
+        uint num = _Count;
+        ptr = _First;
+        if (0u < _Count)
+        {
+            do
+            {
+                *ptr = *_Val;
+                num--;
+                ptr = (double*)((nint)ptr + 8);
+            }
+            while (num > 0u);
+        }
+    }
+
+    internal unsafe static long* UncheckedInt64Ptr(long** _It)
+    {
+        return (long*)*(int*)_It;
+    }
+
+    internal unsafe static std.random_access_iterator_tag* IteratorCategory(std.random_access_iterator_tag* param0, long** param1, long** param2)
+    {
+        return param0;
+    }
+
+    internal unsafe static std._Scalar_ptr_iterator_tag PtrCategory(long** param0, long** param1)
+    {
+        std._Scalar_ptr_iterator_tag result = default(std._Scalar_ptr_iterator_tag);
+        return result;
+    }
+
+    internal unsafe static long* CopyInt64s(long* _First, long* _Last, long* _Dest, std.random_access_iterator_tag param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    {
+        int size;
+        int num = (int)((nint)_Last - (nint)_First >> 3);
+        size = num * 8;
+        nint end = size + (nint)_Dest;
+        if (num > 0)
+        {
+            memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return (long*)end;
+    }
+
+    internal unsafe static void FillInt64s(long* _First, uint _Count, long* _Val, std.nt* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    {
+        long* ptr;
+        uint num = _Count;
+        ptr = _First;
+        if (0u < _Count)
+        {
+            do
+            {
+                *ptr = *_Val;
+                num--;
+                ptr = (long*)((nint)ptr + 8);
+            }
+            while (num > 0u);
+        }
+    }
+
+    internal unsafe static DRECT* UncheckedRectPtr(DRECT** _It)
+    {
+        return (DRECT*)*(int*)_It;
+    }
+
+    internal unsafe static std.random_access_iterator_tag* IteratorCategory(std.random_access_iterator_tag* param0, DRECT** param1, DRECT** param2)
+    {
+        return param0;
+    }
+
+    internal unsafe static std._Nonscalar_ptr_iterator_tag PtrCategory(DRECT** param0, DRECT** param1)
+    {
+        std._Nonscalar_ptr_iterator_tag result = default(std._Nonscalar_ptr_iterator_tag);
+        return result;
+    }
+
+    internal unsafe static DataCLIWrapper.PointDataSet* UncheckedDataSetPtr(DataCLIWrapper.PointDataSet** _It)
+    {
+        return (DataCLIWrapper.PointDataSet*)*(int*)_It;
+    }
+
+    internal unsafe static std.random_access_iterator_tag* IteratorCategory(std.random_access_iterator_tag* param0, DataCLIWrapper.PointDataSet** param1, DataCLIWrapper.PointDataSet** param2)
+    {
+        return param0;
+    }
+
+    internal unsafe static std._Nonscalar_ptr_iterator_tag PtrCategory(DataCLIWrapper.PointDataSet** param0, DataCLIWrapper.PointDataSet** param1)
+    {
+        std._Nonscalar_ptr_iterator_tag result = default(std._Nonscalar_ptr_iterator_tag);
+        return result;
+    }
+
+    internal unsafe static DataCLIWrapper.PointDataSet* CopyDataSets(DataCLIWrapper.PointDataSet* _First, DataCLIWrapper.PointDataSet* _Last, DataCLIWrapper.PointDataSet* _Dest, std.random_access_iterator_tag param3, std._Nonscalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    {
+        DataCLIWrapper.PointDataSet* ptr;
+        int offset;
+        DataCLIWrapper.PointDataSet* destination = (DataCLIWrapper.PointDataSet*)(((nint)_Last - (nint)_First) / 248 * 248 + (nint)_Dest);
+        ptr = _First;
+        if (_First != _Last)
+        {
+            offset = (int)((nint)_Dest - (nint)_First);
+            do
+            {
+                cjr((DataCLIWrapper.PointDataSet*)(offset + (nint)ptr), ptr);
+                ptr = (DataCLIWrapper.PointDataSet*)((nint)ptr + 248);
+            }
+            while (ptr != _Last);
+        }
+
+        return destination;
+    }
+
+    internal unsafe static void DestroyDataSets(DataCLIWrapper.PointDataSet* _First, DataCLIWrapper.PointDataSet* _Last, std.op* _Al, std._Nonscalar_ptr_iterator_tag param3)
+    {
+        if (_First != _Last)
+        {
+            do
+            {
+                bpm(_First);
+                _First = (DataCLIWrapper.PointDataSet*)((nint)_First + 248);
+            }
+            while (_First != _Last);
+        }
+    }
+
+    internal unsafe static void FillStringRange(std.bm* _First, std.bm* _Last, std.bm* _Val)
+    {
+        if (_First != _Last)
+        {
+            do
+            {
+                AssignString(_First, _Val);
+                _First = (std.bm*)((nint)_First + 28);
+            }
+            while (_First != _Last);
+        }
+    }
+
+    internal unsafe static std._Swap_move_tag MoveCategory(std.bm** param0)
+    {
+        std._Swap_move_tag result = default(std._Swap_move_tag);
+        return result;
+    }
+
+    internal unsafe static std.bm* CopyStringsBackward(std.bm* _First, std.bm* _Last, std.bm* _Dest, std.random_access_iterator_tag param3, std._Swap_move_tag param4, std._Range_checked_iterator_tag param5)
+    {
+        std.bm* ptr;
+        int offset;
+        std.bm* destination = (std.bm*)((nint)_Dest - ((nint)_Last - (nint)_First) / 28 * 28);
+        ptr = _Last;
+        if (_First != _Last)
+        {
+            offset = (int)((nint)_Dest - (nint)_Last);
+            do
+            {
+                ptr = (std.bm*)((nint)ptr - 28);
+                SwapString((std.bm*)(offset + (nint)ptr), ptr);
+            }
+            while (ptr != _First);
+        }
+
+        return destination;
+    }
+
+    internal unsafe static void DestroyDoubles(double* _First, double* _Last, std.nr* _Al, std._Scalar_ptr_iterator_tag param3)
+    {
+    }
+
+    internal unsafe static double* UninitializedCopyDoubles(double* _First, double* _Last, double* _Dest, std.nr* _Al)
+    {
+        int size;
+        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)num * 8;
+        nint end = size + (nint)_Dest;
+        if (num > 0u)
+        {
+            memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return (double*)end;
+    }
+
+    internal unsafe static void AssignDoubleRange(double* _First, double* _Last, double* _Val)
+    {
+        if (_First != _Last)
+        {
+            do
+            {
+                *_First = *_Val;
+                _First = (double*)((nint)_First + 8);
+            }
+            while (_First != _Last);
+        }
+    }
+
+    internal unsafe static std._Undefined_move_tag MoveCategory(double** param0)
+    {
+        std._Undefined_move_tag result = default(std._Undefined_move_tag);
+        return result;
+    }
+
+    internal unsafe static double* CopyDoublesBackward(double* _First, double* _Last, double* _Dest, std.random_access_iterator_tag param3, std._Undefined_move_tag param4, std._Range_checked_iterator_tag param5)
+    {
+        int size;
+        double* result;
+        int num = (int)((nint)_Last - (nint)_First >> 3);
+        size = num * 8;
+        result = (double*)((nint)_Dest - size);
+        if (num > 0)
+        {
+            memmove_s((void*)result, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return result;
+    }
+
+    internal unsafe static void DestroyInt64s(long* _First, long* _Last, std.nt* _Al, std._Scalar_ptr_iterator_tag param3)
+    {
+    }
+
+    internal unsafe static long* UninitializedCopyInt64s(long* _First, long* _Last, long* _Dest, std.nt* _Al)
+    {
+        int size;
+        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)num * 8;
+        nint end = size + (nint)_Dest;
+        if (num > 0u)
+        {
+            memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return (long*)end;
+    }
+
+    internal unsafe static void AssignInt64Range(long* _First, long* _Last, long* _Val)
+    {
+        if (_First != _Last)
+        {
+            do
+            {
+                *_First = *_Val;
+                _First = (long*)((nint)_First + 8);
+            }
+            while (_First != _Last);
+        }
+    }
+
+    internal unsafe static std._Undefined_move_tag MoveCategory(long** param0)
+    {
+        std._Undefined_move_tag result = default(std._Undefined_move_tag);
+        return result;
+    }
+
+    internal unsafe static long* CopyInt64sBackward(long* _First, long* _Last, long* _Dest, std.random_access_iterator_tag param3, std._Undefined_move_tag param4, std._Range_checked_iterator_tag param5)
+    {
+        int size;
+        long* result;
+        int num = (int)((nint)_Last - (nint)_First >> 3);
+        size = num * 8;
+        result = (long*)((nint)_Dest - size);
+        if (num > 0)
+        {
+            memmove_s((void*)result, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return result;
+    }
+
+    internal unsafe static void DestroyRects(DRECT* _First, DRECT* _Last, std.nv* _Al, std._Nonscalar_ptr_iterator_tag param3)
+    {
+    }
+
+    internal unsafe static std._Undefined_move_tag MoveCategory(DRECT** param0)
+    {
+        std._Undefined_move_tag result = default(std._Undefined_move_tag);
+        return result;
+    }
+
+    internal unsafe static std._Scalar_ptr_iterator_tag PtrCategory(int** param0, int** param1)
+    {
+        std._Scalar_ptr_iterator_tag result = default(std._Scalar_ptr_iterator_tag);
+        return result;
+    }
+
+    internal unsafe static void DestroyInts(int* _First, int* _Last, std.pi* _Al, std._Scalar_ptr_iterator_tag param3)
+    {
+    }
+
+    internal unsafe static void FillDataSetRange(DataCLIWrapper.PointDataSet* _First, DataCLIWrapper.PointDataSet* _Last, DataCLIWrapper.PointDataSet* _Val)
+    {
+        if (_First != _Last)
+        {
+            do
+            {
+                cjr(_First, _Val);
+                _First = (DataCLIWrapper.PointDataSet*)((nint)_First + 248);
+            }
+            while (_First != _Last);
+        }
+    }
+
+    internal unsafe static std._Undefined_move_tag MoveCategory(DataCLIWrapper.PointDataSet** param0)
+    {
+        std._Undefined_move_tag result = default(std._Undefined_move_tag);
+        return result;
+    }
+
+    internal unsafe static DataCLIWrapper.PointDataSet* CopyDataSetsBackward(DataCLIWrapper.PointDataSet* _First, DataCLIWrapper.PointDataSet* _Last, DataCLIWrapper.PointDataSet* _Dest, std.random_access_iterator_tag param3, std._Undefined_move_tag param4, std._Range_checked_iterator_tag param5)
+    {
+        DataCLIWrapper.PointDataSet* ptr;
+        int offset;
+        DataCLIWrapper.PointDataSet* destination = (DataCLIWrapper.PointDataSet*)((nint)_Dest - ((nint)_Last - (nint)_First) / 248 * 248);
+        ptr = _Last;
+        if (_First != _Last)
+        {
+            offset = (int)((nint)_Dest - (nint)_Last);
+            do
+            {
+                ptr = (DataCLIWrapper.PointDataSet*)((nint)ptr - 248);
+                cjr((DataCLIWrapper.PointDataSet*)(offset + (nint)ptr), ptr);
+            }
+            while (ptr != _First);
+        }
+
+        return destination;
+    }
+
+    internal unsafe static std._Nonscalar_ptr_iterator_tag PtrCategory(DataCLIWrapper.Error** param0, DataCLIWrapper.Error** param1)
+    {
+        std._Nonscalar_ptr_iterator_tag result = default(std._Nonscalar_ptr_iterator_tag);
+        return result;
+    }
+
+    internal unsafe static void DestroyErrors(DataCLIWrapper.Error* _First, DataCLIWrapper.Error* _Last, std.ny* _Al, std._Nonscalar_ptr_iterator_tag param3)
+    {
+    }
+
+    /// <summary>
+    /// Assignment has three paths: shrink in place when the source fits the current size,
+    /// copy-then-construct the tail when it fits the capacity, otherwise free and reallocate
+    /// exactly the source size.
+    /// </summary>
+    internal unsafe static std.ew* AssignStringVector(std.ew* _this, std.ew* _Right)
+    {
+        if (_this != _Right)
+        {
+            uint rightFirst = (uint)*(int*)((nint)_Right + 4);
+            int rightLast = 0;
+            int count = 0;
+            if (rightFirst != 0u)
+            {
+                rightLast = *(int*)((nint)_Right + 8);
+                count = (rightLast - (int)rightFirst) / 28;
+            }
+
+            // An empty source clears the target without checking capacity.
+            if (count == 0)
+            {
+                bpx(_this);
+                return _this;
+            }
+
+            uint first = (uint)*(int*)((nint)_this + 4);
+            int size;
+            if (first == 0u)
+            {
+                size = 0;
+            }
+            else
+            {
+                size = (*(int*)((nint)_this + 8) - (int)first) / 28;
+            }
+
+            // Existing strings are assigned over, then the surplus tail from newLast to the old
+            // last is destroyed so no string leaks.
+            if ((uint)count <= (uint)size)
+            {
+                std.bm* newLast = CopyStrings((std.bm*)rightFirst, (std.bm*)rightLast, (std.bm*)first);
+                std.bm* last = (std.bm*)*(int*)((nint)_this + 8);
+                std.bm* ptr = newLast;
+                if (newLast != last)
+                {
+                    do
+                    {
+                        DestroyString(ptr);
+                        ptr = (std.bm*)((nint)ptr + 28);
+                    }
+                    while (ptr != last);
+                }
+
+                uint rightStart = (uint)*(int*)((nint)_Right + 4);
+                int rightSize;
+                if (rightStart == 0u)
+                {
+                    rightSize = 0;
+                }
+                else
+                {
+                    rightSize = (*(int*)((nint)_Right + 8) - (int)rightStart) / 28;
+                }
+
+                *(int*)((nint)_this + 8) = rightSize * 28 + *(int*)((nint)_this + 4);
+            }
+            else
+            {
+                int capacity;
+                if (first == 0u)
+                {
+                    capacity = 0;
+                }
+                else
+                {
+                    capacity = (*(int*)((nint)_this + 12) - (int)first) / 28;
+                }
+
+                if ((uint)count <= (uint)capacity)
+                {
+                    // The first size(this) source elements are assigned onto live strings; the
+                    // rest are constructed in the raw tail past the old last.
+                    std.bm* middle = (std.bm*)(StringVectorSize(_this) * 28u + rightFirst);
+                    CopyStrings((std.bm*)rightFirst, middle, (std.bm*)first);
+                    *(int*)((nint)_this + 8) = (int)cls(_this, middle, (std.bm*)*(int*)((nint)_Right + 8), (std.bm*)*(int*)((nint)_this + 8));
+                }
+                else
+                {
+                    // Old strings are destroyed and the block freed before buying, so the failure
+                    // path leaves the vector empty rather than half-owned.
+                    if (first != 0u)
+                    {
+                        std.bm* last = (std.bm*)*(int*)((nint)_this + 8);
+                        std.bm* ptr = (std.bm*)first;
+                        if (ptr != last)
+                        {
+                            do
+                            {
+                                DestroyString(ptr);
+                                ptr = (std.bm*)((nint)ptr + 28);
+                            }
+                            while (ptr != last);
+                        }
+
+                        delete((void*)*(int*)((nint)_this + 4));
+                    }
+
+                    if (StringVectorBuy(_this, StringVectorSize(_Right)))
+                    {
+                        *(int*)((nint)_this + 8) = (int)cls(_this, (std.bm*)*(int*)((nint)_Right + 4), (std.bm*)*(int*)((nint)_Right + 8), (std.bm*)*(int*)((nint)_this + 4));
+                    }
+                }
+            }
+        }
+
+        return _this;
+    }
+
+    internal unsafe static std.mr* AssignDoubleVector(std.mr* _this, std.mr* _Right)
+    {
+        if (_this != _Right)
+        {
+            uint rightFirst = (uint)*(int*)((nint)_Right + 4);
+            int rightLast = 0;
+            int count = 0;
+            if (rightFirst != 0u)
+            {
+                rightLast = *(int*)((nint)_Right + 8);
+                count = rightLast - (int)rightFirst >> 3;
+            }
+
+            if (count == 0)
+            {
+                bqd(_this);
+                return _this;
+            }
+
+            uint first = (uint)*(int*)((nint)_this + 4);
+            int size;
+            if (first == 0u)
+            {
+                size = 0;
+            }
+            else
+            {
+                size = *(int*)((nint)_this + 8) - (int)first >> 3;
+            }
+
+            // Doubles need no destruction, so shrinking only moves the last pointer.
+            if ((uint)count <= (uint)size)
+            {
+                CopyDoubles((double*)rightFirst, (double*)rightLast, (double*)first);
+                uint rightStart = (uint)*(int*)((nint)_Right + 4);
+                int rightSize;
+                if (rightStart == 0u)
+                {
+                    rightSize = 0;
+                }
+                else
+                {
+                    rightSize = *(int*)((nint)_Right + 8) - (int)rightStart >> 3;
+                }
+
+                *(int*)((nint)_this + 8) = rightSize * 8 + *(int*)((nint)_this + 4);
+            }
+            else
+            {
+                int capacity;
+                if (first == 0u)
+                {
+                    capacity = 0;
+                }
+                else
+                {
+                    capacity = *(int*)((nint)_this + 12) - (int)first >> 3;
+                }
+
+                if ((uint)count <= (uint)capacity)
+                {
+                    double* middle = (double*)(DoubleVectorSize(_this) * 8u + rightFirst);
+                    CopyDoubles((double*)rightFirst, middle, (double*)first);
+                    *(int*)((nint)_this + 8) = (int)DoubleVectorUCopy(_this, middle, (double*)*(int*)((nint)_Right + 8), (double*)*(int*)((nint)_this + 8));
+                }
+                else
+                {
+                    // Freed first; DoubleVectorBuy then zeroes all three pointers before it
+                    // allocates.
+                    if (first != 0u)
+                    {
+                        delete((void*)first);
+                    }
+
+                    if (DoubleVectorBuy(_this, DoubleVectorSize(_Right)))
+                    {
+                        *(int*)((nint)_this + 8) = (int)DoubleVectorUCopy(_this, (double*)*(int*)((nint)_Right + 4), (double*)*(int*)((nint)_Right + 8), (double*)*(int*)((nint)_this + 4));
+                    }
+                }
+            }
+        }
+
+        return _this;
+    }
+
+    internal unsafe static std.ms* AssignInt64Vector(std.ms* _this, std.ms* _Right)
+    {
+        if (_this != _Right)
+        {
+            uint rightFirst = (uint)*(int*)((nint)_Right + 4);
+            int rightLast = 0;
+            int count = 0;
+            if (rightFirst != 0u)
+            {
+                rightLast = *(int*)((nint)_Right + 8);
+                count = rightLast - (int)rightFirst >> 3;
+            }
+
+            if (count == 0)
+            {
+                bqj(_this);
+                return _this;
+            }
+
+            uint first = (uint)*(int*)((nint)_this + 4);
+            int size;
+            if (first == 0u)
+            {
+                size = 0;
+            }
+            else
+            {
+                size = *(int*)((nint)_this + 8) - (int)first >> 3;
+            }
+
+            if ((uint)count <= (uint)size)
+            {
+                CopyInt64s((long*)rightFirst, (long*)rightLast, (long*)first);
+                uint rightStart = (uint)*(int*)((nint)_Right + 4);
+                int rightSize;
+                if (rightStart == 0u)
+                {
+                    rightSize = 0;
+                }
+                else
+                {
+                    rightSize = *(int*)((nint)_Right + 8) - (int)rightStart >> 3;
+                }
+
+                *(int*)((nint)_this + 8) = rightSize * 8 + *(int*)((nint)_this + 4);
+            }
+            else
+            {
+                int capacity;
+                if (first == 0u)
+                {
+                    capacity = 0;
+                }
+                else
+                {
+                    capacity = *(int*)((nint)_this + 12) - (int)first >> 3;
+                }
+
+                if ((uint)count <= (uint)capacity)
+                {
+                    long* middle = (long*)(Int64VectorSize(_this) * 8u + rightFirst);
+                    CopyInt64s((long*)rightFirst, middle, (long*)first);
+                    *(int*)((nint)_this + 8) = (int)Int64VectorUCopy(_this, middle, (long*)*(int*)((nint)_Right + 8), (long*)*(int*)((nint)_this + 8));
+                }
+                else
+                {
+                    if (first != 0u)
+                    {
+                        delete((void*)first);
+                    }
+
+                    if (Int64VectorBuy(_this, Int64VectorSize(_Right)))
+                    {
+                        *(int*)((nint)_this + 8) = (int)Int64VectorUCopy(_this, (long*)*(int*)((nint)_Right + 4), (long*)*(int*)((nint)_Right + 8), (long*)*(int*)((nint)_this + 4));
+                    }
+                }
+            }
+        }
+
+        return _this;
+    }
+
+    internal unsafe static std.mq* AssignRectVector(std.mq* _this, std.mq* _Right)
+    {
+        if (_this != _Right)
+        {
+            uint rightFirst = (uint)*(int*)((nint)_Right + 4);
+            int rightLast = 0;
+            int count = 0;
+            if (rightFirst != 0u)
+            {
+                rightLast = *(int*)((nint)_Right + 8);
+                count = rightLast - (int)rightFirst >> 5;
+            }
+
+            if (count == 0)
+            {
+                bqo(_this);
+                return _this;
+            }
+
+            uint first = (uint)*(int*)((nint)_this + 4);
+            int size;
+            if (first == 0u)
+            {
+                size = 0;
+            }
+            else
+            {
+                size = *(int*)((nint)_this + 8) - (int)first >> 5;
+            }
+
+            if ((uint)count <= (uint)size)
+            {
+                ccd((DRECT*)rightFirst, (DRECT*)rightLast, (DRECT*)first);
+                uint rightStart = (uint)*(int*)((nint)_Right + 4);
+                int rightSize;
+                if (rightStart == 0u)
+                {
+                    rightSize = 0;
+                }
+                else
+                {
+                    rightSize = *(int*)((nint)_Right + 8) - (int)rightStart >> 5;
+                }
+
+                *(int*)((nint)_this + 8) = rightSize * 32 + *(int*)((nint)_this + 4);
+            }
+            else
+            {
+                int capacity;
+                if (first == 0u)
+                {
+                    capacity = 0;
+                }
+                else
+                {
+                    capacity = *(int*)((nint)_this + 12) - (int)first >> 5;
+                }
+
+                if ((uint)count <= (uint)capacity)
+                {
+                    DRECT* middle = (DRECT*)(RectVectorSize(_this) * 32u + rightFirst);
+                    ccd((DRECT*)rightFirst, middle, (DRECT*)first);
+                    *(int*)((nint)_this + 8) = (int)clv(_this, middle, (DRECT*)*(int*)((nint)_Right + 8), (DRECT*)*(int*)((nint)_this + 8));
+                }
+                else
+                {
+                    if (first != 0u)
+                    {
+                        delete((void*)first);
+                    }
+
+                    if (RectVectorBuy(_this, RectVectorSize(_Right)))
+                    {
+                        *(int*)((nint)_this + 8) = (int)clv(_this, (DRECT*)*(int*)((nint)_Right + 4), (DRECT*)*(int*)((nint)_Right + 8), (DRECT*)*(int*)((nint)_this + 4));
+                    }
+                }
+            }
+        }
+
+        return _this;
+    }
+
+    internal unsafe static void DestroyRect(std.nv* _this, DRECT* _Ptr)
+    {
+    }
+
+    /// <summary>
+    /// Same in-place construction as PlaceString, for 248-byte data sets.
+    /// </summary>
+    internal unsafe static void PlaceDataSet(std.op* _this, DataCLIWrapper.PointDataSet* _Ptr, DataCLIWrapper.PointDataSet* _Val)
+    {
+        void* where = (void*)_Ptr;
+        DataCLIWrapper.PointDataSet* ptr = _Ptr;
+        bool constructed = false;
+        try
+        {
+            if (_Ptr != null)
+            {
+                bnu(_Ptr, _Val);
+            }
+
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                delete((void*)ptr, where);
+            }
+        }
+    }
+
+    internal unsafe static void DestroyDataSet(std.op* _this, DataCLIWrapper.PointDataSet* _Ptr)
+    {
+        bpm(_Ptr);
+    }
+
+    internal unsafe static void DestroyError(std.ny* _this, DataCLIWrapper.Error* _Ptr)
+    {
+    }
+
+    /// <summary>
+    /// The owned extractor pointer sits at offset 12 of the control block; a null pointer is
+    /// skipped so an empty holder disposes cleanly.
+    /// </summary>
+    internal unsafe static void DisposeExtractor(boost.detail.sf* _this)
+    {
+        KmlCLIWrapper.ManagedKMLDataExtractor* ptr = (KmlCLIWrapper.ManagedKMLDataExtractor*)*(int*)((nint)_this + 12);
+        if (ptr != null)
+        {
+            boz(ptr);
+            delete((void*)ptr);
+        }
+    }
+
+    /// <summary>
+    /// Always null: callers cannot retrieve the deleter through this control block.
+    /// </summary>
+    internal unsafe static void* GetDeleter(boost.detail.sf* _this, type_info* _Target_type)
+    {
+        return null;
+    }
+
+    internal unsafe static void DeleteExtractor(KmlCLIWrapper.ManagedKMLDataExtractor* x)
+    {
+        if (x != null)
+        {
+            boz(x);
+            delete((void*)x);
+        }
+    }
+
+    internal unsafe static DataCLIWrapper.PointDataSet* DataSetIteratorPtr(std.lb* _It)
+    {
+        return (DataCLIWrapper.PointDataSet*)*(int*)((nint)_It + 4);
+    }
+
+    internal unsafe static std.bm* UncheckedStringPtr(std.bm** _It, std._Unchanged_checked_iterator_base_type_tag param1)
+    {
+        return (std.bm*)*(int*)_It;
+    }
+
+    internal unsafe static std.bm* CopyStrings(std.bm* _First, std.bm* _Last, std.bm* _Dest, std.forward_iterator_tag param3, std._Nonscalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    {
+        if (_First != _Last)
+        {
+            do
+            {
+                AssignString(_Dest, _First);
+                _Dest = (std.bm*)((nint)_Dest + 28);
+                _First = (std.bm*)((nint)_First + 28);
+            }
+            while (_First != _Last);
+        }
+
+        return _Dest;
+    }
+
+    internal unsafe static double* UncheckedDoublePtr(double** _It, std._Unchanged_checked_iterator_base_type_tag param1)
+    {
+        return (double*)*(int*)_It;
+    }
+
+    internal unsafe static void FillDoubles(double* _First, uint _Count, double* _Val)
+    {
+        double* ptr;
+        uint num = _Count;
+        ptr = _First;
+        if (0u < _Count)
+        {
+            do
+            {
+                *ptr = *_Val;
+                num--;
+                ptr = (double*)((nint)ptr + 8);
+            }
+            while (num > 0u);
+        }
+    }
+
+    internal unsafe static long* UncheckedInt64Ptr(long** _It, std._Unchanged_checked_iterator_base_type_tag param1)
+    {
+        return (long*)*(int*)_It;
+    }
+
+    internal unsafe static void FillInt64s(long* _First, uint _Count, long* _Val)
+    {
+        long* ptr;
+        uint num = _Count;
+        ptr = _First;
+        if (0u < _Count)
+        {
+            do
+            {
+                *ptr = *_Val;
+                num--;
+                ptr = (long*)((nint)ptr + 8);
+            }
+            while (num > 0u);
+        }
+    }
+
+    internal unsafe static DRECT* UncheckedRectPtr(DRECT** _It, std._Unchanged_checked_iterator_base_type_tag param1)
+    {
+        return (DRECT*)*(int*)_It;
+    }
+
+    internal unsafe static DataCLIWrapper.PointDataSet* UncheckedDataSetPtr(DataCLIWrapper.PointDataSet** _It, std._Unchanged_checked_iterator_base_type_tag param1)
+    {
+        return (DataCLIWrapper.PointDataSet*)*(int*)_It;
+    }
+
+    internal unsafe static DataCLIWrapper.PointDataSet* CopyDataSets(DataCLIWrapper.PointDataSet* _First, DataCLIWrapper.PointDataSet* _Last, DataCLIWrapper.PointDataSet* _Dest, std.forward_iterator_tag param3, std._Nonscalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    {
+        if (_First != _Last)
+        {
+            do
+            {
+                cjr(_Dest, _First);
+                _Dest = (DataCLIWrapper.PointDataSet*)((nint)_Dest + 248);
+                _First = (DataCLIWrapper.PointDataSet*)((nint)_First + 248);
+            }
+            while (_First != _Last);
+        }
+
+        return _Dest;
+    }
+
+    /// <summary>
+    /// Swaps elements backwards one at a time; _Dest is returned pointing at the first element
+    /// written.
+    /// </summary>
+    internal unsafe static std.bm* CopyStringsBackward(std.bm* _First, std.bm* _Last, std.bm* _Dest, std.forward_iterator_tag param3, std._Swap_move_tag param4, std._Range_checked_iterator_tag param5)
+    {
+        if (_First != _Last)
+        {
+            do
+            {
+                _Last = (std.bm*)((nint)_Last - 28);
+                _Dest = (std.bm*)((nint)_Dest - 28);
+                SwapString(_Dest, _Last);
+            }
+            while (_Last != _First);
+        }
+
+        return _Dest;
+    }
+
+    internal unsafe static double* UninitializedMoveDoubles(double* _First, double* _Last, double* _Dest, std.nr* _Al, std._Undefined_move_tag param4, std._Range_checked_iterator_tag param5)
+    {
+        int size;
+        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)num * 8;
+        nint end = size + (nint)_Dest;
+        if (num > 0u)
+        {
+            memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return (double*)end;
+    }
+
+    internal unsafe static double* CopyDoublesBackward(double* _First, double* _Last, double* _Dest, std.random_access_iterator_tag param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    {
+        int size;
+        double* result;
+        int num = (int)((nint)_Last - (nint)_First >> 3);
+        size = num * 8;
+        result = (double*)((nint)_Dest - size);
+        if (num > 0)
+        {
+            memmove_s((void*)result, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return result;
+    }
+
+    internal unsafe static long* UninitializedMoveInt64s(long* _First, long* _Last, long* _Dest, std.nt* _Al, std._Undefined_move_tag param4, std._Range_checked_iterator_tag param5)
+    {
+        int size;
+        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)num * 8;
+        nint end = size + (nint)_Dest;
+        if (num > 0u)
+        {
+            memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return (long*)end;
+    }
+
+    internal unsafe static long* CopyInt64sBackward(long* _First, long* _Last, long* _Dest, std.random_access_iterator_tag param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    {
+        int size;
+        long* result;
+        int num = (int)((nint)_Last - (nint)_First >> 3);
+        size = num * 8;
+        result = (long*)((nint)_Dest - size);
+        if (num > 0)
+        {
+            memmove_s((void*)result, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return result;
+    }
+
+    internal unsafe static DataCLIWrapper.PointDataSet* CopyDataSetsBackward(DataCLIWrapper.PointDataSet* _First, DataCLIWrapper.PointDataSet* _Last, DataCLIWrapper.PointDataSet* _Dest, std.random_access_iterator_tag param3, std._Nonscalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    {
+        DataCLIWrapper.PointDataSet* ptr;
+        int offset;
+        DataCLIWrapper.PointDataSet* destination = (DataCLIWrapper.PointDataSet*)((nint)_Dest - ((nint)_Last - (nint)_First) / 248 * 248);
+        ptr = _Last;
+        if (_First != _Last)
+        {
+            offset = (int)((nint)_Dest - (nint)_Last);
+            do
+            {
+                ptr = (DataCLIWrapper.PointDataSet*)((nint)ptr - 248);
+                cjr((DataCLIWrapper.PointDataSet*)(offset + (nint)ptr), ptr);
+            }
+            while (ptr != _First);
+        }
+
+        return destination;
+    }
+
+    internal unsafe static double* DoubleIteratorPtr(std.le* _It)
+    {
+        return (double*)*(int*)((nint)_It + 4);
+    }
+
+    internal unsafe static std._Scalar_ptr_iterator_tag PtrCategory(std.le* param0, double** param1)
+    {
+        std._Scalar_ptr_iterator_tag result = default(std._Scalar_ptr_iterator_tag);
+        return result;
+    }
+
+    internal unsafe static double* UninitializedCopyDoubles(double* _First, double* _Last, double* _Dest, std.nr* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    {
+        int size;
+        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)num * 8;
+        nint end = size + (nint)_Dest;
+        if (num > 0u)
+        {
+            memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return (double*)end;
+    }
+
+    internal unsafe static long* Int64IteratorPtr(std.lf* _It)
+    {
+        return (long*)*(int*)((nint)_It + 4);
+    }
+
+    internal unsafe static std._Scalar_ptr_iterator_tag PtrCategory(std.lf* param0, long** param1)
+    {
+        std._Scalar_ptr_iterator_tag result = default(std._Scalar_ptr_iterator_tag);
+        return result;
+    }
+
+    internal unsafe static long* UninitializedCopyInt64s(long* _First, long* _Last, long* _Dest, std.nt* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    {
+        int size;
+        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)num * 8;
+        nint end = size + (nint)_Dest;
+        if (num > 0u)
+        {
+            memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return (long*)end;
+    }
+
+    internal unsafe static DRECT* RectIteratorPtr(std.lg* _It)
+    {
+        return (DRECT*)*(int*)((nint)_It + 4);
+    }
+
+    internal unsafe static std._Nonscalar_ptr_iterator_tag PtrCategory(std.lg* param0, DRECT** param1)
+    {
+        std._Nonscalar_ptr_iterator_tag result = default(std._Nonscalar_ptr_iterator_tag);
+        return result;
+    }
+
+    internal unsafe static double* DoubleVectorUCopy(std.mr* _this, double* _First, double* _Last, double* _Ptr)
+    {
+        int size;
+        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)num * 8;
+        nint end = size + (nint)_Ptr;
+        if (num > 0u)
+        {
+            memmove_s((void*)_Ptr, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return (double*)end;
+    }
+
+    internal unsafe static long* Int64VectorUCopy(std.ms* _this, long* _First, long* _Last, long* _Ptr)
+    {
+        int size;
+        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)num * 8;
+        nint end = size + (nint)_Ptr;
+        if (num > 0u)
+        {
+            memmove_s((void*)_Ptr, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return (long*)end;
+    }
+
+    internal unsafe static void DestroyRect(DRECT* _Ptr)
+    {
+    }
+
+    internal unsafe static void PlaceDataSet(DataCLIWrapper.PointDataSet* _Ptr, DataCLIWrapper.PointDataSet* _Val)
+    {
+        void* where = (void*)_Ptr;
+        DataCLIWrapper.PointDataSet* ptr = _Ptr;
+        bool constructed = false;
+        try
+        {
+            if (_Ptr != null)
+            {
+                bnu(_Ptr, _Val);
+            }
+
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                delete((void*)ptr, where);
+            }
+        }
+    }
+
+    internal unsafe static void DestroyDataSet(DataCLIWrapper.PointDataSet* _Ptr)
+    {
+        bpm(_Ptr);
+    }
+
+    internal unsafe static void DestroyError(DataCLIWrapper.Error* _Ptr)
+    {
+    }
+
+    internal unsafe static void* DeleteExtractorObject(KmlCLIWrapper.ManagedKMLDataExtractor* _this, uint _Flags)
+    {
+        boz(_this);
+        if ((_Flags & 1u) != 0)
+        {
+            delete((void*)_this);
+        }
+
+        return (void*)_this;
+    }
+
+    internal unsafe static void* DeleteDataSet(DataCLIWrapper.PointDataSet* _this, uint _Flags)
+    {
+        bpm(_this);
+        if ((_Flags & 1u) != 0)
+        {
+            delete((void*)_this);
+        }
+
+        return (void*)_this;
+    }
+
+    internal unsafe static DataCLIWrapper.PointDataSet* DataSetIteratorPtr(std.lb* _It, std._Different_checked_iterator_base_type_tag param1)
+    {
+        return (DataCLIWrapper.PointDataSet*)*(int*)((nint)_It + 4);
+    }
+
+    internal unsafe static std.random_access_iterator_tag* IteratorCategory(std.random_access_iterator_tag* param0, double** param1)
+    {
+        return param0;
+    }
+
+    internal unsafe static void FillDoubles(double* _First, uint _Count, double* _Val, std.random_access_iterator_tag param3, std._Range_checked_iterator_tag param4)
+    {
+        double* ptr;
+        uint num = _Count;
+        ptr = _First;
+        if (0u < _Count)
+        {
+            do
+            {
+                *ptr = *_Val;
+                num--;
+                ptr = (double*)((nint)ptr + 8);
+            }
+            while (num > 0u);
+        }
+    }
+
+    internal unsafe static std.random_access_iterator_tag* IteratorCategory(std.random_access_iterator_tag* param0, long** param1)
+    {
+        return param0;
+    }
+
+    internal unsafe static void FillInt64s(long* _First, uint _Count, long* _Val, std.random_access_iterator_tag param3, std._Range_checked_iterator_tag param4)
+    {
+        long* ptr;
+        uint num = _Count;
+        ptr = _First;
+        if (0u < _Count)
+        {
+            do
+            {
+                *ptr = *_Val;
+                num--;
+                ptr = (long*)((nint)ptr + 8);
+            }
+            while (num > 0u);
+        }
+    }
+
+    internal unsafe static void SwapStrings(std.bm* _Left, std.bm* _Right)
+    {
+        SwapString(_Left, _Right);
+    }
+
+    internal unsafe static double* UninitializedMoveDoubles(double* _First, double* _Last, double* _Dest, std.nr* _Al)
+    {
+        int size;
+        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)num * 8;
+        nint end = size + (nint)_Dest;
+        if (num > 0u)
+        {
+            memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return (double*)end;
+    }
+
+    internal unsafe static long* UninitializedMoveInt64s(long* _First, long* _Last, long* _Dest, std.nt* _Al)
+    {
+        int size;
+        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)num * 8;
+        nint end = size + (nint)_Dest;
+        if (num > 0u)
+        {
+            memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return (long*)end;
+    }
+
+    /// <summary>
+    /// Copies backwards so a range moved right within its own buffer is not overwritten before it
+    /// is read.
+    /// </summary>
+    internal unsafe static DataCLIWrapper.PointDataSet* CopyDataSetsBackward(DataCLIWrapper.PointDataSet* _First, DataCLIWrapper.PointDataSet* _Last, DataCLIWrapper.PointDataSet* _Dest, std.forward_iterator_tag param3, std._Nonscalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    {
+        if (_First != _Last)
+        {
+            do
+            {
+                _Last = (DataCLIWrapper.PointDataSet*)((nint)_Last - 248);
+                _Dest = (DataCLIWrapper.PointDataSet*)((nint)_Dest - 248);
+                cjr(_Dest, _Last);
+            }
+            while (_Last != _First);
+        }
+
+        return _Dest;
+    }
+
+    internal unsafe static double* DoubleIteratorPtr(std.le* _It, std._Different_checked_iterator_base_type_tag param1)
+    {
+        return (double*)*(int*)((nint)_It + 4);
+    }
+
+    internal unsafe static long* Int64IteratorPtr(std.lf* _It, std._Different_checked_iterator_base_type_tag param1)
+    {
+        return (long*)*(int*)((nint)_It + 4);
+    }
+
+    internal unsafe static DRECT* RectIteratorPtr(std.lg* _It, std._Different_checked_iterator_base_type_tag param1)
+    {
+        return (DRECT*)*(int*)((nint)_It + 4);
+    }
+
+    internal unsafe static int* IntIteratorPtr(std.lr* _It)
+    {
+        return (int*)*(int*)((nint)_It + 4);
+    }
+
+    internal unsafe static std._Scalar_ptr_iterator_tag PtrCategory(std.lr* param0, int** param1)
+    {
+        std._Scalar_ptr_iterator_tag result = default(std._Scalar_ptr_iterator_tag);
+        return result;
+    }
+
+    internal unsafe static int* CopyInts(int* _First, int* _Last, int* _Dest, std.pi* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    {
+        int size;
+        uint num = (uint)(int)((nint)_Last - (nint)_First >> 2);
+        size = (int)num * 4;
+        nint end = size + (nint)_Dest;
+        if (num > 0u)
+        {
+            memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return (int*)end;
+    }
+
+    internal unsafe static double* DoubleIteratorRawPtr(std.le* _this)
+    {
+        return (double*)*(int*)((nint)_this + 4);
+    }
+
+    internal unsafe static long* Int64IteratorRawPtr(std.lf* _this)
+    {
+        return (long*)*(int*)((nint)_this + 4);
+    }
+
+    internal unsafe static DRECT* RectIteratorRawPtr(std.lg* _this)
+    {
+        return (DRECT*)*(int*)((nint)_this + 4);
+    }
+
+    internal unsafe static DataCLIWrapper.PointDataSet* DataSetIteratorRawPtr(std.lb* _this)
+    {
+        return (DataCLIWrapper.PointDataSet*)*(int*)((nint)_this + 4);
+    }
+
+    internal unsafe static void FillDoubles(double* _First, uint _Count, double* _Val, std._Range_checked_iterator_tag param3)
+    {
+        if (0u < _Count)
+        {
+            do
+            {
+                *_First = *_Val;
+                _Count--;
+                _First = (double*)((nint)_First + 8);
+            }
+            while (_Count > 0u);
+        }
+    }
+
+    internal unsafe static void FillInt64s(long* _First, uint _Count, long* _Val, std._Range_checked_iterator_tag param3)
+    {
+        if (0u < _Count)
+        {
+            do
+            {
+                *_First = *_Val;
+                _Count--;
+                _First = (long*)((nint)_First + 8);
+            }
+            while (_Count > 0u);
+        }
+    }
+
+    internal unsafe static double* CopyDoublesUnchecked(double* _First, double* _Last, double* _Dest, std.nr* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    {
+        int size;
+        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)num * 8;
+        nint end = size + (nint)_Dest;
+        if (num > 0u)
+        {
+            memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return (double*)end;
+    }
+
+    internal unsafe static long* CopyInt64sUnchecked(long* _First, long* _Last, long* _Dest, std.nt* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    {
+        int size;
+        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)num * 8;
+        nint end = size + (nint)_Dest;
+        if (num > 0u)
+        {
+            memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
+        }
+
+        return (long*)end;
+    }
+
+    internal unsafe static int* IntIteratorPtr(std.lr* _It, std._Different_checked_iterator_base_type_tag param1)
+    {
+        return (int*)*(int*)((nint)_It + 4);
+    }
+
+    internal unsafe static int* IntIteratorRawPtr(std.lr* _this)
+    {
+        return (int*)*(int*)((nint)_this + 4);
+    }
+}

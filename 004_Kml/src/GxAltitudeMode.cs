@@ -1,0 +1,20 @@
+using System.Xml.Serialization;
+using Geometry.Planet;
+using Geometry.Spatial;
+using Geometry.Kml.Xal;
+using Utilities.Conversions;
+
+namespace Kml
+{
+  //
+  // KML Enums
+  //
+  public enum GxAltitudeMode
+  {
+    /// <summary>
+    /// Members declare no explicit values, so reordering changes their numeric values.
+    /// </summary>
+    gx_relativeToSeaFloor,
+    gx_clampToSeaFloor,
+  }
+}

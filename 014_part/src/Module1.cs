@@ -1,0 +1,4337 @@
+using System;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.InteropServices;
+using System.Security;
+using System.Threading;
+
+unsafe internal partial class Module1
+{
+    /// <summary>
+    /// Every field below carries FixedAddressValueType, so its address stays fixed for its
+    /// lifetime. Native code can keep pointers to these startup, shutdown and lock fields without
+    /// the garbage collector moving them.
+    /// </summary>
+    [FixedAddressValueType]
+    internal static int domainUnloadEntered;
+    [FixedAddressValueType]
+    internal static g.Progress.State vtablesInitState;
+    [FixedAddressValueType]
+    internal static bool isDefaultDomain;
+    [FixedAddressValueType]
+    internal static g.Progress.State nativeInitState;
+    [FixedAddressValueType]
+    internal static int initialized;
+    [FixedAddressValueType]
+    internal static g.Progress.State perProcessInitState;
+    [FixedAddressValueType]
+    internal static g.Progress.State perAppDomainInitState;
+    [FixedAddressValueType]
+    internal static uint __exit_list_size_app_domain;
+    [FixedAddressValueType]
+    internal static delegate*<void>* __onexitbegin_app_domain;
+    [FixedAddressValueType]
+    internal static delegate*<void>* __onexitend_app_domain;
+    [FixedAddressValueType]
+    internal static void* lockHandle;
+    [FixedAddressValueType]
+    internal static int lockRefCount;
+
+    /// <summary>
+    /// The begin and end pointers of the exit lists are stored only in encoded form. Any code that
+    /// reads them must pass them back through _decode_pointer before following them.
+    /// </summary>
+    [DllImport("MSVCR80.dll", CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    public static extern void* _encode_pointer(void* p0);
+
+    [DllImport("MSVCR80.dll", CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    public static extern void* _decode_pointer(void* p0);
+
+    [DllImport("MSVCR80.dll", CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    public static extern void* _encoded_null();
+
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    public static extern void* _getFiberPtrId();
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void _amsg_exit(int p0);
+
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    public static extern void __security_init_cookie();
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void Sleep(uint p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void ThrowModuleLoadException(string p0, Exception p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void ThrowModuleLoadException(string p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void ThrowModuleLoadError();
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void ThrowNestedModuleLoadException(Exception p0, Exception p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void RegisterModuleUninitializer(EventHandler p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void _cexit();
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void terminate();
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern boost.filesystem.path* PathConstruct(boost.filesystem.path* p0, boost.filesystem.path* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void PathDestroy(boost.filesystem.path* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern std.bk* StringConstruct(std.bk* p0, std.bk* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void StringDestroy(std.bk* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern sbyte* StringCStr(std.bk* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern std.bt* WStringConstruct(std.bt* p0, std.bt* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void WStringDestroy(std.bt* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern std.ee* AllocatorConstruct(std.ee* p0, std.ee* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern std.eg* CopyInstance(std.eg* p0, std.eg* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void* @new(uint p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void delete(void* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern int _purecall();
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void FreeBlock(void* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern boost.system.error_category* GenericCategory();
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern boost.system.error_category* SystemCategory();
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern std.exception* ExceptionConstruct(std.exception* p0, std.exception* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void ExceptionDestroy(std.exception* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern sbyte* ExceptionWhat(std.exception* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [return: MarshalAs(UnmanagedType.U1)]
+    public static extern bool NamesEqual(sbyte* p0, sbyte* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern sbyte* CopyChars(sbyte* p0, sbyte* p1, uint p2);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern sbyte ToCharType(int* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern int ToIntType(sbyte* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [return: MarshalAs(UnmanagedType.U1)]
+    public static extern bool IntTypesEqual(int* p0, int* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern int EndOfFile();
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern int NotEndOfFile(int* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern std.locale* LocaleCopy(std.locale* p0, std.locale* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void LocaleDestroy(std.locale* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern uint GetLocaleCodePage();
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern boost.filesystem.path* PathConstruct(boost.filesystem.path* p0, std.bt* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern std.bt* PathString(boost.filesystem.path* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern std.bk* StringConstruct(std.bk* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern std.bk* StringConstruct(std.bk* p0, sbyte* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern std.bk* StringAssign(std.bk* p0, std.bk* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern std.bk* StringAssign(std.bk* p0, sbyte* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern std.bk* StringAppend(std.bk* p0, sbyte p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern uint StringLength(std.bk* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern std.bt* WStringConstruct(std.bt* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern char* WStringCStr(std.bt* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void StreamBufDestroy(std.ca* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern int StreamBufShowManyC(std.ca* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern int StreamBufUflow(std.ca* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern int StreamBufGetN(std.ca* p0, sbyte* p1, int p2);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern int StreamBufGetNSecure(std.ca* p0, sbyte* p1, uint p2, int p3);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern int StreamBufPutN(std.ca* p0, sbyte* p1, int p2);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern std.ca* StreamBufSetBuf(std.ca* p0, sbyte* p1, int p2);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern int StreamBufSync(std.ca* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void StreamBufImbue(std.ca* p0, std.locale* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern std.ee* AllocatorConstruct(std.ee* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void AllocatorDeallocate(std.ee* p0, sbyte* p1, uint p2);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern int StreamBufPutChar(std.ca* p0, sbyte p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern sbyte* EBack(std.ca* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern sbyte* GPtr(std.ca* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern sbyte* PBase(std.ca* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern sbyte* PPtr(std.ca* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern sbyte* EGPtr(std.ca* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void GBump(std.ca* p0, int p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void SetG(std.ca* p0, sbyte* p1, sbyte* p2, sbyte* p3);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern sbyte* EPPtr(std.ca* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void PBump(std.ca* p0, int p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void SetP(std.ca* p0, sbyte* p1, sbyte* p2);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern std.ca* StreamBufConstruct(std.ca* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void WStringReserve(std.bt* p0, uint p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void WStringPushBack(std.bt* p0, [MarshalAs(UnmanagedType.U2)] char p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern sbyte* AllocatorAllocate(std.ee* p0, uint p1, void* p2);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern Licensing.ProductManagerI* GetProductManager();
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern Licensing.ProductClass ParseProductClass(std.bk* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern std.bk* FeatureTypeToString(std.bk* p0, Licensing.FeatureType p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern std.bk* ProductClassToString(std.bk* p0, Licensing.ProductClass p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern Licensing.FeatureType ParseFeatureType(std.bk* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern int __CxxQueryExceptionSize();
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern int __CxxDetectRethrow(void* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void ReadExtent(boost.filesystem.path* p0, double* p1, double* p2, double* p3, double* p4);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void _invalid_parameter_noinfo();
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern boost.filesystem.path* PathFromString(boost.filesystem.path* p0, std.bk* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void LeaveCriticalSection(boost.detail.critical_section* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void EnterCriticalSection(boost.detail.critical_section* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern int PathCompare(boost.filesystem.path* p0, boost.filesystem.path* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern boost.lt* GetMainFrame(boost.lt* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern boost.lu* GetSceneTree(boost.lu* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern boost.lo* GetScene(boost.lo* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern boost.lq* GetRaster(boost.lq* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern boost.ll* GetLogWindow(boost.ll* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void TransformForward(double p0, double p1, double* p2, double* p3);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void TransformInverse(double p0, double p1, double* p2, double* p3);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void* malloc(uint p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern Versioning.VersionI* GetVersion();
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void free(void* p0);
+
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    public static extern void* AllocateMemory(uint p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern std.exception* ExceptionConstruct(std.exception* p0, sbyte** p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern std.exception* ExceptionConstruct(std.exception* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern std.bad_cast* BadCastCopy(std.bad_cast* p0, std.bad_cast* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void BadCastDestroy(std.bad_cast* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern SceneInfo.GammaModelError CheckGammaModel(boost.filesystem.path* p0);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern boost.filesystem.path* ResolvePath(boost.filesystem.path* p0, boost.filesystem.path* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern int memmove_s(void* p0, uint p1, void* p2, uint p3);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern WaitMessageDialogActivator* WaitMessageDialogActivatorConstruct(WaitMessageDialogActivator* p0, std.bk* p1);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public static extern void WaitMessageDialogActivatorDestroy(WaitMessageDialogActivator* p0);
+
+    /// <summary>
+    /// A reason of uint.MaxValue is the marker for "not inside DllMain". Every other value,
+    /// including 0, counts as being inside it.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsInDllMain()
+    {
+        return (__native_dllmain_reason != uint.MaxValue);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsInProcessAttach()
+    {
+        // Reason 1 is treated as process attach. IsSafeForManagedCode uses the same value.
+        return (__native_dllmain_reason == 1);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsInProcessDetach()
+    {
+        // Reason 0 is treated as process detach. It is the other reason IsSafeForManagedCode
+        // refuses outside vcclrit.
+        return (__native_dllmain_reason == 0);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsInVcclrit()
+    {
+        return (__native_vcclrit_reason != uint.MaxValue);
+    }
+
+    /// <summary>
+    /// Managed code is allowed when not in DllMain at all, or when vcclrit has set a reason, or
+    /// when the DllMain reason is neither attach (1) nor detach (0). Those two reasons on their own
+    /// are the only cases that return false.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsSafeForManagedCode()
+    {
+        return (__native_dllmain_reason == uint.MaxValue
+            || __native_vcclrit_reason != uint.MaxValue
+            || (__native_dllmain_reason != 1
+                && __native_dllmain_reason != 0));
+    }
+
+    /// <summary>
+    /// The signature matches a native callback that takes a cookie. The result is always 0 and the
+    /// cookie is never read.
+    /// </summary>
+    internal static int KeepAliveCallback(void* cookie)
+    {
+        GC.KeepAlive(int.MaxValue);
+        return 0;
+    }
+
+    /// <summary>
+    /// True when either branch still has work to do. The second branch also requires the native
+    /// startup state to be uninitialized, so a module that has already started natively does not
+    /// set it up again.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool NeedsInitialization()
+    {
+        return (bwr() && !aer
+            || bws() && !aet && __native_startup_state == __enative_startup_state.__uninitialized);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool NeedsUninitialization()
+    {
+        // Reports the flag only; nothing here changes it.
+        return aes;
+    }
+
+    internal static void ResetInitialized()
+    {
+        initialized = 0;
+    }
+
+    internal static void ResetDomainUnloadEntered()
+    {
+        domainUnloadEntered = 0;
+    }
+
+    internal static void ResetIsDefaultDomain()
+    {
+        isDefaultDomain = false;
+    }
+
+    internal static void ResetPerProcessInitState()
+    {
+        perProcessInitState = g.Progress.State.NotStarted;
+    }
+
+    internal static void ResetNativeInitState()
+    {
+        nativeInitState = g.Progress.State.NotStarted;
+    }
+
+    internal static void ResetPerAppDomainInitState()
+    {
+        perAppDomainInitState = g.Progress.State.NotStarted;
+    }
+
+    internal static void ResetVtablesInitState()
+    {
+        vtablesInitState = g.Progress.State.NotStarted;
+    }
+
+    /// <summary>
+    /// The message is stored before the work runs, so a failure in the next call is reported with
+    /// this phase's text by Initialize's catch blocks.
+    /// </summary>
+    internal static void InitializeDefaultAppDomain(g.LanguageSupport* a)
+    {
+        HandleAssign((k*)a, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        bwv();
+        return;
+    }
+
+    [DebuggerStepThrough]
+    internal static void InitializeUninitializer(g.LanguageSupport* a)
+    {
+        // The message is set first for the same reason: if registering the handler throws, the
+        // load error names this step.
+        HandleAssign((k*)a, "The C++ module failed to load during registration for the unload events.\n");
+        RegisterModuleUninitializer(new EventHandler(DomainUnload));
+        return;
+    }
+
+    /// <summary>
+    /// This runs the per-appdomain exit callbacks. It is shared by Cleanup and by unload handling.
+    /// </summary>
+    internal static void UninitializeAppDomain()
+    {
+        _app_exit_callback();
+        return;
+    }
+
+    /// <summary>
+    /// Exit callbacks run before _cexit, so per-domain cleanup sees a runtime that is still
+    /// running. The cookie is ignored and the result is always 0.
+    /// </summary>
+    internal static int UninitializeDefaultDomain(void* cookie)
+    {
+        _exit_callback();
+        aer = false;
+        // _cexit runs at most once per successful startup, because the flag is cleared straight
+        // after. Resetting the startup state to uninitialized lets NeedsInitialization report true
+        // again on a later load.
+        if (afc)
+        {
+            _cexit();
+            __native_startup_state = __enative_startup_state.__uninitialized;
+            afc = false;
+        }
+        aet = false;
+        return 0;
+    }
+
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    [PrePrepareMethod]
+    internal static void DomainUnload(object source, EventArgs arguments)
+    {
+        // The body runs only for an initialized module, and only once. Interlocked.Exchange lets
+        // just the first caller through even if the unload event fires twice or on two threads.
+        if (initialized != 0 && System.Threading.Interlocked.Exchange(ref domainUnloadEntered, 1) == 0)
+        {
+            // The count is decremented before the exit callbacks run, but acted on only after
+            // them. When this was the last outstanding transition, the final step waits until the
+            // callbacks have finished.
+            bool lastThreadTransition = System.Threading.Interlocked.Decrement(ref aeu) == 0;
+            _app_exit_callback();
+            if (lastThreadTransition)
+                bxm();
+        }
+        return;
+    }
+
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    [DebuggerStepThrough]
+    internal static void Cleanup(g.LanguageSupport* a, Exception innerException)
+    {
+        try
+        {
+            // This undoes the Increment made in Initialize. It must be reached only when that
+            // Increment took place, which is why Initialize checks transitionEffectuated first.
+            bool lastThreadTransition = System.Threading.Interlocked.Decrement(ref aeu) == 0;
+            UninitializeAppDomain();
+            if (lastThreadTransition)
+                bxm();
+        }
+        catch (Exception exception)
+        {
+            // A failure during cleanup is wrapped together with the original load failure, so
+            // neither exception is lost. The untyped catch below covers non-Exception throws and
+            // passes null as the inner cleanup error.
+            ThrowNestedModuleLoadException(innerException, exception);
+        }
+        catch
+        {
+            ThrowNestedModuleLoadException(innerException, null);
+        }
+        return;
+    }
+
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    [DebuggerStepThrough]
+    internal static void Initialize(g.LanguageSupport* a)
+    {
+        // The flag records whether the transition count was raised, so the catch blocks decrement
+        // it only in that case. Decrementing without a matching increment would unbalance the
+        // count used by DomainUnload and Cleanup.
+        bool transitionEffectuated = false;
+        RuntimeHelpers.PrepareConstrainedRegions();
+        try
+        {
+            // This sets the default failure text. Later phases may overwrite it, and HandleTarget
+            // reads whichever message was stored last.
+            HandleAssign((k*)a, "The C++ module failed to load.\n");
+            RuntimeHelpers.PrepareConstrainedRegions();
+            // The try block is empty on purpose. The work sits in the finally block because a
+            // finally block inside a constrained region is not interrupted by a thread abort, so
+            // the Increment and the flag are set together or not at all.
+            try
+            {
+            }
+            finally
+            {
+                System.Threading.Interlocked.Increment(ref aeu);
+                transitionEffectuated = true;
+            }
+            // The actual initialization runs only after the transition is counted. Any throw from
+            // it lands in the catch blocks with transitionEffectuated already true.
+            bxj(a);
+        }
+        catch (Exception exception)
+        {
+            // The module load exception carries the message for the phase that failed, followed by
+            // the original exception. Cleanup runs first so the count is back in balance before
+            // the throw.
+            if (transitionEffectuated)
+                Cleanup(a, exception);
+            ThrowModuleLoadException(HandleTarget((k*)a), exception);
+        }
+        catch
+        {
+            if (transitionEffectuated)
+                Cleanup(a, null);
+            ThrowModuleLoadException(HandleTarget((k*)a), null);
+        }
+        return;
+    }
+
+    /// <summary>
+    /// The first 4 bytes of a LanguageSupport hold a GCHandle. Construct and Destroy must be paired
+    /// so the handle is freed exactly once.
+    /// </summary>
+    internal static g.LanguageSupport* LanguageSupportConstruct(g.LanguageSupport* a)
+    {
+        HandleConstruct((k*)a);
+        return a;
+    }
+
+    internal static void LanguageSupportDestroy(g.LanguageSupport* a)
+    {
+        HandleDestroy((k*)a);
+        return;
+    }
+
+    [DebuggerStepThrough]
+    internal static k* HandleConstruct(k* a)
+    {
+        // The handle starts with a null target. Its value is stored as a 32-bit int because the
+        // native slot is 4 bytes wide.
+        IntPtr pin = (IntPtr)GCHandle.Alloc(null);
+        *((int*)a) = pin.ToInt32();
+        return a;
+    }
+
+    [DebuggerStepThrough]
+    internal static void HandleDestroy(k* a)
+    {
+        // The handle is freed and then the slot is zeroed. Calling this a second time would try to
+        // rebuild a handle from 0.
+        GCHandle pin = (GCHandle)(new IntPtr(*((int*)a)));
+        pin.Free();
+        *((int*)a) = 0;
+        return;
+    }
+
+    [DebuggerStepThrough]
+    internal static k* HandleAssign(k* a, string t)
+    {
+        // This replaces the string target of an existing handle. The slot must already hold a live
+        // handle from HandleConstruct.
+        GCHandle pin = (GCHandle)(new IntPtr(*((int*)a)));
+        pin.Target = t;
+        return a;
+    }
+
+    internal static string HandleTarget(k* a)
+    {
+        // The cast to string relies on HandleAssign being the only writer of the target. A handle
+        // that was never assigned yields null.
+        GCHandle pin = (GCHandle)(new IntPtr(*((int*)a)));
+        return (string)pin.Target;
+    }
+
+    [DebuggerStepThrough]
+    internal static ValueType GetLockHandle()
+    {
+        // The handle is returned boxed as a ValueType. A null lockHandle means no lock object has
+        // been set up yet.
+        if (lockHandle != null)
+            return (ValueType)GCHandle.FromIntPtr((IntPtr)lockHandle);
+        else
+            return null;
+    }
+
+    [DebuggerStepThrough]
+    internal static void SetLockObject(object value)
+    {
+        // The pointer is cleared before the new object is stored, so a stale handle value is never
+        // read in between.
+        lockHandle = null;
+        bxz(value);
+        return;
+    }
+
+    [DebuggerStepThrough]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsLockInitialized()
+    {
+        return (bya() != null);
+    }
+
+    [DebuggerStepThrough]
+    internal static void AddLockRef()
+    {
+        // The first reference creates a fresh object to lock on and resets the count to 0. The
+        // Increment below then brings it to 1.
+        if (!IsLockInitialized())
+        {
+            object mutex = new object();
+            lockHandle = null;
+            bxz(mutex);
+            lockRefCount = 0;
+        }
+        lockRefCount++;
+        return;
+    }
+
+    [DebuggerStepThrough]
+    internal static void RemoveLockRef()
+    {
+        // When the count reaches zero, the lock object is released by the final call. Each
+        // AddLockRef must therefore be matched by exactly one RemoveLockRef or TerminateLock.
+        lockRefCount--;
+        if (lockRefCount == 0)
+            byb();
+        return;
+    }
+
+    [DebuggerStepThrough]
+    internal static void AcquireLock()
+    {
+        // This requires an initialized lock. Monitor.Enter throws ArgumentNullException if the
+        // lock object is null.
+        System.Threading.Monitor.Enter(bya());
+        return;
+    }
+
+    [DebuggerStepThrough]
+    internal static void ReleaseLock()
+    {
+        System.Threading.Monitor.Exit(bya());
+        return;
+    }
+
+    [DebuggerStepThrough]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool TryAcquireLock()
+    {
+        bool lockTaken = false;
+        // Without an initialized lock this returns false and enters nothing. Callers must call
+        // ReleaseLock or TryReleaseLock only when this returned true.
+        if (IsLockInitialized())
+        {
+            System.Threading.Monitor.Enter(bya());
+            lockTaken = true;
+        }
+        return lockTaken;
+    }
+
+    [DebuggerStepThrough]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool TryReleaseLock()
+    {
+        bool lockReleased = false;
+        if (IsLockInitialized())
+        {
+            System.Threading.Monitor.Exit(bya());
+            lockReleased = true;
+        }
+        return lockReleased;
+    }
+
+    [DebuggerStepThrough]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool InitializeLock()
+    {
+        // This adds a reference and reports whether a lock object exists afterwards. The two
+        // exit-list setups below go ahead only when it does.
+        AddLockRef();
+        return IsLockInitialized();
+    }
+
+    [DebuggerStepThrough]
+    internal static void TerminateLock()
+    {
+        // This does the same as RemoveLockRef. Both decrement the one shared count, so mixing them
+        // still balances.
+        lockRefCount--;
+        if (lockRefCount == 0)
+            byb();
+        return;
+    }
+
+    [DebuggerStepThrough]
+    internal static int _initatexit_m()
+    {
+        const bool KeepThreadSafety = true;
+        int result = 0;
+        IntPtr exitList;
+
+        // The exit list is allocated only when the lock was set up. Otherwise the result stays 0
+        // and the list pointers are left unchanged.
+        if (InitializeLock() == KeepThreadSafety)
+        {
+            // 128 bytes hold 32 slots of 4-byte function pointers: 128 / 4 = 32, which matches the
+            // size of 32 recorded below.
+            exitList = Marshal.AllocHGlobal(128);
+
+            // Begin and end start out equal, which means the list is empty. Both are kept encoded.
+            afh = (delegate*<void>*)_encode_pointer((void*)exitList);
+            afi = afh;
+            afg = 32U;
+            result = 1;
+        }
+
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    internal static int _initatexit_app_domain()
+    {
+        const bool KeepThreadSafety = true;
+        IntPtr exitList;
+
+        if (InitializeLock() == KeepThreadSafety)
+        {
+            // The same 128-byte, 32-entry layout is used as in _initatexit_m, but for the
+            // per-appdomain list.
+            exitList = Marshal.AllocHGlobal(128);
+
+            __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer((void*)exitList);
+            __onexitend_app_domain = __onexitbegin_app_domain;
+            __exit_list_size_app_domain = 32U;
+        }
+
+        // Unlike _initatexit_m, this reports success even when the lock could not be set up and no
+        // list was allocated.
+        return 1;
+    }
+
+    [DebuggerStepThrough]
+    internal static ModuleHandle GetThisModuleHandle()
+    {
+        return typeof(g.ThisModule).Module.ModuleHandle;
+    }
+
+    [DebuggerStepThrough]
+    internal static delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken)
+    {
+        ModuleHandle mod = GetThisModuleHandle();
+        // The argument is not a real function pointer. Its value is a metadata token in this
+        // module, which is resolved here to the method's native entry point.
+        RuntimeMethodHandle method = mod.ResolveMethodHandle((int)methodToken);
+        System.IntPtr intptr = method.GetFunctionPointer();
+        void* nativeFunctionPointer = ((void*)intptr);
+        return (delegate*<void*>) nativeFunctionPointer;
+    }
+
+    internal static sbyte* LogicErrorWhat(std.logic_error* a)
+    {
+        // The message string sits 12 bytes into the error object. Both this and RuntimeErrorWhat
+        // depend on that offset matching the native layout.
+        return StringCStr((std.bk*)((byte*)a + 12));
+    }
+
+    internal static sbyte* RuntimeErrorWhat(std.runtime_error* a)
+    {
+        return StringCStr((std.bk*)((byte*)a + 12));
+    }
+
+    internal static void Destroy(boost.bad_weak_ptr* a)
+    {
+        ExceptionDestroy((std.exception*)a);
+    }
+
+    /// <summary>
+    /// Each of the three Init*Category groups fills two fields with the generic category and one
+    /// with the system category. They must run before those fields are read.
+    /// </summary>
+    internal static void InitPosixCategory()
+    {
+        afp = GenericCategory();
+        return;
+    }
+
+    internal static void InitErrnoCategory()
+    {
+        akb = GenericCategory();
+        return;
+    }
+
+    internal static void InitNativeCategory()
+    {
+        agq = SystemCategory();
+        return;
+    }
+
+    internal static void Destroy(boost.filesystem.path.iterator* a)
+    {
+        PathDestroy((boost.filesystem.path*)a);
+    }
+
+    /// <summary>
+    /// A zero first word is the empty state. Get returns this pointer unchanged, so it returns null
+    /// until something is stored.
+    /// </summary>
+    internal static boost.exception_detail.cx* Construct(boost.exception_detail.cx* a)
+    {
+        *((int*)a) = 0;
+        return a;
+    }
+
+    internal static boost.exception_detail.error_info_container* Get(boost.exception_detail.cx* a)
+    {
+        return *((boost.exception_detail.error_info_container**)a);
+    }
+
+    [SpecialName]
+    internal static std.en* CopyAssign(std.en* a, std.en* b)
+    {
+        return a;
+    }
+
+    /// <summary>
+    /// Placement form: no memory is allocated, and the given address is returned as it is.
+    /// </summary>
+    internal static void* @new(uint __unnamed000, void* _Where)
+    {
+        return _Where;
+    }
+
+    /// <summary>
+    /// Matching placement delete: it frees nothing. ConstructElement and ConstructObject call it
+    /// when construction fails, so the caller's storage is left for the caller to release.
+    /// </summary>
+    internal static void delete(void* a, void* b)
+    {
+    }
+
+    internal static std._Iterator_base* Construct(std._Iterator_base* a)
+    {
+        ((int*)a)[0] = 0;
+        return a;
+    }
+
+    internal static void Swap(boost.detail.shared_count* a, boost.detail.shared_count* r)
+    {
+        // Only the control-block pointers are exchanged. Reference counts stay the same, because
+        // ownership moves between the two objects rather than being copied.
+        boost.detail.sp_counted_base* t = ((boost.detail.sp_counted_base**)r)[0];
+        ((boost.detail.sp_counted_base**)r)[0] = ((boost.detail.sp_counted_base**)a)[0];
+        ((boost.detail.sp_counted_base**)a)[0] = t;
+    }
+
+    internal static void InitPosixCategory2()
+    {
+        apz = GenericCategory();
+        return;
+    }
+
+    internal static void InitErrnoCategory2()
+    {
+        bjx = GenericCategory();
+        return;
+    }
+
+    internal static void InitNativeCategory2()
+    {
+        atb = SystemCategory();
+        return;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsLess(boost.filesystem.path* lhs, boost.filesystem.path* rhs)
+    {
+        // A strict less-than on PathCompare gives the ordering used by the path set. Equal paths
+        // compare as neither less nor greater.
+        return (PathCompare(lhs, rhs) < 0);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool ToBoolean(boost.foreach_detail_.auto_any_base* a)
+    {
+        // This always returns false, whatever the argument.
+        return false;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool SetFalse(bool* b)
+    {
+        *b = false;
+        return false;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsValidCodePoint(uint v)
+    {
+    // 1114111 is the highest Unicode code point. Anything above it is rejected outright.
+    if (v <= 1114111U)
+    {
+    // Unsigned subtraction rejects the surrogate range 55296 to 57343 in one test. For example,
+    // 55300 - 55296 = 4 is not above 2047, so it is rejected. 1000 - 55296 wraps around to a huge
+    // value, so it is accepted.
+    return (v - 55296U > 2047U);
+    }
+    else
+    {
+    return false;
+    };
+    }
+
+    internal static void Destroy(boost.io.format_error* a)
+    {
+        ExceptionDestroy((std.exception*)a);
+    }
+
+    internal static void Destroy(boost.io.bad_format_string* a)
+    {
+        ExceptionDestroy((std.exception*)a);
+    }
+
+    internal static void Destroy(boost.io.too_few_args* a)
+    {
+        ExceptionDestroy((std.exception*)a);
+    }
+
+    internal static void Destroy(boost.io.too_many_args* a)
+    {
+        ExceptionDestroy((std.exception*)a);
+    }
+
+    internal static FPoint3* CopyConstruct(FPoint3* a, FPoint3* v)
+    {
+    a->x = v->x;
+    a->y = v->y;
+    a->z = v->z;
+    return a;
+    }
+
+    internal static DPoint3* CopyConstruct(DPoint3* a, DPoint3* v)
+    {
+    a->x = v->x;
+    a->y = v->y;
+    a->z = v->z;
+    return a;
+    }
+
+    internal static FPoint2* CopyConstruct(FPoint2* a, FPoint2* v)
+    {
+    a->x = v->x;
+    a->y = v->y;
+    return a;
+    }
+
+    internal static DPoint2* CopyConstruct(DPoint2* a, DPoint2* v)
+    {
+    a->x = v->x;
+    a->y = v->y;
+    return a;
+    }
+
+    [SpecialName]
+    internal static FQuat* CopyAssign(FQuat* a, FQuat* q)
+    {
+    a->x = q->x;
+    a->y = q->y;
+    a->z = q->z;
+    a->w = q->w;
+    return a;
+    }
+
+    internal static RGBi* Construct(RGBi* a, short _r, short _g, short _b)
+    {
+    a->r = _r;
+    a->g = _g;
+    a->b = _b;
+    return a;
+    }
+
+    internal static void Destroy(boost.numeric.negative_overflow* a)
+    {
+        BadCastDestroy((std.bad_cast*)a);
+    }
+
+    internal static void Destroy(boost.numeric.positive_overflow* a)
+    {
+        BadCastDestroy((std.bad_cast*)a);
+    }
+
+    internal static void Destroy(boost.numeric.bad_numeric_cast* a)
+    {
+        BadCastDestroy((std.bad_cast*)a);
+    }
+
+    /// <summary>
+    /// This object is 2 bytes wide, unlike the 4-byte id and version types below. The copy width
+    /// has to match each type exactly.
+    /// </summary>
+    [SpecialName]
+    internal static boost.archive.library_version_type* CopyAssign(boost.archive.library_version_type* a, boost.archive.library_version_type* t_)
+    {
+        *(ushort*)a = *(ushort*)t_;
+        return a;
+    }
+
+    [SpecialName]
+    internal static boost.archive.version_type* CopyAssign(boost.archive.version_type* a, boost.archive.version_type* t_)
+    {
+        *(int*)a = *(int*)t_;
+        return a;
+    }
+
+    [SpecialName]
+    internal static boost.archive.class_id_type* CopyAssign(boost.archive.class_id_type* a, boost.archive.class_id_type* t_)
+    {
+        *(short*)a = *(short*)t_;
+        return a;
+    }
+
+    [SpecialName]
+    internal static boost.archive.object_id_type* CopyAssign(boost.archive.object_id_type* a, boost.archive.object_id_type* t_)
+    {
+        *(int*)a = *(int*)t_;
+        return a;
+    }
+
+    [SpecialName]
+    internal static boost.archive.tracking_type* CopyAssign(boost.archive.tracking_type* a, boost.archive.tracking_type* t_)
+    {
+        *(byte*)a = *(byte*)t_;
+        return a;
+    }
+
+    [SpecialName]
+    internal static boost.serialization.version_type* CopyAssign(boost.serialization.version_type* a, boost.serialization.version_type* t_)
+    {
+        *(int*)a = *(int*)t_;
+        return a;
+    }
+
+    [SpecialName]
+    internal static boost.serialization.collection_size_type* CopyAssign(boost.serialization.collection_size_type* a, boost.serialization.collection_size_type* t_)
+    {
+        *(int*)a = *(int*)t_;
+        return a;
+    }
+
+    [SpecialName]
+    internal static boost.serialization.item_version_type* CopyAssign(boost.serialization.item_version_type* a, boost.serialization.item_version_type* t_)
+    {
+        *(int*)a = *(int*)t_;
+        return a;
+    }
+
+    /// <summary>
+    /// The mutex pointer is stored before the section is entered, so Destroy always leaves the
+    /// section this lock entered. The cast requires the lightweight mutex to begin with its
+    /// critical section.
+    /// </summary>
+    internal static boost.detail.lightweight_mutex.scoped_lock* Construct(boost.detail.lightweight_mutex.scoped_lock* a, boost.detail.lightweight_mutex* m)
+    {
+        *(boost.detail.lightweight_mutex**)a = m;
+        EnterCriticalSection((boost.detail.critical_section*)m);
+        return a;
+    }
+
+    internal static void Destroy(boost.detail.lightweight_mutex.scoped_lock* a)
+    {
+        // Leaves through the pointer saved at construction, not through a mutex passed in now.
+        LeaveCriticalSection(*(boost.detail.critical_section**)a);
+    }
+
+    internal static void Destroy(boost_132.bad_weak_ptr* a)
+    {
+        ExceptionDestroy((std.exception*)a);
+    }
+
+    /// <summary>
+    /// Two 4-byte words are copied: the object is exactly these two fields.
+    /// </summary>
+    [SpecialName]
+    internal static boost.serialization.binary_object* CopyAssign(boost.serialization.binary_object* a, boost.serialization.binary_object* rhs)
+    {
+        ((int*)a)[0] = ((int*)rhs)[0];
+        ((int*)a)[1] = ((int*)rhs)[1];
+        return a;
+    }
+
+    [SpecialName]
+    internal static std.lc* CopyAssign(std.lc* a, std.lc* b)
+    {
+        cfb((std.jf*)a, (std.jf*)b);
+        return a;
+    }
+
+    internal static string ToNetString(std.bk* str)
+    {
+        // The String(sbyte*) constructor reads up to the first zero byte and decodes with the
+        // system's default ANSI code page. Non-ANSI characters in the native string may not
+        // survive.
+        return new String(StringCStr(str));
+    }
+
+    internal static void Destroy(boost.foreach_detail_.lr* a)
+    {
+        chm((std.nz*)a);
+    }
+
+    internal static void Destroy(std.mj* a)
+    {
+        // Layout of this vector: slot 1 is first, slot 2 is last, slot 3 is the end of capacity.
+        // Slot 0 is left alone. The elements are plain uints, so nothing is destroyed before the
+        // block is freed.
+        uint* first = ((uint**)a)[1];
+        if (first != null)
+            delete(first);
+        ((uint**)a)[1] = null;
+        ((uint**)a)[2] = null;
+        ((uint**)a)[3] = null;
+    }
+
+    internal static uint Size(std.mj* a)
+    {
+        uint* first = ((uint**)a)[1];
+        uint* last = ((uint**)a)[2];
+        // The pointer difference counts elements, not bytes. For example, first at 1000 and last
+        // at 1012 gives 3. An unallocated vector reports 0.
+        return first != null ? (uint)(last - first) : 0u;
+    }
+
+    [SpecialName]
+    internal static std.nk* CopyAssign(std.nk* a, std.nk* _Right)
+    {
+    ((uint*)a)[1] = 0;
+    ((uint*)a)[0] = 0;
+    ((uint*)a)[2] = 0;
+    cgh(a, ((uint*)_Right)[1], ((int*)_Right)[0], 1u);
+    return a;
+    }
+
+    internal static uint Size(std.nk* a)
+    {
+        return ((uint*)a)[1];
+    }
+
+    internal static LogWindowI* Get(boost.ll* a)
+    {
+        return ((LogWindowI**)a)[0];
+    }
+
+    internal static Licensing.PluginProductI* Get(boost.lm* a)
+    {
+        return ((Licensing.PluginProductI**)a)[0];
+    }
+
+    internal static Licensing.ProductI* Get(boost.ln* a)
+    {
+        return ((Licensing.ProductI**)a)[0];
+    }
+
+    internal static Registry.SceneI* Get(boost.lo* a)
+    {
+        return ((Registry.SceneI**)a)[0];
+    }
+
+    internal static Registry.RasterI* Get(boost.lq* a)
+    {
+        return ((Registry.RasterI**)a)[0];
+    }
+
+    internal static void Destroy(std.nz* a)
+    {
+    chm(a);
+    }
+
+    internal static MosaicManagerI* Get(boost.ls* a)
+    {
+        return ((MosaicManagerI**)a)[0];
+    }
+
+    internal static std.nz* Get(boost.foreach_detail_.oa* a)
+    {
+        return (std.nz*)a;
+    }
+
+    internal static std.lp* Get(boost.foreach_detail_.ob* a)
+    {
+        return (std.lp*)a;
+    }
+
+    internal static Registry.MainFrameI* Get(boost.lt* a)
+    {
+        return ((Registry.MainFrameI**)a)[0];
+    }
+
+    internal static Registry.SceneTreeI* Get(boost.lu* a)
+    {
+        return ((Registry.SceneTreeI**)a)[0];
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool Buy(std.mj* a, uint _Capacity)
+    {
+    ((uint**)a)[1] = null;
+    ((uint**)a)[2] = null;
+    ((uint**)a)[3] = null;
+    // Zero capacity leaves all three pointers null and returns false, so no block is allocated for
+    // an empty request.
+    if (_Capacity != 0)
+    {
+        // The limit is 4294967295 / 4 = 1073741823 elements, so the byte count capacity * 4 still
+        // fits in 32 bits.
+        if (((4294967295u / 4)) < _Capacity)
+            chw();
+        // The pointers were cleared first. If the allocation throws, the vector is left empty
+        // instead of holding stale pointers.
+        uint* _Ptr = chy((std.oc*)a, _Capacity);
+        ((uint**)a)[1] = _Ptr;
+        ((uint**)a)[2] = _Ptr;
+        ((uint**)a)[3] = _Ptr + (int)_Capacity;
+        return true;
+    }
+    else
+    {
+        return false;
+    };
+    }
+
+    internal static void Tidy(std.mj* a)
+    {
+        uint* first = ((uint**)a)[1];
+        if (first != null)
+            delete(first);
+        ((uint**)a)[1] = null;
+        ((uint**)a)[2] = null;
+        ((uint**)a)[3] = null;
+    }
+
+    internal static std.pf* Construct(std.pf* a, std.oc* _Al)
+    {
+        return a;
+    }
+
+    [SpecialName]
+    internal static std.oc* CopyAssign(std.oc* a, std.oc* b)
+    {
+        return a;
+    }
+
+    [SpecialName]
+    internal static std.oe* CopyAssign(std.oe* a, std.oe* b)
+    {
+        return a;
+    }
+
+    /// <summary>
+    /// Slot 0 of the iterator is its owner proxy. It is cleared, then the iterator is tied to this
+    /// container after the first-not-after-last check.
+    /// </summary>
+    internal static std.ix* Begin(std.mo* a, std.ix* b)
+    {
+        std.bk* _Myptr = ((std.bk**)a)[1];
+        ((int*)b)[0] = 0;
+        if (!(_Myptr <= ((std.bk**)a)[2]))
+        {
+            _invalid_parameter_noinfo();
+        }
+        ((std.mo**)b)[0] = a;
+        ((std.bk**)b)[1] = _Myptr;
+        return b;
+    }
+
+    internal static std.ix* End(std.mo* a, std.ix* b)
+    {
+        std.bk* _Myptr = ((std.bk**)a)[2];
+        ((int*)b)[0] = 0;
+        if (!(((std.bk**)a)[1] <= _Myptr))
+        {
+            _invalid_parameter_noinfo();
+        }
+        ((std.mo**)b)[0] = a;
+        ((std.bk**)b)[1] = _Myptr;
+        return b;
+    }
+
+    internal static uint Size(std.mo* a)
+    {
+        std.bk* _Myfirst = ((std.bk**)a)[1];
+        // Elements are 28 bytes, so the byte distance is divided by 28. For example, 84 bytes
+        // gives 3 strings.
+        return _Myfirst != null ? (uint)((int)((byte*)((std.bk**)a)[2] - (byte*)_Myfirst) / 28) : 0u;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool Buy(std.mo* a, uint _Capacity)
+    {
+    ((int*)a)[1] = 0;
+    ((int*)a)[2] = 0;
+    ((int*)a)[3] = 0;
+    if (_Capacity != 0)
+    {
+    // 4294967295 / 28 = 153391689 is the most 28-byte elements whose total byte size still fits in
+    // 32 bits.
+    if (((4294967295u / 28)) < _Capacity)
+    cib();
+    // The capacity end is computed in bytes. For example, a capacity of 3 puts it 84 bytes past
+    // the start.
+    std.bk* _Ptr = cid((std.og*)a, _Capacity);
+    ((std.bk**)a)[1] = _Ptr;
+    ((std.bk**)a)[2] = _Ptr;
+    ((std.bk**)a)[3] = (std.bk*)((byte*)_Ptr + _Capacity * 28);
+    return true;
+    }
+    else
+    {
+    return false;
+    };
+    }
+
+    internal static void Tidy(std.mo* a)
+    {
+        std.bk* _Myfirst = ((std.bk**)a)[1];
+        if (_Myfirst != null)
+        {
+            std.bk* _Mylast = ((std.bk**)a)[2];
+            // Every string is destroyed before the block is freed, because each one may own its
+            // own memory. Freeing first would leave those destructors reading freed memory.
+            for (std.bk* _Ptr = _Myfirst; _Ptr != _Mylast; _Ptr = (std.bk*)((byte*)_Ptr + 28))
+            {
+                StringDestroy(_Ptr);
+            }
+            delete(_Myfirst);
+        }
+        ((int*)a)[1] = 0;
+        ((int*)a)[2] = 0;
+        ((int*)a)[3] = 0;
+    }
+
+    internal static std.pk* Construct(std.pk* a, std.og* _Al)
+    {
+        return a;
+    }
+
+    [SpecialName]
+    internal static std.og* CopyAssign(std.og* a, std.og* b)
+    {
+        return a;
+    }
+
+    internal static std.pt* Construct(std.pt* a)
+    {
+        return a;
+    }
+
+    [SpecialName]
+    internal static std.ol* CopyAssign(std.ol* a, std.ol* b)
+    {
+        return a;
+    }
+
+    [SpecialName]
+    internal static std.op* CopyAssign(std.op* a, std.op* b)
+    {
+        return a;
+    }
+
+    [SpecialName]
+    internal static std.ot* CopyAssign(std.ot* a, std.ot* b)
+    {
+        return a;
+    }
+
+    internal static void Tidy(std.nk* a, [MarshalAs(UnmanagedType.U1)] bool _Constructed)
+    {
+    // The block is freed only when the caller says the contents were constructed. The three slots
+    // are zeroed either way, so the object always ends empty.
+    if (_Constructed)
+    {
+    uint* _Myfirst = ((uint**)a)[0];
+    if (_Myfirst != null)
+        FreeBlock(_Myfirst);
+    }
+    ((uint*)a)[1] = 0;
+    ((uint*)a)[0] = 0;
+    ((uint*)a)[2] = 0;
+    }
+
+    internal static sbyte* IsNil(std.rs._Node* _Pnode)
+    {
+        // Node layout for these trees: left at 0, parent at 4, right at 8, value at 12, color at
+        // 40, nil flag at 41. A 28-byte value fills bytes 12 to 39, which is why color starts at
+        // 40.
+        return (sbyte*)((byte*)_Pnode + 41);
+    }
+
+    internal static std.rs._Node** Left(std.rs._Node* _Pnode)
+    {
+        return (std.rs._Node**)_Pnode;
+    }
+
+    internal static std.rs._Node** Right(std.rs._Node* _Pnode)
+    {
+        return (std.rs._Node**)((byte*)_Pnode + 8);
+    }
+
+    internal static std.og* GetAllocator(std.jf* a, std.og* b)
+    {
+        return b;
+    }
+
+    internal static std.jh* KeyComparer(std.jf* a, std.jh* b)
+    {
+        return b;
+    }
+
+    internal static std.rs._Node** Root(std.jf* a)
+    {
+        // The tree's slot 1 is its head node, and the root is kept in the head's parent link at
+        // offset 4.
+        return (std.rs._Node**)((byte*)((std.rs._Node**)a)[1] + 4);
+    }
+
+    internal static std.rt* Construct(std.rt* a, std.jh* _Parg, std.og* _Al)
+    {
+        std.jh b = *_Parg;
+        return a;
+    }
+
+    /// <summary>
+    /// Slot 0 is the owner and slot 1 the node. A null owner is reported as an invalid parameter,
+    /// but it is still stored.
+    /// </summary>
+    internal static std.jf.iterator* Construct(std.jf.iterator* a, std.rs._Node* _Pnode, std.jf* _Plist)
+    {
+        ((int*)a)[0] = 0;
+        ((std.rs._Node**)a)[1] = _Pnode;
+        if (_Plist == null)
+            _invalid_parameter_noinfo();
+        ((std.jf**)a)[0] = _Plist;
+        return a;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsEqual(std.jf.const_iterator* a, std.jf.const_iterator* _Right)
+    {
+        // Two iterators can be compared only when they share the same nonzero owner. A zero owner,
+        // or two different owners, is reported as an invalid parameter before the nodes are
+        // compared.
+        uint _Myproxy = ((uint*)a)[0];
+        if (_Myproxy == 0 || _Myproxy != ((uint*)_Right)[0])
+        {
+            _invalid_parameter_noinfo();
+        }
+        return ((std.rs._Node**)a)[1] == ((std.rs._Node**)_Right)[1];
+    }
+
+    internal static std.rs._Node* Node(std.jf.const_iterator* a)
+    {
+        return ((std.rs._Node**)a)[1];
+    }
+
+    [SpecialName]
+    internal static std.ow* CopyAssign(std.ow* a, std.ow* b)
+    {
+        return a;
+    }
+
+    [SpecialName]
+    internal static std.oy* CopyAssign(std.oy* a, std.oy* b)
+    {
+        return a;
+    }
+
+    [SpecialName]
+    internal static std.pa* CopyAssign(std.pa* a, std.pa* b)
+    {
+        return a;
+    }
+
+    [SpecialName]
+    internal static std.pd* CopyAssign(std.pd* a, std.pd* b)
+    {
+        return a;
+    }
+
+    internal static sbyte* IsNil(std.rz._Node* _Pnode)
+    {
+        return (sbyte*)((byte*)_Pnode + 41);
+    }
+
+    internal static boost.filesystem.path* Value(std.rz._Node* _Pnode)
+    {
+        return (boost.filesystem.path*)((byte*)_Pnode + 12);
+    }
+
+    internal static std.rz._Node** Left(std.rz._Node* _Pnode)
+    {
+        return (std.rz._Node**)_Pnode;
+    }
+
+    internal static std.rz._Node** Right(std.rz._Node* _Pnode)
+    {
+        return (std.rz._Node**)((byte*)_Pnode + 8);
+    }
+
+    internal static std.jg* Construct(std.jg* a, std.ji* _Parg, std.pt* _Al)
+    {
+        std.ji b = *_Parg;
+        // The head is a sentinel. Its nil flag is 1, and its parent, left and right links all
+        // point to itself, which is how an empty tree is represented. The size in slot 2 starts at
+        // 0.
+        std.rz._Node* _Pnode = cjm(a);
+        ((std.rz._Node**)a)[1] = _Pnode;
+        *((sbyte*)_Pnode + 41) = 1;
+        ((std.rz._Node**)_Pnode)[1] = _Pnode;
+        ((std.rz._Node**)_Pnode)[0] = _Pnode;
+        ((std.rz._Node**)_Pnode)[2] = _Pnode;
+        ((uint*)a)[2] = 0;
+        return a;
+    }
+
+    internal static std.rz._Node** Root(std.jg* a)
+    {
+        return (std.rz._Node**)((byte*)((std.rz._Node**)a)[1] + 4);
+    }
+
+    internal static boost.filesystem.path* KeyOf(boost.filesystem.path* _Val)
+    {
+        return _Val;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsLess(std.ji* a, boost.filesystem.path* _Left, boost.filesystem.path* _Right)
+    {
+        return (PathCompare(_Left, _Right) < 0);
+    }
+
+    internal static std.jg.iterator* Construct(std.jg.iterator* a, std.rz._Node* _Pnode, std.jg* _Plist)
+    {
+        ((int*)a)[0] = 0;
+        ((std.rz._Node**)a)[1] = _Pnode;
+        if (_Plist == null)
+            _invalid_parameter_noinfo();
+        ((std.jg**)a)[0] = _Plist;
+        return a;
+    }
+
+    internal static std.jg.iterator* Decrement(std.jg.iterator* a)
+    {
+        ckr((std.jg.const_iterator*)a);
+        return a;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsEqual(std.jg.const_iterator* a, std.jg.const_iterator* _Right)
+    {
+        uint _Myproxy = ((uint*)a)[0];
+        if (_Myproxy == 0 || _Myproxy != ((uint*)_Right)[0])
+        {
+            _invalid_parameter_noinfo();
+        }
+        return ((std.rz._Node**)a)[1] == ((std.rz._Node**)_Right)[1];
+    }
+
+    internal static std.rz._Node* Node(std.jg.const_iterator* a)
+    {
+        return ((std.rz._Node**)a)[1];
+    }
+
+    /// <summary>
+    /// Position layout: a 32-bit offset at byte 0, a 64-bit position at byte 8 and a 32-bit state
+    /// at byte 16. Construct(b, -1) is the failure value that SeekOff returns.
+    /// </summary>
+    internal static std.el* Construct(std.el* a, int _Off)
+    {
+        ((int*)a)[0] = _Off;
+        ((long*)a)[1] = 0L;
+        ((int*)a)[4] = ((int)0);
+        return a;
+    }
+
+    internal static int ToOffset(std.el* a)
+    {
+        // Only the low 32 bits of the 64-bit position are added to the offset. For example,
+        // position 10 and offset 5 gives 15, and (0, -1) stays -1.
+        return ((int)((long*)a)[1]) + ((int*)a)[0];
+    }
+
+    internal static uint MaxSize(std.mj* a)
+    {
+        // Same bound as Buy: 4294967295 / 4 elements of 4 bytes.
+        return (4294967295u / 4);
+    }
+
+    internal static void DestroyRange(std.mj* a, uint* _First, uint* _Last)
+    {
+        // intentionally left blank
+    }
+
+    internal static void Deallocate(std.oc* a, uint* _Ptr, uint __unnamed001)
+    {
+        delete(_Ptr);
+    }
+
+    internal static uint MaxSize(std.mo* a)
+    {
+        return (4294967295u / 28);
+    }
+
+    internal static void DestroyRange(std.mo* a, std.bk* _First, std.bk* _Last)
+    {
+        std.bk* _Ptr = _First;
+        while (_Ptr != _Last)
+        {
+            StringDestroy(_Ptr);
+            _Ptr = (std.bk*)((byte*)_Ptr + 28);
+        }
+    }
+
+    internal static void Deallocate(std.og* a, std.bk* _Ptr, uint __unnamed001)
+    {
+        delete(_Ptr);
+    }
+
+    [SpecialName]
+    internal static std.pm* CopyAssign(std.pm* a, std.pm* b)
+    {
+        return a;
+    }
+
+    [SpecialName]
+    internal static std.pt* CopyAssign(std.pt* a, std.pt* b)
+    {
+        return a;
+    }
+
+    [SpecialName]
+    internal static std.qb* CopyAssign(std.qb* a, std.qb* b)
+    {
+        return a;
+    }
+
+    [SpecialName]
+    internal static std.qr* CopyAssign(std.qr* a, std.qr* b)
+    {
+        return a;
+    }
+
+    [SpecialName]
+    internal static std.qy* CopyAssign(std.qy* a, std.qy* b)
+    {
+        return a;
+    }
+
+    [SpecialName]
+    internal static std.rf* CopyAssign(std.rf* a, std.rf* b)
+    {
+        return a;
+    }
+
+    [SpecialName]
+    internal static std.rm* CopyAssign(std.rm* a, std.rm* b)
+    {
+        return a;
+    }
+
+    internal static sbyte* Color(std.rs._Node* _Pnode)
+    {
+        return (sbyte*)((byte*)_Pnode + 40);
+    }
+
+    internal static std.rs._Node** Parent(std.rs._Node* _Pnode)
+    {
+        return (std.rs._Node**)((byte*)_Pnode + 4);
+    }
+
+    internal static std.bk* Value(std.rs._Node* _Pnode)
+    {
+        return (std.bk*)((byte*)_Pnode + 12);
+    }
+
+    internal static std.jf.iterator* End(std.jf* a, std.jf.iterator* b)
+    {
+        ((std.rs._Node**)b)[1] = ((std.rs._Node**)a)[1];
+        ((std.jf**)b)[0] = a;
+        return b;
+    }
+
+    internal static uint Size(std.jf* a)
+    {
+        return ((uint*)a)[2];
+    }
+
+    internal static std.rs._Node** Head(std.jf* a)
+    {
+        return (std.rs._Node**)((std.rs._Node**)a)[1];
+    }
+
+    internal static std.rs._Node** RightMost(std.jf* a)
+    {
+        return (std.rs._Node**)((byte*)((std.rs._Node**)a)[1] + 8);
+    }
+
+    internal static std.tq* Construct(std.tq* a, std.jh* _Parg, std.og* _Al)
+    {
+        std.jh b = *_Parg;
+        return a;
+    }
+
+    internal static void Deallocate(std.tr* a, std.rs._Node* _Ptr, uint __unnamed001)
+    {
+        delete(_Ptr);
+    }
+
+    internal static void DestroyElement(std.ts* a, std.rs._Node** _Ptr)
+    {
+        // intentionally left blank
+    }
+
+    internal static std.jf.const_iterator* Construct(std.jf.const_iterator* a, std.rs._Node* _Pnode, std.jf* _Plist)
+    {
+        ((int*)a)[0] = 0;
+        ((std.rs._Node**)a)[1] = _Pnode;
+        if (_Plist == null)
+            _invalid_parameter_noinfo();
+        ((std.jf**)a)[0] = _Plist;
+        return a;
+    }
+
+    internal static sbyte* Color(std.rz._Node* _Pnode)
+    {
+        return (sbyte*)((byte*)_Pnode + 40);
+    }
+
+    internal static std.rz._Node** Parent(std.rz._Node* _Pnode)
+    {
+        return (std.rz._Node**)((byte*)_Pnode + 4);
+    }
+
+    internal static boost.filesystem.path* ValueOf(std.rz._Node* _Pnode)
+    {
+        return (boost.filesystem.path*)((byte*)_Pnode + 12);
+    }
+
+    internal static std.jg.iterator* End(std.jg* a, std.jg.iterator* b)
+    {
+        ((std.rz._Node**)b)[1] = ((std.rz._Node**)a)[1];
+        ((std.jg**)b)[0] = a;
+        return b;
+    }
+
+    internal static uint MaxSize(std.jg* a)
+    {
+        // This equals 4294967295 / 28, the same bound used for the 28-byte string vector.
+        return 153391689;
+    }
+
+    internal static std.rz._Node** Head(std.jg* a)
+    {
+        return (std.rz._Node**)((std.rz._Node**)a)[1];
+    }
+
+    internal static std.rz._Node** RightMost(std.jg* a)
+    {
+        return (std.rz._Node**)((byte*)((std.rz._Node**)a)[1] + 8);
+    }
+
+    internal static std.tu* Construct(std.tu* a, std.ji* _Parg, std.pt* _Al)
+    {
+        std.ji b = *_Parg;
+        return a;
+    }
+
+    internal static void Deallocate(std.tv* a, std.rz._Node* _Ptr, uint __unnamed001)
+    {
+        delete(_Ptr);
+    }
+
+    internal static void DestroyElement(std.tw* a, std.rz._Node** _Ptr)
+    {
+        // intentionally left blank
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsEmpty(std.nz* a)
+    {
+    // Slot 4 is the element count. Slot 3, the starting offset, has no bearing on emptiness.
+    return ((uint)(((int*)a)[4])) == 0;
+    }
+
+    internal static void Deallocate(std.tx* a, boost.ls* _Ptr, uint __unnamed001)
+    {
+        delete(_Ptr);
+    }
+
+    internal static void Deallocate(std.ua* a, boost.ls** _Ptr, uint __unnamed001)
+    {
+        delete(_Ptr);
+    }
+
+    internal static void DestroyElement(std.ua* a, boost.ls** _Ptr)
+    {
+        // intentionally left blank
+    }
+
+    internal static std.jg.const_iterator* Construct(std.jg.const_iterator* a, std.rz._Node* _Pnode, std.jg* _Plist)
+    {
+        ((int*)a)[0] = 0;
+        ((std.rz._Node**)a)[1] = _Pnode;
+        if (_Plist == null)
+            _invalid_parameter_noinfo();
+        ((std.jg**)a)[0] = _Plist;
+        return a;
+    }
+
+    internal static std.jg.const_iterator* Decrement(std.jg.const_iterator* a)
+    {
+        ckr(a);
+        return a;
+    }
+
+    internal static std.ix* Construct(std.ix* a, std.bk* _Ptr, std._Container_base* _Pvector)
+    {
+        ((int*)a)[0] = 0;
+        // The pointer must lie between the vector's first and last, with last itself allowed. A
+        // null vector or an out-of-range pointer is reported as an invalid parameter.
+        if (_Pvector == null
+            || ((std.bk**)_Pvector)[1] > _Ptr || _Ptr > ((std.bk**)_Pvector)[2])
+        {
+            _invalid_parameter_noinfo();
+        }
+        ((std._Container_base**)a)[0] = _Pvector;
+        ((std.bk**)a)[1] = _Ptr;
+        return a;
+    }
+
+    internal static std.ue* Construct(std.ue* a)
+    {
+        ((uint*)a)[0] = 0;
+        return a;
+    }
+
+    internal static std.uf* Construct(std.uf* a)
+    {
+        ((uint*)a)[0] = 0;
+        return a;
+    }
+
+    internal static std.uj* Construct(std.uj* a)
+    {
+        ((uint*)a)[0] = 0;
+        return a;
+    }
+
+    internal static uint MaxSize(std.oc* a)
+    {
+    return (4294967295u / 4);
+    }
+
+    internal static uint MaxSize(std.og* a)
+    {
+        return 153391689;
+    }
+
+    internal static uint MaxSize(std.pt* a)
+    {
+        return 153391689;
+    }
+
+    internal static void Erase(std.jf* a, std.rs._Node* _Rootnode)
+    {
+    std.rs._Node* _Pnext;
+    std.rs._Node* _Pnode = _Rootnode;
+    // The loop stops at a node whose nil flag at offset 41 is set, so the head sentinel is never
+    // freed here.
+    while (*((sbyte*)_Pnode + 41) == 0)
+    {
+    // The right subtree is handled by recursion and the left one by the loop. Recursion depth is
+    // therefore bounded by right-hand depth, not by total size.
+    Erase(a, ((std.rs._Node**)_Pnode)[2]);
+    _Pnext = ((std.rs._Node**)_Pnode)[0];
+    // The left link is read before the node is freed, and the value is destroyed before the node's
+    // memory goes.
+    StringDestroy((std.bk*)((byte*)_Pnode + 12));
+    delete(_Pnode);
+    _Pnode = _Pnext;
+    }
+    }
+
+    internal static std.rs* Construct(std.rs* a, std.jh* _Parg, std.og* _Al)
+    {
+        std.jh b = *_Parg;
+        return a;
+    }
+
+    internal static void ConstructElement(std.ts* a, std.rs._Node** _Ptr, std.rs._Node** _Val)
+    {
+    if (_Ptr != null)
+        *_Ptr = *_Val;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsNotEqual(std.jf.const_iterator* a, std.jf.const_iterator* _Right)
+    {
+        uint _Myproxy = ((uint*)a)[0];
+        if (_Myproxy == 0 || _Myproxy != ((uint*)_Right)[0])
+        {
+            _invalid_parameter_noinfo();
+        }
+        return ((std.rs._Node**)a)[1] != ((std.rs._Node**)_Right)[1];
+    }
+
+    internal static std.uu* Construct(std.uu* a, std.ji* _Parg, std.pt* _Al)
+    {
+        std.ji b = *_Parg;
+        return a;
+    }
+
+    internal static void DestroyElement(std.tx* a, boost.ls* _Ptr)
+    {
+        cet(_Ptr);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsNotEqual(std.jg.const_iterator* a, std.jg.const_iterator* _Right)
+    {
+        uint _Myproxy = ((uint*)a)[0];
+        if (_Myproxy == 0 || _Myproxy != ((uint*)_Right)[0])
+        {
+            _invalid_parameter_noinfo();
+        }
+        return ((std.rz._Node**)a)[1] != ((std.rz._Node**)_Right)[1];
+    }
+
+    internal static std.ru* Construct(std.ru* a, std.jh _Parg)
+    {
+        return a;
+    }
+
+    internal static void DestroyElement(std.tr* a, std.rs._Node* _Ptr)
+    {
+    StringDestroy((std.bk*)((byte*)_Ptr + 12));
+    }
+
+    internal static std.jf.iterator* Increment(std.jf.iterator* a)
+    {
+        clf((std.jf.const_iterator*)a);
+        return a;
+    }
+
+    internal static void Erase(std.jg* a, std.rz._Node* _Rootnode)
+    {
+    std.rz._Node* _Pnext;
+    std.rz._Node* _Pnode = _Rootnode;
+    while (*((sbyte*)_Pnode + 41) == 0)
+    {
+        Erase(a, ((std.rz._Node**)_Pnode)[2]);
+        _Pnext = ((std.rz._Node**)_Pnode)[0];
+        PathDestroy((boost.filesystem.path*)((byte*)_Pnode + 12));
+        delete(_Pnode);
+        _Pnode = _Pnext;
+    }
+    }
+
+    internal static std.rz* Construct(std.rz* a, std.ji* _Parg, std.pt* _Al)
+    {
+        std.ji b = *_Parg;
+        return a;
+    }
+
+    internal static void DestroyElement(std.tv* a, std.rz._Node* _Ptr)
+    {
+    PathDestroy((boost.filesystem.path*)((byte*)_Ptr + 12));
+    }
+
+    internal static void ConstructElement(std.tw* a, std.rz._Node** _Ptr, std.rz._Node** _Val)
+    {
+    if (_Ptr != null)
+        *_Ptr = *_Val;
+    }
+
+    internal static std.jg.iterator* Increment(std.jg.iterator* a)
+    {
+        clg((std.jg.const_iterator*)a);
+        return a;
+    }
+
+    internal static std.jf.const_iterator* Increment(std.jf.const_iterator* a)
+    {
+        clf(a);
+        return a;
+    }
+
+    internal static std.sa* Construct(std.sa* a, std.ji _Parg)
+    {
+        return a;
+    }
+
+    internal static std.jg.const_iterator* Increment(std.jg.const_iterator* a)
+    {
+        clg(a);
+        return a;
+    }
+
+    internal static uint Size(ux* a)
+    {
+        return ((uint*)a)[1];
+    }
+
+    internal static DPoint2* At(ux* a, uint i)
+    {
+        // DPoint2 elements are 16 bytes apart, from the data pointer in slot 3. For example, index
+        // 3 is 48 bytes in. No bounds check is made against Size.
+        return (DPoint2*)(((byte**)a)[3] + i * 16);
+    }
+
+    internal static void DestroyRange(ux* a, uint first, uint last)
+    {
+        // intentionally left blank
+    }
+
+    internal static uint Size(uy* a)
+    {
+        return ((uint*)a)[1];
+    }
+
+    internal static FPoint2* At(uy* a, uint i)
+    {
+        // FPoint2 stride is 8 bytes: index 3 is 24 bytes in.
+        return (FPoint2*)(((byte**)a)[3] + i * 8);
+    }
+
+    internal static void DestroyRange(uy* a, uint first, uint last)
+    {
+        // intentionally left blank
+    }
+
+    internal static uint Size(uz* a)
+    {
+        return ((uint*)a)[1];
+    }
+
+    internal static DPoint3* At(uz* a, uint i)
+    {
+        // DPoint3 stride is 24 bytes: index 2 is 48 bytes in.
+        return (DPoint3*)(((byte**)a)[3] + i * 24);
+    }
+
+    internal static void DestroyRange(uz* a, uint first, uint last)
+    {
+        // intentionally left blank
+    }
+
+    internal static uint Size(va* a)
+    {
+        return ((uint*)a)[1];
+    }
+
+    internal static FPoint3* At(va* a, uint i)
+    {
+        // FPoint3 stride is 12 bytes: index 2 is 24 bytes in.
+        return (FPoint3*)(((byte**)a)[3] + i * 12);
+    }
+
+    internal static void DestroyRange(va* a, uint first, uint last)
+    {
+        // intentionally left blank
+    }
+
+    internal static boost.ve* IsArray(std.nz* a)
+    {
+        return null;
+    }
+
+    internal static boost.mpl.vf* Not(boost.ve* a)
+    {
+        return null;
+    }
+
+    internal static boost.mpl.vg* And(boost.mpl.vf* a, boost.mpl.be* b)
+    {
+        return null;
+    }
+
+    internal static boost.@foreach.adm* IsRvalue(std.nz** a, boost_foreach_argument_dependent_lookup_hack b)
+    {
+        return null;
+    }
+
+    internal static boost.mpl.adn* NotRvalue(boost.@foreach.adm* a)
+    {
+        return null;
+    }
+
+    internal static boost.@foreach.ado* IsNoncopyable(std.nz** a, boost_foreach_argument_dependent_lookup_hack b)
+    {
+        return null;
+    }
+
+    internal static boost.mpl.adp* Or(boost.mpl.adn* a, boost.@foreach.ado* b)
+    {
+        return null;
+    }
+
+    internal static boost.mpl.vh* ShouldCopy(boost.mpl.vg* a, boost.mpl.adp* b)
+    {
+        return null;
+    }
+
+    internal static boost.mpl.be* IsConst(std.nz* a)
+    {
+        return null;
+    }
+
+    internal static boost.foreach_detail_.vi* EncodeType(std.nz* a, boost.mpl.be* b)
+    {
+        return null;
+    }
+
+    internal static boost.foreach_detail_.vj* MakeBegin(boost.foreach_detail_.vj* a, boost.foreach_detail_.auto_any_base* col, boost.foreach_detail_.vi* __unnamed001, boost.mpl.be* __unnamed002)
+    {
+    // The deque keeps its first offset in slot 3 and its size in slot 4, so the end offset is
+    // first + size. For example, first 5 and size 3 ends at 8. A sum that wraps below first is
+    // reported as invalid.
+    uint d = ((uint*)col)[3];
+    uint last = d;
+    uint sz = ((uint*)col)[4];
+    uint end = d + sz;
+    if (last > end)
+        _invalid_parameter_noinfo();
+    ((uint*)a)[0] = 0;
+    ((boost.foreach_detail_.auto_any_base**)a)[1] = col;
+    ((uint*)a)[2] = last;
+    return a;
+    }
+
+    internal static boost.foreach_detail_.vj* MakeEnd(boost.foreach_detail_.vj* a, boost.foreach_detail_.auto_any_base* col, boost.foreach_detail_.vi* __unnamed001, boost.mpl.be* __unnamed002)
+    {
+    uint d = ((uint*)col)[3];
+    uint first = d;
+    uint sz = ((uint*)col)[4];
+    uint end = d + sz;
+    if (first > end)
+        _invalid_parameter_noinfo();
+    ((uint*)a)[0] = 0;
+    ((boost.foreach_detail_.auto_any_base**)a)[1] = col;
+    ((uint*)a)[2] = end;
+    return a;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsEqual(boost.foreach_detail_.auto_any_base* cur, boost.foreach_detail_.auto_any_base* end, boost.foreach_detail_.vi* __unnamed002)
+    {
+    // Foreach cursors keep their owner in slot 1 and their offset in slot 2. Both must share a
+    // nonzero owner before the offsets are compared.
+    uint _Myproxy = ((uint*)cur)[1];
+    if (_Myproxy == 0 || _Myproxy != ((uint*)end)[1])
+    {
+        _invalid_parameter_noinfo();
+    }
+    return ((uint*)cur)[2] == ((uint*)end)[2];
+    }
+
+    internal static boost.ls* Dereference(boost.foreach_detail_.auto_any_base* cur, boost.foreach_detail_.vi* __unnamed001)
+    {
+        return cpp((std.wf*)cur);
+    }
+
+    internal static boost.vk* IsArray(std.lp* a)
+    {
+        return null;
+    }
+
+    internal static boost.mpl.vl* Not(boost.vk* a)
+    {
+        return null;
+    }
+
+    internal static boost.mpl.ju* IsConst(std.lp* a, int b)
+    {
+        return null;
+    }
+
+    internal static boost.mpl.vm* And(boost.mpl.vl* a, boost.mpl.ju* b)
+    {
+        return null;
+    }
+
+    internal static boost.@foreach.vn* IsRvalue(std.lp** a, boost_foreach_argument_dependent_lookup_hack b)
+    {
+        return null;
+    }
+
+    internal static boost.mpl.vo* NotRvalue(boost.@foreach.vn* a)
+    {
+        return null;
+    }
+
+    internal static boost.@foreach.vp* IsNoncopyable(std.lp** a, boost_foreach_argument_dependent_lookup_hack b)
+    {
+        return null;
+    }
+
+    internal static boost.mpl.vq* Or(boost.mpl.vo* a, boost.@foreach.vp* b)
+    {
+        return null;
+    }
+
+    internal static boost.mpl.vr* ShouldCopy(boost.mpl.vm* a, boost.mpl.vq* b)
+    {
+        return null;
+    }
+
+    internal static boost.foreach_detail_.vs* Construct(boost.foreach_detail_.vs* a, std.lp* t, boost.mpl.ju* __unnamed001)
+    {
+    ((std.lp**)a)[0] = t;
+    return a;
+    }
+
+    internal static boost.vt* ContainerTag(std.lp* a)
+    {
+        return null;
+    }
+
+    internal static boost.foreach_detail_.vu* EncodeType(std.lp* a, boost.mpl.ju* b)
+    {
+        return null;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsEqual(boost.foreach_detail_.auto_any_base* cur, boost.foreach_detail_.auto_any_base* end, boost.foreach_detail_.vu* __unnamed002)
+    {
+    uint _Myproxy = ((uint*)cur)[0];
+    if (_Myproxy == 0 || _Myproxy != ((uint*)end)[0])
+    {
+        _invalid_parameter_noinfo();
+    }
+    return ((std.rz._Node**)cur)[1] == ((std.rz._Node**)end)[1];
+    }
+
+    internal static void Next(boost.foreach_detail_.auto_any_base* cur, boost.foreach_detail_.vu* __unnamed001)
+    {
+        clg((std.jg.const_iterator*)cur);
+    }
+
+    internal static void DestroyRange(uint* _First, uint* _Last, std.oc* _Al)
+    {
+        // intentionally left blank
+    }
+
+    internal static void DestroyRange(std.bk* _First, std.bk* _Last, std.og* _Al)
+    {
+    std.bk* _Ptr = _First;
+    while (_Ptr != _Last)
+    {
+        StringDestroy(_Ptr);
+        _Ptr = (std.bk*)((byte*)_Ptr + 28);
+    }
+    }
+
+    internal static std.ts* Construct(std.ts* a, std.og* b)
+    {
+        return a;
+    }
+
+    internal static void DestroyObject(std.rs._Node** _Ptr)
+    {
+        // intentionally left blank
+    }
+
+    internal static void DestroyObject(std.rz._Node** _Ptr)
+    {
+        // intentionally left blank
+    }
+
+    internal static void DestroyObject(boost.ls** _Ptr)
+    {
+        // intentionally left blank
+    }
+
+    internal static void Swap(sbyte* _Left, sbyte* _Right)
+    {
+    sbyte t = *_Left;
+    *_Left = *_Right;
+    *_Right = t;
+    }
+
+    internal static std.tr* Construct(std.tr* a, std.og* b)
+    {
+        return a;
+    }
+
+    internal static void ConstructObject(std.rs._Node** _Ptr, std.rs._Node** _Val)
+    {
+    if (_Ptr != null)
+        *_Ptr = *_Val;
+    }
+
+    internal static std.tw* Construct(std.tw* a, std.pt* b)
+    {
+        return a;
+    }
+
+    internal static void DestroyObject(boost.ls* _Ptr)
+    {
+        cet(_Ptr);
+    }
+
+    internal static void DestroyObject(std.rs._Node* _Ptr)
+    {
+    StringDestroy((std.bk*)((byte*)_Ptr + 12));
+    }
+
+    internal static std.tv* Construct(std.tv* a, std.pt* b)
+    {
+        return a;
+    }
+
+    internal static void DestroyObject(std.rz._Node* _Ptr)
+    {
+    PathDestroy((boost.filesystem.path*)((byte*)_Ptr + 12));
+    }
+
+    internal static void ConstructObject(std.rz._Node** _Ptr, std.rz._Node** _Val)
+    {
+    if (_Ptr != null)
+        *_Ptr = *_Val;
+    }
+
+    internal static void Destroy(boost.algorithm.is_iequal* a)
+    {
+        LocaleDestroy((std.locale*)a);
+    }
+
+    internal static void* DeletingDestroy(boost.ls* a, uint b)
+    {
+    cet(a);
+    // Bit 0 of the flag decides whether the memory is freed after the destructor runs. Without it,
+    // only the object's contents are torn down. The address is returned either way.
+    if ((b & 1) != 0)
+        delete(a);
+    return a;
+    }
+
+    internal static void* DeletingDestroy(std.rs._Node* a, uint b)
+    {
+    StringDestroy((std.bk*)((byte*)a + 12));
+    if ((b & 1) != 0)
+        delete(a);
+    return a;
+    }
+
+    internal static void* DeletingDestroy(std.rz._Node* a, uint b)
+    {
+    PathDestroy((boost.filesystem.path*)((byte*)a + 12));
+    if ((b & 1) != 0)
+        delete(a);
+    return a;
+    }
+
+    [SpecialName]
+    internal static boost.algorithm.is_iequal* CopyAssign(boost.algorithm.is_iequal* a, boost.algorithm.is_iequal* b)
+    {
+        LocaleCopy((std.locale*)a, (std.locale*)b);
+        return a;
+    }
+
+    internal static void Destroy(std.rs._Node* a)
+    {
+        StringDestroy((std.bk*)((byte*)a + 12));
+    }
+
+    internal static void Destroy(std.rz._Node* a)
+    {
+        PathDestroy((boost.filesystem.path*)((byte*)a + 12));
+    }
+
+    internal static boost.foreach_detail_.lr* Construct(boost.foreach_detail_.lr* a, std.nz* t)
+    {
+        cqe((std.nz*)a, t);
+        return a;
+    }
+
+    internal static boost.foreach_detail_.vj* Construct(boost.foreach_detail_.vj* a, std.wf* t)
+    {
+    ((uint*)a)[0] = 0;
+    ((uint*)a)[1] = ((uint*)t)[1];
+    ((uint*)a)[2] = ((uint*)t)[2];
+    return a;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsEqual(std.wf* a, std.wf* _Right)
+    {
+        uint _Myproxy = ((uint*)a)[1];
+        if (_Myproxy == 0 || _Myproxy != ((uint*)_Right)[1])
+        {
+            _invalid_parameter_noinfo();
+        }
+        return ((uint*)a)[2] == ((uint*)_Right)[2];
+    }
+
+    internal static boost.foreach_detail_.vs* Construct(boost.foreach_detail_.vs* a, std.lp** t)
+    {
+        ((std.lp**)a)[0] = t[0];
+        return a;
+    }
+
+    internal static int Utf8Length(uint value)
+    {
+    // Bytes needed for one code point in UTF-8. For example, 233 needs 2, 8364 needs 3 and 128512
+    // needs 4. Validity is not checked here; IsValidCodePoint does that.
+    if (value <= 127U)
+    {
+    return 1;
+    }
+    else if (value <= 2047U)
+    {
+    return 2;
+    }
+    else if (value <= 65535U)
+    {
+    return 3;
+    }
+    else
+    {
+    return 4;
+    };
+    }
+
+    /// <summary>
+    /// The copy takes the payload but resets the owner proxy to 0, so the new iterator is not
+    /// registered with any container.
+    /// </summary>
+    [SpecialName]
+    internal static std.vx* CopyAssign(std.vx* a, std.vx* _Right)
+    {
+    ((int*)a)[0] = 0;
+    ((int*)a)[1] = ((int*)_Right)[1];
+    ((int*)a)[2] = ((int*)_Right)[2];
+    return a;
+    }
+
+    [SpecialName]
+    internal static std.vy* CopyAssign(std.vy* a, std.vy* _Right)
+    {
+    ((int*)a)[0] = 0;
+    ((int*)a)[1] = ((int*)_Right)[1];
+    ((int*)a)[2] = ((int*)_Right)[2];
+    return a;
+    }
+
+    internal static std.wi* Construct(std.wi* a)
+    {
+    ((int*)a)[0] = 0;
+    return a;
+    }
+
+    internal static std.wj* Construct(std.wj* a)
+    {
+    ((int*)a)[0] = 0;
+    return a;
+    }
+
+    [SpecialName]
+    internal static std.wf* CopyAssign(std.wf* a, std.wf* _Right)
+    {
+    ((int*)a)[0] = 0;
+    ((uint*)a)[1] = ((uint*)_Right)[1];
+    ((uint*)a)[2] = ((uint*)_Right)[2];
+    return a;
+    }
+
+    internal static std.wl* Construct(std.wl* a)
+    {
+    ((int*)a)[0] = 0;
+    return a;
+    }
+
+    [SpecialName]
+    internal static std.wk* CopyAssign(std.wk* a, std.wk* b)
+    {
+    ((int*)a)[0] = 0;
+    ((uint*)a)[1] = ((uint*)b)[1];
+    ((uint*)a)[2] = ((uint*)b)[2];
+    return a;
+    }
+
+    internal static std.wk* Begin(std.nz* a, std.wk* b)
+    {
+    // The same first-plus-size rule as MakeBegin. This overload returns the start offset held in
+    // slot 3.
+    uint d_f = ((uint*)a)[3];
+    uint _Myfirst = d_f;
+    uint d_s = ((uint*)a)[4];
+    uint _Mylast = ((uint)(d_f + d_s));
+    ((int*)b)[0] = 0;
+    if (_Myfirst > _Mylast)
+    {
+    _invalid_parameter_noinfo();
+    }
+    ((std.nz**)b)[1] = a;
+    ((uint*)b)[2] = _Myfirst;
+    return b;
+    }
+
+    internal static std.wf* Begin(std.nz* a, std.wf* b)
+    {
+        uint d_f = ((uint*)a)[3];
+        uint _Myfirst = d_f;
+        uint d_s = ((uint*)a)[4];
+        uint _Mylast = ((uint)(d_f + d_s));
+        ((int*)b)[0] = 0;
+        if (_Myfirst > _Mylast)
+        {
+            _invalid_parameter_noinfo();
+        }
+        ((std.nz**)b)[1] = a;
+        ((uint*)b)[2] = _Myfirst;
+        return b;
+    }
+
+    internal static std.wf* End(std.nz* a, std.wf* b)
+    {
+    uint d_f = ((uint*)a)[3];
+    uint _Myfirst = d_f;
+    uint d_s = ((uint*)a)[4];
+    uint _Mylast = ((uint)(d_f + d_s));
+    ((int*)b)[0] = 0;
+    if (_Myfirst > _Mylast)
+    {
+        _invalid_parameter_noinfo();
+    }
+    ((std.nz**)b)[1] = a;
+    ((uint*)b)[2] = ((uint)(_Mylast));
+    return b;
+    }
+
+    internal static std.wm* Construct(std.wm* a, std.tx* _Al)
+    {
+        return a;
+    }
+
+    [SpecialName]
+    internal static std.tx* CopyAssign(std.tx* a, std.tx* b)
+    {
+        return a;
+    }
+
+    internal static std.wn* Construct(std.wn* a, std.tx* _Al)
+    {
+        return a;
+    }
+
+    internal static std.wf* Construct(std.wf* a, uint _Off, std._Container_base* _Pdeque)
+    {
+        ((int*)a)[0] = 0;
+        // The offset may run from the first offset up to and including first + size, so the end
+        // position is accepted.
+        if (_Pdeque == null
+            || !(((uint*)_Pdeque)[3] <= _Off && _Off <= ((uint*)_Pdeque)[3] + ((uint*)_Pdeque)[4]))
+        {
+            _invalid_parameter_noinfo();
+        }
+        ((std._Container_base**)a)[1] = _Pdeque;
+        ((uint*)a)[2] = _Off;
+        return a;
+    }
+
+    internal static std.wk* Construct(std.wk* a, uint _Off, std._Container_base* _Pdeque)
+    {
+        ((int*)a)[0] = 0;
+        if (_Pdeque == null
+            || !(((uint*)_Pdeque)[3] <= _Off && _Off <= ((uint*)_Pdeque)[3] + ((uint*)_Pdeque)[4]))
+        {
+            _invalid_parameter_noinfo();
+        }
+        ((std._Container_base**)a)[1] = _Pdeque;
+        ((uint*)a)[2] = _Off;
+        return a;
+    }
+
+    internal static std.nz* AsRange(boost.foreach_detail_.auto_any_base* a)
+    {
+        return (std.nz*)a;
+    }
+
+    internal static std.wf* RangeBegin(std.wf* a, std.nz* r)
+    {
+        uint d_f = ((uint*)r)[3];
+        uint _Myfirst = d_f;
+        uint d_s = ((uint*)r)[4];
+        uint _Mylast = ((uint)(d_f + d_s));
+        ((int*)a)[0] = 0;
+        if (_Myfirst > _Mylast)
+        {
+            _invalid_parameter_noinfo();
+        }
+        ((std.nz**)a)[1] = r;
+        ((uint*)a)[2] = _Myfirst;
+        return a;
+    }
+
+    internal static std.wf* RangeEnd(std.wf* a, std.nz* r)
+    {
+    uint d_f = ((uint*)r)[3];
+    uint _Myfirst = d_f;
+    uint d_s = ((uint*)r)[4];
+    uint _Mylast = ((uint)(d_f + d_s));
+    ((int*)a)[0] = 0;
+    if (_Myfirst > _Mylast)
+    {
+        _invalid_parameter_noinfo();
+    }
+    ((std.nz**)a)[1] = r;
+    ((uint*)a)[2] = _Mylast;
+    return a;
+    }
+
+    internal static std.wf* AsIterator(boost.foreach_detail_.auto_any_base* a)
+    {
+        return (std.wf*)a;
+    }
+
+    internal static std.lp* Contain(std.lp* v)
+    {
+        return v;
+    }
+
+    internal static std.lp** AsRangePointer(boost.foreach_detail_.auto_any_base* a)
+    {
+        return (std.lp**)a;
+    }
+
+    internal static std.lp* Unwrap(std.lp* t)
+    {
+        return t;
+    }
+
+    internal static std.jg.iterator* RangeEnd(std.jg.iterator* a, std.lp* r)
+    {
+        ((std.rz._Node**)a)[1] = ((std.rz._Node**)r)[1];
+        ((std.lp**)a)[0] = r;
+        return a;
+    }
+
+    internal static std.jg.iterator* AsTreeIterator(boost.foreach_detail_.auto_any_base* a)
+    {
+        return (std.jg.iterator*)a;
+    }
+
+    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(std.bk** a, std.bk** b)
+    {
+        return new std._Nonscalar_ptr_iterator_tag();
+    }
+
+    internal static std._Scalar_ptr_iterator_tag PointerCategory(uint** a, uint** b)
+    {
+        return new std._Scalar_ptr_iterator_tag();
+    }
+
+    internal static void DestroyRange(uint* _First, uint* _Last, std.oc* _Al, std._Scalar_ptr_iterator_tag __unnamed003)
+    {
+        // intentionally left blank
+    }
+
+    internal static void DestroyRange(std.bk* _First, std.bk* _Last, std.og* _Al, std._Nonscalar_ptr_iterator_tag __unnamed003)
+    {
+    while (_First != _Last)
+    {
+            StringDestroy(_First);
+            _First = (std.bk*)((byte*)_First + 28);
+    }
+    }
+
+    internal static std.ua* Construct(std.ua* a, std.tx* b)
+    {
+        return a;
+    }
+
+    internal static void ConstructElement(std.og* a, std.bk* _Ptr, std.bk* _Val)
+    {
+    // The flag turns true only after construction succeeds. A throw from StringConstruct reaches
+    // the finally block with it false and calls the matching placement delete.
+    bool constructed = false;
+    try
+    {
+        if (_Ptr != null)
+            StringConstruct(_Ptr, _Val);
+        constructed = true;
+    }
+    finally
+    {
+        if (!constructed)
+            delete(_Ptr, _Ptr);
+    }
+    }
+
+    internal static void DestroyElement(std.og* a, std.bk* _Ptr)
+    {
+        StringDestroy(_Ptr);
+    }
+
+    internal static int Utf8TrailingBytes(sbyte ci)
+    {
+    // The byte is reinterpreted as unsigned before the tests, so lead bytes of 128 and above are
+    // not read as negative values.
+    byte c = (byte)(ci);
+    if (c < 128U)
+    {
+    return 0;
+    }
+    else if (c < 194U)
+    {
+    // 128 to 193 cannot start a sequence: 128 to 191 are continuation bytes and 192 to 193 would
+    // only encode values that fit in one byte. -1 marks them invalid.
+    return -1;
+    }
+    else if (c < 224U)
+    {
+    return 1;
+    }
+    else if (c < 240U)
+    {
+    return 2;
+    }
+    else if (c <= 244U)
+    {
+        // Lead bytes 240 to 244 take 3 trailing bytes. Bytes 245 and above are refused, because
+        // they would start values past 1114111.
+        return 3;
+    }
+    else
+    {
+    return -1;
+    };
+    }
+
+    internal static std.jo* Construct(std.jo* a, std.bt* _Cont)
+    {
+    ((int*)a)[0] = 0;
+    ((std.bt**)a)[1] = _Cont;
+    return a;
+    }
+
+    [SpecialName]
+    internal static std.ws* CopyAssign(std.ws* a, std.ws* _Right)
+    {
+    ((int*)a)[0] = 0;
+    ((int*)a)[1] = ((int*)_Right)[1];
+    ((uint*)a)[2] = ((uint*)_Right)[2];
+    return a;
+    }
+
+    [SpecialName]
+    internal static std.wt* CopyAssign(std.wt* a, std.wt* _Right)
+    {
+    ((int*)a)[0] = 0;
+    ((int*)a)[1] = ((int*)_Right)[1];
+    ((uint*)a)[2] = ((uint*)_Right)[2];
+    return a;
+    }
+
+    internal static std.lp* Contain(std.lp* v, int __unnamed001)
+    {
+        return v;
+    }
+
+    internal static boost.detail.wv* Construct(boost.detail.wv* a, std.lp* v)
+    {
+        ((std.lp**)a)[0] = v;
+        return a;
+    }
+
+    internal static std.lp* Get(boost.detail.wv* a)
+    {
+        return ((std.lp**)a)[0];
+    }
+
+    internal static std._Outit* Construct(std._Outit* a)
+    {
+        ((int*)a)[0] = 0;
+        return a;
+    }
+
+    internal static std.ww* Construct(std.ww* a)
+    {
+        ((uint*)a)[0] = 0;
+        return a;
+    }
+
+    internal static std.wf* Begin(std.wf* a, std.nz* c)
+    {
+        uint d_f = ((uint*)c)[3];
+        uint _Myfirst = d_f;
+        uint d_s = ((uint*)c)[4];
+        uint _Mylast = ((uint)(d_f + d_s));
+        ((int*)a)[0] = 0;
+        if (_Myfirst > _Mylast)
+        {
+            _invalid_parameter_noinfo();
+        }
+        ((std.nz**)a)[1] = c;
+        ((uint*)a)[2] = _Myfirst;
+        return a;
+    }
+
+    internal static std.wf* End(std.wf* a, std.nz* c)
+    {
+        uint d_f = ((uint*)c)[3];
+        uint _Myfirst = d_f;
+        uint d_s = ((uint*)c)[4];
+        uint _Mylast = ((uint)(d_f + d_s));
+        ((int*)a)[0] = 0;
+        if (_Myfirst > _Mylast)
+        {
+            _invalid_parameter_noinfo();
+        }
+        ((std.nz**)a)[1] = c;
+        ((uint*)a)[2] = _Mylast;
+        return a;
+    }
+
+    internal static std.jg.iterator* End(std.jg.iterator* a, std.lp* c)
+    {
+    ((std.rz._Node**)a)[1] = ((std.rz._Node**)c)[1];
+    ((std.lp**)a)[0] = c;
+    return a;
+    }
+
+    internal static std.bk* CheckedBase(std.ix* _It)
+    {
+        return ((std.bk**)_It)[1];
+    }
+
+    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(std.ix* a, std.bk** b)
+    {
+    std._Nonscalar_ptr_iterator_tag _Ret = default;
+    return _Ret;
+    }
+
+    internal static std.random_access_iterator_tag* IteratorCategory(std.random_access_iterator_tag* a, std.wf* b)
+    {
+        return a;
+    }
+
+    internal static void ConstructObject(std.bk* _Ptr, std.bk* _Val)
+    {
+    bool constructed = false;
+    try
+    {
+        if (_Ptr != null)
+            StringConstruct(_Ptr, _Val);
+        constructed = true;
+    }
+    finally
+    {
+        if (!constructed)
+            delete(_Ptr, _Ptr);
+    }
+    }
+
+    internal static void DestroyObject(std.bk* _Ptr)
+    {
+        StringDestroy(_Ptr);
+    }
+
+    internal static void* DeletingDestroy(std.bk* a, uint b)
+    {
+    StringDestroy(a);
+    if ((b & 1) != 0)
+        delete(a);
+    return a;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsNotEqual(std.wf* a, std.wf* _Right)
+    {
+        uint _Myproxy = ((uint*)a)[1];
+        if (_Myproxy == 0 || _Myproxy != ((uint*)_Right)[1])
+        {
+            _invalid_parameter_noinfo();
+        }
+        return ((uint*)a)[2] != ((uint*)_Right)[2];
+    }
+
+    internal static int Difference(std.wk* a, std.wf* _Right)
+    {
+        uint _Myproxy = ((uint*)a)[1];
+        if (_Myproxy == 0 || _Myproxy != ((uint*)_Right)[1])
+        {
+            _invalid_parameter_noinfo();
+        }
+        uint _Off = ((uint)(((int*)_Right)[2]));
+        uint _Off0 = ((uint)(((int*)a)[2]));
+        return (int)((_Off <= _Off0) ? (_Off0 - _Off) : (_Off0 - _Off));
+    }
+
+    internal static std.jo* Assign(std.jo* a, char* _Val)
+    {
+        // Each assignment appends exactly one wide character to the target string in slot 1.
+        // Dereference returns the iterator itself, so "*it = c" ends up here.
+        WStringPushBack(((std.bt**)a)[1], (char)(((ushort*)_Val)[0U]));
+        return a;
+    }
+
+    internal static std.jo* Dereference(std.jo* a)
+    {
+        return a;
+    }
+
+    internal static int Difference(std.wf* a, std.wf* _Right)
+    {
+        uint _Myproxy = ((uint*)a)[1];
+        if (_Myproxy == 0 || _Myproxy != ((uint*)_Right)[1])
+        {
+            _invalid_parameter_noinfo();
+        }
+        uint _Off = ((uint)(((int*)_Right)[2]));
+        uint _Off0 = ((uint)(((int*)a)[2]));
+        return (int)((_Off <= _Off0) ? (_Off0 - _Off) : (_Off0 - _Off));
+    }
+
+    internal static boost.ls* Dereference(std.wk* a)
+    {
+        return cpp((std.wf*)a);
+    }
+
+    internal static uint MaxSize(std.nz* a)
+    {
+        // 4294967295 / 8 = 536870911: each element is two 4-byte pointers, as Swap(boost.ls*)
+        // shows.
+        return 536870911;
+    }
+
+    internal static uint MaxSize(std.tx* a)
+    {
+        return 536870911;
+    }
+
+    internal static std.bk* CheckedBase(std.ix* _It, std._Different_checked_iterator_base_type_tag __unnamed001)
+    {
+        return ((std.bk**)_It)[1];
+    }
+
+    internal static boost.ls** CopyRange(boost.ls** _First, boost.ls** _Last, boost.ls** _Dest, std.ua* _Al)
+    {
+    // The byte count is the element count times 4, the width of one pointer. memmove_s copies
+    // correctly even when the ranges overlap.
+    uint count = (uint)(_Last - _First);
+    int n = (int)count * 4;
+    boost.ls** _Next = (boost.ls**)((byte*)_Dest + n);
+    // With an empty range nothing is copied, and the returned end equals _Dest.
+    if (count > 0)
+        memmove_s(_Dest, (uint)(n), _First, (uint)(n));
+    return _Next;
+    }
+
+    internal static void FillN(boost.ls** _First, uint _Count, boost.ls** _Val, std.ua* _Al)
+    {
+    boost.ls** _Next = _First;
+    for (uint _Num = _Count; 0 < _Num; --_Num)
+        *_Next++ = *_Val;
+    }
+
+    internal static void DestroyRange(boost.ls** _First, boost.ls** _Last, std.ua* _Al)
+    {
+        // intentionally left blank
+    }
+
+    [SpecialName]
+    internal static std.xp* CopyAssign(std.xp* a, std.xp* b)
+    {
+    ((int*)a)[0] = 0;
+    ((int*)a)[1] = ((int*)b)[1];
+    ((uint*)a)[2] = ((uint*)b)[2];
+    return a;
+    }
+
+    internal static void Destroy(boost.xq* a)
+    {
+        // Byte 0 is the "holds a value" flag and the locale starts at byte 4. The flag is cleared
+        // after destruction, so a second Destroy does nothing.
+        if (*(byte*)a != 0)
+        {
+            LocaleDestroy((std.locale*)((byte*)a + 4));
+            *(sbyte*)a = 0;
+        }
+    }
+
+    internal static std.bk* Pointer(std.ix* a)
+    {
+        return ((std.bk**)a)[1];
+    }
+
+    internal static void Destroy(std.xs* a)
+    {
+        Tidy(a);
+    }
+
+    [SpecialName]
+    internal static std.xo* CopyAssign(std.xo* a, std.xo* _Right)
+    {
+    ((int*)a)[0] = 0;
+    ((int*)a)[1] = ((int*)_Right)[1];
+    ((uint*)a)[2] = ((uint*)_Right)[2];
+    return a;
+    }
+
+    internal static void Destroy(boost.optional_detail.xx* a)
+    {
+        if (*(byte*)a != 0)
+        {
+            LocaleDestroy((std.locale*)((byte*)a + 4));
+            *(sbyte*)a = 0;
+        }
+    }
+
+    internal static void Tidy(std.xs* a)
+    {
+    boost.io.detail.xy* _Myfirst = ((boost.io.detail.xy**)a)[1];
+    if (_Myfirst != null)
+    {
+    boost.io.detail.xy* _Mylast = ((boost.io.detail.xy**)a)[2];
+    // Elements are 100 bytes apart, and each one is destroyed before the block is freed.
+    for (boost.io.detail.xy* _Ptr = _Myfirst; _Ptr != _Mylast; _Ptr = (boost.io.detail.xy*)((byte*)_Ptr + 100))
+    {
+    cxu(_Ptr);
+    }
+    delete(_Myfirst);
+    }
+    ((int*)a)[1] = 0;
+    ((int*)a)[2] = 0;
+    ((int*)a)[3] = 0;
+    }
+
+    internal static void Reset(boost.optional_detail.xx* a)
+    {
+        if (*(byte*)a != 0)
+        {
+            LocaleDestroy((std.locale*)((byte*)a + 4));
+            *(sbyte*)a = 0;
+        }
+    }
+
+    internal static void DestroyRange(std.xs* a, boost.io.detail.xy* _First, boost.io.detail.xy* _Last)
+    {
+    boost.io.detail.xy* _Ptr = _First;
+    while (_Ptr != _Last)
+    {
+        cxu(_Ptr);
+        _Ptr = (boost.io.detail.xy*)((byte*)_Ptr + 100);
+    }
+    }
+
+    internal static void Deallocate(std.xz* a, boost.io.detail.xy* _Ptr, uint __unnamed001)
+    {
+        delete(_Ptr);
+    }
+
+    /// <summary>
+    /// Unlike Destroy and Reset, this does not check the flag. Callers must already know a value is
+    /// present.
+    /// </summary>
+    internal static void DestroyImpl(boost.optional_detail.xx* a, boost.mpl.ju b)
+    {
+        LocaleDestroy((std.locale*)((byte*)a + 4));
+        *(sbyte*)a = 0;
+    }
+
+    internal static std.locale* GetImpl(boost.optional_detail.xx* a)
+    {
+        return (std.locale*)((byte*)a + 4);
+    }
+
+    internal static std.locale* GetPointer(boost.optional_detail.xx* a)
+    {
+        return (std.locale*)((byte*)a + 4);
+    }
+
+    internal static std.locale* CastPointer(boost.optional_detail.xx* a, std.locale* p, boost.mpl.ju __unnamed001)
+    {
+        return p;
+    }
+
+    internal static void* StorageAddress(boost.optional_detail.yb* a)
+    {
+        return (void*)a;
+    }
+
+    internal static std.el* SeekOff(boost.io.xt* a, std.el* b, int off, int way, int which)
+    {
+    // The buffer keeps its high-water mark of written data at byte 60. Seeks may land anywhere
+    // from the start of the buffer up to that mark, never beyond it.
+    std.ca* buffer = (std.ca*)a;
+    sbyte** putend = (sbyte**)((byte*)a + 60);
+    // The mark is raised to the current put position first. Without this, bytes written since the
+    // last seek would be out of reach of an end-relative seek.
+    if (PPtr(buffer) != null && *putend < PPtr(buffer))
+    {
+        *putend = PPtr(buffer);
+    }
+    // Bit 1 of "which" selects the read position and bit 2 the write position. The read side takes
+    // priority whenever a get area exists.
+    if ((which & 1) != 0 && GPtr(buffer) != null)
+    {
+        // From the arithmetic, way 2 counts from the high-water mark, way 0 from the buffer start,
+        // and way 1 from the current position. For example, with gptr 3 past the start and off 4,
+        // way 0 gives -3 + 4 = 1, moving gptr to start + 4.
+        if (way == 2)
+        {
+            off = (int)(*putend - GPtr(buffer)) + off;
+        }
+        else if (way == 0)
+        {
+            off = (int)(EBack(buffer) - GPtr(buffer)) + off;
+        }
+        else if (way != 1 || (which & 2) != 0)
+        {
+            // A seek relative to the current position is refused when both positions were
+            // requested, since they may differ. Any other "way" value is refused as well.
+            return Construct(b, -1);
+        }
+        sbyte* _Newoff = GPtr(buffer) + off;
+        // The target must lie from the buffer start up to the high-water mark inclusive. Anything
+        // else yields -1 and leaves the positions unchanged.
+        if (EBack(buffer) <= _Newoff && !(_Newoff > *putend))
+        {
+            GBump(buffer, off);
+            // When both sides were requested, the write position is moved to match the new read
+            // position, so both end up at the same place.
+            if ((which & 2) != 0 && PPtr(buffer) != null)
+            {
+                PBump(buffer, (int)(GPtr(buffer) - PPtr(buffer)));
+            }
+        }
+        else
+        {
+            off = -1;
+        }
+    }
+    else if ((which & 2) != 0 && PPtr(buffer) != null)
+    {
+        // Write-only seeks use the same limits, but measured from the put base.
+        if (way == 2)
+        {
+            off = (int)(*putend - PPtr(buffer)) + off;
+        }
+        else if (way == 0)
+        {
+            off = (int)(PBase(buffer) - PPtr(buffer)) + off;
+        }
+        else
+        {
+            // A current-relative seek of the write position alone is refused.
+            return Construct(b, -1);
+        }
+        sbyte* _Newoff = PPtr(buffer) + off;
+        if (PBase(buffer) <= _Newoff && !(_Newoff > *putend))
+        {
+            PBump(buffer, off);
+        }
+        else
+        {
+            off = -1;
+        }
+    }
+    else
+    {
+        // Neither side could be moved, because no matching area exists.
+        off = -1;
+    }
+    return Construct(b, off);
+    }
+
+    /// <summary>
+    /// The return value is the next character as an int, or -1 when no character is available.
+    /// </summary>
+    internal static int Underflow(boost.io.xt* a)
+    {
+        std.ca* buffer = (std.ca*)a;
+        sbyte** putend = (sbyte**)((byte*)a + 60);
+        // No get area at all means there is nothing to read.
+        if (GPtr(buffer) == null)
+            return -1;
+        else if (GPtr(buffer) < EGPtr(buffer))
+            return ToIntType(GPtr(buffer));
+        else if ((((int*)a)[17] & 1) != 0 && PPtr(buffer) != null)
+        {
+            // Characters written past the end of the get area are made readable here by extending
+            // the get area up to the high-water mark. This happens only when bit 1 of the mode
+            // word at byte 68 is set and a put area exists.
+            if (GPtr(buffer) < PPtr(buffer) || !(GPtr(buffer) >= *putend))
+            {
+                if (!(*putend >= PPtr(buffer)))
+                    *putend = PPtr(buffer);
+                // The end of the get area moves to the high-water mark. The start and the current
+                // position stay where they are.
+                SetG(buffer, EBack(buffer), GPtr(buffer), *putend);
+                return ToIntType(GPtr(buffer));
+            }
+        }
+        return -1;
+    }
+
+    internal static void ClearBuffer(boost.io.xt* a)
+    {
+        std.ca* buffer = (std.ca*)a;
+        // Byte 64 records whether the buffer owns its storage. Only owned storage is returned to
+        // the allocator kept at byte 72.
+        if (*((byte*)a + 64) != 0)
+        {
+            sbyte* ptr;
+            if (PPtr(buffer) != null)
+                ptr = EPPtr(buffer);
+            else
+                ptr = EGPtr(buffer);
+            // The size handed back is measured from the buffer start to the end of the put area,
+            // or to the end of the get area when there is no put area. This matches how much was
+            // allocated.
+            AllocatorDeallocate((std.ee*)((byte*)a + 72), EBack(buffer), (uint)(int)(ptr - EBack(buffer)));
+        }
+        *((sbyte*)a + 64) = 0;
+        // All pointers and the high-water mark are cleared even for storage the buffer does not
+        // own, so it never points into memory it no longer tracks.
+        SetG(buffer, null, null, null);
+        SetP(buffer, null, null);
+        *(sbyte**)((byte*)a + 60) = null;
+    }
+
+    internal static void Distance(std.wf* _First, std.wf* _Last, uint* _Off, std.random_access_iterator_tag __unnamed003)
+    {
+        uint _Myproxy = ((uint*)_Last)[1];
+        if (_Myproxy == 0 || _Myproxy != ((uint*)_First)[1])
+        {
+        _invalid_parameter_noinfo();
+        }
+        uint _Off0 = ((uint)(((int*)_First)[2]));
+        uint _Off1 = ((uint)(((int*)_Last)[2]));
+        uint _Inc = (_Off0 <= _Off1) ? (_Off1 - _Off0) : (_Off1 - _Off0);
+        // The distance is added to what is already in _Off, not stored in place of it. Callers
+        // must zero _Off first if they want the plain distance.
+        _Off[0U] = _Off[0U] + _Inc;
+    }
+
+    internal static std.xo* Construct(std.xo* a, std.wf* _It)
+    {
+    ((int*)a)[0] = 0;
+    ((int*)a)[1] = ((int*)_It)[1];
+    ((int*)a)[2] = ((int*)_It)[2];
+    return a;
+    }
+
+    internal static std.random_access_iterator_tag* IteratorCategory(std.random_access_iterator_tag* a, std.wf* b, std.wk* c)
+    {
+        return a;
+    }
+
+    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(std.wf* a, std.wk* b)
+    {
+        return new std._Nonscalar_ptr_iterator_tag();
+    }
+
+    internal static std.xp* Construct(std.xp* a, std.wk* _It)
+    {
+    ((int*)a)[0] = 0;
+    ((int*)a)[1] = ((int*)_It)[1];
+    ((int*)a)[2] = ((int*)_It)[2];
+    return a;
+    }
+
+    internal static std.random_access_iterator_tag* IteratorCategory(std.random_access_iterator_tag* a, std.wk* b, std.wk* c)
+    {
+        return a;
+    }
+
+    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(std.wk* a, std.wk* b)
+    {
+        return new std._Nonscalar_ptr_iterator_tag();
+    }
+
+    internal static boost.ls** CheckedBase(boost.ls*** _It)
+    {
+        return *_It;
+    }
+
+    internal static std._Scalar_ptr_iterator_tag PointerCategory(boost.ls*** a, boost.ls*** b)
+    {
+        return new std._Scalar_ptr_iterator_tag();
+    }
+
+    internal static boost.ls** CopyRange(boost.ls** _First, boost.ls** _Last, boost.ls** _Dest, std.ua* __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+    {
+    uint count = (uint)(_Last - _First);
+    int n = (int)count * 4;
+    boost.ls** _Next = (boost.ls**)((byte*)_Dest + n);
+    if (count > 0)
+        memmove_s(_Dest, (uint)(n), _First, (uint)(n));
+    return _Next;
+    }
+
+    internal static void FillN(boost.ls** _First, uint _Count, boost.ls** _Val, std.ua* __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+    {
+    boost.ls** _Next = _First;
+    for (uint _Num = _Count; 0 < _Num; --_Num)
+        *_Next++ = *_Val;
+    }
+
+    internal static void DestroyRange(boost.ls** _First, boost.ls** _Last, std.ua* _Al, std._Scalar_ptr_iterator_tag __unnamed003)
+    {
+        // intentionally left blank
+    }
+
+    internal static void DestroyRange(boost.io.detail.xy* _First, boost.io.detail.xy* _Last, std.xz* _Al)
+    {
+        boost.io.detail.xy* _Ptr = _First;
+        while (_Ptr != _Last)
+        {
+            cxu(_Ptr);
+            _Ptr = (boost.io.detail.xy*)((byte*)_Ptr + 100);
+        }
+    }
+
+    [SpecialName]
+    internal static std.xr* CopyAssign(std.xr* a, std.xr* b)
+    {
+        ((int*)a)[0] = ((int*)b)[0];
+        // The first word is copied directly and the vector at byte 4 is copied through its own
+        // routine, because it owns memory and cannot be copied word by word.
+        cwc((std.mj*)((byte*)a + 4), (std.mj*)((byte*)b + 4));
+        return a;
+    }
+
+    [SpecialName]
+    internal static boost.xq* CopyAssign(boost.xq* a, boost.xq* rhs)
+    {
+        *(sbyte*)a = 0;
+        // The target is marked empty before anything is copied. If LocaleCopy throws, the target
+        // reads as having no value rather than holding a half-built locale.
+        if (*(byte*)rhs != 0)
+        {
+            std.locale* _Myptr = (std.locale*)((byte*)a + 4);
+            if (_Myptr != null)
+                LocaleCopy(_Myptr, (std.locale*)((byte*)rhs + 4));
+            *(sbyte*)a = 1;
+        }
+        return a;
+    }
+
+    internal static uint Size(std.xs* a)
+    {
+        boost.io.detail.xy* _Myfirst = ((boost.io.detail.xy**)a)[1];
+        // Size is the byte distance divided by the 100-byte element size. For example, 300 bytes
+        // gives 3.
+        return _Myfirst != null ? (uint)((int)((byte*)((boost.io.detail.xy**)a)[2] - (byte*)_Myfirst) / 100) : 0u;
+    }
+
+    internal static int Difference(std.xo* a, std.xo* _Right)
+    {
+        uint _Off = ((uint*)_Right)[2];
+        uint _Off0 = ((uint*)a)[2];
+        return (int)((_Off <= _Off0) ? (_Off0 - _Off) : (_Off0 - _Off));
+    }
+
+    internal static int Difference(std.xp* a, std.xo* _Right)
+    {
+        uint _Off = ((uint*)_Right)[2];
+        uint _Off0 = ((uint*)a)[2];
+        return (int)((_Off <= _Off0) ? (_Off0 - _Off) : (_Off0 - _Off));
+    }
+
+    [SpecialName]
+    internal static boost.optional_detail.xx* CopyAssign(boost.optional_detail.xx* a, boost.optional_detail.xx* rhs)
+    {
+        *(sbyte*)a = 0;
+        if (*(byte*)rhs != 0)
+        {
+            std.locale* _Myptr = (std.locale*)((byte*)a + 4);
+            if (_Myptr != null)
+                LocaleCopy(_Myptr, (std.locale*)((byte*)rhs + 4));
+            *(sbyte*)a = 1;
+        }
+        return a;
+    }
+
+    internal static std.jx* Begin(std.mj* a, std.jx* b)
+    {
+        uint* _Myptr = ((uint**)a)[1];
+        ((int*)b)[0] = 0;
+        if (!(_Myptr <= ((uint**)a)[2]))
+        {
+            _invalid_parameter_noinfo();
+        }
+        ((std.mj**)b)[0] = a;
+        ((uint**)b)[1] = _Myptr;
+        return b;
+    }
+
+    internal static std.jx* End(std.mj* a, std.jx* b)
+    {
+        uint* _Myptr = ((uint**)a)[2];
+        ((int*)b)[0] = 0;
+        if (!(((uint**)a)[1] <= _Myptr))
+        {
+            _invalid_parameter_noinfo();
+        }
+        ((std.mj**)b)[0] = a;
+        ((uint**)b)[1] = _Myptr;
+        return b;
+    }
+
+    internal static std.jy* Begin(std.xs* a, std.jy* b)
+    {
+        boost.io.detail.xy* _Myptr = ((boost.io.detail.xy**)a)[1];
+        ((int*)b)[0] = 0;
+        if (!(_Myptr <= ((boost.io.detail.xy**)a)[2]))
+        {
+            _invalid_parameter_noinfo();
+        }
+        ((std.xs**)b)[0] = a;
+        ((boost.io.detail.xy**)b)[1] = _Myptr;
+        return b;
+    }
+
+    internal static std.jy* End(std.xs* a, std.jy* b)
+    {
+        boost.io.detail.xy* _Myptr = ((boost.io.detail.xy**)a)[2];
+        ((int*)b)[0] = 0;
+        if (!(((boost.io.detail.xy**)a)[1] <= _Myptr))
+        {
+            _invalid_parameter_noinfo();
+        }
+        ((std.xs**)b)[0] = a;
+        ((boost.io.detail.xy**)b)[1] = _Myptr;
+        return b;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool Buy(std.xs* a, uint _Capacity)
+    {
+        ((int*)a)[1] = 0;
+        ((int*)a)[2] = 0;
+        ((int*)a)[3] = 0;
+        if (_Capacity != 0)
+        {
+            // 4294967295 / 100 = 42949672 elements is the most whose byte count fits in 32 bits.
+            if (42949672u < _Capacity)
+                cxc();
+            boost.io.detail.xy* _Ptr = cxd((std.xz*)a, _Capacity);
+            ((boost.io.detail.xy**)a)[1] = _Ptr;
+            ((boost.io.detail.xy**)a)[2] = _Ptr;
+            ((boost.io.detail.xy**)a)[3] = (boost.io.detail.xy*)((byte*)_Ptr + _Capacity * 100);
+            return true;
+        }
+        else
+        {
+            return false;
+        }
+    }
+
+    internal static std.yj* Construct(std.yj* a, std.xz* _Al)
+    {
+        return a;
+    }
+
+    [SpecialName]
+    internal static std.xz* CopyAssign(std.xz* a, std.xz* b)
+    {
+        return a;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsInitialized(boost.optional_detail.xx* a)
+    {
+        return *(byte*)a != 0;
+    }
+
+    /// <summary>
+    /// The locale is built first and the flag set only afterwards, so a throwing copy leaves the
+    /// flag unchanged.
+    /// </summary>
+    internal static void ConstructValue(boost.optional_detail.xx* a, std.locale* val)
+    {
+        std.locale* _Myptr = (std.locale*)((byte*)a + 4);
+        if (_Myptr != null)
+            LocaleCopy(_Myptr, val);
+        *(sbyte*)a = 1;
+    }
+
+    internal static std.locale* GetAddress(boost.optional_detail.xx* a)
+    {
+        return (std.locale*)((byte*)a + 4);
+    }
+
+    internal static uint MaxSize(std.xs* a)
+    {
+        return 42949672;
+    }
+
+    internal static std.jx* Construct(std.jx* a, uint* _Ptr, std._Container_base* _Pvector)
+    {
+        ((int*)a)[0] = 0;
+        if (_Pvector == null
+            || ((uint**)_Pvector)[1] > _Ptr || _Ptr > ((uint**)_Pvector)[2])
+        {
+            _invalid_parameter_noinfo();
+        }
+        ((std._Container_base**)a)[0] = _Pvector;
+        ((uint**)a)[1] = _Ptr;
+        return a;
+    }
+
+    internal static std.jy* Construct(std.jy* a, boost.io.detail.xy* _Ptr, std._Container_base* _Pvector)
+    {
+        ((int*)a)[0] = 0;
+        if (_Pvector == null
+            || ((boost.io.detail.xy**)_Pvector)[1] > _Ptr || _Ptr > ((boost.io.detail.xy**)_Pvector)[2])
+        {
+            _invalid_parameter_noinfo();
+        }
+        ((std._Container_base**)a)[0] = _Pvector;
+        ((boost.io.detail.xy**)a)[1] = _Ptr;
+        return a;
+    }
+
+    internal static std.yk* Construct(std.yk* a)
+    {
+        ((int*)a)[0] = 0;
+        return a;
+    }
+
+    internal static std.yl* Construct(std.yl* a)
+    {
+        ((int*)a)[0] = 0;
+        return a;
+    }
+
+    internal static std.locale* Storage(boost.optional_detail.xx* a)
+    {
+        return (std.locale*)((byte*)a + 4);
+    }
+
+    internal static std.locale* CastPointerConst(boost.optional_detail.xx* a, std.locale* p, boost.mpl.ju __unnamed001)
+    {
+        return p;
+    }
+
+    internal static uint MaxSize(std.xz* a)
+    {
+        return 42949672;
+    }
+
+    internal static void* StorageAddressConst(boost.optional_detail.yb* a)
+    {
+        return (void*)a;
+    }
+
+    internal static std.xo* Construct(std.xo* a, std.wf* _It, std._Different_checked_iterator_base_type_tag __unnamed001)
+    {
+        ((int*)a)[0] = 0;
+        ((int*)a)[1] = ((int*)_It)[1];
+        ((int*)a)[2] = ((int*)_It)[2];
+        return a;
+    }
+
+    internal static std.xp* CopyRange(std.xp* a, std.xo* _First, std.xo* _Last, std.xp* _Dest, std.forward_iterator_tag __unnamed003, std._Nonscalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+    {
+        // Elements are copied one by one through the deque offsets in slot 2, and each offset is
+        // advanced after its element is copied. The result is a fresh iterator with a zero proxy
+        // at the destination's final offset.
+        while (((int*)_First)[2] != ((int*)_Last)[2])
+        {
+            cye(cyi((std.xo*)_Dest), cyi(_First));
+            ((int*)_Dest)[2] = ((int*)_Dest)[2] + 1;
+            ((int*)_First)[2] = ((int*)_First)[2] + 1;
+        }
+        ((int*)a)[0] = 0;
+        ((int*)a)[1] = ((int*)_Dest)[1];
+        ((int*)a)[2] = ((int*)_Dest)[2];
+        return a;
+    }
+
+    internal static std.xp* Construct(std.xp* a, std.wk* _It, std._Different_checked_iterator_base_type_tag __unnamed001)
+    {
+        ((int*)a)[0] = 0;
+        ((int*)a)[1] = ((int*)_It)[1];
+        ((int*)a)[2] = ((int*)_It)[2];
+        return a;
+    }
+
+    internal static std.xp* CopyRange(std.xp* a, std.xp* _First, std.xp* _Last, std.xp* _Dest, std.forward_iterator_tag __unnamed003, std._Nonscalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+    {
+        while (((int*)_First)[2] != ((int*)_Last)[2])
+        {
+            boost.ls* value = cyi((std.xo*)_First);
+            cye(cyi((std.xo*)_Dest), value);
+            ((int*)_Dest)[2] = ((int*)_Dest)[2] + 1;
+            ((int*)_First)[2] = ((int*)_First)[2] + 1;
+        }
+        ((int*)a)[0] = 0;
+        ((int*)a)[1] = ((int*)_Dest)[1];
+        ((int*)a)[2] = ((int*)_Dest)[2];
+        return a;
+    }
+
+    internal static std.xp* CopyBackward(std.xp* a, std.xp* _First, std.xp* _Last, std.xp* _Dest, std.forward_iterator_tag __unnamed003, std._Nonscalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+    {
+        // Both offsets are decremented before each read and write, so the copy goes from the back.
+        // This is the order that works when the destination overlaps the later part of the source.
+        while (((int*)_First)[2] != ((int*)_Last)[2])
+        {
+            ((int*)_Last)[2] = ((int*)_Last)[2] - 1;
+            boost.ls* value = cyi((std.xo*)_Last);
+            ((int*)_Dest)[2] = ((int*)_Dest)[2] - 1;
+            cye(cyi((std.xo*)_Dest), value);
+        }
+        ((int*)a)[0] = 0;
+        ((int*)a)[1] = ((int*)_Dest)[1];
+        ((int*)a)[2] = ((int*)_Dest)[2];
+        return a;
+    }
+
+    internal static boost.ls** CheckedBase(boost.ls*** _It, std._Unchanged_checked_iterator_base_type_tag __unnamed001)
+    {
+        return *_It;
+    }
+
+    internal static void FillN(boost.ls** _First, uint _Count, boost.ls** _Val)
+    {
+        boost.ls** _Next = _First;
+        for (uint _Num = _Count; 0 < _Num; --_Num)
+            *_Next++ = *_Val;
+    }
+
+    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(boost.io.detail.xy** a, boost.io.detail.xy** b)
+    {
+        return new std._Nonscalar_ptr_iterator_tag();
+    }
+
+    internal static void DestroyRange(boost.io.detail.xy* _First, boost.io.detail.xy* _Last, std.xz* _Al, std._Nonscalar_ptr_iterator_tag __unnamed003)
+    {
+    while (_First != _Last)
+    {
+            cxu(_First);
+            _First = (boost.io.detail.xy*)((byte*)_First + 100);
+    }
+    }
+
+    internal static void Destroy(boost.io.detail.ys* a)
+    {
+        // The optional locale of this object sits at byte 24. Its flag is at byte 24 and the
+        // locale itself at byte 28.
+        boost.xq* _Ptr = (boost.xq*)((byte*)a + 24);
+        if (*(byte*)_Ptr != 0)
+        {
+            LocaleDestroy((std.locale*)((byte*)_Ptr + 4));
+            *(sbyte*)_Ptr = 0;
+        }
+    }
+
+    [SpecialName]
+    internal static boost.io.detail.ys* CopyAssign(boost.io.detail.ys* a, boost.io.detail.ys* b)
+    {
+    ((int*)a)[0] = ((int*)b)[0];
+    ((int*)a)[1] = ((int*)b)[1];
+    ((sbyte*)a)[8] = ((sbyte*)b)[8];
+    ((int*)a)[3] = ((int*)b)[3];
+    ((int*)a)[4] = ((int*)b)[4];
+    ((int*)a)[5] = ((int*)b)[5];
+    // The plain fields are copied word by word first. The optional locale is then copied with the
+    // same flag-first rule as CopyAssign(boost.xq*).
+    boost.xq* _Right = (boost.xq*)((byte*)b + 24);
+    boost.xq* _Ptr = (boost.xq*)((byte*)a + 24);
+    *(sbyte*)_Ptr = 0;
+    byte _Right2 = *(byte*)_Right;
+    if (_Right2 != 0)
+    {
+        std.locale* _Myptr = (std.locale*)((byte*)_Ptr + 4);
+        if (_Myptr != null)
+            LocaleCopy(_Myptr, (std.locale*)((byte*)_Right + 4));
+        *(sbyte*)_Ptr = 1;
+    }
+    return a;
+    }
+
+    internal static std.xo* ConvertTo(std.wf* a, std.xo* b)
+    {
+        ((int*)b)[0] = 0;
+        ((int*)b)[1] = ((int*)a)[1];
+        ((int*)b)[2] = ((int*)a)[2];
+        return b;
+    }
+
+    internal static std.xp* ConvertTo(std.wk* a, std.xp* b)
+    {
+        ((int*)b)[0] = 0;
+        ((int*)b)[1] = ((int*)a)[1];
+        ((int*)b)[2] = ((int*)a)[2];
+        return b;
+    }
+
+    internal static void DestroyElement(std.xz* a, boost.io.detail.xy* _Ptr)
+    {
+        cxu(_Ptr);
+    }
+
+    internal static std.xo* Increment(std.xo* a)
+    {
+    ((int*)a)[2] = ((int*)a)[2] + 1;
+    return a;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsNotEqual(std.xo* a, std.xo* _Right)
+    {
+        return ((uint*)a)[2] != ((uint*)_Right)[2];
+    }
+
+    internal static boost.ls* Dereference(std.xp* a)
+    {
+        return cyi((std.xo*)a);
+    }
+
+    internal static std.xp* Increment(std.xp* a)
+    {
+    ((int*)a)[2] = ((int*)a)[2] + 1;
+    return a;
+    }
+
+    internal static std.xp* Decrement(std.xp* a)
+    {
+    ((int*)a)[2] = ((int*)a)[2] + -1;
+    return a;
+    }
+
+    internal static void Swap(boost.ls* a, boost.ls* other)
+    {
+    MosaicManagerI* _Myptr = ((MosaicManagerI**)a)[0];
+    ((MosaicManagerI**)a)[0] = ((MosaicManagerI**)other)[0];
+    ((MosaicManagerI**)other)[0] = _Myptr;
+    // Both halves are exchanged: the object pointer in slot 0 and the control block in slot 1.
+    // Swapping only one would pair an object with another object's reference count.
+    boost.detail.sp_counted_base* _Ptr = ((boost.detail.sp_counted_base**)other)[1];
+    ((boost.detail.sp_counted_base**)other)[1] = ((boost.detail.sp_counted_base**)a)[1];
+    ((boost.detail.sp_counted_base**)a)[1] = _Ptr;
+    }
+
+    internal static std.xo* Construct(std.xo* a, uint _Off, std._Container_base* _Pdeque)
+    {
+        ((int*)a)[0] = 0;
+        ((std._Container_base**)a)[1] = _Pdeque;
+        ((uint*)a)[2] = _Off;
+        return a;
+    }
+
+    internal static std.xo* Decrement(std.xo* a)
+    {
+        ((uint*)a)[2] = ((uint*)a)[2] - 1;
+        return a;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsEqual(std.xo* a, std.xo* _Right)
+    {
+        return ((uint*)a)[2] == ((uint*)_Right)[2];
+    }
+
+    internal static std.xp* Construct(std.xp* a, uint _Off, std._Container_base* _Pdeque)
+    {
+    ((int*)a)[0] = 0;
+    ((std._Container_base**)a)[1] = _Pdeque;
+    ((uint*)a)[2] = _Off;
+    return a;
+    }
+
+    [SpecialName]
+    internal static std.yw* CopyAssign(std.yw* a, std.yw* b)
+    {
+        ((int*)a)[0] = 0;
+        ((int*)a)[1] = ((int*)b)[1];
+        ((uint*)a)[2] = ((uint*)b)[2];
+        // The payload is copied with the proxy held at 0. The proxy is copied only after the
+        // source has been checked to have a nonzero one.
+        if (((int*)b)[0] == 0)
+        {
+            _invalid_parameter_noinfo();
+        }
+        ((int*)a)[0] = ((int*)b)[0];
+        return a;
+    }
+
+    [SpecialName]
+    internal static std.yx* CopyAssign(std.yx* a, std.yx* b)
+    {
+        ((int*)a)[0] = 0;
+        ((int*)a)[1] = ((int*)b)[1];
+        ((uint*)a)[2] = ((uint*)b)[2];
+        if (((int*)b)[0] == 0)
+        {
+            _invalid_parameter_noinfo();
+        }
+        ((int*)a)[0] = ((int*)b)[0];
+        return a;
+    }
+
+    [SpecialName]
+    internal static std.za* CopyAssign(std.za* a, std.za* _Right)
+    {
+        ((int*)a)[0] = 0;
+        ((int*)a)[1] = ((int*)_Right)[1];
+        ((uint*)a)[2] = ((uint*)_Right)[2];
+    if (((int*)_Right)[0] == 0)
+    {
+    _invalid_parameter_noinfo();
+    }
+    ((int*)a)[0] = ((int*)_Right)[0];
+    return a;
+    }
+
+    internal static std.zb* Construct(std.zb* a)
+    {
+        ((int*)a)[0] = 0;
+        return a;
+    }
+
+    internal static std.random_access_iterator_tag* IteratorCategory(std.random_access_iterator_tag* a, boost.ls*** b)
+    {
+        return a;
+    }
+
+    internal static void FillN(boost.ls** _First, uint _Count, boost.ls** _Val, std.random_access_iterator_tag __unnamed003, std._Range_checked_iterator_tag __unnamed004)
+    {
+    boost.ls** _Next = _First;
+    for (uint _Num = _Count; 0 < _Num; --_Num)
+        *_Next++ = *_Val;
+    }
+
+    internal static void DestroyObject(boost.io.detail.xy* _Ptr)
+    {
+        cxu(_Ptr);
+    }
+
+    internal static void Swap(MosaicManagerI** _Left, MosaicManagerI** _Right)
+    {
+    MosaicManagerI* t = _Left[0];
+    _Left[0] = _Right[0];
+    _Right[0] = t;
+    }
+
+    internal static void* DeletingDestroy(boost.io.detail.xy* a, uint b)
+    {
+    cxu(a);
+    if ((b & 1) != 0)
+        delete(a);
+    return a;
+    }
+
+    internal static void FillN(boost.ls** _First, uint _Count, boost.ls** _Val, std._Range_checked_iterator_tag __unnamed003)
+    {
+    // The same value is written _Count times, and nothing happens when _Count is 0.
+    for (; 0 < _Count; --_Count)
+        *_First++ = *_Val;
+    }
+
+    internal static uint* CheckedBase(std.jx* _It)
+    {
+        return ((uint**)_It)[1];
+    }
+
+    internal static std._Scalar_ptr_iterator_tag PointerCategory(std.jx* a, uint** b)
+    {
+        return new std._Scalar_ptr_iterator_tag();
+    }
+
+    internal static uint* CopyRange(uint* _First, uint* _Last, uint* _Dest, std.oc* __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+    {
+    uint count = (uint)(_Last - _First);
+    // The same rule as the pointer CopyRange: 4 bytes per element, and nothing is copied for an
+    // empty range.
+    int n = (int)count * 4;
+    uint* _Next = (uint*)((byte*)_Dest + n);
+    if (count > 0)
+        memmove_s(_Dest, (uint)(n), _First, (uint)(n));
+    return _Next;
+    }
+
+    internal static boost.io.detail.xy* CheckedBase(std.jy* _It)
+    {
+        return ((boost.io.detail.xy**)_It)[1];
+    }
+
+    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(std.jy* a, boost.io.detail.xy** b)
+    {
+    std._Nonscalar_ptr_iterator_tag _Ret = default;
+    return _Ret;
+    }
+
+    internal static void ConstructElement(std.xz* a, boost.io.detail.xy* _Ptr, boost.io.detail.xy* _Val)
+    {
+    bool constructed = false;
+    try
+    {
+        if (_Ptr != null)
+            cya(_Ptr, _Val);
+        constructed = true;
+    }
+    finally
+    {
+        if (!constructed)
+            delete(_Ptr, _Ptr);
+    }
+    }
+
+    internal static uint* CheckedBase(std.jx* _It, std._Different_checked_iterator_base_type_tag __unnamed001)
+    {
+        return ((uint**)_It)[1];
+    }
+
+    internal static boost.io.detail.xy* CheckedBase(std.jy* _It, std._Different_checked_iterator_base_type_tag __unnamed001)
+    {
+        return ((boost.io.detail.xy**)_It)[1];
+    }
+
+    internal static void ConstructObject(boost.io.detail.xy* _Ptr, boost.io.detail.xy* _Val)
+    {
+    bool constructed = false;
+    try
+    {
+        if (_Ptr != null)
+            cya(_Ptr, _Val);
+        constructed = true;
+    }
+    finally
+    {
+        if (!constructed)
+            delete(_Ptr, _Ptr);
+    }
+    }
+
+    internal static uint* Pointer(std.jx* a)
+    {
+        return ((uint**)a)[1];
+    }
+
+    internal static boost.io.detail.xy* Pointer(std.jy* a)
+    {
+        return ((boost.io.detail.xy**)a)[1];
+    }
+
+    internal static void InitPosixCategory3()
+    {
+        bwd = GenericCategory();
+        return;
+    }
+
+    internal static void InitErrnoCategory3()
+    {
+        bwh = GenericCategory();
+        return;
+    }
+
+    internal static void InitNativeCategory3()
+    {
+        bwf = SystemCategory();
+        return;
+    }
+
+    internal static void* DeletingDestroy(WaitMessageDialogActivator* a, uint b)
+    {
+        // The dialog activator is destroyed first. Its memory is freed only when bit 0 of the flag
+        // is set.
+        WaitMessageDialogActivatorDestroy(a);
+        if ((b & 1) != 0)
+            delete(a);
+        return a;
+    }
+
+}

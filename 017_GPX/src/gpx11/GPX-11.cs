@@ -1,0 +1,222 @@
+namespace gpx11 {
+    using System.Xml.Serialization;
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.topografix.com/GPX/1/1")]
+    [System.Xml.Serialization.XmlRootAttribute("gpx", Namespace="http://www.topografix.com/GPX/1/1", IsNullable=false)]
+    public partial class gpxType {
+        
+        private metadataType metadataField;
+        
+        private wptType[] wptField;
+        
+        private rteType[] rteField;
+        
+        private trkType[] trkField;
+        
+        private extensionsType extensionsField;
+        
+        private string versionField;
+        
+        private string creatorField;
+        
+        public gpxType() {
+            this.versionField = "1.1";
+        }
+        
+        /// <remarks/>
+        public metadataType metadata {
+            get {
+                return this.metadataField;
+            }
+            set {
+                this.metadataField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("wpt")]
+        public wptType[] wpt {
+            get {
+                return this.wptField;
+            }
+            set {
+                this.wptField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("rte")]
+        public rteType[] rte {
+            get {
+                return this.rteField;
+            }
+            set {
+                this.rteField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("trk")]
+        public trkType[] trk {
+            get {
+                return this.trkField;
+            }
+            set {
+                this.trkField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public extensionsType extensions {
+            get {
+                return this.extensionsField;
+            }
+            set {
+                this.extensionsField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string version {
+            get {
+                return this.versionField;
+            }
+            set {
+                this.versionField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string creator {
+            get {
+                return this.creatorField;
+            }
+            set {
+                this.creatorField = value;
+            }
+        }
+    }
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.topografix.com/GPX/1/1")]
+    public partial class trksegType {
+        
+        private wptType[] trkptField;
+        
+        private extensionsType extensionsField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("trkpt")]
+        public wptType[] trkpt {
+            get {
+                return this.trkptField;
+            }
+            set {
+                this.trkptField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public extensionsType extensions {
+            get {
+                return this.extensionsField;
+            }
+            set {
+                this.extensionsField = value;
+            }
+        }
+    }
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.topografix.com/GPX/1/1")]
+    public partial class extensionsType {
+        
+        private System.Xml.XmlElement[] anyField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAnyElementAttribute()]
+        public System.Xml.XmlElement[] Any {
+            get {
+                return this.anyField;
+            }
+            set {
+                this.anyField = value;
+            }
+        }
+    }
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.topografix.com/GPX/1/1")]
+    public partial class boundsType {
+        
+        private decimal minlatField;
+        
+        private decimal minlonField;
+        
+        private decimal maxlatField;
+        
+        private decimal maxlonField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public decimal minlat {
+            get {
+                return this.minlatField;
+            }
+            set {
+                this.minlatField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public decimal minlon {
+            get {
+                return this.minlonField;
+            }
+            set {
+                this.minlonField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public decimal maxlat {
+            get {
+                return this.maxlatField;
+            }
+            set {
+                this.maxlatField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public decimal maxlon {
+            get {
+                return this.maxlonField;
+            }
+            set {
+                this.maxlonField = value;
+            }
+        }
+    }
+}
