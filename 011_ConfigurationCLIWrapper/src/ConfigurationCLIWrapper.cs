@@ -438,6 +438,11 @@ namespace ConfigurationCLIWrapper
         /// then Save.
         /// </summary>
         public static bool IsVoid() { return NativeSettings.AreParametersVoid(); }
+
+        /// <summary>
+        /// The value stored under a key name given by the key classes above; an unset key gives "".
+        /// </summary>
+        public static object Value(string key) { return NativeSettings.Value(key); }
     }
 
     /// <summary>
@@ -494,5 +499,23 @@ namespace ConfigurationCLIWrapper
         /// ApplicationParametersI.Save.
         /// </summary>
         public static void SetSendLogEnabled(bool value) { NativeSettings.SetSendLogEnabled(value); }
+
+        /// <summary>
+        /// The stored login (WebConnectionParams.loginPageUser and loginPagePwd) belongs to the
+        /// server whose capabilities page is url.
+        /// </summary>
+        public static bool IsServerLoginAvailable(string url)
+        {
+            return url == NativeSettings.Value(WebConnectionParams.serverCapabilitiesPage)
+                && NativeSettings.Value(WebConnectionParams.loginPageUser).Length != 0;
+        }
+
+        public static void GetServerLoginData(string url, ref string user, ref string pwd)
+        {
+            if (!IsServerLoginAvailable(url))
+                return;
+            user = NativeSettings.Value(WebConnectionParams.loginPageUser);
+            pwd = NativeSettings.Value(WebConnectionParams.loginPagePwd);
+        }
     }
 }
