@@ -23,7 +23,16 @@ namespace ManagedUtils
             {
                 throw new FileNotFoundException("File does not exists" + file);
             }
-            FileSecurity fSecurity = File.GetAccessControl(file);
+            FileSecurity fSecurity;
+            try
+            {
+                fSecurity = File.GetAccessControl(file);
+            }
+            catch (PlatformNotSupportedException)
+            {
+                // No ACLs under Mono on Unix: the file's write permission decides.
+                return (File.GetAttributes(file) & FileAttributes.ReadOnly) == 0;
+            }
             foreach (FileSystemAccessRule rule in fSecurity.GetAccessRules(true, true, typeof(System.Security.Principal.NTAccount)))
             {
                 if ((rule.FileSystemRights & FileSystemRights.Write) == FileSystemRights.Write)
@@ -43,7 +52,15 @@ namespace ManagedUtils
             {
                 throw new FileNotFoundException("Directory does not exists" + dir);
             }
-            DirectorySecurity dSecurity = Directory.GetAccessControl(dir);
+            DirectorySecurity dSecurity;
+            try
+            {
+                dSecurity = Directory.GetAccessControl(dir);
+            }
+            catch (PlatformNotSupportedException)
+            {
+                return (File.GetAttributes(dir) & FileAttributes.ReadOnly) == 0;
+            }
             foreach (FileSystemAccessRule rule in dSecurity.GetAccessRules(true, true, typeof(System.Security.Principal.NTAccount)))
             {
                 if ((rule.FileSystemRights & FileSystemRights.Write) == FileSystemRights.Write)

@@ -121,6 +121,10 @@ namespace ManagedUtils
             }
             foreach (String input in fileList)
             {
+                if (input.EndsWith("/") && Directory.Exists(input))
+                {
+                    continue;   // an empty folder, listed by GenerateFileList
+                }
                 if (!File.Exists(input))
                 {
                     throw new FileNotFoundException("Unexisting input file");
@@ -155,6 +159,14 @@ namespace ManagedUtils
                         // The archive folder is the file's directory minus the base and the
                         // separator, e.g. base "C:\data" and file "C:\data\sub\a.txt" give "sub".
                         localPath = inputDirectory.Substring(inputFolderPath.Length + 1);   //Avoid leading path separator
+                    }
+                    if (input.EndsWith("/"))
+                    {
+                        if (localPath.Length != 0)
+                        {
+                            zip.AddDirectoryByName(localPath);
+                        }
+                        continue;
                     }
                     zip.AddFile(input, localPath);                        
                 }

@@ -197,7 +197,7 @@ namespace ManagedUtils
 			}
 			else
 			{
-				string fullAddr = u + "?" + EncodeInputParamsToGET(textParams, binaryParams, e);
+				string fullAddr = u + (u.Query.Length == 0 ? "?" : "&") + EncodeInputParamsToGET(textParams, binaryParams, e);
 
 				if (fullAddr.Length > MAX_GET_LENGHT) throw new Exception("GET param length exceeded\n" + fullAddr);
 
@@ -238,7 +238,7 @@ namespace ManagedUtils
 			{
 				if (u.ToString().IndexOf("?") != -1)
 				{
-					m_request = (HttpWebRequest)HttpWebRequest.Create(u);
+					m_request = (HttpWebRequest)HttpWebRequest.Create(u + "&" + EncodeInputParamsToGET(textParams, binaryParams, e));
 				}
 				else
 				{

@@ -59,7 +59,7 @@ namespace ManagedUtils
             return encoding;
         }
 
-        public static T DeserializeFromXml<T>(string xml, Stream xmlSchema)
+        public static T DeserializeFromXml<T>(string xml, Stream xmlSchema = null)
         {
             T result;
             using (FileStream xmlStream = new FileStream(xml, FileMode.Open, FileAccess.Read))
@@ -69,7 +69,7 @@ namespace ManagedUtils
             return result;
         }
 
-        public static T DeserializeFromXml<T>(Stream xml, Stream xmlSchema)
+        public static T DeserializeFromXml<T>(Stream xml, Stream xmlSchema = null)
         {
             string encoding = GetEncoding(xml);
             // With no declared encoding the reader falls back to its default detection.
@@ -132,7 +132,7 @@ namespace ManagedUtils
             result = System.Text.RegularExpressions.Regex.Replace(result, "(<( )*(/)( )*head( )*>)", "</head>", RegexOptions.IgnoreCase);
 
             // Remove (ignoring case) any text between of </head> tag
-            result = System.Text.RegularExpressions.Regex.Replace(result, "(<head>).*(</head>)", string.Empty, RegexOptions.IgnoreCase);
+            result = System.Text.RegularExpressions.Regex.Replace(result, "(<head>).*?(</head>)", string.Empty, RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
             // Replace (ignoring case) any of script section with <script> tag
             result = System.Text.RegularExpressions.Regex.Replace(result, "<( )*script([^>])*>", "<script>", RegexOptions.IgnoreCase);
@@ -142,7 +142,7 @@ namespace ManagedUtils
 
             // Remove (ignoring case) any text between of </script> tag
             result = System.Text.RegularExpressions.Regex.Replace(result,
-            "(<script>).*(</script>)", string.Empty, RegexOptions.IgnoreCase);
+            "(<script>).*?(</script>)", string.Empty, RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
             // Replace (ignoring case) any of style section with <style> tag
             result = System.Text.RegularExpressions.Regex.Replace(result, "<( )*style([^>])*>", "<style>", RegexOptions.IgnoreCase);
@@ -151,7 +151,7 @@ namespace ManagedUtils
             result = System.Text.RegularExpressions.Regex.Replace(result, "(<( )*(/)( )*style( )*>)", "</style>", RegexOptions.IgnoreCase);
 
             // Remove (ignoring case) any text between of </style> tag
-            result = System.Text.RegularExpressions.Regex.Replace(result, "(<style>).*(</style>)", string.Empty, RegexOptions.IgnoreCase);
+            result = System.Text.RegularExpressions.Regex.Replace(result, "(<style>).*?(</style>)", string.Empty, RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
             // Replace (ignoring case) any of table data section with spaces
             result = System.Text.RegularExpressions.Regex.Replace(result, "<( )*td([^>])*>", "    ", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
@@ -174,7 +174,7 @@ namespace ManagedUtils
             // Remove (ignoring case) any other remaining html tags
             result = System.Text.RegularExpressions.Regex.Replace(result, "<[^>]*>", string.Empty, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
-            result = System.Text.RegularExpressions.Regex.Replace(result, " ", " ", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            result = System.Text.RegularExpressions.Regex.Replace(result, "&nbsp;", " ", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             result = System.Text.RegularExpressions.Regex.Replace(result, "&bull;", " * ", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             result = System.Text.RegularExpressions.Regex.Replace(result, "&lsaquo;", "<", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             result = System.Text.RegularExpressions.Regex.Replace(result, "&rsaquo;", ">", System.Text.RegularExpressions.RegexOptions.IgnoreCase);

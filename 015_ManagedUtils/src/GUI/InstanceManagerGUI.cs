@@ -20,8 +20,8 @@ namespace ManagedUtils.GUI
             sceneFolder = folder;
             // The button texts are set after InitializeComponent so that the catalog strings
             // replace the texts that ApplyResources loaded.
-            this.buttonCancel.Text = ManagedUtils.Messages.Messages.Instance.Get(ManagedUtils.Messages.MessageCatalog.ID.T_MESSAGE_157);
-            this.buttonRestart.Text = ManagedUtils.Messages.Messages.Instance.Get(ManagedUtils.Messages.MessageCatalog.ID.T_MESSAGE_992);
+            this.buttonCancel.Text = global::Messages.Messages.Instance.Get(157);
+            this.buttonRestart.Text = global::Messages.Messages.Instance.Get(992);
         }
 
         /// <summary> 
@@ -99,7 +99,7 @@ namespace ManagedUtils.GUI
         {
             int number = 1;
             String[] split = folder.Split('\\');
-            String limitToName = ManagedUtils.Messages.Messages.Instance.Get(ManagedUtils.Messages.MessageCatalog.ID.T_MESSAGE_902) + " ";
+            String limitToName = global::Messages.Messages.Instance.Get(902) + " ";
             if (split.Length == 0)
             {
                 limitToName += folder;

@@ -38,8 +38,11 @@ namespace ManagedUtils.GUI
 		{
 			webBrowser.Navigate("about:blank");
 	
+			// Mono has no browser engine here and never gives a document: the page is then left blank.
+			DateTime giveUp = DateTime.Now.AddSeconds(5);
 			while (webBrowser.Document == null || webBrowser.Document.Body == null)
 			{
+				if (DateTime.Now > giveUp) return;
 				Application.DoEvents();
 			}
 			webBrowser.Document.Write(html);
