@@ -22,6 +22,14 @@ namespace Tests
             Directory.CreateDirectory(folder);
             return folder;
         }
+
+        /// <summary>
+        /// A file of tests/data.
+        /// </summary>
+        public static string Data(string name)
+        {
+            return Path.Combine(Path.GetDirectoryName(typeof(Temp).Assembly.Location), "..", "tests", "data", name);
+        }
     }
 
     /// <summary>

@@ -77,7 +77,7 @@ namespace Kml
         public CoordinatesNode ExtractCoordinatesNode(XmlElement xml)
         {
             XmlNode coordinatesNode = m_document.FindNodeAtFirstLevel(xml, "coordinates");
-            return new CoordinatesNode(coordinatesNode as XmlElement);
+            return coordinatesNode == null ? null : new CoordinatesNode(coordinatesNode as XmlElement);
         }
 
 

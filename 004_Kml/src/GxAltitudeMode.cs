@@ -1,8 +1,4 @@
 using System.Xml.Serialization;
-using Geometry.Planet;
-using Geometry.Spatial;
-using Geometry.Kml.Xal;
-using Utilities.Conversions;
 
 namespace Kml
 {

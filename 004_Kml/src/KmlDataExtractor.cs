@@ -218,9 +218,9 @@ namespace Kml
                 if (points.Count == 0) {
                     return;
                 }
-                // current_parent is set before any point is added. It is null only when the root
-                // itself is a placemark, and HTML2Text then gets a null Name.
-                m_waypoints.Add(new PointDataSet(XmlUtils.HTML2Text(current_parent.Name), XmlUtils.HTML2Text(current_parent.Description), points, pendingColor, icon, scale));
+                // current_parent is null only when the root itself is a placemark: the set then has
+                // no name and no description.
+                m_waypoints.Add(new PointDataSet(XmlUtils.HTML2Text(current_parent?.Name), XmlUtils.HTML2Text(current_parent?.Description), points, pendingColor, icon, scale));
                 points = new List<PointData>();
             }
 
@@ -263,7 +263,11 @@ namespace Kml
                     current_parent = parent;
                 }
 
-                //icon of current placemark
+                //icon of current placemark: nothing is kept from the previous one
+                pendingColor = new Color();
+                icon = "";
+                imageLink = "";
+                scale = 1.0;
                 if (!string.IsNullOrEmpty(plmk.StyleUrl)) {
                     // A shared style referenced by URL takes priority over any inline style.
                     pendingColor = KmlUtils.GetColorFromStyleUrl(m_kml, plmk.StyleUrl);
@@ -271,7 +275,7 @@ namespace Kml
                     scale = KmlUtils.GetScaleFromStyleUrl(m_kml, plmk.StyleUrl);
                 } else {
                     // resolve style node(folder first, then placemark)
-                    if (parent.StyleNode != null) {
+                    if (parent != null && parent.StyleNode != null) {
                         // A folder-level style gives the icon first. The placemark's own inline
                         // style, if present, then overrides it.
                         icon = KmlUtils.GetTextFromNode(parent.StyleNode, "href");

@@ -181,7 +181,7 @@ namespace Kml
         /// Lookup order: KML 2.2 prefix, then unprefixed, then the 2.0, 2.1 and legacy 2.2
         /// prefixes. The first match wins.
         /// </summary>
-        public XmlNode FindNodeAtFirstLevel(XmlNode node, string nodeName)
+        public override XmlNode FindNodeAtFirstLevel(XmlNode node, string nodeName)
         {
             //Try yo use the correct namespace
             XmlNode xn = base.FindNodeAtFirstLevel(node, "kml:" + nodeName);
@@ -266,7 +266,7 @@ namespace Kml
                     elIconStyle.AppendChild(elHref);
                     elLineStyle.AppendChild(elIconStyle);
 
-                    XmlElement elScale = base.XmlDocument.CreateElement("Scale", "http://www.opengis.net/kml/2.2");
+                    XmlElement elScale = base.XmlDocument.CreateElement("scale", "http://www.opengis.net/kml/2.2");
                     elScale.InnerText = scale.ToString();
                     elLineStyle.AppendChild(elScale);
                 }
@@ -302,7 +302,7 @@ namespace Kml
                 elIconStyle.AppendChild(elHref);
                 elLineStyle.AppendChild(elIconStyle);
 
-                XmlElement elScale = base.XmlDocument.CreateElement("Scale", "http://www.opengis.net/kml/2.2");
+                XmlElement elScale = base.XmlDocument.CreateElement("scale", "http://www.opengis.net/kml/2.2");
                 elScale.InnerText = scale.ToString();
                 elLineStyle.AppendChild(elScale);
             }
@@ -345,7 +345,7 @@ namespace Kml
                 elIconStyle.AppendChild(elHref);
                 elLineStyle.AppendChild(elIconStyle);
 
-                XmlElement elScale = base.XmlDocument.CreateElement("Scale", "http://www.opengis.net/kml/2.2");
+                XmlElement elScale = base.XmlDocument.CreateElement("scale", "http://www.opengis.net/kml/2.2");
                 elScale.InnerText = scale.ToString();
                 elLineStyle.AppendChild(elScale);
             }

@@ -75,11 +75,12 @@ namespace Kml
             }
             set
             {
-                // Only the attribute is rewritten; the document's identifier lookup is not
-                // touched, so FindObjectById keeps using the ids read at construction. A null or
-                // empty value removes the attribute.
+                // The new id is registered for FindObjectById. A null or empty value removes the
+                // attribute.
                 m_id = value;
                 m_document.CreateOrUpdateAttribute(m_xml, "id", value);
+                if (!string.IsNullOrEmpty(value))
+                    m_document.AddIdentifier(value, this);
             }
         }
 
@@ -181,7 +182,14 @@ namespace Kml
             set
             {
                 m_time = value;
-                m_document.CreateOrUpdateChildElement(m_xml, "http://www.opengis.net/kml/2.2", "TimeStamp", value);
+                // <TimeStamp><when>yyyy-MM-ddTHH:mm:ss</when></TimeStamp>, as the reader expects.
+                XmlElement timeStamp = (XmlElement)m_document.FindNodeAtFirstLevel(m_xml, "TimeStamp");
+                if (timeStamp == null)
+                {
+                    timeStamp = m_document.XmlDocument.CreateElement("TimeStamp", "http://www.opengis.net/kml/2.2");
+                    m_xml.AppendChild(timeStamp);
+                }
+                m_document.CreateOrUpdateChildElement(timeStamp, "http://www.opengis.net/kml/2.2", "when", value.ToString("s", System.Globalization.CultureInfo.InvariantCulture));
             }
         }
 
@@ -358,8 +366,7 @@ namespace Kml
             XmlElement newNode = document.XmlDocument.CreateElement("Placemark", "http://www.opengis.net/kml/2.2");
             newNode.AppendChild(g.XmlElement);
             // The geometry is attached before construction so the constructor finds it. The
-            // setters below append their elements after it. The id is set only after construction,
-            // so it is never added to the document's identifier lookup.
+            // setters below append their elements after it; the Id setter registers the id.
             PlacemarkNode node = new PlacemarkNode(newNode, document);
             node.Description = description;
             node.Id = id;

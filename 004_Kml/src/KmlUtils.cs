@@ -62,7 +62,7 @@ namespace Kml {
         internal const string gxaltitudeMode = "gx:altitudeMode";
         internal const string href = "href";
         internal const string icon = "Icon";
-        internal const string scale = "Scale";
+        internal const string scale = "scale";
 
         internal const string id = "id";
         internal const string latLonBox = "LatLonBox";

@@ -56,7 +56,7 @@ namespace ManagedUtils {
                 return nodes[0];
             }
         }
-        public XmlNode FindNodeAtFirstLevel(XmlNode node, string nodeName) {
+        public virtual XmlNode FindNodeAtFirstLevel(XmlNode node, string nodeName) {
             return FindNodeAtFirstLevel(node, m_namespaceManager, nodeName);
         }
 

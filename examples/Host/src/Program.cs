@@ -1,4 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using Geometry;
 
 namespace Host
 {
@@ -11,10 +15,62 @@ namespace Host
         {
             switch (args.Length == 0 ? "" : args[0])
             {
+                case "kml-read":
+                    return KmlRead(args[1]);
+                case "kml-overlay":
+                    return KmlOverlay(args);
                 default:
                     Console.WriteLine("usage: Host <command> [arguments]");
+                    Console.WriteLine("  kml-read file.kml");
+                    Console.WriteLine("  kml-overlay out.kmz name image north,south,east,west [image north,south,east,west ...]");
                     return 1;
             }
+        }
+
+        static void Print(string title, List<PointDataSet> sets)
+        {
+            Console.WriteLine(title + ": " + sets.Count);
+            foreach (PointDataSet set in sets)
+            {
+                Console.WriteLine("  " + set.name + " (" + set.points.Count + " points, color " + set.color.ToArgb().ToString("X8") + ", icon '" + set.icon + "')");
+                foreach (PointData point in set.points)
+                    Console.WriteLine("    " + point);
+                for (int i = 0; i < set.imageNames.Count; i++)
+                    Console.WriteLine("    " + set.imageNames[i] + " " + set.georef[i]);
+            }
+        }
+
+        static int KmlRead(string file)
+        {
+            Kml.Warnings.ResetWarnings();
+            Kml.KmlDataExtractor extractor;
+            using (TextReader reader = File.OpenText(file))
+                extractor = new Kml.KmlDataExtractor(reader);
+            Print("tracks", extractor.GetTracks());
+            Print("waypoints", extractor.GetWaypoints());
+            Print("polygons", extractor.GetPolygons());
+            Print("ground overlays", extractor.GetGroundOverlays());
+            double left, top, right, bottom;
+            extractor.GetBounds(out left, out top, out right, out bottom);
+            Console.WriteLine("bounds: left {0} top {1} right {2} bottom {3}", left, top, right, bottom);
+            foreach (string warning in Kml.Warnings.GetWarnings())
+                Console.WriteLine("warning: " + warning);
+            return 0;
+        }
+
+        static int KmlOverlay(string[] args)
+        {
+            List<string> images = new List<string>();
+            List<RectGeo> rects = new List<RectGeo>();
+            for (int i = 3; i + 1 < args.Length; i += 2)
+            {
+                double[] nsew = Array.ConvertAll(args[i + 1].Split(','), s => double.Parse(s, CultureInfo.InvariantCulture));
+                images.Add(args[i]);
+                rects.Add(new RectGeo(nsew[3], nsew[0], nsew[2], nsew[1]));
+            }
+            Kml.KmlHelper.SaveGroundOverlay(args[2], args[1], images, rects, 50);
+            Console.WriteLine("wrote " + args[1]);
+            return 0;
         }
     }
 }
