@@ -7,6 +7,7 @@ using System.Xml.Serialization;
 using System.Reflection;
 
 using ManagedUtils;
+using Kml;
 
 
 namespace GPX
@@ -412,8 +413,8 @@ namespace GPX
 				throw new InvalidDataException( "No routes" );
 			}
 
-			// The slot reserved here is filled in the matching-version branches. In the else
-			// branch it is left null, because AddTrack() reserves a separate slot of its own.
+			// The slot reserved here is filled in the matching-version branches. The else branch
+			// gives it back, because AddTrack() reserves a slot of its own.
 			Utilities.IncreaseArraySize( ref m_tracks );
 
 			if( m_gpx10 != null && t.Version == Version.Version10 )
@@ -452,6 +453,7 @@ namespace GPX
 			{
 				// Copying points converts a track across versions, or into a file whose tree is
 				// unknown.
+				Utilities.RemoveElementFromArray( ref m_tracks, m_tracks.Length - 1 );
 				AddTrack();
 
 				foreach( Point p in t )
@@ -544,7 +546,7 @@ namespace GPX
 
 
 		/// <summary>
-		/// Follows the same pattern as AddTrack(Track), with the same reserved slot in the else
+		/// Follows the same pattern as AddTrack(Track), giving the reserved slot back in the else
 		/// branch.
 		/// </summary>
 		public void AddRoute( Route r )
@@ -590,6 +592,7 @@ namespace GPX
 			}
 			else
 			{
+				Utilities.RemoveElementFromArray( ref m_routes, m_routes.Length - 1 );
 				AddRoute();
 
 				foreach( Point p in r )
@@ -963,6 +966,7 @@ namespace GPX
 				if( m_gpx10 != null )
 				{
 					m_gpx10.time = value;
+					m_gpx10.timeSpecified = true;
 				}
 				else if( m_gpx11 != null )
 				{
@@ -972,6 +976,7 @@ namespace GPX
 					}
 
 					m_gpx11.metadata.time = value;
+					m_gpx11.metadata.timeSpecified = true;
 				}
 				else
 				{
@@ -1224,9 +1229,8 @@ namespace GPX
 						m_gpx11.metadata = new gpx11.metadataType();
 					}
 
-					// The value is stored only when metadata has no link list. If the author
-					// already has a link, that link is overwritten instead of a new metadata link
-					// being created.
+					// The first metadata link takes the value. Without a metadata link, an author
+					// link is overwritten, or else a new metadata link is created.
 					if( m_gpx11.metadata.link == null )
 					{
 						if( m_gpx11.metadata.author != null &&
@@ -1240,6 +1244,10 @@ namespace GPX
 							m_gpx11.metadata.link[0] = new gpx11.linkType();
 							m_gpx11.metadata.link[0].href = value;
 						}
+					}
+					else
+					{
+						m_gpx11.metadata.link[0].href = value;
 					}
 				}
 				else

@@ -98,6 +98,13 @@ namespace GPX
     }
 
     /// <summary>
+    /// Provides the points of a route
+    /// </summary>
+    public interface Route : PointCollection
+    {
+    }
+
+    /// <summary>
     /// Provides a collection of waypoints
     /// </summary>
     public interface Waypoints : PointCollection

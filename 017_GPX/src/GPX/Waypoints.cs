@@ -156,10 +156,9 @@ namespace GPX
         }
         public void Add(Point p)
         {
-            // A missing array is first replaced by one of length 1 before the insert, so oldLen is
-            // 1 rather than 0 on the first add.
+            // A missing array is first replaced by an empty one, so the first point goes to index 0.
             if (m_waypoints.wpt == null)
-                m_waypoints.wpt = new gpx11.wptType[1];
+                m_waypoints.wpt = new gpx11.wptType[0];
 
             gpx11.wptType[] newWpts = m_waypoints.wpt;
             
@@ -176,7 +175,7 @@ namespace GPX
         public void Add(int index, Point p)
         {
             if (m_waypoints.wpt == null)
-                m_waypoints.wpt = new gpx11.wptType[1];
+                m_waypoints.wpt = new gpx11.wptType[0];
 
             gpx11.wptType[] newWpts = m_waypoints.wpt;
 
@@ -373,8 +372,9 @@ namespace GPX
 		}
 		public void Add(Point p)
 		{
-            // Unlike the version 1.1 wrapper, this assumes the point array already exists;
-            // newWpts.Length throws when it is null.
+            // As in the version 1.1 wrapper, a missing point array starts empty.
+            if (m_waypoints.wpt == null)
+                m_waypoints.wpt = new gpx10.gpxWpt[0];
             gpx10.gpxWpt[] newWpts = m_waypoints.wpt;
             int oldLen = newWpts.Length;
 
@@ -394,6 +394,8 @@ namespace GPX
 
 		public void Add(int index, Point p)
 		{
+            if (m_waypoints.wpt == null)
+                m_waypoints.wpt = new gpx10.gpxWpt[0];
             gpx10.gpxWpt[] newWpts = m_waypoints.wpt;
 
             Utilities.IncreaseArraySize<gpx10.gpxWpt>(ref newWpts, index);

@@ -219,4 +219,67 @@ namespace gpx11 {
             }
         }
     }
+
+    /// <summary>
+    /// The GPX 1.1 types below hold the members that the GPX wrappers read and write, in the order
+    /// of the schema.
+    /// </summary>
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.topografix.com/GPX/1/1")]
+    public partial class metadataType {
+        public string name;
+        public string desc;
+        public personType author;
+        [System.Xml.Serialization.XmlElementAttribute("link")]
+        public linkType[] link;
+        public System.DateTime time;
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool timeSpecified;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.topografix.com/GPX/1/1")]
+    public partial class personType {
+        public string name;
+        public linkType link;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.topografix.com/GPX/1/1")]
+    public partial class linkType {
+        [System.Xml.Serialization.XmlAttributeAttribute(DataType="anyURI")]
+        public string href;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.topografix.com/GPX/1/1")]
+    public partial class wptType {
+        public decimal ele;
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool eleSpecified;
+        public System.DateTime time;
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool timeSpecified;
+        public string name;
+        public string desc;
+        public string sym;
+        public extensionsType extensions;
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public decimal lat;
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public decimal lon;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.topografix.com/GPX/1/1")]
+    public partial class rteType {
+        public string name;
+        public string desc;
+        [System.Xml.Serialization.XmlElementAttribute("rtept")]
+        public wptType[] rtept;
+    }
+
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.topografix.com/GPX/1/1")]
+    public partial class trkType {
+        public string name;
+        public string desc;
+        public extensionsType extensions;
+        [System.Xml.Serialization.XmlElementAttribute("trkseg")]
+        public trksegType[] trkseg;
+    }
 }

@@ -19,10 +19,13 @@ namespace Host
                     return KmlRead(args[1]);
                 case "kml-overlay":
                     return KmlOverlay(args);
+                case "gpx":
+                    return Gpx(args);
                 default:
                     Console.WriteLine("usage: Host <command> [arguments]");
                     Console.WriteLine("  kml-read file.kml");
                     Console.WriteLine("  kml-overlay out.kmz name image north,south,east,west [image north,south,east,west ...]");
+                    Console.WriteLine("  gpx file.gpx [saved.gpx]");
                     return 1;
             }
         }
@@ -55,6 +58,34 @@ namespace Host
             Console.WriteLine("bounds: left {0} top {1} right {2} bottom {3}", left, top, right, bottom);
             foreach (string warning in Kml.Warnings.GetWarnings())
                 Console.WriteLine("warning: " + warning);
+            return 0;
+        }
+
+        static void Print(string title, GPX.PointCollection points)
+        {
+            Console.WriteLine("  " + title + " '" + points.Name + "': " + points.Length + " points");
+            foreach (GPX.Point p in points)
+                Console.WriteLine("    " + p.x + "," + p.y + "," + p.z + " " + p.Name + " " + (p.Time == default(DateTime) ? "" : p.Time.ToString("s")));
+        }
+
+        static int Gpx(string[] args)
+        {
+            GPX.GPXFile gpx;
+            using (Stream input = File.OpenRead(args[1]))
+                gpx = new GPX.GPXFile(input);
+            Console.WriteLine(gpx.Version + " '" + gpx.Name + "' by '" + gpx.Author + "', " + gpx.Time.ToString("s") + ", " + gpx.Link);
+            foreach (GPX.Track track in gpx.Tracks)
+                Print("track", track);
+            foreach (GPX.Route route in gpx.Routes)
+                Print("route", route);
+            Print("waypoints", gpx.Waypoints);
+            Console.WriteLine("complaints: " + string.Join(", ", gpx.Complaints));
+            if (args.Length > 2)
+            {
+                using (Stream output = File.Create(args[2]))
+                    gpx.Save(output);
+                Console.WriteLine("saved " + args[2]);
+            }
             return 0;
         }
 
