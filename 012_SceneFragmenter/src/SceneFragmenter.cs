@@ -164,6 +164,10 @@ namespace SceneFragmenter
                     {
                         Console.WriteLine("Skipped");
                     }
+                    if (m_listener != null)
+                    {
+                        m_listener.EndElement();
+                    }
                     continue;
                 }
 
@@ -206,6 +210,10 @@ namespace SceneFragmenter
                 if (System.IO.File.Exists(zipPath))
                 {
                     // zip already exists
+                    if (m_listener != null)
+                    {
+                        m_listener.EndElement();
+                    }
                     continue;
                 }
 

@@ -1,3 +1,5 @@
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Part014")]
+
 namespace Licensing {
    /// <summary>
    /// Members take implicit values counting up from 0 in declaration order, so the trailing markers

@@ -55,12 +55,12 @@ namespace ResourceManager
     public static string FormatByteSize(long bytes)
     {
       string[] suffix = { "GB", "MB", "KB", "Bytes" };
-      // Starts at 1024^3 for GB. For example 1,572,864 bytes is above 1 MB and shows as "1.5 MB".
-      // Values up to and including 1 byte, 0 and negatives give "0 Bytes".
+      // Starts at 1024^3 for GB. For example 1,572,864 bytes is at least 1 MB and shows as "1.5 MB".
+      // 0 and negatives give "0 Bytes".
       long max = (long)Math.Pow(1024, suffix.Length - 1);
       foreach (string s in suffix)
       {
-        if (bytes > max)
+        if (bytes >= max)
         {
           return string.Format("{0:##.##} {1}", decimal.Divide(bytes, max), s);
         }
@@ -94,9 +94,11 @@ namespace ResourceManager
 
     private bool IsInsideScene(DirectoryInfo di)
     {
-      // Case-insensitive substring test, not a prefix test: any path containing the scene path
-      // text counts as inside.
-      if (di.FullName.ToString().ToLower().Contains(m_sceneFolder.FullName.ToLower())) return true;
+      // Case-insensitive test that the path is the scene folder or lies below it: "/s/a2" is not
+      // inside "/s/a".
+      char separator = Path.DirectorySeparatorChar;
+      string scene = m_sceneFolder.FullName.TrimEnd(separator) + separator;
+      if ((di.FullName.TrimEnd(separator) + separator).ToLower().StartsWith(scene.ToLower())) return true;
       return false;
     }
 
@@ -199,9 +201,9 @@ namespace ResourceManager
           if (!ReferenceEquals(right, archive))
           {
             IList<string> result = GetImageList(right);
-            // Of two archives with the same image list, the one with the longer or equal name is
-            // dropped. With equal names, both copies are dropped.
-            if (AreEqual(left, result) && archive.Name.Length >= right.Name.Length)
+            // Of two archives with the same image list, the one with the longer name is dropped;
+            // of two with names of equal length, the first one.
+            if (AreEqual(left, result) && archive.Name.Length >= right.Name.Length && !toRemove.Contains(right))
             {
               toRemove.Add(archive);
               break;
@@ -1213,11 +1215,12 @@ namespace ResourceManager
         // Vado all'inizio dei dati delle tiles
         stm.Seek(totalTiles, SeekOrigin.Current);
 
-        // Only the header at the start of each record is read; the rest of the record is not
-        // skipped, so the next header is read from the bytes right after this one.
+        // Only the header at the start of each record is read; the rest of the record is
+        // skipped, so the next header is read at the start of the next record.
         for (int i = 0; i < xy; i++)
         {
           GRXHeader th = GetGRXHeaderFromFileStream(stm);
+          stm.Seek(GrxRecordSize - Marshal.SizeOf(typeof(GRXHeader)), SeekOrigin.Current);
 
           // The absolute value is taken, so a negative level is treated as its magnitude.
           int grid_level = Math.Abs(th.level);
