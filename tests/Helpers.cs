@@ -41,7 +41,7 @@ namespace Tests
         private readonly System.Windows.Forms.Timer m_timer = new System.Windows.Forms.Timer();
         public readonly List<string> Seen = new List<string>();
 
-        public DialogCloser(DialogResult result, Func<Form, bool> which = null)
+        public DialogCloser(DialogResult result, Func<Form, bool> which = null, Action<Form> fill = null)
         {
             m_timer.Interval = 300;
             m_timer.Tick += delegate
@@ -50,6 +50,8 @@ namespace Tests
                 {
                     if (form.Modal && (which == null || which(form)))
                     {
+                        if (fill != null)
+                            fill(form);
                         Seen.Add(form.Text + "|" + AllText(form));
                         form.DialogResult = result;
                         form.Close();

@@ -17,7 +17,7 @@ internal class Module1
 {
 	internal static int ConnectionCheckCounter;
 
-	[MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity, DllImport("", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity, DllImport("WebRequestsWrapperNative", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	public extern static unsafe sbyte* GetCString(bo* p0);
 
 	internal static unsafe string ToNetString(std.bo* str)
