@@ -53,7 +53,7 @@ namespace ZallaRel
                 // necessary for .net4 without protected CMS
                 int method = 0;
                 Encoding iso88591 = Encoding.GetEncoding("iso-8859-1");
-                Uri tokenUri = new Uri("https://www.vendor.example/services/session/token");
+                Uri tokenUri = new Uri(Properties.Settings.Default.LoginServer + "/services/session/token");
 
                 string drupal7Token = "";
                 try
@@ -75,14 +75,14 @@ namespace ZallaRel
                 Dictionary<string, string> headerData = new Dictionary<string, string>();
                 if (method == 6)
                 {
-                    url = new Uri("https://www.vendor.example/user/login");
+                    url = new Uri(Properties.Settings.Default.LoginServer + "/user/login");
                     postData.Add("name", username);
                     postData.Add("pass", password);
                     postData.Add("form_id", "user_login");
                 }
                 else if (method == 7)
                 {
-                    url = new Uri("https://www.vendor.example/rest/user/login.json");
+                    url = new Uri(Properties.Settings.Default.LoginServer + "/rest/user/login.json");
                     postData.Add("username", username);
                     postData.Add("password", password);
                     headerData.Add("X-CSRF-Token", drupal7Token);
@@ -150,7 +150,7 @@ namespace ZallaRel
             postData["product"] = _product;
             postData["url"] = _url.ToString();
             postData["message"] = "begin";
-            Uri url = new Uri("http://www.vendor.example/zallarel.php");
+            Uri url = new Uri(Properties.Settings.Default.LogServer + "/zallarel.php");
             _webOperations.HttpProtocol = WebOperations.Protocol.GET;
             try
             {

@@ -12,5 +12,27 @@ namespace ZallaRel.Properties {
                 return defaultInstance;
             }
         }
+        
+        /// <summary>
+        /// The maker's server for the silent login pages.
+        /// </summary>
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://www.vendor.example")]
+        public string LoginServer {
+            get {
+                return ((string)(this["LoginServer"]));
+            }
+        }
+        
+        /// <summary>
+        /// The maker's server for the download log page.
+        /// </summary>
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://www.vendor.example")]
+        public string LogServer {
+            get {
+                return ((string)(this["LogServer"]));
+            }
+        }
     }
 }
