@@ -42,18 +42,32 @@ namespace Tests
         public readonly List<string> Seen = new List<string>();
 
         public DialogCloser(DialogResult result, Func<Form, bool> which = null, Action<Form> fill = null)
+            : this(form =>
+            {
+                if (which != null && !which(form))
+                    return null;
+                if (fill != null)
+                    fill(form);
+                return result;
+            })
+        {
+        }
+
+        /// <summary>
+        /// decide gives the result a dialog closes with, or null to leave it open for now.
+        /// </summary>
+        public DialogCloser(Func<Form, DialogResult?> decide)
         {
             m_timer.Interval = 300;
             m_timer.Tick += delegate
             {
                 foreach (Form form in new List<Form>(OpenForms()))
                 {
-                    if (form.Modal && (which == null || which(form)))
+                    DialogResult? result = form.Modal ? decide(form) : null;
+                    if (result != null)
                     {
-                        if (fill != null)
-                            fill(form);
                         Seen.Add(form.Text + "|" + AllText(form));
-                        form.DialogResult = result;
+                        form.DialogResult = result.Value;
                         form.Close();
                     }
                 }

@@ -27,6 +27,18 @@ namespace Tests
             Directory.CreateDirectory(Path.Combine(Folder, "Data"));
         }
 
+        /// <summary>
+        /// What the picker needs: Data/Scene.xml naming the model path, and there the extent
+        /// (0..2000 x 0..1000) and a 400x200 overview picture, as the engine stand-in reads them.
+        /// </summary>
+        public void MakeViewable()
+        {
+            File.WriteAllText(Path_("Data", "Scene.xml"), "<Scena><Name>Test</Name><ModelPath>Model</ModelPath></Scena>");
+            File.WriteAllText(Path_("Model", "extent.txt"), "0 0 2000 1000");
+            using (System.Drawing.Bitmap picture = new System.Drawing.Bitmap(400, 200))
+                picture.Save(Path_("Model", "overview.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+        }
+
         public string Path_(params string[] parts)
         {
             return Path.Combine(new[] { Folder }.Concat(parts).ToArray());

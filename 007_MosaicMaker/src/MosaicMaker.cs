@@ -75,7 +75,7 @@ namespace MosaicMaker
                     }
                 }
 
-                ResourceSelectorForm rsf = new ResourceSelectorForm(rm, ResourceSelectorForm.ResourceSelectionEnvironment.MosaicMaker);
+                ResourceSelectorForm rsf = new ResourceSelectorForm(rm, ResourceSelectorForm.ResourceSelectionEnvironment.Fragmenter);
 
                 // Loops until the selector returns OK or Cancel. Abort means the user asked to
                 // reuse a saved list; after loading it a new selector is built over the same rm,
@@ -107,7 +107,7 @@ namespace MosaicMaker
                         loadedARS = true;
                         dbRm.Load(arsPath);
 
-                        rsf = new ResourceSelectorForm(rm, ResourceSelectorForm.ResourceSelectionEnvironment.MosaicMaker);
+                        rsf = new ResourceSelectorForm(rm, ResourceSelectorForm.ResourceSelectionEnvironment.Fragmenter);
                         continue;
                     }
                     if (dres == DialogResult.OK)

@@ -18,7 +18,7 @@ namespace ResourceSelector
     private ResourceSelectionEnvironment m_env;
     private IList<ResourceElement> m_localElements;
     private IList<ResourceElement> m_remoteNewerElements;
-    private ResourceType[] resourceTypes = new ResourceType[] { ResourceType.Raster, ResourceType.Site , ResourceType.CadModel};
+    private ResourceType[] resourceTypes = new ResourceType[] { ResourceType.Raster, ResourceType.Vector , ResourceType.Model};
     private bool m_userQuotaActive = false;
     private long m_userQuotaAvailable = 0;
     private bool m_hasResources = false;
@@ -59,7 +59,7 @@ namespace ResourceSelector
         {
           // site resources are only listed in Fragmenter
           if (m_env != ResourceSelectionEnvironment.Fragmenter
-            && type == ResourceType.Site)
+            && type == ResourceType.Vector)
             continue;
           TabPage newPage = new TabPage(ResourceManager.ResourceManager.GetResourceString(type));
           newPage.Controls.Add(m_list[type]);
@@ -167,7 +167,7 @@ namespace ResourceSelector
         long size = 0;
         foreach (ResourceType type in m_list.Keys)
         {
-          if (type == ResourceType.CadModel)
+          if (type == ResourceType.Model)
             size += m_list[type].GetSelectionSizeCompressed();
         }
         return size;
@@ -497,7 +497,7 @@ namespace ResourceSelector
               addElement = false;
               bool foundAllFiles = true;
               // if not found set found = true and set found = false in case a single files doesn't exist
-              foreach (ARS.ResourceFile file in elem.Files)
+              foreach (ResourceFile file in elem.Files)
               {
                 if (!System.IO.File.Exists(file.Path + @"\" + file.name))
                 {

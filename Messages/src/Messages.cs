@@ -93,7 +93,7 @@ namespace Messages
             { 899, "The model path is not inside the scene folder." },
             { 900, "The model path of the scene does not exist." },
             { 902, "Scene" },
-            { 905, "Skip" },
+            { 905, "Add to a saved catalogue (ARS.xml)..." },
             { 909, "not enough free disk space" },
             { 910, "over your download quota" },
             { 978, "The scene folder does not exist." },

@@ -9,6 +9,7 @@ using System.Xml.Serialization;
 using CLIWrappers;
 using ManagedUtils;
 using Messages;
+using RectChangeDelegate = SceneRectSelector.SceneRectSelector.RectChangeDelegate;
 
 namespace SceneRectSelector {
     /// <summary>
@@ -172,7 +173,7 @@ namespace SceneRectSelector {
                 ref maxX,
                 ref minY,
                 ref maxY);
-            m_sceneRect = new ManagedUtils.Rect(minX, minY, maxX, maxY);
+            m_sceneRect = new ManagedUtils.Rect(minX, maxX, maxY, minY);
 
             // look for the cached preview file
             string previewFile = Path.Combine(Path.GetTempPath(), "snapshot.jpg");
@@ -216,7 +217,7 @@ namespace SceneRectSelector {
                 wImage = m_bitmapFromFile.Height * ratioScene;
                 hImage = m_bitmapFromFile.Height;
             } else {
-                hImage = m_bitmapFromFile.Height / ratioScene;
+                hImage = m_bitmapFromFile.Width / ratioScene;
                 wImage = m_bitmapFromFile.Width;
             }
 
@@ -290,12 +291,14 @@ namespace SceneRectSelector {
         public void SelectNone() {
             InvalidateSelection();
             m_rect = null;
+            m_rectEarth = null;
             m_RectChangeDelegate();
             canvas.Invalidate();
         }
         public void SelectAll() {
             InvalidateSelection();
             m_rect = ManagedUtils.Rect.InfiniteRect();
+            m_rectEarth = null;
             m_RectChangeDelegate();
             canvas.Invalidate();
         }

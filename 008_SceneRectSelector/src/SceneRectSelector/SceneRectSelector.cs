@@ -91,7 +91,16 @@ namespace SceneRectSelector
 
             // Reading the access list can throw, such as UnauthorizedAccessException, instead of
             // returning false.
-            DirectorySecurity ds = Directory.GetAccessControl(dirname);
+            DirectorySecurity ds;
+            try
+            {
+                ds = Directory.GetAccessControl(dirname);
+            }
+            catch (System.PlatformNotSupportedException)
+            {
+                // No ACLs under Mono on Unix, so no deny rule either.
+                ds = new DirectorySecurity();
+            }
             // Any deny rule rejects the folder, whether explicit or inherited and for any account,
             // even one that does not affect the current user.
             foreach (FileSystemAccessRule ar in ds.GetAccessRules(true, true, typeof(NTAccount)))

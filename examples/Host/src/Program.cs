@@ -11,6 +11,7 @@ namespace Host
     /// </summary>
     class Program
     {
+        [STAThread]
         static int Main(string[] args)
         {
             switch (args.Length == 0 ? "" : args[0])
@@ -21,11 +22,17 @@ namespace Host
                     return KmlOverlay(args);
                 case "gpx":
                     return Gpx(args);
+                case "mosaic":
+                    return Mosaic(args);
+                case "selector":
+                    return Selector(args);
                 default:
                     Console.WriteLine("usage: Host <command> [arguments]");
                     Console.WriteLine("  kml-read file.kml");
                     Console.WriteLine("  kml-overlay out.kmz name image north,south,east,west [image north,south,east,west ...]");
                     Console.WriteLine("  gpx file.gpx [saved.gpx]");
+                    Console.WriteLine("  mosaic scenefolder name=rasterpath [name=rasterpath ...]");
+                    Console.WriteLine("  selector scenefolder ARS.xml [Downloader|Fragmenter|Viewer|DownloadSessionViewer]");
                     return 1;
             }
         }
@@ -85,6 +92,45 @@ namespace Host
                 using (Stream output = File.Create(args[2]))
                     gpx.Save(output);
                 Console.WriteLine("saved " + args[2]);
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// The engine's scene: its folder and, from Data/Scene.xml, its model path.
+        /// </summary>
+        static void OpenScene(string folder)
+        {
+            folder = Path.GetFullPath(folder);
+            CLIWrappers.SceneI.SetScenePath(folder);
+            ManagedUtils.Scena scene = ManagedUtils.XmlUtils.DeserializeFromXml<ManagedUtils.Scena>(Path.Combine(folder, "Data", "Scene.xml"));
+            ConfigurationCLIWrapper.NativeSettings.SetValue(ConfigurationCLIWrapper.SceneParams.modelPath, Path.Combine(folder, scene.ModelPath));
+        }
+
+        static int Mosaic(string[] args)
+        {
+            OpenScene(args[1]);
+            Dictionary<string, string> rasterSources = new Dictionary<string, string>();
+            for (int i = 2; i < args.Length; i++)
+                rasterSources[args[i].Split('=')[0]] = Path.GetFullPath(args[i].Split('=')[1]);
+            MosaicMaker.MosaicMaker.Run(rasterSources);
+            return 0;
+        }
+
+        static int Selector(string[] args)
+        {
+            OpenScene(args[1]);
+            ResourceManager.ResourceManager catalogue = new ResourceManager.ResourceManager();
+            catalogue.Load(args[2]);
+            ResourceSelector.ResourceSelectorForm.ResourceSelectionEnvironment environment = ResourceSelector.ResourceSelectorForm.ResourceSelectionEnvironment.Downloader;
+            if (args.Length > 3)
+                environment = (ResourceSelector.ResourceSelectorForm.ResourceSelectionEnvironment)Enum.Parse(environment.GetType(), args[3]);
+            using (ResourceSelector.ResourceSelectorForm form = new ResourceSelector.ResourceSelectorForm(catalogue, environment))
+            {
+                Console.WriteLine(form.ShowDialog());
+                foreach (ResourceManager.ResourceElement element in form.GetSelectedElements())
+                    Console.WriteLine("  " + element.ParentResource.Description + " " + element.Rect + " " + (element.HasCompressedUUID ? element.CompressedUUID + ".zip" : ""));
+                Console.WriteLine("download size: " + form.DownloadSize + ", disk size: " + form.DiskSize);
             }
             return 0;
         }
