@@ -81,6 +81,16 @@ namespace Tests
                 yield return form;
         }
 
+        public static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandchild in All(child))
+                    yield return grandchild;
+            }
+        }
+
         public static string AllText(Control control)
         {
             StringBuilder text = new StringBuilder();

@@ -22,7 +22,7 @@ namespace Tests
             return File.Exists(file);
         }
 
-        private static void KillProcessesWith(string text)
+        public static void KillProcessesWith(string text)
         {
             foreach (string folder in Directory.GetDirectories("/proc"))
             {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using WebRequests;
-using ManagedUtils.WebOperations;
+using static ManagedUtils.WebOperations;
 using LoggerCLIWrapper;
 using System.IO;
 using System.Windows.Forms;

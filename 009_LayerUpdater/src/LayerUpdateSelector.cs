@@ -7,7 +7,7 @@ using ManagedUtils;
 using System.Xml;
 using WebRequests;
 using System.Windows.Forms;
-using ManagedUtils.WebOperations;
+using static ManagedUtils.WebOperations;
 
 namespace LayerUpdater
 {

@@ -138,6 +138,9 @@ namespace LayerUpdater
             m_totalDownloadSize = totalDownloadSize;
 
             InitializeComponent();
+            // The download starts before the dialog is shown and reports from another thread, so
+            // the window must exist for those reports to be marshalled to it.
+            CreateHandle();
             m_downloadSpeedLabel.Text = "";
         }
 

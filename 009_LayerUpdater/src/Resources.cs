@@ -56,7 +56,7 @@ namespace LayerUpdater
         public static DialogResult ShowLocal(ResourceManager.ResourceManager local, ResourceManager.ResourceManager remote,                 
             ResourceSelectorForm.ResourceSelectionEnvironment mode)
         {
-            List<Resource> localRes = local.QueryResources();
+            IList<Resource> localRes = local.QueryResources();
             // Local resources with no compatible counterpart on the server are removed before
             // display, so the selector shows only resources that can still be transferred.
             foreach (Resource localResource in localRes)
@@ -207,9 +207,8 @@ namespace LayerUpdater
             double sceneLowerX = 0, sceneLowerY = 0;
             double sceneUpperX = 0, sceneUpperY = 0;
             SceneUtils.GetSceneExtension(sceneFilePath, ref sceneLowerX, ref sceneUpperX, ref sceneLowerY, ref sceneUpperY);
-            // The constructor takes the lower X and Y first, then the upper X and Y, although
-            // GetSceneExtension returns them in the order lowerX, upperX, lowerY, upperY.
-            Rect r = new Rect(sceneLowerX, sceneLowerY, sceneUpperX, sceneUpperY);
+            // The constructor takes left, right, top and bottom.
+            Rect r = new Rect(sceneLowerX, sceneUpperX, sceneUpperY, sceneLowerY);
 
             WebRequests.WebRequests webReq = new WebRequests.WebRequests();
             // This lookup is made without prompting the user for a password.
@@ -297,7 +296,7 @@ namespace LayerUpdater
             {
                 Resources.Load(out local, out remote);                
                 if (Resources.ShowLocal(local, remote,
-                    ResourceSelectorForm.ResourceSelectionEnvironment.TransferingResourcesFromPrevious3DRTE) == DialogResult.Abort)
+                    ResourceSelectorForm.ResourceSelectionEnvironment.DownloadSessionViewer) == DialogResult.Abort)
                 {
                     // Deletion can fail temporarily, for example while files are still held open,
                     // so it is retried up to five times, 250 ms apart, until the session reads
@@ -337,7 +336,7 @@ namespace LayerUpdater
                 double sceneLowerX = 0, sceneLowerY = 0;
                 double sceneUpperX = 0, sceneUpperY = 0;
                 CLIWrappers.SceneUtils.GetSceneExtension(sceneFilePath, ref sceneLowerX, ref sceneUpperX, ref sceneLowerY, ref sceneUpperY);
-                ManagedUtils.Rect r = new ManagedUtils.Rect(sceneLowerX, sceneLowerY, sceneUpperX, sceneUpperY);
+                ManagedUtils.Rect r = new ManagedUtils.Rect(sceneLowerX, sceneUpperX, sceneUpperY, sceneLowerY);
 
                 WebRequests.WebRequests webReq = new WebRequests.WebRequests();
                 byte[] data = webReq.GetAvailableResources(r);
@@ -356,15 +355,15 @@ namespace LayerUpdater
                     m.Position = 0;
                     local.Load(m);
 
-                    // When a filter is given, every resource except JavaScript and texture meta
-                    // files is dropped if any of its files has a path that differs from the
-                    // filter, compared case-insensitively.
+                    // When a filter is given, every resource except images (the textures and
+                    // their meta files) is dropped if any of its files has a path that differs
+                    // from the filter, compared case-insensitively.
                     if (!string.IsNullOrEmpty(path))
                     {
-                        List<Resource> all = local.QueryResources();
+                        IList<Resource> all = local.QueryResources();
                         foreach (Resource r1 in all)
                         {
-                            if (r1.Type != ResourceType.JavaScript && r1.Type != ResourceType.TextureMetaFile)
+                            if (r1.Type != ResourceType.Image)
                             {
                                 bool rem = false;
                                 foreach (ResourceManager.ResourceElement re in r1.Elements)
@@ -392,7 +391,7 @@ namespace LayerUpdater
 
                     }
 
-                    ResourceSelectorForm rsf = new ResourceSelectorForm(local, ResourceSelectorForm.ResourceSelectionEnvironment.ObtainingResourcesAfter3DRTEFirstStart);
+                    ResourceSelectorForm rsf = new ResourceSelectorForm(local, ResourceSelectorForm.ResourceSelectionEnvironment.Downloader);
 
                     if (!rsf.HasResources)
                     {

@@ -26,6 +26,17 @@ namespace Host
                     return Mosaic(args);
                 case "selector":
                     return Selector(args);
+                case "layers":
+                    return Layers(args);
+                case "ars":
+                    return Ars(args);
+                case "resources":
+                    return ResourceSelection(args);
+                case "images":
+                    OpenScene(args[1]);
+                    foreach (string image in new LayerUpdater.LayerUpdater().GetAvailableImagePaths())
+                        Console.WriteLine(image);
+                    return 0;
                 default:
                     Console.WriteLine("usage: Host <command> [arguments]");
                     Console.WriteLine("  kml-read file.kml");
@@ -33,6 +44,10 @@ namespace Host
                     Console.WriteLine("  gpx file.gpx [saved.gpx]");
                     Console.WriteLine("  mosaic scenefolder name=rasterpath [name=rasterpath ...]");
                     Console.WriteLine("  selector scenefolder ARS.xml [Downloader|Fragmenter|Viewer|DownloadSessionViewer]");
+                    Console.WriteLine("  layers info|all-info|update|background|all|download [uid=yyyy-MM-dd ...]");
+                    Console.WriteLine("  ars scenefolder");
+                    Console.WriteLine("  resources scenefolder [left,right,top,bottom ...|path]");
+                    Console.WriteLine("  images scenefolder");
                     return 1;
             }
         }
@@ -105,6 +120,67 @@ namespace Host
             CLIWrappers.SceneI.SetScenePath(folder);
             ManagedUtils.Scena scene = ManagedUtils.XmlUtils.DeserializeFromXml<ManagedUtils.Scena>(Path.Combine(folder, "Data", "Scene.xml"));
             ConfigurationCLIWrapper.NativeSettings.SetValue(ConfigurationCLIWrapper.SceneParams.modelPath, Path.Combine(folder, scene.ModelPath));
+            WebRequests.WebRequests.Hash = scene.Name;
+        }
+
+        /// <summary>
+        /// The layers the engine has, as uid=date, and what the updater gives back.
+        /// </summary>
+        static int Layers(string[] args)
+        {
+            List<LayerUpdater.ExistingLayersData> existing = new List<LayerUpdater.ExistingLayersData>();
+            for (int i = 2; i < args.Length; i++)
+                existing.Add(new LayerUpdater.ExistingLayersData { UID = args[i].Split('=')[0], ModificationDate = DateTime.Parse(args[i].Split('=')[1], CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal) });
+            LayerUpdater.LayerUpdater updater = new LayerUpdater.LayerUpdater();
+            List<LayerUpdater.LayerInfo> layers;
+            switch (args[1])
+            {
+                case "info": layers = updater.GetLayerInfo(existing, false); break;
+                case "all-info": layers = updater.GetLayerInfo(existing, true); break;
+                case "update": layers = updater.InteractiveUpdateLayers(existing, false); break;
+                case "background": layers = updater.BackgroundUpdateLayers(existing); break;
+                case "all": layers = updater.DownloadAllLayers(); break;
+                default: layers = updater.DownloadLayers(existing); break;
+            }
+            foreach (LayerUpdater.LayerInfo layer in layers)
+                Console.WriteLine(layer + (layer.Filename == null ? "" : " -> " + layer.Filename + " (" + new FileInfo(layer.Filename).Length + " bytes)"));
+            return 0;
+        }
+
+        static int Ars(string[] args)
+        {
+            OpenScene(args[1]);
+            foreach (ResourceManager.Resource resource in new LayerUpdater.LayerUpdater().GetARS().QueryResources())
+                Console.WriteLine(resource.Type + " " + resource.Description + ": " + resource.Elements.Count + " elements, " + resource.CompressedSizeString);
+            return 0;
+        }
+
+        /// <summary>
+        /// StartResourceSelector for the whole scene, for rectangles, or with a path filter.
+        /// </summary>
+        static int ResourceSelection(string[] args)
+        {
+            OpenScene(args[1]);
+            LayerUpdater.LayerUpdater updater = new LayerUpdater.LayerUpdater();
+            IList<string> urls;
+            if (args.Length == 2)
+                urls = updater.StartResourceSelector();
+            else if (args[2].Contains(","))
+            {
+                List<ManagedUtils.Rect> rects = new List<ManagedUtils.Rect>();
+                for (int i = 2; i < args.Length; i++)
+                {
+                    double[] v = Array.ConvertAll(args[i].Split(','), x => double.Parse(x, CultureInfo.InvariantCulture));
+                    rects.Add(new ManagedUtils.Rect(v[0], v[1], v[2], v[3]));
+                }
+                urls = updater.StartResourceSelector(rects);
+            }
+            else
+                urls = updater.StartResourceSelector(args[2]);
+            foreach (string url in urls)
+                Console.WriteLine(url);
+            Console.WriteLine("queued: " + ManagedUtils.DownloadSession.LoadDownloadSession().Count);
+            return 0;
         }
 
         static int Mosaic(string[] args)
