@@ -44,6 +44,15 @@ namespace OSGeo.GDAL
         [DllImport(Library)]
         internal static extern IntPtr CPLGetLastErrorMsg();
 
+        [DllImport(Library)]
+        internal static extern IntPtr GDALVersionInfo(string request);
+
+        [DllImport(Library)]
+        internal static extern IntPtr GDALGetDriverByName(string name);
+
+        [DllImport(Library)]
+        internal static extern IntPtr GDALCreateCopy(IntPtr driver, string fileName, IntPtr source, int strict, string[] options, Gdal.GDALProgressFuncDelegate progress, string progressData);
+
         internal static ApplicationException LastError()
         {
             return new ApplicationException(Marshal.PtrToStringAnsi(CPLGetLastErrorMsg()));
@@ -52,6 +61,26 @@ namespace OSGeo.GDAL
 
     public static class Gdal
     {
+        public delegate int GDALProgressFuncDelegate(double complete, IntPtr message, IntPtr data);
+
+        public static string VersionInfo(string request)
+        {
+            return Marshal.PtrToStringAnsi(Native.GDALVersionInfo(request));
+        }
+
+        /// <summary>
+        /// A driver this GDAL lacks is reported with GDAL's own words for it.
+        /// </summary>
+        public static Driver GetDriverByName(string name)
+        {
+            IntPtr driver = Native.GDALGetDriverByName(name);
+            if (driver == IntPtr.Zero)
+            {
+                throw new ApplicationException("Output driver `" + name + "' not recognised.");
+            }
+            return new Driver(driver);
+        }
+
         public static void AllRegister()
         {
             Native.GDALAllRegister();
@@ -76,6 +105,21 @@ namespace OSGeo.GDAL
         {
             m_handle = handle;
         }
+
+        /// <summary>
+        /// options: the driver's creation options, as NAME=VALUE.
+        /// </summary>
+        public Dataset CreateCopy(string fileName, Dataset source, int strict, string[] options, Gdal.GDALProgressFuncDelegate callback, string callbackData)
+        {
+            string[] list = new string[options.Length + 1];
+            options.CopyTo(list, 0);
+            IntPtr copy = Native.GDALCreateCopy(m_handle, fileName, source.m_handle, strict, list, callback, callbackData);
+            if (copy == IntPtr.Zero)
+            {
+                throw Native.LastError();
+            }
+            return new Dataset(copy);
+        }
     }
 
     public class Band
@@ -87,7 +131,7 @@ namespace OSGeo.GDAL
     /// </summary>
     public class Dataset : IDisposable
     {
-        private IntPtr m_handle;
+        internal IntPtr m_handle;
 
         internal Dataset(IntPtr handle)
         {

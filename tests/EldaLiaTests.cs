@@ -1,0 +1,81 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+namespace Tests
+{
+    public class EldaLiaTests
+    {
+        private static int Run(out string output, params string[] args)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("mono",
+                "\"" + Path.Combine(Path.GetDirectoryName(typeof(EldaLiaTests).Assembly.Location), "EldaLia.exe") + "\" " + string.Join(" ", Array.ConvertAll(args, a => "\"" + a + "\"")));
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            start.RedirectStandardError = true;
+            using (Process eldalia = Process.Start(start))
+            {
+                output = eldalia.StandardOutput.ReadToEnd() + eldalia.StandardError.ReadToEnd();
+                eldalia.WaitForExit();
+                return eldalia.ExitCode;
+            }
+        }
+
+        /// <summary>
+        /// A folder with the hand-written lines (as a shapefile made by ogr2ogr) and mapfile.
+        /// </summary>
+        private static string Folder()
+        {
+            string folder = Temp.Folder();
+            File.Copy(Temp.Data("lines.csv"), Path.Combine(folder, "lines.csv"));
+            File.Copy(Temp.Data("wide.map"), Path.Combine(folder, "wide.map"));
+            Process.Start(new ProcessStartInfo("ogr2ogr", "-f \"ESRI Shapefile\" lines.shp lines.csv -oo GEOM_POSSIBLE_NAMES=WKT -oo KEEP_GEOM_COLUMNS=NO")
+                { UseShellExecute = false, WorkingDirectory = folder }).WaitForExit();
+            return folder;
+        }
+
+        [Fact]
+        public void MapWiderThanOneBlockIsRenderedInBlocksAndMerged()
+        {
+            string folder = Folder();
+            string output;
+            Assert.Equal(0, Run(out output, "FUNC$TESTMAP", Path.Combine(folder, "wide.map")));
+            Assert.Contains("MapServer_version = MapServer version", output);
+            Assert.True(File.Exists(Path.Combine(folder, "wide.0_0.tif")));
+            Assert.True(File.Exists(Path.Combine(folder, "wide.8000_0.tif")));
+            string merged = Path.Combine(folder, "wide.tif");
+            Process gdalinfo = Process.Start(new ProcessStartInfo("gdalinfo", merged) { UseShellExecute = false, RedirectStandardOutput = true });
+            string info = gdalinfo.StandardOutput.ReadToEnd();
+            Assert.Matches(@"Size is 89\d\d, 300", info);
+            Assert.True(File.Exists(Path.Combine(folder, "wide.wld")));
+        }
+
+        [Fact]
+        public void PlanimetryIsAJpegWithAWorldFile()
+        {
+            string folder = Folder();
+            string output, jpg = Path.Combine(folder, "out.jpg");
+            Assert.Equal(0, Run(out output, "FUNC$GRIDPLANIMETRY", jpg, Path.Combine(folder, "lines.shp"), "3", "255 0 0", "255 255 255", "true", "10"));
+            using (System.Drawing.Bitmap picture = new System.Drawing.Bitmap(jpg))
+                Assert.Equal(System.Drawing.Imaging.ImageFormat.Jpeg.Guid, picture.RawFormat.Guid);
+            Assert.Equal("-208.7131367292", File.ReadAllLines(Path.Combine(folder, "out.wld"))[4]);
+            Assert.False(File.Exists(Path.Combine(folder, "lines.map")));
+        }
+
+        [Fact]
+        public void WrongArgumentsAndAMissingDriverAreReported()
+        {
+            string folder = Folder(), output;
+            Assert.Equal(1, Run(out output));
+            Assert.Contains("nessun argomento", output);
+            Assert.Equal(0, Run(out output, "FUNC$PROCFOLDERMAPS"));
+            Assert.Contains("FUNC$PROCFOLDERMAPS : mancano argomenti.", output);
+            Assert.Equal(1, Run(out output, "FUNC$NOTHING"));
+            Assert.Contains("argomento nome funzione non valido", output);
+            Assert.Equal(1, Run(out output, "FUNC$RASTBYCOLORATTR", Path.Combine(folder, "lines.shp")));
+            Assert.Contains("Output driver `ECW' not recognised.", output);
+            Assert.True(File.Exists(Path.Combine(folder, "lines.img")));
+        }
+    }
+}
