@@ -106,7 +106,7 @@ namespace ConfigurationCLIWrapper
         public static readonly char* ApplicationLogFileKey = Name("ApplicationLogFile");
         public static readonly char* ApplicationWatchdogFileKey = Name("ApplicationWatchdogFile");
 
-        public static string FileName
+        private static string FileName
         {
             get
             {
