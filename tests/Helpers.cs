@@ -107,6 +107,28 @@ namespace Tests
     }
 
     /// <summary>
+    /// Gathers what an asynchronous request hands its listener.
+    /// </summary>
+    public class AsyncListener : ManagedUtils.WebOperations.AsyncOperationListener
+    {
+        public readonly MemoryStream Data = new MemoryStream();
+        public readonly ManualResetEvent Done = new ManualResetEvent(false);
+        public Exception Error;
+
+        public void RequestTerminated(Exception error, bool downloadCancelled)
+        {
+            Error = error;
+            Done.Set();
+        }
+
+        public bool RequestProgress(byte[] data, long bytesTotal)
+        {
+            Data.Write(data, 0, data.Length);
+            return true;
+        }
+    }
+
+    /// <summary>
     /// A web server on 127.0.0.1 for the HTTP tests: it records each request and answers with
     /// what the test's handler writes.
     /// </summary>

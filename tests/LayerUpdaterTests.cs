@@ -134,8 +134,7 @@ namespace Tests
                     Assert.Equal(new[] { server.Near }, DownloadSession.LoadDownloadSession());
                     Assert.True(File.Exists(DownloadSession.ARSFilename));
                     string zip = Path.Combine(DownloadSession.SessionFolder, server.Near + ".zip");
-                    for (int i = 0; i < 120 && !File.Exists(Path.Combine(DownloadSession.SessionFolder, ".downloadCompleted")); i++)
-                        Thread.Sleep(250);
+                    TelviDorTests.WaitFor(Path.Combine(DownloadSession.SessionFolder, ".downloadCompleted"));
                     Assert.Equal(File.ReadAllBytes(server.Path("resources", server.Near + ".zip")), File.ReadAllBytes(zip));
                 }
                 finally

@@ -117,31 +117,12 @@ namespace Tests
             }
         }
 
-        private class Listener : WebOperations.AsyncOperationListener
-        {
-            public readonly List<byte> Data = new List<byte>();
-            public readonly ManualResetEvent Done = new ManualResetEvent(false);
-            public Exception Error;
-
-            public void RequestTerminated(Exception error, bool downloadCancelled)
-            {
-                Error = error;
-                Done.Set();
-            }
-
-            public bool RequestProgress(byte[] data, long bytesTotal)
-            {
-                Data.AddRange(data);
-                return true;
-            }
-        }
-
         [Fact]
         public void AsyncRequestHandsTheDataToItsListener()
         {
             using (TestServer server = new TestServer(ServeFile))
             {
-                Listener listener = new Listener();
+                AsyncListener listener = new AsyncListener();
                 WebOperations web = new WebOperations { Listener = listener };
                 web.AsyncRequest(new Uri(server.Url + "data.bin?x=1"), new Dictionary<string, string> { { "y", "2" } },
                     new Dictionary<string, byte[]>(), Encoding.UTF8);

@@ -27,16 +27,6 @@ namespace Tests
                 .Invoke(canvas, new object[] { canvas, new MouseEventArgs(button, 1, x, y, 0) });
         }
 
-        private static IEnumerable<Control> AllControls(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                yield return child;
-                foreach (Control grandchild in AllControls(child))
-                    yield return grandchild;
-            }
-        }
-
         [Fact]
         public void PickerTurnsADragIntoSceneCoordinatesAndSelectsAllOrAPlace()
         {
@@ -66,7 +56,7 @@ namespace Tests
                 Application.DoEvents();
                 Assert.True(selector.Rect == Rect.InfiniteRect());
 
-                Control[] controls = AllControls(form).ToArray();
+                Control[] controls = DialogCloser.All(form).ToArray();
                 controls.First(c => c.Name == "textBox1").Text = "1500, 500";
                 ((Button)controls.First(c => c.Name == "buttonSearch")).PerformClick();
                 Assert.True(selector.Rect == new Rect(-8500, 11500, 10500, -9500));
@@ -122,7 +112,7 @@ namespace Tests
 
         private static void CheckAll(ResourceSelectorForm form)
         {
-            foreach (ListView list in AllControls(form).OfType<ListView>())
+            foreach (ListView list in DialogCloser.All(form).OfType<ListView>())
                 foreach (ListViewItem item in list.Items)
                     item.Checked = true;
         }
@@ -199,7 +189,7 @@ namespace Tests
                 if (form is ResourceSelectorForm)
                 {
                     CheckAll((ResourceSelectorForm)form);
-                    ((Button)AllControls(form).First(c => c.Name == "buttonAll")).PerformClick();
+                    ((Button)DialogCloser.All(form).First(c => c.Name == "buttonAll")).PerformClick();
                 }
                 else if (form.GetType().Name == "DialogForm")
                     ((FolderBrowserDialog)Field<CommonDialog>(form, "owner")).SelectedPath = output;

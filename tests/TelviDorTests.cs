@@ -15,14 +15,14 @@ namespace Tests
         /// <summary>
         /// Waits for a file; the downloader stays open after its work, on its last question.
         /// </summary>
-        private static bool WaitFor(string file)
+        internal static bool WaitFor(string file)
         {
             for (int i = 0; i < 120 && !File.Exists(file); i++)
                 Thread.Sleep(250);
             return File.Exists(file);
         }
 
-        public static void KillProcessesWith(string text)
+        internal static void KillProcessesWith(string text)
         {
             foreach (string folder in Directory.GetDirectories("/proc"))
             {

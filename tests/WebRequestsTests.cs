@@ -82,16 +82,6 @@ namespace Tests
 
     public class WebRequestsTests
     {
-        private class Listener : WebOperations.AsyncOperationListener
-        {
-            public readonly MemoryStream Data = new MemoryStream();
-            public readonly ManualResetEvent Done = new ManualResetEvent(false);
-            public Exception Error;
-
-            public void RequestTerminated(Exception error, bool downloadCancelled) { Error = error; Done.Set(); }
-            public bool RequestProgress(byte[] data, long bytesTotal) { Data.Write(data, 0, data.Length); return true; }
-        }
-
         [Fact]
         public void LayersListComesFromTheServersLayerFiles()
         {
@@ -140,13 +130,13 @@ namespace Tests
         {
             using (ServerFolder server = new ServerFolder())
             {
-                Listener listener = new Listener();
+                AsyncListener listener = new AsyncListener();
                 new Web().AsyncDownloadLayer("parcels", true, listener);
                 Assert.True(listener.Done.WaitOne(10000));
                 Assert.Null(listener.Error);
                 Assert.Equal(File.ReadAllBytes(server.Path("layers", "parcels.zip")), listener.Data.ToArray());
 
-                listener = new Listener();
+                listener = new AsyncListener();
                 new Web().AsyncDownloadLayer("nothing", false, listener);
                 Assert.True(listener.Done.WaitOne(10000));
                 listener.Data.Position = 0;

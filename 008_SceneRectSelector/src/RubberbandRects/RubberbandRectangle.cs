@@ -33,6 +33,11 @@ namespace RubberbandRects
         [DllImport(Cairo)]
         private static extern void cairo_stroke(IntPtr cr);
 
+        /// <summary>
+        /// libgdiplus keeps its cairo context right after the backend field of its graphics.
+        /// </summary>
+        private static readonly FieldInfo s_nativeGraphics = typeof(Graphics).GetField("nativeObject", BindingFlags.NonPublic | BindingFlags.Instance);
+
         private PenStyles m_penStyle = PenStyles.PS_SOLID;
 
         public PenStyles PenStyle
@@ -43,9 +48,7 @@ namespace RubberbandRects
 
         public void DrawXORRectangle(Graphics graphics, int x1, int y1, int x2, int y2)
         {
-            // libgdiplus keeps its cairo context right after the backend field of its graphics.
-            IntPtr native = (IntPtr)typeof(Graphics).GetField("nativeObject", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(graphics);
-            IntPtr cr = Marshal.ReadIntPtr(native, IntPtr.Size);
+            IntPtr cr = Marshal.ReadIntPtr((IntPtr)s_nativeGraphics.GetValue(graphics), IntPtr.Size);
             double[] dashes;
             switch (m_penStyle)
             {
