@@ -1,6 +1,9 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Tests
@@ -35,6 +38,21 @@ namespace Tests
             return folder;
         }
 
+        /// <summary>
+        /// The numbers of gdalinfo's size, origin and pixel size lines for a raster.
+        /// </summary>
+        private static double[] Georeference(string raster)
+        {
+            Process gdalinfo = Process.Start(new ProcessStartInfo("gdalinfo", "\"" + raster + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            string info = gdalinfo.StandardOutput.ReadToEnd();
+            gdalinfo.WaitForExit();
+            return Regex.Matches(string.Join("\n", Regex.Matches(info, @"^(Size is|Origin|Pixel Size).*$", RegexOptions.Multiline).Cast<Match>()), @"-?[\d.]+")
+                .Cast<Match>().Select(number => double.Parse(number.Value, CultureInfo.InvariantCulture)).ToArray();
+        }
+
+        /// <summary>
+        /// The blocks' merge has the mapfile's size and the georeference of map2img's one-piece render.
+        /// </summary>
         [Fact]
         public void MapWiderThanOneBlockIsRenderedInBlocksAndMerged()
         {
@@ -44,11 +62,22 @@ namespace Tests
             Assert.Contains("MapServer_version = MapServer version", output);
             Assert.True(File.Exists(Path.Combine(folder, "wide.0_0.tif")));
             Assert.True(File.Exists(Path.Combine(folder, "wide.8000_0.tif")));
-            string merged = Path.Combine(folder, "wide.tif");
-            Process gdalinfo = Process.Start(new ProcessStartInfo("gdalinfo", merged) { UseShellExecute = false, RedirectStandardOutput = true });
-            string info = gdalinfo.StandardOutput.ReadToEnd();
-            Assert.Matches(@"Size is 89\d\d, 300", info);
             Assert.True(File.Exists(Path.Combine(folder, "wide.wld")));
+            Process.Start(new ProcessStartInfo("map2img", "-m wide.map -o \"" + Path.Combine(folder, "one.tif") + "\"")
+                { UseShellExecute = false, WorkingDirectory = folder }).WaitForExit();
+            double[] merged = Georeference(Path.Combine(folder, "wide.tif")), onePiece = Georeference(Path.Combine(folder, "one.tif"));
+            Assert.Equal(new double[] { 9000, 300 }, merged.Take(2));
+            Assert.Equal(6, onePiece.Length);
+            for (int i = 0; i < onePiece.Length; i++)
+                Assert.Equal(onePiece[i], merged[i], 6);
+        }
+
+        [Fact]
+        public void EveryMapfileOfAFolderIsRendered()
+        {
+            string folder = Folder(), output;
+            Assert.Equal(0, Run(out output, "FUNC$PROCFOLDERMAPS", folder));
+            Assert.Equal(new double[] { 9000, 300 }, Georeference(Path.Combine(folder, "wide.tif")).Take(2));
         }
 
         [Fact]
@@ -64,7 +93,7 @@ namespace Tests
         }
 
         [Fact]
-        public void WrongArgumentsAndAMissingDriverAreReported()
+        public void WrongArgumentsAndAMissingDriverStopTheRun()
         {
             string folder = Folder(), output;
             Assert.Equal(1, Run(out output));
@@ -74,7 +103,6 @@ namespace Tests
             Assert.Equal(1, Run(out output, "FUNC$NOTHING"));
             Assert.Contains("argomento nome funzione non valido", output);
             Assert.Equal(1, Run(out output, "FUNC$RASTBYCOLORATTR", Path.Combine(folder, "lines.shp")));
-            Assert.Contains("Output driver `ECW' not recognised.", output);
             Assert.True(File.Exists(Path.Combine(folder, "lines.img")));
         }
     }

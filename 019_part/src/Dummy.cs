@@ -29,6 +29,7 @@ internal class Dummy {
         double tileh = (maxy - minx);
         long cellW = mapobj.width;
         long cellH = mapobj.height;
+        double cell = System.Math.Max(tilew / (cellW - 1), tileh / (cellH - 1));
         // esegue le porzioni per evitare single mem exception
         int mheight;
         // Rows are counted from the top, so each block's Y extent is measured down from maxy. For
@@ -38,13 +39,13 @@ internal class Dummy {
             int mwidth;
             for (long ox = 0; ox < cellW; ) {
                 mwidth = System.Math.Min(8000, (int)(cellW - ox));
-                // Each block gets the slice of the original extent that matches its pixel range.
-                // This keeps the resolution the same across all blocks so they line up when
-                // merged.
-                mapobj.extent.minx = miny + (tilew * ox) / cellW;
-                mapobj.extent.maxx = miny + (tilew * (ox + mwidth)) / cellW;
-                mapobj.extent.maxy = maxy - (tileh * oy) / cellH;
-                mapobj.extent.miny = maxy - (tileh * (oy + mheight)) / cellH;
+                // MapServer reads an extent as the centres of the outer pixels and widens it around
+                // its centre to square cells, so each block gets the centres of its own outer
+                // pixels at the whole map's cell size. The blocks line up when merged.
+                mapobj.extent.minx = (miny + maxx - cell * (cellW - 1)) / 2 + cell * ox;
+                mapobj.extent.maxx = (miny + maxx - cell * (cellW - 1)) / 2 + cell * (ox + mwidth - 1);
+                mapobj.extent.maxy = (minx + maxy + cell * (cellH - 1)) / 2 - cell * oy;
+                mapobj.extent.miny = (minx + maxy + cell * (cellH - 1)) / 2 - cell * (oy + mheight - 1);
                 mapobj.width = mwidth;
                 mapobj.height = mheight;
                 // The extent and size set just above are changed in place on mapobj. After the

@@ -69,16 +69,12 @@ namespace OSGeo.GDAL
         }
 
         /// <summary>
-        /// A driver this GDAL lacks is reported with GDAL's own words for it.
+        /// A driver this GDAL lacks gives null, as in the bindings.
         /// </summary>
         public static Driver GetDriverByName(string name)
         {
             IntPtr driver = Native.GDALGetDriverByName(name);
-            if (driver == IntPtr.Zero)
-            {
-                throw new ApplicationException("Output driver `" + name + "' not recognised.");
-            }
-            return new Driver(driver);
+            return driver == IntPtr.Zero ? null : new Driver(driver);
         }
 
         public static void AllRegister()
