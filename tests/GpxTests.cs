@@ -59,6 +59,9 @@ namespace Tests
             GPXFile again = SaveAndLoad(gpx);
             Assert.True(gpx.Equals(again));
             Assert.Equal(gpx.Time, again.Time);
+            MemoryStream saved = new MemoryStream();
+            gpx.Save(saved);
+            Assert.Equal(1, System.Text.RegularExpressions.Regex.Matches(System.Text.Encoding.UTF8.GetString(saved.ToArray()), "<time>").Count);
         }
 
         [Fact]

@@ -40,11 +40,14 @@ namespace Tests
                 LayerInfo roads = Assert.Single(newer);
                 Assert.Equal("roads", roads.UID);
                 Assert.Equal(ManagedTypes.CompressionType.NONE, roads.Compression);
-                Assert.Equal(ManagedTypes.GeometryType.POINT, roads.Geometry);
+                Assert.Equal(ManagedTypes.GeometryType.LINESTRING, roads.Geometry);
+                Assert.Equal("Main roads", roads.Description);
                 Assert.Equal(ManagedTypes.DataType.OGR_CSV, roads.DataType);
                 List<LayerInfo> all = new LayerUpdater.LayerUpdater().GetLayerInfo(Existing(), true);
                 Assert.Equal(new[] { "parcels", "roads" }, all.Select(l => l.UID).OrderBy(u => u));
                 Assert.Equal(ManagedTypes.CompressionType.ZIP, all.First(l => l.UID == "parcels").Compression);
+                Assert.Equal(ManagedTypes.GeometryType.AREA, all.First(l => l.UID == "parcels").Geometry);
+                Assert.Equal("Parcels & lots", all.First(l => l.UID == "parcels").Description);
             }
         }
 

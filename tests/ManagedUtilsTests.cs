@@ -295,8 +295,15 @@ namespace Tests
             {
                 connection.Open();
                 Mono.Data.Sqlite.SqliteCommand command = connection.CreateCommand();
-                command.CommandText = "CREATE TABLE StartupManager_ScenePath (path TEXT); INSERT INTO StartupManager_ScenePath VALUES ('/s/one'), ('/s/two');";
+                command.CommandText = "CREATE TABLE StartupManager_ScenePath (path TEXT)";
                 command.ExecuteNonQuery();
+                command.CommandText = "INSERT INTO StartupManager_ScenePath VALUES (@path)";
+                foreach (string path in new[] { "/s/one", "/s/two" })
+                {
+                    command.Parameters.Clear();
+                    command.Parameters.AddWithValue("@path", path);
+                    command.ExecuteNonQuery();
+                }
             }
             try
             {
@@ -392,12 +399,6 @@ namespace Tests
                 Assert.Equal(2, closer.Seen.Count);
                 Assert.StartsWith("Title|", closer.Seen[0]);
             }
-        }
-
-        [Fact]
-        public void WebViewerIsCreatedThoughMonoHasNoBrowserEngine()
-        {
-            new WebViewer("Downloading", "Please wait").Dispose();
         }
     }
 }

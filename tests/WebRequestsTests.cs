@@ -28,7 +28,8 @@ namespace Tests
 
         public ServerFolder(string capabilities = "LOGIN SupportsDownloadQuota GetPoints")
         {
-            File.WriteAllText(Path("server.ini"), "user=anna\npassword=secret\nrole=editor\nmaxquota=9000\navailablequota=4000\ntoken=t0k\ncapabilities=" + capabilities + "\n");
+            File.WriteAllText(Path("server.ini"), "user=anna\npassword=secret\nrole=editor\nmaxquota=9000\navailablequota=4000\ntoken=t0k\ncapabilities=" + capabilities
+                + "\nlayer.roads=LINESTRING Main roads\nlayer.parcels=AREA Parcels & lots\n");
             Directory.CreateDirectory(Path("layers"));
             Directory.CreateDirectory(Path("resources"));
             Directory.CreateDirectory(Path("files"));
@@ -211,7 +212,7 @@ namespace Tests
         }
 
         [Fact]
-        public void LoginDialogCancelStopsTheRequestAndOkLogsIn()
+        public void LoginDialogCancelStopsTheRequestAndOkLogsInAndRemembersTheLogin()
         {
             using (ServerFolder server = new ServerFolder())
             {
@@ -225,10 +226,14 @@ namespace Tests
                 {
                     f.Controls["m_username"].Text = "anna";
                     f.Controls["m_password"].Text = "secret";
+                    ((CheckBox)f.Controls["m_storeUsrPwd"]).Checked = true;
                 }))
                     new Web().GetUserQuota(ref available, ref max, ref role);
                 Assert.Equal(4000L, available);
                 Assert.Equal("anna", WebRequests.LoginDialog.LastUser);
+                string[] saved = File.ReadAllLines(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Zenrerix", "3D RTE", "Settings.ini"));
+                Assert.Contains("LoginPageUser=anna", saved);
+                Assert.Contains("LoginPagePwd=secret", saved);
             }
         }
     }

@@ -220,7 +220,7 @@ namespace Kml
                 }
                 // current_parent is null only when the root itself is a placemark: the set then has
                 // no name and no description.
-                m_waypoints.Add(new PointDataSet(XmlUtils.HTML2Text(current_parent?.Name), XmlUtils.HTML2Text(current_parent?.Description), points, pendingColor, icon, scale));
+                m_waypoints.Add(new PointDataSet(XmlUtils.HTML2Text(current_parent == null ? null : current_parent.Name), XmlUtils.HTML2Text(current_parent == null ? null : current_parent.Description), points, pendingColor, icon, scale));
                 points = new List<PointData>();
             }
 

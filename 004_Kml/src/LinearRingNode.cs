@@ -18,8 +18,7 @@ namespace Kml
         public static LinearRingNode Create(KmlDocument document, string id, CoordinatesNode coordinates, AltitudeMode mode)
         {
             XmlElement newNode = document.XmlDocument.CreateElement("LinearRing", "http://www.opengis.net/kml/2.2");
-            // Coordinates are moved in before construction so the base constructor finds them. The
-            // id is set afterwards, so it is not added to the document's identifier lookup.
+            // Coordinates are moved in before construction so the base constructor finds them.
             newNode.AppendChild(coordinates.XmlElement);
             LinearRingNode node = new LinearRingNode(newNode, document);
             node.Id = id;

@@ -41,8 +41,7 @@ namespace Kml
             XmlElement xml = document.XmlDocument.CreateElement("Polygon", "http://www.opengis.net/kml/2.2");
             XmlElement outerBoundaryEl = document.XmlDocument.CreateElement("outerBoundaryIs", "http://www.opengis.net/kml/2.2");
             xml.AppendChild(outerBoundaryEl);
-            // The ring is moved in before construction so the constructor finds it. The id is set
-            // afterwards and is not added to the document's identifier lookup.
+            // The ring is moved in before construction so the constructor finds it.
             outerBoundaryEl.AppendChild(outerBoundary.XmlElement);
 
             PolygonNode node = new PolygonNode(xml, document);

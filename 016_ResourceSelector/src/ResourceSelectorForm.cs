@@ -53,11 +53,11 @@ namespace ResourceSelector
         m_list[type] = new ResourceListControl(resources, dataChanged, env);
         m_list[type].Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
         m_list[type].Dock = DockStyle.Fill;
-        // Types with no resources get no tab, and site resources get a tab only in Fragmenter;
+        // Types with no resources get no tab, and vector resources get a tab only in Fragmenter;
         // m_hasResources stays false when nothing was added.
         if (resources.Count != 0)
         {
-          // site resources are only listed in Fragmenter
+          // vector resources are only listed in Fragmenter
           if (m_env != ResourceSelectionEnvironment.Fragmenter
             && type == ResourceType.Vector)
             continue;

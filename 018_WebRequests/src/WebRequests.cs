@@ -246,6 +246,12 @@ namespace WebRequests
                     }
                     user = dialog.Username;
                     password = dialog.Password;
+                    if (dialog.StorePassword)
+                    {
+                        NativeSettings.SetValue(WebConnectionParams.loginPageUser, user);
+                        NativeSettings.SetValue(WebConnectionParams.loginPagePwd, password);
+                        ApplicationParametersI.Save();
+                    }
                 }
             }
             if (user.Length != 0)

@@ -61,6 +61,8 @@ namespace gpx10 {
         [XmlIgnore]
         public bool eleSpecified;
         public System.DateTime time;
+        [XmlIgnore]
+        public bool timeSpecified;
         public string name;
         public string desc;
         [XmlAttribute]
@@ -89,6 +91,8 @@ namespace gpx10 {
         [XmlIgnore]
         public bool eleSpecified;
         public System.DateTime time;
+        [XmlIgnore]
+        public bool timeSpecified;
         public string name;
         public string desc;
         [XmlAttribute]

@@ -44,7 +44,7 @@ namespace Host
                     Console.WriteLine("  gpx file.gpx [saved.gpx]");
                     Console.WriteLine("  mosaic scenefolder name=rasterpath [name=rasterpath ...]");
                     Console.WriteLine("  selector scenefolder ARS.xml [Downloader|Fragmenter|Viewer|DownloadSessionViewer]");
-                    Console.WriteLine("  layers info|all-info|update|background|all|download [uid=yyyy-MM-dd ...]");
+                    Console.WriteLine("  layers scenefolder info|all-info|update|background|all|download [uid=yyyy-MM-dd ...]");
                     Console.WriteLine("  ars scenefolder");
                     Console.WriteLine("  resources scenefolder [left,right,top,bottom ...|path]");
                     Console.WriteLine("  images scenefolder");
@@ -97,7 +97,14 @@ namespace Host
                 gpx = new GPX.GPXFile(input);
             Console.WriteLine(gpx.Version + " '" + gpx.Name + "' by '" + gpx.Author + "', " + gpx.Time.ToString("s") + ", " + gpx.Link);
             foreach (GPX.Track track in gpx.Tracks)
-                Print("track", track);
+            {
+                Console.WriteLine("  track '" + track.Name + "': " + track.SegmentCount + " segments");
+                for (int segment = 0; segment < track.SegmentCount; segment++)
+                {
+                    track.CurrentSegment = segment;
+                    Print("segment " + segment, track);
+                }
+            }
             foreach (GPX.Route route in gpx.Routes)
                 Print("route", route);
             Print("waypoints", gpx.Waypoints);
@@ -124,16 +131,17 @@ namespace Host
         }
 
         /// <summary>
-        /// The layers the engine has, as uid=date, and what the updater gives back.
+        /// The layers the engine has in the open scene, as uid=date, and what the updater gives back.
         /// </summary>
         static int Layers(string[] args)
         {
+            OpenScene(args[1]);
             List<LayerUpdater.ExistingLayersData> existing = new List<LayerUpdater.ExistingLayersData>();
-            for (int i = 2; i < args.Length; i++)
+            for (int i = 3; i < args.Length; i++)
                 existing.Add(new LayerUpdater.ExistingLayersData { UID = args[i].Split('=')[0], ModificationDate = DateTime.Parse(args[i].Split('=')[1], CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal) });
             LayerUpdater.LayerUpdater updater = new LayerUpdater.LayerUpdater();
             List<LayerUpdater.LayerInfo> layers;
-            switch (args[1])
+            switch (args[2])
             {
                 case "info": layers = updater.GetLayerInfo(existing, false); break;
                 case "all-info": layers = updater.GetLayerInfo(existing, true); break;

@@ -1,11 +1,13 @@
 // Stand-in for the program's web server (the maker's server can't be had): a small HTTP server
 // on 127.0.0.1 answering the pages the program asks for, from a folder it is given:
 //   server.ini        user, password (the one login it accepts), role, maxquota, availablequota,
-//                     capabilities (names separated by spaces), token (for the updater's login)
-//   layers/           each file is a layer: UID = file name without extension
+//                     capabilities (names separated by spaces), token (for the updater's login),
+//                     and layer.<UID>=<geometry type> <description>, one line per layer
+//   layers/           each file is a layer: UID = file name without extension, format = extension
+//                     (a .zip is the zipped layer)
 //   resources/        ARS.xml (the catalogue) and the <uuid>.zip fragments it names
 //   files/            plain files, served as they are (the updater's downloads)
-// Pages: /capabilities, /login, /layers, /resources, /download, /quota, /register, and the
+// Pages: /capabilities, /layers, /resources, /download, /quota, /register, and the
 // updater's /services/session/token, /user/login, /rest/user/login.json, /zallarel.php (each call
 // is appended to log.txt). Sign-in is a plain stand-in: Basic authentication, or the form fields,
 // must give the user and password of server.ini. Errors are answered <error>message</error>.
@@ -122,7 +124,6 @@ namespace WebServer
                     switch (path)
                     {
                         case "/capabilities": Capabilities(context); break;
-                        case "/login": Login(context); break;
                         case "/layers": Layers(context, query); break;
                         case "/resources": Resources(context, query); break;
                         case "/download": Download(context, query); break;
@@ -213,22 +214,6 @@ namespace WebServer
             Send(context, 200, xml.Append("</capabilities>").ToString());
         }
 
-        private void Login(HttpListenerContext context)
-        {
-            string user = null;
-            try
-            {
-                user = User(context);
-            }
-            catch (UnauthorizedAccessException)
-            {
-            }
-            if (user == null)
-                Error(context, 401, "Wrong user name or password");
-            else
-                Send(context, 200, "<login user=\"" + user + "\"/>");
-        }
-
         private void FormLogin(HttpListenerContext context, string user, string password)
         {
             if (user == Config("user") && password == Config("password"))
@@ -249,7 +234,8 @@ namespace WebServer
         }
 
         /// <summary>
-        /// Without uid: the list of layers, one per file of layers/. With uid: that layer's file;
+        /// Without uid: the list of layers, one per file of layers/, with the geometry type and
+        /// description of its layer.<UID> line in server.ini. With uid: that layer's file;
         /// an unknown uid is answered with an error message, which the client looks for.
         /// </summary>
         private void Layers(HttpListenerContext context, Dictionary<string, string> query)
@@ -272,9 +258,12 @@ namespace WebServer
             foreach (string file in Directory.GetFiles(folder))
             {
                 FileInfo info = new FileInfo(file);
-                xml.AppendFormat("<layer UID=\"{0}\" description=\"{0}\" lastModificationTime=\"{1:yyyy-MM-ddTHH:mm:ssZ}\" geometryType=\"POINT\">"
-                    + "<formats><format type=\"csv\" compression=\"{2}\" size=\"{3}\"/></formats></layer>",
-                    Path.GetFileNameWithoutExtension(file), info.LastWriteTimeUtc, info.Extension == ".zip" ? "zip" : "none", info.Length);
+                string name = Path.GetFileNameWithoutExtension(file);
+                string[] layer = Config("layer." + name).Split(new[] { ' ' }, 2);
+                xml.AppendFormat("<layer UID=\"{0}\" description=\"{1}\" lastModificationTime=\"{2:yyyy-MM-ddTHH:mm:ssZ}\" geometryType=\"{3}\">"
+                    + "<formats><format {4}compression=\"{5}\" size=\"{6}\"/></formats></layer>",
+                    name, System.Security.SecurityElement.Escape(layer.Length == 2 ? layer[1] : ""), info.LastWriteTimeUtc, layer[0],
+                    info.Extension == ".zip" ? "" : "type=\"" + info.Extension.TrimStart('.') + "\" ", info.Extension == ".zip" ? "zip" : "none", info.Length);
             }
             Send(context, 200, xml.Append("</layers>").ToString());
         }
