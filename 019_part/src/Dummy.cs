@@ -30,6 +30,9 @@ internal class Dummy {
         long cellW = mapobj.width;
         long cellH = mapobj.height;
         double cell = System.Math.Max(tilew / (cellW - 1), tileh / (cellH - 1));
+        // Centres of the map's left column and top row of pixels at that cell size.
+        double left = (miny + maxx - cell * (cellW - 1)) / 2;
+        double top = (minx + maxy + cell * (cellH - 1)) / 2;
         // esegue le porzioni per evitare single mem exception
         int mheight;
         // Rows are counted from the top, so each block's Y extent is measured down from maxy. For
@@ -42,10 +45,10 @@ internal class Dummy {
                 // MapServer reads an extent as the centres of the outer pixels and widens it around
                 // its centre to square cells, so each block gets the centres of its own outer
                 // pixels at the whole map's cell size. The blocks line up when merged.
-                mapobj.extent.minx = (miny + maxx - cell * (cellW - 1)) / 2 + cell * ox;
-                mapobj.extent.maxx = (miny + maxx - cell * (cellW - 1)) / 2 + cell * (ox + mwidth - 1);
-                mapobj.extent.maxy = (minx + maxy + cell * (cellH - 1)) / 2 - cell * oy;
-                mapobj.extent.miny = (minx + maxy + cell * (cellH - 1)) / 2 - cell * (oy + mheight - 1);
+                mapobj.extent.minx = left + cell * ox;
+                mapobj.extent.maxx = left + cell * (ox + mwidth - 1);
+                mapobj.extent.maxy = top - cell * oy;
+                mapobj.extent.miny = top - cell * (oy + mheight - 1);
                 mapobj.width = mwidth;
                 mapobj.height = mheight;
                 // The extent and size set just above are changed in place on mapobj. After the
