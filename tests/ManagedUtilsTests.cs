@@ -114,6 +114,17 @@ namespace Tests
                 Assert.EndsWith("bytes=50000-", server.Requests[1]);
                 Assert.True(progress.First() > 25);
                 Assert.Equal(100, progress.Last());
+
+                // Into a folder, the file takes the name of the address without its query.
+                new WebOperations().SyncRequest(new Uri(server.Url + "data.bin"), new Dictionary<string, string>(),
+                    new Dictionary<string, byte[]>(), Encoding.UTF8, Path.GetDirectoryName(file), null);
+                Assert.Equal(new[] { file }, Directory.GetFiles(Path.GetDirectoryName(file)));
+
+                // A download that breaks off leaves its file closed.
+                string broken = Path.Combine(Temp.Folder(), "broken.bin");
+                Assert.Throws<IOException>(() => new WebOperations().SyncRequest(new Uri(server.Url + "data.bin"), new Dictionary<string, string>(),
+                    new Dictionary<string, byte[]>(), Encoding.UTF8, broken, (s, e) => { throw new IOException("disk full"); }));
+                new FileStream(broken, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
             }
         }
 
@@ -130,6 +141,21 @@ namespace Tests
                 Assert.Null(listener.Error);
                 Assert.Equal(s_file, listener.Data.ToArray());
                 Assert.StartsWith("GET /data.bin?x=1&y=2 ", server.Requests[0]);
+
+                // A failure while the data is read ends the request with that error.
+                listener = new FailingListener();
+                web.Listener = listener;
+                web.AsyncRequest(new Uri(server.Url + "data.bin"), new Dictionary<string, string>(), new Dictionary<string, byte[]>(), Encoding.UTF8);
+                Assert.True(listener.Done.WaitOne(10000));
+                Assert.IsType<IOException>(listener.Error);
+            }
+        }
+
+        private class FailingListener : AsyncListener, WebOperations.AsyncOperationListener
+        {
+            bool WebOperations.AsyncOperationListener.RequestProgress(byte[] data, long bytesTotal)
+            {
+                throw new IOException("disk full");
             }
         }
 
@@ -148,6 +174,12 @@ namespace Tests
     {
         public string Name;
         public int Age;
+    }
+
+    public class Holder
+    {
+        public SerializableDictionary Entries;
+        public string After;
     }
 
     public class XmlTests
@@ -230,6 +262,14 @@ namespace Tests
             SerializableDictionary read = XmlUtils.DeserializeFromXml<SerializableDictionary>(xml);
             Assert.Equal("2", read["b"]);
             Assert.Equal(2, read.Count);
+
+            // As a member, the members after it are read too.
+            xml = new MemoryStream();
+            XmlUtils.SerializeToXml(xml, new Holder { Entries = dictionary, After = "z" });
+            xml.Position = 0;
+            Holder holder = XmlUtils.DeserializeFromXml<Holder>(xml);
+            Assert.Equal("1", holder.Entries["a"]);
+            Assert.Equal("z", holder.After);
         }
     }
 
@@ -259,6 +299,9 @@ namespace Tests
             File.WriteAllText(Path.Combine(other, "x.txt"), "x");
             Assert.Throws<InvalidDataException>(() => Archive.ZipFiles(new[] { Path.Combine(other, "x.txt") }, folder, Path.Combine(folder, "z.zip")));
             Assert.Throws<FileNotFoundException>(() => Archive.ZipFiles(new[] { Path.Combine(folder, "none.txt") }, folder, Path.Combine(folder, "z.zip")));
+            Directory.CreateDirectory(folder + "2");
+            File.WriteAllText(Path.Combine(folder + "2", "y.txt"), "y");
+            Assert.Throws<InvalidDataException>(() => Archive.ZipFiles(new[] { Path.Combine(folder + "2", "y.txt") }, folder, Path.Combine(folder, "z.zip")));
 
             string zip = Path.Combine(other, "evil.zip");
             using (Ionic.Zip.ZipFile z = new Ionic.Zip.ZipFile())

@@ -132,7 +132,7 @@ namespace ManagedUtils
                 }
                 else
                 {
-                    return System.Text.Encoding.ASCII.GetString(transformedBytes);
+                    return enc.GetString(transformedBytes);
                 }
             }
 

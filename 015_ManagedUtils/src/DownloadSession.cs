@@ -168,7 +168,7 @@ namespace ManagedUtils
             IEnumerable<string> processes = GetCommandLines(DownloadConstants.exeDownloader);
             foreach (string process in processes)
             {
-                if (process.ToLower().Contains(Folder.ToLower()))
+                if (process != null && process.ToLower().Contains(Folder.ToLower()))
                 {
                     return true;
                 }
@@ -325,9 +325,10 @@ namespace ManagedUtils
                 Process process = new Process();
                 process.StartInfo.FileName = DownloadSession.ExeDownloader;
                 // The whole scenefolder=... pair is quoted so a path with spaces arrives as one
-                // argument; the hash is passed unquoted.
+                // argument (a trailing backslash doubled so that it does not escape the quote);
+                // the hash is passed unquoted.
                 process.StartInfo.Arguments = string.Format(
-                    "\"scenefolder={0}\" scenehash={1}", DownloadSession.Folder, DownloadSession.Hash);
+                    "\"scenefolder={0}{1}\" scenehash={2}", DownloadSession.Folder, DownloadSession.Folder.EndsWith("\\") ? "\\" : "", DownloadSession.Hash);
                 process.Start();
             }
             catch (Exception)

@@ -13,9 +13,7 @@ namespace ManagedUtils
     public static class FileSystemUtils
     {
         /// <summary>
-        /// Any rule yields true if its rights contain every bit of FileSystemRights.Write. The
-        /// account and the allow/deny type are not examined. Inherited and explicit rules both
-        /// count, and no matching rule gives false.
+        /// Judged by the file's rules for the current user, inherited and explicit (see CanWrite).
         /// </summary>
         public static Boolean CanWriteToFile(String file)
         {
@@ -33,14 +31,7 @@ namespace ManagedUtils
                 // No ACLs under Mono on Unix: the file's write permission decides.
                 return (File.GetAttributes(file) & FileAttributes.ReadOnly) == 0;
             }
-            foreach (FileSystemAccessRule rule in fSecurity.GetAccessRules(true, true, typeof(System.Security.Principal.NTAccount)))
-            {
-                if ((rule.FileSystemRights & FileSystemRights.Write) == FileSystemRights.Write)
-                {
-                    return true;
-                }
-            }
-            return false;
+            return CanWrite(fSecurity.GetAccessRules(true, true, typeof(SecurityIdentifier)));
         }
 
         /// <summary>
@@ -61,14 +52,34 @@ namespace ManagedUtils
             {
                 return (File.GetAttributes(dir) & FileAttributes.ReadOnly) == 0;
             }
-            foreach (FileSystemAccessRule rule in dSecurity.GetAccessRules(true, true, typeof(System.Security.Principal.NTAccount)))
+            return CanWrite(dSecurity.GetAccessRules(true, true, typeof(SecurityIdentifier)));
+        }
+
+        /// <summary>
+        /// Only rules for the current user or one of its groups count: a rule denying any part of
+        /// FileSystemRights.Write gives false, else a rule allowing all of it gives true, and no
+        /// matching rule gives false.
+        /// </summary>
+        private static Boolean CanWrite(AuthorizationRuleCollection rules)
+        {
+            WindowsIdentity user = WindowsIdentity.GetCurrent();
+            Boolean allowed = false;
+            foreach (FileSystemAccessRule rule in rules)
             {
-                if ((rule.FileSystemRights & FileSystemRights.Write) == FileSystemRights.Write)
+                if (!rule.IdentityReference.Equals(user.User) && !user.Groups.Contains(rule.IdentityReference))
                 {
-                    return true;
+                    continue;
+                }
+                if (rule.AccessControlType == AccessControlType.Deny && (rule.FileSystemRights & FileSystemRights.Write) != 0)
+                {
+                    return false;
+                }
+                if (rule.AccessControlType == AccessControlType.Allow && (rule.FileSystemRights & FileSystemRights.Write) == FileSystemRights.Write)
+                {
+                    allowed = true;
                 }
             }
-            return false;
+            return allowed;
         }
 
         /// <summary>
@@ -98,10 +109,14 @@ namespace ManagedUtils
 
         /// <summary>
         /// Climbs the parents until one exists, then judges creatability only by write rights on
-        /// that existing ancestor.
+        /// that existing ancestor; with no existing ancestor it cannot be created.
         /// </summary>
         public static Boolean RecurseCanCreateDirectory(DirectoryInfo directory)
         {
+            if (directory.Parent == null)
+            {
+                return false;
+            }
             if (directory.Parent.Exists)
             {
                 return CanWriteToDirectory(directory.Parent.FullName);

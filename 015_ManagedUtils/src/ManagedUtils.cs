@@ -131,7 +131,7 @@ namespace ManagedUtils
                 }
                 String inputDirectory = System.IO.Path.GetDirectoryName(input);
                 
-                if (!inputDirectory.StartsWith(inputFolderPath))
+                if (!(inputDirectory + Path.DirectorySeparatorChar).StartsWith(inputFolderPath + Path.DirectorySeparatorChar))
                 {
                     throw new System.IO.InvalidDataException("File is not rooted to relative path input param: " + input + " | relative: " + relativePath);
                 }

@@ -36,7 +36,8 @@ namespace ManagedUtils
                 return;
 
             // Reads a second start element, which matches the inner root element that WriteXml
-            // nests inside the serializer's own element.
+            // nests inside the serializer's own element; an empty one has no end tag of its own.
+            bool innerWasEmpty = reader.IsEmptyElement;
             reader.ReadStartElement();
             while (reader.NodeType != System.Xml.XmlNodeType.EndElement)
             {
@@ -50,6 +51,8 @@ namespace ManagedUtils
                 reader.ReadEndElement();
                 reader.MoveToContent();
             }
+            if (!innerWasEmpty)
+                reader.ReadEndElement();
             reader.ReadEndElement();
         }
 

@@ -52,7 +52,8 @@ namespace ManagedUtils
         {
             foreach (Process p in proc)
             {
-                p.Kill();
+                if (!p.HasExited)
+                    p.Kill();
             }
         }
 
@@ -70,8 +71,9 @@ namespace ManagedUtils
         {
             ProcessStartInfo startInfo = new ProcessStartInfo();
             startInfo.FileName = SystemInfo.Get3DRTEExecutableName();
-            // The whole argument is quoted so a folder path with spaces stays one argument.
-            startInfo.Arguments = "\"startscene=" + folder + "\"";
+            // The whole argument is quoted so a folder path with spaces stays one argument; a
+            // trailing backslash is doubled so that it does not escape the closing quote.
+            startInfo.Arguments = "\"startscene=" + folder + (folder.EndsWith("\\") ? "\\" : "") + "\"";
             Process.Start(startInfo);
         }
 

@@ -168,7 +168,7 @@ namespace ManagedUtils
 
 						m_listener.RequestTerminated(null, cancelled);
 					}
-					catch (WebException ex)
+					catch (Exception ex)
 					{
 						m_listener.RequestTerminated(ex, false);
 					}
@@ -306,7 +306,7 @@ namespace ManagedUtils
                 long oldLocalSize = 0;
                 if (!string.IsNullOrEmpty(fileName) && Directory.Exists(fileName))
                 {
-                    fileName = Path.Combine(fileName, Path.GetFileName(response.ResponseUri.ToString()));
+                    fileName = Path.Combine(fileName, Path.GetFileName(response.ResponseUri.LocalPath));
                 }
                 if (!string.IsNullOrEmpty(fileName))
                 {
@@ -367,7 +367,7 @@ namespace ManagedUtils
 
                                 // allow progress resume
                                 CreateRequest(u, textParams, binaryParams, e);
-                                m_request.AddRange((int)oldLocalSize);
+                                m_request.AddRange(oldLocalSize);
                                 response = m_request.GetResponse();
 
                                 // not supporting resume - this is for zero length responses that may have come back
@@ -425,6 +425,14 @@ namespace ManagedUtils
                             }
                         }
                     } while (actualSize != 0);
+                }
+                catch (Exception)
+                {
+                    if (fileStream != null)
+                    {
+                        fileStream.Dispose();
+                    }
+                    throw;
                 }
                 finally
                 {

@@ -185,13 +185,12 @@ namespace ManagedUtils
             result = System.Text.RegularExpressions.Regex.Replace(result, "&copy;", "(c)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             result = System.Text.RegularExpressions.Regex.Replace(result, "&reg;", "(r)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
-            // Each pass turns runs of three or more newlines into two; the pass count is capped at
+            // Each pass shortens runs of three or more newlines; the pass count is capped at
             // about twelve so the loop cannot spin for long.
             string dnl = "\n\n\n";
             for (int i = 0; i < result.Length; i++) 
             {
                 result = result.Replace(dnl, "\n\n");
-                dnl += "\n";
                 if (i > 10)
                     break;
             }
@@ -229,8 +228,8 @@ namespace ManagedUtils
                 prev = match2.Index;
                 len = match2.Length;
                 int charValue = 0;
-                if (int.TryParse(match2.Value.Substring(2, match2.Value.Length - 3), out charValue))
-                    sb.Append((char)charValue);
+                if (int.TryParse(match2.Value.Substring(2, match2.Value.Length - 3), out charValue) && charValue <= 0x10FFFF && (charValue < 0xD800 || charValue > 0xDFFF))
+                    sb.Append(char.ConvertFromUtf32(charValue));
                 else
                     sb.Append(text.Substring(prev, match2.Length));
             }

@@ -18,6 +18,7 @@ namespace ManagedUtils.GUI
 		private string m_lastCookie = null;
         private string m_clickedUrl = null;
 		private Uri currentUrl = null;
+		private Uri m_origin = null;
 
 		private LongTask longTask = null;
 		private WebClient downloadClient = null;

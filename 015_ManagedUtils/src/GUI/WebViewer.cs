@@ -58,15 +58,16 @@ namespace ManagedUtils.GUI
 		{
 			set
 			{
-				try { webBrowser.Url = new Uri(value); }
+				try { webBrowser.Url = m_origin = new Uri(value); }
 				catch (Exception) { webBrowser.Url = new Uri("http://www.valnorex.com"); }
 			}
 		}
 
         private void webBrowser_FileDownload(object sender, EventArgs e)
 		{
-			// We only handle exe files
+			// We only handle exe files, and only from the server whose page the viewer was opened on
 			if (!currentUrl.Segments[currentUrl.Segments.Length-1].ToLower().EndsWith(".exe")) return;
+			if (m_origin == null || Uri.Compare(currentUrl, m_origin, UriComponents.SchemeAndServer, UriFormat.Unescaped, StringComparison.OrdinalIgnoreCase) != 0) return;
 
 			// Hide and close down the window and the application
 			Hide();
@@ -108,6 +109,8 @@ namespace ManagedUtils.GUI
 			downloadClient.Headers.Add(HttpRequestHeader.Cookie, m_lastCookie);
 
 			downloadClient.DownloadProgressChanged += new DownloadProgressChangedEventHandler(downloadClient_DownloadProgressChanged);
+			AsyncCompletedEventArgs downloadResult = null;
+			downloadClient.DownloadFileCompleted += delegate(object sender, AsyncCompletedEventArgs e) { downloadResult = e; };
 			downloadClient.DownloadFileAsync(url, filename);
 
 			// Long running task that ends when we have finished downloading
@@ -117,16 +120,18 @@ namespace ManagedUtils.GUI
 			longTask.Run();
 			longTask.ShowDialog();
 
-			if (!longTask.TaskCompleted)
+			if (!longTask.TaskCompleted || downloadResult == null || downloadResult.Error != null || downloadResult.Cancelled)
 			{
-				// Cleanup
+				// Cleanup: stop the download so that its file is closed
+				downloadClient.CancelAsync();
+				while (downloadClient.IsBusy) Thread.Sleep(100);
 				try
 				{
 					if (File.Exists(filename)) File.Delete(filename);
 				}
 				catch (Exception) {}
 
-				return; // User has cancelled the download
+				return; // User has cancelled the download, or it failed
 			}
 
 			// Let the downloaded application run to update/install etc when the download is completed
@@ -179,7 +184,10 @@ namespace ManagedUtils.GUI
 		private void webBrowser_NewWindow(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			e.Cancel = true;
-			Process.Start(m_clickedUrl);
+			// Only web addresses are handed on to the system's browser
+			Uri clicked;
+			if (Uri.TryCreate(m_clickedUrl, UriKind.Absolute, out clicked) && (clicked.Scheme == Uri.UriSchemeHttp || clicked.Scheme == Uri.UriSchemeHttps))
+				Process.Start(clicked.AbsoluteUri);
 		}
 	}
 }
