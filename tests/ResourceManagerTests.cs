@@ -122,6 +122,9 @@ namespace Tests
             Assert.True(raster.Rect == new Rect(1000, 1040, 2020, 2000));
             Assert.Equal("ortho.tif", Assert.Single(raster.Files).name);
             Assert.Equal("Images", raster.Files[0].Path);
+            RM relative = new RM();
+            relative.AddRasterSources(new Dictionary<string, string> { { "Ortho", "Images" } });
+            Assert.Equal("ortho.tif", Assert.Single(relative.QueryElements(ResourceType.Raster)[0].Files).name);
 
             Assert.Single(rm.QueryResources(new Rect(1010, 1020, 2010, 2005)));
             Assert.Equal(2, rm.QueryElements(new Rect(0, 100, 100, 0)).Count);
@@ -135,7 +138,14 @@ namespace Tests
             Resource loadedRaster = loaded.QueryResources(ResourceType.Raster)[0];
             Assert.True(loadedRaster == raster);
             Assert.Equal(CompareResult.Equal, Compare(loaded, raster.Elements[0]));
+            Assert.Contains(raster.Elements[0], new HashSet<ResourceElement>(loaded.QueryElements()));
             Assert.NotNull(loaded.SearchResource(model));
+
+            // An element holding only some of another's files is not the same element.
+            File.WriteAllText(file, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(file), "<File name=\"b.grd\"[^>]*/>", ""));
+            RM part = new RM();
+            part.Load(file);
+            Assert.Equal(CompareResult.NotCompatible, Compare(rm, part.QueryElements(ResourceType.Model)[1]));
         }
 
         private static CompareResult Compare(RM rm, ResourceElement e)

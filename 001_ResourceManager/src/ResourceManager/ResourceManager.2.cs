@@ -489,6 +489,11 @@ namespace ResourceManager
             }
             IList<ResourceFile> af = a.Files;
             IList<ResourceFile> bf = b.Files;
+            if (af.Count != bf.Count)
+            {
+                res = CompareResult.NotCompatible;
+                return false;
+            }
             int same = 0;
             int newerCount = 0;
             int olderCount = 0;
@@ -568,7 +573,13 @@ namespace ResourceManager
 
         public override int GetHashCode()
         {
-            return Files.GetHashCode();
+            // Equal elements hold files of the same names, in any order.
+            int hash = 0;
+            foreach (ResourceFile file in Files)
+            {
+                hash ^= file.GetHashCode();
+            }
+            return hash;
         }
 
         public static bool operator ==(ResourceElement a, ResourceElement b)
@@ -805,7 +816,8 @@ namespace ResourceManager
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // Equal files have the same name, whatever the case.
+            return FullRelativeName.ToLower().GetHashCode();
         }
 
         public static bool operator ==(ResourceFile a, ResourceFile b)

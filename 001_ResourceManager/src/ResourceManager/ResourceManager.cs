@@ -147,7 +147,7 @@ namespace ResourceManager
       {
         // Virtual raster sources have no files on disk and give an empty list.
         if (source.Contains("virtualraster:")) return list;
-        FileAttributes attr = System.IO.File.GetAttributes(source);
+        FileAttributes attr = System.IO.File.GetAttributes(FullPathInScene(source));
 
         if ((attr & FileAttributes.Directory) == FileAttributes.Directory)
         {
@@ -758,10 +758,8 @@ namespace ResourceManager
             if (t.Count != 0)
             {
               // il blocco va eseguito sull'oggetto precedente
-              t[t.Count - 1].temat = new ARSVectorElement_vectorTemat();
               // A copy is stored because temaValues is cleared and reused for the next layer.
               t[t.Count - 1].temat.value = new List<string>(temaValues);
-              t[t.Count - 1].temat.field = chunks[5];
               temaValues.Clear();
             }
 
