@@ -70,7 +70,7 @@ namespace Tests
                 string scene = Temp.Folder();
                 Guid missing = Guid.NewGuid();
                 DownloadSession.Folder = scene;
-                DownloadSession.CreateDownloadSession(new List<Guid> { server.Far, missing });
+                DownloadSession.CreateDownloadSession(new List<Guid> { missing, server.Far });
                 ApplicationParametersI.Save();
                 Process telvidor = Process.Start(Path.Combine(Path.GetDirectoryName(typeof(DownloadSession).Assembly.Location), "TelviDor.exe"),
                     "scenefolder=" + scene + " scenehash=h action=downloadResources");

@@ -127,8 +127,8 @@ namespace TelviDor {
       WebRequests.WebRequests dl = new WebRequests.WebRequests();
       Guid uuid;
       // The loop stops after that many attempts or when the queue returns Guid.Empty. An item
-      // leaves the queue only after its download succeeds, so the attempt count is what ends the
-      // loop when items keep failing.
+      // leaves the queue only after its download succeeds; a failed one goes to its end, so each
+      // item is tried once and the attempt count is what ends the loop when items keep failing.
       while (currentDownload < numberOfDownloads && Guid.Empty != (uuid = DownloadSession.GetFirstDownload())) {
         try {
           if(m_action=="downloadResources") {
@@ -139,6 +139,8 @@ namespace TelviDor {
           DownloadSession.DeleteFirstDownload();
         } catch (Exception ex) {
           ErrorLog.Write(uuid, ex.Message);
+          DownloadSession.DeleteFirstDownload();
+          DownloadSession.AppendDownloadSession(new List<Guid> { uuid });
         }
         // This counts every attempt, whether it succeeded or failed.
         currentDownload++;
@@ -161,7 +163,7 @@ namespace TelviDor {
       // An empty queue means every item succeeded. If anything is left, the failures are shown and
       // the error file is deleted afterwards.
       if (DownloadSession.IsSessionEmpty()) {
-        File.Create(Path.Combine(DownloadSession.SessionFolder, DownloadConstants.completed));
+        File.Create(Path.Combine(DownloadSession.SessionFolder, DownloadConstants.completed)).Dispose();
 
         string val = DownloadSession.Folder;
         // For example, "C:\Scenes\Town\" trims to "C:\Scenes\Town", and the scene name becomes
