@@ -106,47 +106,67 @@ namespace Tests
         [Fact]
         public void EditedDocumentSavesAndLoadsBack()
         {
-            KmlDocument kml = KmlDocument.Create();
-            DocumentNode root = DocumentNode.Create(kml, "Root", "root", "top");
-            kml.Kml.Feature = root;
-            FolderNode first = FolderNode.Create(kml, "First", "f1", "");
-            FolderNode second = FolderNode.Create(kml, "Second", "f2", "");
-            PlacemarkNode place = PlacemarkNode.Create(kml, "P", "p1", "<b>desc</b>",
-                PointNode.Create(kml, "pt", CoordinatesNode.Create(kml, new[] { new PointGeo(1.5, 2.5, 3) }), AltitudeMode.absolute), null);
-            root.AppendChild(second);
-            root.InsertChild(0, first);
-            root.AppendChild(place);
-            root.ReorderBefore(place, first);
-            root.ReorderAfter(first, second);
-            Assert.Equal(new FeatureNode[] { place, second, first }, root.Features);
-            root.RemoveChild(second);
+            // Under a culture whose decimal mark is a comma, numbers are still written and read with a point.
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                KmlDocument kml = KmlDocument.Create();
+                DocumentNode root = DocumentNode.Create(kml, "Root", "root", "top");
+                kml.Kml.Feature = root;
+                FolderNode first = FolderNode.Create(kml, "First", "f1", "");
+                FolderNode second = FolderNode.Create(kml, "Second", "f2", "");
+                PlacemarkNode place = PlacemarkNode.Create(kml, "P", "p1", "<b>desc</b>",
+                    PointNode.Create(kml, "pt", CoordinatesNode.Create(kml, new[] { new PointGeo(1.5, 2.5, 3) }), AltitudeMode.absolute), null);
+                root.AppendChild(second);
+                root.InsertChild(0, first);
+                root.AppendChild(place);
+                root.ReorderBefore(place, first);
+                root.ReorderAfter(first, second);
+                Assert.Equal(new FeatureNode[] { place, second, first }, root.Features);
+                root.RemoveChild(second);
 
-            place.Name = "Renamed";
-            place.Name = "Final";
-            place.Time = new DateTime(2020, 1, 2, 3, 4, 5);
-            place.StyleUrl = kml.GetStyleUrlFromColor(Color.FromArgb(255, 0, 128, 255), KmlUtils.iconStyle, "dot.png", 1.5);
-            Assert.Equal("#FFFF8000", place.StyleUrl);
-            Assert.Same(place, kml.FindObjectById("p1"));
-            Assert.Same(first, kml.FindObjectById("f1"));
-            Assert.Null(kml.FindObjectById("nothing"));
+                place.Name = "Renamed";
+                place.Name = "Final";
+                place.Time = new DateTime(2020, 1, 2, 3, 4, 5);
+                place.StyleUrl = kml.GetStyleUrlFromColor(Color.FromArgb(255, 0, 128, 255), KmlUtils.iconStyle, "dot.png", 1.5);
+                Assert.Equal("#FFFF8000", place.StyleUrl);
+                Assert.Same(place, kml.FindObjectById("p1"));
+                Assert.Same(first, kml.FindObjectById("f1"));
+                Assert.Null(kml.FindObjectById("nothing"));
 
-            StringWriter text = new StringWriter();
-            kml.Save(text);
-            Assert.Single(place.XmlElement.GetElementsByTagName("name"));
+                StringWriter text = new StringWriter();
+                kml.Save(text);
+                Assert.Single(place.XmlElement.GetElementsByTagName("name"));
+                Assert.Contains("<scale>1.5</scale>", text.ToString());
 
-            KmlDocument loaded = KmlDocument.Create(new StringReader(text.ToString()));
-            DocumentNode loadedRoot = (DocumentNode)loaded.Kml.Feature;
-            Assert.Equal(new[] { "Final", "First", null }, loadedRoot.Features.Select(f => f.Name));
-            PlacemarkNode loadedPlace = (PlacemarkNode)loaded.FindObjectById("p1");
-            Assert.Equal("Final", loadedPlace.Name);
-            Assert.Equal("<b>desc</b>", loadedPlace.Description);
-            Assert.Equal(new DateTime(2020, 1, 2, 3, 4, 5), loadedPlace.Time);
-            Assert.Equal(AltitudeMode.absolute, ((PointNode)loadedPlace.Geometry).AltitudeMode);
+                KmlDocument loaded = KmlDocument.Create(new StringReader(text.ToString()));
+                DocumentNode loadedRoot = (DocumentNode)loaded.Kml.Feature;
+                Assert.Equal(new[] { "Final", "First", null }, loadedRoot.Features.Select(f => f.Name));
+                PlacemarkNode loadedPlace = (PlacemarkNode)loaded.FindObjectById("p1");
+                Assert.Equal("Final", loadedPlace.Name);
+                Assert.Equal("<b>desc</b>", loadedPlace.Description);
+                Assert.Equal(new DateTime(2020, 1, 2, 3, 4, 5), loadedPlace.Time);
+                Assert.Equal(AltitudeMode.absolute, ((PointNode)loadedPlace.Geometry).AltitudeMode);
 
-            PointDataSet set = Assert.Single(Extract(text.ToString()).GetWaypoints());
-            Assert.Equal(1.5, set.iconScale);
-            Assert.Equal("dot.png", set.icon);
-            Assert.Equal(Color.FromArgb(255, 0, 128, 255), set.color);
+                PointDataSet set = Assert.Single(Extract(text.ToString()).GetWaypoints());
+                Assert.Equal(1.5, set.iconScale);
+                Assert.Equal("dot.png", set.icon);
+                Assert.Equal(Color.FromArgb(255, 0, 128, 255), set.color);
+
+                // Points of the same data are one key; a value read as plain text is replaced.
+                PointNode same = PointNode.Create(kml, "pt2", CoordinatesNode.Create(kml, new[] { new PointGeo(1.5, 2.5, 3) }), AltitudeMode.absolute);
+                Assert.Contains(same, new HashSet<BaseGeometryNode> { (PointNode)place.Geometry });
+                KmlDocument plain = KmlDocument.Create(new StringReader("<kml xmlns='http://www.opengis.net/kml/2.2'><Placemark id='q'><description>old</description></Placemark></kml>"));
+                ((PlacemarkNode)plain.FindObjectById("q")).Description = "new";
+                text = new StringWriter();
+                plain.Save(text);
+                Assert.Equal("new", ((PlacemarkNode)KmlDocument.Create(new StringReader(text.ToString())).FindObjectById("q")).Description);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]

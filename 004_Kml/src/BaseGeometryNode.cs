@@ -119,7 +119,8 @@ namespace Kml
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // From the same data that Equals compares.
+            return ((object)m_coordinates == null ? 0 : m_coordinates.GetHashCode()) ^ AltitudeMode.GetHashCode();
         }
         #endregion
     }

@@ -188,9 +188,12 @@ namespace Kml
         }
 
         public override int GetHashCode() {
-            // The hash is per reference, so two instances that compare equal by value can hash
-            // differently. Do not rely on this type as a key in hash-based collections.
-            return base.GetHashCode();
+            // From the points, as Equals compares them.
+            int hash = m_points.Length;
+            foreach (PointGeo p in m_points) {
+                hash = hash * 31 + (p.lon.GetHashCode() ^ p.lat.GetHashCode() ^ p.elev.GetHashCode());
+            }
+            return hash;
         }
         #endregion
     }

@@ -174,6 +174,12 @@ namespace Kml
                         el.AppendChild(data);
                     }
                 }
+                if (!found)
+                {
+                    // A value read as plain text is replaced by a section.
+                    el.IsEmpty = true;
+                    el.AppendChild(m_document.CreateCDataSection(o.ToString()));
+                }
             }
         }
 
@@ -267,7 +273,7 @@ namespace Kml
                     elLineStyle.AppendChild(elIconStyle);
 
                     XmlElement elScale = base.XmlDocument.CreateElement("scale", "http://www.opengis.net/kml/2.2");
-                    elScale.InnerText = scale.ToString();
+                    elScale.InnerText = scale.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     elLineStyle.AppendChild(elScale);
                 }
 
@@ -303,7 +309,7 @@ namespace Kml
                 elLineStyle.AppendChild(elIconStyle);
 
                 XmlElement elScale = base.XmlDocument.CreateElement("scale", "http://www.opengis.net/kml/2.2");
-                elScale.InnerText = scale.ToString();
+                elScale.InnerText = scale.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 elLineStyle.AppendChild(elScale);
             }
 
@@ -346,7 +352,7 @@ namespace Kml
                 elLineStyle.AppendChild(elIconStyle);
 
                 XmlElement elScale = base.XmlDocument.CreateElement("scale", "http://www.opengis.net/kml/2.2");
-                elScale.InnerText = scale.ToString();
+                elScale.InnerText = scale.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 elLineStyle.AppendChild(elScale);
             }
 

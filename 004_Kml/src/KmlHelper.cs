@@ -46,9 +46,9 @@ namespace Kml
             // serialize document
             MemoryStream memBuffer = new MemoryStream();
             TextWriter sw = new StreamWriter(memBuffer, Encoding.UTF8);
-            // The writer is not flushed or disposed before the buffer is read below. Any bytes
-            // still buffered inside the StreamWriter are not in memBuffer.ToArray().
+            // The writer is flushed so that all its bytes are in memBuffer before it is read below.
             kml.Save(sw);
+            sw.Flush();
 
             // write kml and images to kmz file
             using (KmzFileWriter writer = new KmzFileWriter(outputFilename)) {

@@ -398,9 +398,8 @@ namespace Kml {
                     XmlNodeList styleNode = kml.FindNodesAtFirstLevel(temp[0], KmlUtils.scale);
 
                     if (styleNode.Count != 0) {
-                        // Parses with the current culture, unlike the invariant parsing elsewhere;
-                        // a parse failure is swallowed and leaves 1.
-                        toret = double.Parse(styleNode[0].InnerText);
+                        // A parse failure is swallowed and leaves 1.
+                        toret = double.Parse(styleNode[0].InnerText, CultureInfo.InvariantCulture);
                     }
                 }
             } catch (Exception) {
