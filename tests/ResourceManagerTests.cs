@@ -281,6 +281,7 @@ namespace Tests
             }
             Assert.Equal(2, Directory.GetFiles(output).Length);
             Assert.Empty(Directory.GetFiles(outputs[1]));
+            Assert.Throws<InvalidDataException>(() => new SceneFragmenter.SceneFragmenter(rm.QueryElements(), scene.Folder, "", listener));
         }
     }
 }

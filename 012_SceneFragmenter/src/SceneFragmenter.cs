@@ -53,10 +53,9 @@ namespace SceneFragmenter
 
         public SceneFragmenter(IList<ResourceElement> elementList, string sceneFolder, string outputFolder, SceneFragmenterListener listener)
         {
-            // An empty or null output folder ends the whole process instead of throwing.
             if (String.IsNullOrEmpty(outputFolder))
             {
-                Environment.Exit(0);
+                throw new InvalidDataException("Invalid output folder");
             }
             if (!Path.IsPathRooted(outputFolder))
             {
@@ -206,10 +205,18 @@ namespace SceneFragmenter
                 string zipPath = Path.Combine(m_outputFolder, zipGuid.ToString() + ".zip");
 
                 // An existing archive is left untouched and the element's compressed info is not
-                // updated, so the archive found on disk is kept as it is.
+                // updated, so the archive found on disk is kept as it is; placeholders just
+                // written are deleted.
                 if (System.IO.File.Exists(zipPath))
                 {
                     // zip already exists
+                    if (m_dummyZip)
+                    {
+                        foreach (String filePath in filePaths)
+                        {
+                            System.IO.File.Delete(filePath);
+                        }
+                    }
                     if (m_listener != null)
                     {
                         m_listener.EndElement();

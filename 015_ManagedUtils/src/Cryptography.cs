@@ -132,7 +132,7 @@ namespace ManagedUtils
                 }
                 else
                 {
-                    return enc.GetString(transformedBytes);
+                    return System.Text.Encoding.ASCII.GetString(transformedBytes);
                 }
             }
 
