@@ -196,16 +196,15 @@ namespace ResourceSelector
     }
 
     /// <summary>
-    /// Elements hit by several rectangles are added only once; zero rectangles are skipped. The
-    /// list is shared across types and keeps growing, so each type's list also receives the
-    /// elements of earlier types.
+    /// Elements hit by several rectangles are added only once; zero rectangles are skipped. Each
+    /// type's list holds the elements of that type alone.
     /// </summary>
     public void SelectRectangles(List<Rect> rects)
     {
-            List<ResourceElement> elements = new List<ResourceElement>();
             IList<ResourceElement> elementsForRect;
       foreach (ResourceType type in resourceTypes)
       {
+        List<ResourceElement> elements = new List<ResourceElement>();
         foreach (Rect rect in rects)
         {
           if (!rect.IsZero)
