@@ -91,6 +91,7 @@ namespace Tests
             gpx.Link = "http://127.0.0.1/b";
             gpx.Waypoints.Add(new Point(7, 45, 300, "W1", "first", new DateTime()));
             gpx.Waypoints.Add(0, new Point(6, 44, 100, "W0", "zero", new DateTime()));
+            gpx.Waypoints.Set(0, new Point(6, 44, 100, "W0b", "zero", new DateTime(2022, 3, 4, 4, 0, 0, DateTimeKind.Utc)));
             gpx.AddWaypointExtension("kind", "spring");
             gpx.AddTrack();
             gpx.Tracks[0].Name = "T";
@@ -103,12 +104,22 @@ namespace Tests
             GPXFile again = SaveAndLoad(gpx);
             Assert.True(GPXFile.Compare(gpx, again));
             Assert.Equal(new[] { 6.0, 7.0 }, again.Waypoints.Select(p => p.x));
+            Assert.Equal(new[] { "W0b", "W1" }, again.Waypoints.Select(p => p.Name));
+            Assert.Equal(new DateTime(2022, 3, 4, 4, 0, 0, DateTimeKind.Utc), again.Waypoints[0].Time.ToUniversalTime());
             Assert.Equal("spring", again.Waypoints.Extensions["kind"]);
             Assert.Equal("red", again.Tracks[0].Extensions["color"]);
             Assert.Equal("Bob", again.Author);
             Assert.Equal("http://127.0.0.1/b", again.Link);
             Assert.Equal(gpx.Time.ToUniversalTime(), again.Time.ToUniversalTime());
             Assert.NotEqual(default(DateTime), again.Time);
+
+            // A route read without points has none, and takes new ones.
+            string number = version == GPX.Version.Version10 ? "0" : "1";
+            GPXFile empty = new GPXFile(new MemoryStream(System.Text.Encoding.UTF8.GetBytes("<gpx version='1." + number
+                + "' creator='x' xmlns='http://www.topografix.com/GPX/1/" + number + "'><rte><name>E</name></rte></gpx>")));
+            Assert.Equal(0, empty.Routes[0].Length);
+            empty.Routes[0].Add(new Point(8, 46, 0, "R1", "", new DateTime()));
+            Assert.Equal("R1", Assert.Single(empty.Routes[0]).Name);
         }
 
         [Fact]

@@ -1159,12 +1159,11 @@ namespace GPX
 		}
 
 		/// <summary>
-		/// The hash comes from the base object, while equality is by content, so two equal files
-		/// can hash differently.
+		/// The hash comes from the version and the name, which equal files share.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return Version.GetHashCode() ^ Name.GetHashCode();
 		}
 
 		/// <summary>

@@ -109,11 +109,13 @@ namespace GPX
                 if (element.Prefix != "zenrerix")
                     continue;
 
-                // Each child's local name becomes a key. Namespaces are dropped, so same-named
-                // tags overwrite one another, and the last one wins.
-                foreach (XmlElement tag in element.ChildNodes)
+                // Each child element's local name becomes a key; comments and text between them are
+                // skipped. Namespaces are dropped, so same-named tags overwrite one another, and
+                // the last one wins.
+                foreach (XmlNode tag in element.ChildNodes)
                 {
-                    dictonary[tag.LocalName] = tag.InnerText;
+                    if (tag is XmlElement)
+                        dictonary[tag.LocalName] = tag.InnerText;
                 }
             }
             return dictonary;

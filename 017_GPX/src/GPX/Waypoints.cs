@@ -128,8 +128,8 @@ namespace GPX
 
 
         /// <summary>
-        /// Set builds a fresh point, so any field not copied here, including name, description,
-        /// time and extensions of the old point, is dropped.
+        /// Set builds a fresh point, so any field not copied here, such as the extensions of the
+        /// old point, is dropped.
         /// </summary>
         public void Set(int indx, Point p)
         {
@@ -142,6 +142,13 @@ namespace GPX
             // Elevation is always marked as present here, even when the point has none.
             m_waypoints.wpt[indx].eleSpecified = true;
             m_waypoints.wpt[indx].sym = p.Symbol;
+            m_waypoints.wpt[indx].name = p.Name;
+            m_waypoints.wpt[indx].desc = p.Description;
+            if (p.Time != default(DateTime))
+            {
+                m_waypoints.wpt[indx].time = p.Time;
+                m_waypoints.wpt[indx].timeSpecified = true;
+            }
         }
 
         public void Remove(int index)
@@ -360,6 +367,13 @@ namespace GPX
             m_waypoints.wpt[indx].lat = (decimal)p.y;
             m_waypoints.wpt[indx].ele = (decimal)p.z;
             m_waypoints.wpt[indx].eleSpecified = true;
+            m_waypoints.wpt[indx].name = p.Name;
+            m_waypoints.wpt[indx].desc = p.Description;
+            if (p.Time != default(DateTime))
+            {
+                m_waypoints.wpt[indx].time = p.Time;
+                m_waypoints.wpt[indx].timeSpecified = true;
+            }
 		}
 		
 		public void Remove(int index)
@@ -389,7 +403,13 @@ namespace GPX
             // Elevation is always written and marked present, whether or not the point has one.
             m_waypoints.wpt[oldLen].ele = (decimal)p.z;
             m_waypoints.wpt[oldLen].eleSpecified = true;
-
+            m_waypoints.wpt[oldLen].name = p.Name;
+            m_waypoints.wpt[oldLen].desc = p.Description;
+            if (p.Time != default(DateTime))
+            {
+                m_waypoints.wpt[oldLen].time = p.Time;
+                m_waypoints.wpt[oldLen].timeSpecified = true;
+            }
 		}
 
 		public void Add(int index, Point p)
@@ -406,6 +426,13 @@ namespace GPX
             m_waypoints.wpt[index].lat = (decimal)p.y;
             m_waypoints.wpt[index].ele = (decimal)p.z;
             m_waypoints.wpt[index].eleSpecified = true;
+            m_waypoints.wpt[index].name = p.Name;
+            m_waypoints.wpt[index].desc = p.Description;
+            if (p.Time != default(DateTime))
+            {
+                m_waypoints.wpt[index].time = p.Time;
+                m_waypoints.wpt[index].timeSpecified = true;
+            }
 		}
 
 		#endregion
@@ -491,9 +518,11 @@ namespace GPX
         {
             get
             {
-                // Unlike the waypoint wrappers, there is no null check here; a route without
-                // points throws.
-                return m_route.rtept.Length;
+                // A route without a point array has no points.
+                if (m_route.rtept != null)
+                    return m_route.rtept.Length;
+                else
+                    return 0;
             }
         }
 
@@ -562,6 +591,9 @@ namespace GPX
         
         public void Add(Point p)
         {
+            // A missing point array starts empty.
+            if (m_route.rtept == null)
+                m_route.rtept = new gpx11.wptType[0];
             gpx11.wptType[] newPts = m_route.rtept;
             // oldLen is taken before growing, so it indexes the newly added last slot.
             int oldLen = newPts.Length;
@@ -581,6 +613,8 @@ namespace GPX
 
         public void Add(int index, Point p)
         {
+            if (m_route.rtept == null)
+                m_route.rtept = new gpx11.wptType[0];
             gpx11.wptType[] newPts = m_route.rtept;
 
             Utilities.IncreaseArraySize<gpx11.wptType>(ref newPts, index);
@@ -653,7 +687,10 @@ namespace GPX
         {
             get
             {
-                return m_route.rtept.Length;
+                if (m_route.rtept != null)
+                    return m_route.rtept.Length;
+                else
+                    return 0;
             }
         }
 
@@ -718,8 +755,10 @@ namespace GPX
 
         public void Add(Point p)
         {
+            // As with version 1.1 routes, a missing point array starts empty.
+            if (m_route.rtept == null)
+                m_route.rtept = new gpx10.gpxRteRtept[0];
             gpx10.gpxRteRtept[] newPts = m_route.rtept;
-            // As with version 1.1 routes, this assumes the point array is not null.
             int oldLen = newPts.Length;
 
             Utilities.IncreaseArraySize<gpx10.gpxRteRtept>(ref newPts);
@@ -737,6 +776,8 @@ namespace GPX
 
         public void Add(int index, Point p)
         {
+            if (m_route.rtept == null)
+                m_route.rtept = new gpx10.gpxRteRtept[0];
             gpx10.gpxRteRtept[] newPts = m_route.rtept;
 
             Utilities.IncreaseArraySize<gpx10.gpxRteRtept>(ref newPts, index);
