@@ -1,13 +1,14 @@
 internal class Dummy {
     private static void image_to_ecw(string fullNameRAW, string fullNameECW) {
         // Converts the saved raster to ECW at quality target 90. large_ok=yes lets the driver
-        // write large images. The input dataset is closed only after the copy.
+        // write large images. The copy is closed at once, so that its file is complete, and the
+        // input dataset only after it.
         OSGeo.GDAL.Dataset inDS = OSGeo.GDAL.Gdal.Open(fullNameRAW, OSGeo.GDAL.Access.GA_ReadOnly);
         OSGeo.GDAL.Driver drECW = OSGeo.GDAL.Gdal.GetDriverByName("ECW");
         drECW.CreateCopy(fullNameECW, inDS, 0, new string[] {
         "large_ok=yes",
         "target=90"
-    }, null, null);
+    }, null, null).Dispose();
         inDS.Dispose();
     }
     /// <summary>
