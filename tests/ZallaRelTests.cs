@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Threading;
 using Xunit;
 
 namespace Tests
@@ -64,6 +66,41 @@ namespace Tests
                 string[] log = File.ReadAllLines(server.Path("log.txt"));
                 Assert.Equal(new[] { "begin", "end", "begin", "checksum " + sha1 + " does not match to 0badc0de" },
                     log.Select(l => l.Substring(l.IndexOf("message=") + 8)));
+            }
+        }
+
+        [Fact]
+        public void DownloadIntoAFolderIsNamedAfterTheAddressAndAFailedReadEndsTheRequest()
+        {
+            using (TestServer server = new TestServer(c => TestServer.Write(c, new byte[5000])))
+            {
+                string folder = Temp.Folder();
+                new ZallaRel.WebOperations().SyncRequest(new Uri(server.Url + "setup.exe"), new Dictionary<string, string>(),
+                    new Dictionary<string, byte[]>(), Encoding.UTF8, folder, null);
+                Assert.Equal(new[] { Path.Combine(folder, "setup.exe") }, Directory.GetFiles(folder));
+
+                FailingListener listener = new FailingListener();
+                new ZallaRel.WebOperations { Listener = listener }.AsyncRequest(new Uri(server.Url + "setup.exe"), new Dictionary<string, string>(),
+                    new Dictionary<string, byte[]>(), Encoding.UTF8);
+                Assert.True(listener.Done.WaitOne(10000));
+                Assert.IsType<IOException>(listener.Error);
+            }
+        }
+
+        private class FailingListener : ZallaRel.WebOperations.AsyncOperationListener
+        {
+            public readonly ManualResetEvent Done = new ManualResetEvent(false);
+            public Exception Error;
+
+            public void RequestTerminated(Exception error, bool downloadCancelled)
+            {
+                Error = error;
+                Done.Set();
+            }
+
+            public bool RequestProgress(byte[] data, long bytesTotal)
+            {
+                throw new IOException("disk full");
             }
         }
     }

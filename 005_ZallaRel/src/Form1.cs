@@ -171,6 +171,8 @@ namespace ZallaRel
                             }
                             if (formatted.ToString().ToLower() != _sha1.ToLower())
                             {
+                                // The file is closed before it is deleted.
+                                bs.Close();
                                 try
                                 {
                                     File.Delete(_fullDownloadPath);
@@ -190,7 +192,7 @@ namespace ZallaRel
                     }
                 }
 
-                File.Create(_downloadCompleted);
+                File.Create(_downloadCompleted).Dispose();
 
                 postData["message"] = "end";
                 _webOperations.SyncRequest(url, postData, new Dictionary<string, byte[]>(), iso88591);

@@ -170,7 +170,7 @@ namespace ZallaRel
                         }
                         m_listener.RequestTerminated(null, downloadCancelled);
                     }
-                    catch (WebException expt)
+                    catch (Exception expt)
                     {
                         m_listener.RequestTerminated(expt, false);
                     }
@@ -332,7 +332,7 @@ namespace ZallaRel
                 {
                     if (Directory.Exists(fileName))
                     {
-                        fileName = Path.Combine(fileName, Path.GetFileName(webResponse.ResponseUri.ToString()));
+                        fileName = Path.Combine(fileName, Path.GetFileName(webResponse.ResponseUri.LocalPath));
                     }
 
                     string directory = Path.GetDirectoryName(fileName);
@@ -383,8 +383,8 @@ namespace ZallaRel
                             {
                                 webResponse.Close();
 
-                                CreateRequest(u, textParams, binaryParams, e);
-                                m_request.AddRange((int)fileLength);
+                                CreateRequest(u, textParams, binaryParams, e, headers);
+                                m_request.AddRange(fileLength);
                                 webResponse = m_request.GetResponse();
 
                                 if (((HttpWebResponse)webResponse).StatusCode != System.Net.HttpStatusCode.PartialContent)
