@@ -200,7 +200,7 @@ namespace MosaicMaker
                 // range: with 3 of 4 done, 100*3/4 gives 75. If StartFragmentation was never
                 // called, m_count is zero and the division throws.
                 progressBarBottom.Value = Math.Min(100, (100 * m_done / m_count));
-                string text = "Ok: " + m_done + "/" + m_count + "\n";
+                string text = "Ok: " + m_done + "/" + m_count + Environment.NewLine;
                 textBox.AppendText(text);
                 // Incremented after the log line, so the next StartElement shows the index of the
                 // element about to start.

@@ -107,6 +107,7 @@ namespace MosaicMaker
                         loadedARS = true;
                         dbRm.Load(arsPath);
 
+                        rsf.Dispose();
                         rsf = new ResourceSelectorForm(rm, ResourceSelectorForm.ResourceSelectionEnvironment.Fragmenter);
                         continue;
                     }

@@ -84,9 +84,9 @@ namespace LayerUpdater
 						}
 						else
 						{
-							// Without a date the layer gets the current time, so GetModifiedLayers
-							// treats it as newer than any earlier local copy.
-							info.ModificationDate = DateTime.Now.ToUniversalTime();
+							// Without a date the layer gets the default date, which the selector
+							// shows as unspecified and GetModifiedLayers finds newer than no local copy.
+							info.ModificationDate = new DateTime().ToUniversalTime();
 						}
 						info.UID = layer.UID;
 						layersLayerFormat format = null;

@@ -416,6 +416,7 @@ namespace LayerUpdater
             {
                 m_selectedLayers = luf.GetSelectedLayers();
             }
+            luf.Dispose();
         }
 
         /// <summary>
