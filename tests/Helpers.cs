@@ -107,13 +107,14 @@ namespace Tests
     }
 
     /// <summary>
-    /// Gathers what an asynchronous request hands its listener.
+    /// Gathers what an asynchronous request hands its listener, or fails on the data with Failure.
     /// </summary>
-    public class AsyncListener : ManagedUtils.WebOperations.AsyncOperationListener
+    public class AsyncListener : ManagedUtils.WebOperations.AsyncOperationListener, ZallaRel.WebOperations.AsyncOperationListener
     {
         public readonly MemoryStream Data = new MemoryStream();
         public readonly ManualResetEvent Done = new ManualResetEvent(false);
         public Exception Error;
+        public Exception Failure;
 
         public void RequestTerminated(Exception error, bool downloadCancelled)
         {
@@ -123,6 +124,8 @@ namespace Tests
 
         public bool RequestProgress(byte[] data, long bytesTotal)
         {
+            if (Failure != null)
+                throw Failure;
             Data.Write(data, 0, data.Length);
             return true;
         }

@@ -143,19 +143,11 @@ namespace Tests
                 Assert.StartsWith("GET /data.bin?x=1&y=2 ", server.Requests[0]);
 
                 // A failure while the data is read ends the request with that error.
-                listener = new FailingListener();
+                listener = new AsyncListener { Failure = new IOException("disk full") };
                 web.Listener = listener;
                 web.AsyncRequest(new Uri(server.Url + "data.bin"), new Dictionary<string, string>(), new Dictionary<string, byte[]>(), Encoding.UTF8);
                 Assert.True(listener.Done.WaitOne(10000));
                 Assert.IsType<IOException>(listener.Error);
-            }
-        }
-
-        private class FailingListener : AsyncListener, WebOperations.AsyncOperationListener
-        {
-            bool WebOperations.AsyncOperationListener.RequestProgress(byte[] data, long bytesTotal)
-            {
-                throw new IOException("disk full");
             }
         }
 

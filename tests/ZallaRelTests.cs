@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
-using System.Threading;
 using Xunit;
 
 namespace Tests
@@ -79,28 +78,11 @@ namespace Tests
                     new Dictionary<string, byte[]>(), Encoding.UTF8, folder, null);
                 Assert.Equal(new[] { Path.Combine(folder, "setup.exe") }, Directory.GetFiles(folder));
 
-                FailingListener listener = new FailingListener();
+                AsyncListener listener = new AsyncListener { Failure = new IOException("disk full") };
                 new ZallaRel.WebOperations { Listener = listener }.AsyncRequest(new Uri(server.Url + "setup.exe"), new Dictionary<string, string>(),
                     new Dictionary<string, byte[]>(), Encoding.UTF8);
                 Assert.True(listener.Done.WaitOne(10000));
                 Assert.IsType<IOException>(listener.Error);
-            }
-        }
-
-        private class FailingListener : ZallaRel.WebOperations.AsyncOperationListener
-        {
-            public readonly ManualResetEvent Done = new ManualResetEvent(false);
-            public Exception Error;
-
-            public void RequestTerminated(Exception error, bool downloadCancelled)
-            {
-                Error = error;
-                Done.Set();
-            }
-
-            public bool RequestProgress(byte[] data, long bytesTotal)
-            {
-                throw new IOException("disk full");
             }
         }
     }
