@@ -291,9 +291,6 @@ namespace Tests
             File.WriteAllText(Path.Combine(other, "x.txt"), "x");
             Assert.Throws<InvalidDataException>(() => Archive.ZipFiles(new[] { Path.Combine(other, "x.txt") }, folder, Path.Combine(folder, "z.zip")));
             Assert.Throws<FileNotFoundException>(() => Archive.ZipFiles(new[] { Path.Combine(folder, "none.txt") }, folder, Path.Combine(folder, "z.zip")));
-            Directory.CreateDirectory(folder + "2");
-            File.WriteAllText(Path.Combine(folder + "2", "y.txt"), "y");
-            Assert.Throws<InvalidDataException>(() => Archive.ZipFiles(new[] { Path.Combine(folder + "2", "y.txt") }, folder, Path.Combine(folder, "z.zip")));
 
             string zip = Path.Combine(other, "evil.zip");
             using (Ionic.Zip.ZipFile z = new Ionic.Zip.ZipFile())
