@@ -386,30 +386,11 @@ namespace GPX
 		}
 		public void Add(Point p)
 		{
-            // As in the version 1.1 wrapper, a missing point array starts empty.
+            // As in the version 1.1 wrapper, a missing point array starts empty and the new point
+            // goes after the last one.
             if (m_waypoints.wpt == null)
                 m_waypoints.wpt = new gpx10.gpxWpt[0];
-            gpx10.gpxWpt[] newWpts = m_waypoints.wpt;
-            int oldLen = newWpts.Length;
-
-            // The new slot is the old length, e.g. 3 points grow to 4 and the new point goes at
-            // index 3.
-            Utilities.IncreaseArraySize<gpx10.gpxWpt>(ref newWpts);
-            m_waypoints.wpt = newWpts;
-
-            m_waypoints.wpt[oldLen] = new gpx10.gpxWpt();
-            m_waypoints.wpt[oldLen].lon = (decimal)p.x;
-            m_waypoints.wpt[oldLen].lat = (decimal)p.y;
-            // Elevation is always written and marked present, whether or not the point has one.
-            m_waypoints.wpt[oldLen].ele = (decimal)p.z;
-            m_waypoints.wpt[oldLen].eleSpecified = true;
-            m_waypoints.wpt[oldLen].name = p.Name;
-            m_waypoints.wpt[oldLen].desc = p.Description;
-            if (p.Time != default(DateTime))
-            {
-                m_waypoints.wpt[oldLen].time = p.Time;
-                m_waypoints.wpt[oldLen].timeSpecified = true;
-            }
+            Add(m_waypoints.wpt.Length, p);
 		}
 
 		public void Add(int index, Point p)
