@@ -86,7 +86,7 @@ namespace Downloader {
           eventLog.Source = "Application";
           eventLog.WriteEntry("TelviDor exception: " + e.Message
             + (e.InnerException == null ? "" : "\n\n"+e.InnerException.Message)+"\n\n"
-            +e.StackTrace, EventLogEntryType.Warning, 0, (short)1);
+            +e.StackTrace, EventLogEntryType.Warning, 0, 1);
         }
 
       }

@@ -165,10 +165,9 @@ namespace TelviDor {
       if (DownloadSession.IsSessionEmpty()) {
         File.Create(Path.Combine(DownloadSession.SessionFolder, DownloadConstants.completed)).Dispose();
 
-        string val = DownloadSession.Folder;
         // For example, "C:\Scenes\Town\" trims to "C:\Scenes\Town", and the scene name becomes
         // "Town".
-        string scenePath = val.Trim('\\');
+        string scenePath = DownloadSession.Folder.Trim('\\');
         string sceneName = scenePath;
         string[] name = sceneName.Split('\\');
         if (name.Length > 0) sceneName = name[name.Length - 1];
@@ -178,7 +177,7 @@ namespace TelviDor {
         if (p.Length == 0) {
           using (EventLog eventLog = new EventLog("Application")) {
             eventLog.Source = "Application";
-            eventLog.WriteEntry("TelviDor, start 3D RTE in: " + scenePath, EventLogEntryType.Warning, 0, (short)1);
+            eventLog.WriteEntry("TelviDor, start 3D RTE in: " + scenePath, EventLogEntryType.Warning, 0, 1);
           }
           string message = sceneName + "\n\n" + Messages.Messages.Instance.Get(980);
           if (TopMostMessageBox.Show(message, "3D RTE Downloader", MessageBoxButtons.YesNo) == DialogResult.Yes)
