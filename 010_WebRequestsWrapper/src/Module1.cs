@@ -18,9 +18,9 @@ internal class Module1
 	internal static int ConnectionCheckCounter;
 
 	[MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity, DllImport("WebRequestsWrapperNative", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-	public extern static unsafe sbyte* GetCString(bo* p0);
+	public extern static unsafe sbyte* GetCString(std.basic_string* str);
 
-	internal static unsafe string ToNetString(std.bo* str)
+	internal static unsafe string ToNetString(std.basic_string* str)
 	{
 		return new string(GetCString(str));
 	}
@@ -41,15 +41,13 @@ internal class Module1
 	{
 		if (!WebRequests.WebRequests.ServerIsGood)
 		{
-			int counter = Module1.ConnectionCheckCounter;
-			// Same as counter % 10 for a non-negative counter, so the result is 0 on the first
-			// call and on every tenth call after it. If the counter wraps past int.MaxValue, the
-			// count goes negative and this remainder falls in -9..0.
-			int num = counter - counter / 10 * 10;
+			// 0 on the first call and on every tenth call after it. If the counter wraps past
+			// int.MaxValue, the count goes negative and this remainder falls in -9..0.
+			int turn = Module1.ConnectionCheckCounter % 10;
 			// The counter advances only while the server is not good, and it advances even when
 			// the connection is not tested.
 			Module1.ConnectionCheckCounter++;
-			if (num == 0)
+			if (turn == 0)
 			{
 				// A successful test does not set ServerIsGood; it only lets this one query fall
 				// through to the capability check.
@@ -95,7 +93,7 @@ internal class Module1
 	/// <summary>
 	/// Replaces the stored hash with a managed copy of the native string.
 	/// </summary>
-	internal unsafe static void SetServerHash(std.bo* hash)
+	internal unsafe static void SetServerHash(std.basic_string* hash)
 	{
 		WebRequests.WebRequests.Hash = new string(GetCString(hash));
 	}

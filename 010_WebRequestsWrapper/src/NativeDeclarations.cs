@@ -5,7 +5,7 @@ namespace std
     /// <summary>
     /// A native std::string; only pointers to it are passed.
     /// </summary>
-    internal struct bo
+    internal struct basic_string
     {
     }
 }
