@@ -110,7 +110,7 @@ namespace SceneFragmenter
             WaitCallback callback = new WaitCallback(AsyncBuildFragments);
             // The work runs on a thread-pool thread, so every listener callback arrives on that
             // thread and this method returns before any archive is written.
-            ThreadPool.QueueUserWorkItem(callback, (Object)this);
+            ThreadPool.QueueUserWorkItem(callback, this);
         }
 
         protected void AsyncBuildFragments(Object state)
