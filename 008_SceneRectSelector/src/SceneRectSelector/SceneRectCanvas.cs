@@ -79,7 +79,7 @@ namespace SceneRectSelector {
             Dock = DockStyle.Fill;
         }
 
-        private static bool s_state = false;
+        private static bool s_helpShown = false;
 
         public ManagedUtils.Rect Rect {
             get {
@@ -221,7 +221,7 @@ namespace SceneRectSelector {
                 wImage = m_bitmapFromFile.Width;
             }
 
-            double ratioImage = (double)wImage / (double)hImage;
+            double ratioImage = wImage / hImage;
             // For a scene 20 km wide and 10 km high (ratio 2) on a 414-pixel-wide canvas, the
             // bitmap becomes 414 by 207.
             double lengthCanvas = ratioScene > 1 ? canvas.Width : canvas.Height;
@@ -368,12 +368,12 @@ namespace SceneRectSelector {
         /// </summary>
         private double XRatio {
             get {
-                return (m_sceneRect.Right - m_sceneRect.Left) / (double)m_bitmap.Width;
+                return (m_sceneRect.Right - m_sceneRect.Left) / m_bitmap.Width;
             }
         }
         private double YRatio {
             get {
-                return (m_sceneRect.Top - m_sceneRect.Bottom) / (double)m_bitmap.Height;
+                return (m_sceneRect.Top - m_sceneRect.Bottom) / m_bitmap.Height;
             }
         }
 
@@ -434,7 +434,7 @@ namespace SceneRectSelector {
                 // ClearRectangles always change all four together.
                 if (m_rectangleFilling[i]) {
                     Color c = m_rectangleColors[i];
-                    Color cf = Color.FromArgb(m_rectangleAlpha[i], (int)c.R, (int)c.G, (int)c.B);
+                    Color cf = Color.FromArgb(m_rectangleAlpha[i], c.R, c.G, c.B);
 
                     g.FillRectangle(new SolidBrush(cf), pr);
                 } else {
@@ -556,8 +556,8 @@ namespace SceneRectSelector {
         private void buttonHelp_Click(object sender, EventArgs e) {
             // The flag is static, so the help overlay state is shared by every instance of this
             // control.
-            s_state = s_state ? false : true;
-            if (s_state) {
+            s_helpShown = s_helpShown ? false : true;
+            if (s_helpShown) {
                 pictureBox.Show();
                 help1.Show();
                 help2.Show();
