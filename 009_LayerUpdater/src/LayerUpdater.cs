@@ -235,17 +235,17 @@ namespace LayerUpdater
             
             // Example: 300 KB of a 1200 KB layer gives 0.25 * 100 = 25. It is capped at 100 when
             // the server's total undercounts.
-            int progressSinge = (int)(((double)m_currentDownloadSize / (double)bytesTotal) * 100);
-            if (progressSinge > 100)
+            int progressSingle = (int)(((double)m_currentDownloadSize / bytesTotal) * 100);
+            if (progressSingle > 100)
             {
-                progressSinge = 100;
+                progressSingle = 100;
             }
-            int progressOverall = (int)(((double)m_currentDownloadSizeTot / (double)m_totalDownloadSize) * 100);
+            int progressOverall = (int)(((double)m_currentDownloadSizeTot / m_totalDownloadSize) * 100);
             if (progressOverall > 100)
             {
                 progressOverall = 100;
             }
-            ProgressCurrentSingle = progressSinge;
+            ProgressCurrentSingle = progressSingle;
             ProgressCurrentOverall = progressOverall;
             UpdateProgress();
 

@@ -468,10 +468,10 @@ namespace LayerUpdater
                             {
                                 // 1073741824 is 2^30 bytes. Example: 1610612736 bytes gives 1.5,
                                 // which shows "1.5 GB" and asks for confirmation.
-                                double dwSizeInGb = (double)rsf.DownloadSize / 1073741824;
-                                if (dwSizeInGb > 1) // 1GB
+                                double sizeInGb = (double)rsf.DownloadSize / 1073741824;
+                                if (sizeInGb > 1) // 1GB
                                 {
-                                    string displayText = Messages.Messages.Instance.Get(786) + " " + string.Format("{0:0.0}", dwSizeInGb) + " GB\n" +
+                                    string displayText = Messages.Messages.Instance.Get(786) + " " + string.Format("{0:0.0}", sizeInGb) + " GB\n" +
                                         Messages.Messages.Instance.Get(889);
 
                                     if (MessageBox.Show(displayText,
