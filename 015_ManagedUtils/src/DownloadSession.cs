@@ -352,15 +352,15 @@ namespace ManagedUtils
                     {
                         foreach (System.Management.ManagementObject retObject in retObjectCollection)
                         {
-                            string str = (string)retObject["CommandLine"];
+                            string commandLine = (string)retObject["CommandLine"];
                             // The first process whose command line equals this one's is skipped,
                             // so a downloader that calls this does not count itself.
-                            if (!currentProcessFlag && string.Compare(str, currentProcessCommandLine, true) == 0)
+                            if (!currentProcessFlag && string.Compare(commandLine, currentProcessCommandLine, true) == 0)
                             {
                                 currentProcessFlag = true;
                                 continue;
                             }
-                            processes.Add(str);
+                            processes.Add(commandLine);
                         }   
                     }
                 }

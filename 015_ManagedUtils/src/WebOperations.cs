@@ -419,7 +419,7 @@ namespace ManagedUtils
                             totalBytesDownloaded += actualSize;
                             if (resumeDownload && progressCallback != null)
                             {
-                                int progressPercentage = (int)((double)(100 * (totalBytesDownloaded + oldLocalSize)) / (double)totalDownloadSize);
+                                int progressPercentage = (int)((double)(100 * (totalBytesDownloaded + oldLocalSize)) / totalDownloadSize);
                                 ProgressChangedEventArgs progressArgs = new ProgressChangedEventArgs(progressPercentage, null);
                                 progressCallback(this, progressArgs);
                             }
