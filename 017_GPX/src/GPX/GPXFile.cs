@@ -1099,18 +1099,18 @@ namespace GPX
 			return true;
 		}
 
-		protected static bool ComparePoints( List<Point> f1, List<Point> f2 )
+		protected static bool ComparePoints( List<Point> points1, List<Point> points2 )
 		{			
 			// check for maximum size
-			if( f1.Count != f2.Count )
+			if( points1.Count != points2.Count )
 			{
 				return false;
 			}
 			
 			// check the point values
-			for( int i = 0; i < f1.Count; ++i )
+			for( int i = 0; i < points1.Count; ++i )
 			{
-				if( f1[i] != f2[i] )
+				if( points1[i] != points2[i] )
 				{
 					return false;
 				}
@@ -1169,15 +1169,15 @@ namespace GPX
 		/// <summary>
 		/// A file whose trees are both null serializes the null 1.1 tree.
 		/// </summary>
-		public void Save( Stream filename )
+		public void Save( Stream output )
 		{
 			if( m_gpx10 != null )
 			{
-				XmlUtils.SerializeToXml( filename, m_gpx10 );
+				XmlUtils.SerializeToXml( output, m_gpx10 );
 			}
 			else
 			{
-				XmlUtils.SerializeToXml( filename, m_gpx11 );
+				XmlUtils.SerializeToXml( output, m_gpx11 );
 			}
 		}
 

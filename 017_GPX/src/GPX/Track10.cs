@@ -170,7 +170,7 @@ namespace GPX
         {
             get
             {
-                return ((int)m_track.trkseg.Length);
+                return m_track.trkseg.Length;
             }
         }
 
@@ -183,7 +183,7 @@ namespace GPX
         {
             get
             {
-                if (indx < 0 || indx >= (int)m_track.trkseg.Length)
+                if (indx < 0 || indx >= m_track.trkseg.Length)
                     throw new InvalidOperationException("Index out of bounds");
 
                 // Coordinates and elevation are stored as decimal and converted to double here.
@@ -236,7 +236,7 @@ namespace GPX
         /// <param name="p">New point</param>
         public void Set(int indx, Point p)
         {
-            if (indx < 0 || indx >= (int)m_track.trkseg.Length)
+            if (indx < 0 || indx >= m_track.trkseg.Length)
                 throw new InvalidOperationException("Index out of bounds");
 
             // A fresh point replaces the old one, so its name, description and time are lost.

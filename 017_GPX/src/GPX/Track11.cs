@@ -187,7 +187,7 @@ namespace GPX
         {
             get
             {
-                return ((int)m_track.trkseg[CurrentSegment].trkpt.Length);
+                return m_track.trkseg[CurrentSegment].trkpt.Length;
             }
         }
 
@@ -202,7 +202,7 @@ namespace GPX
             {
                 // The bounds check runs before any point is read, so a bad index gives this
                 // exception rather than an array error.
-                if (indx < 0 || indx >= (int)m_track.trkseg[CurrentSegment].trkpt.Length)
+                if (indx < 0 || indx >= m_track.trkseg[CurrentSegment].trkpt.Length)
                     throw new InvalidOperationException("Index out of bounds");
 
                 // Elevation and coordinates are stored as decimal and converted to double here.
@@ -255,7 +255,7 @@ namespace GPX
         /// <param name="p">New point</param>
         public void Set(int indx, Point p)
         {
-            if (indx < 0 || indx >= (int)m_track.trkseg[CurrentSegment].trkpt.Length)
+            if (indx < 0 || indx >= m_track.trkseg[CurrentSegment].trkpt.Length)
                 throw new InvalidOperationException("Index out of bounds");
 
             // A fresh point replaces the old one, so its name, description, time and any other
