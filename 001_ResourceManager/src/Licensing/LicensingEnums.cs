@@ -242,3 +242,26 @@ namespace Licensing {
       LicenseNotFound,
    }
 }
+
+namespace Licensing
+{
+    internal enum ActivationError
+    {
+        Ok,
+        OkNeedsManualOperations,
+        NoRemainingActivations = 2,
+        InvalidLicenseStatus = 3,
+        InvalidActivationData = 4,
+        NoRemainingDeactivations = 5,
+        DeactivatedInstallation = 6,
+        InvalidInstallationID = 7,
+    }
+
+    internal enum AuthorizationStatus
+    {
+        AuthorizationOk = 0,
+        isNotAutorized = 1,
+        isExpired = 2,
+        requiresOlderVersion = 3
+    }
+}
