@@ -239,21 +239,21 @@ namespace ResourceManager
                     {
                         if (input.Files.Count > r.Files.Count)
                         {
-                            IList<ResourceFile> tmp1 = input.Files;
-                            IList<ResourceFile> tmp2 = r.Files;
+                            IList<ResourceFile> largerFiles = input.Files;
+                            IList<ResourceFile> smallerFiles = r.Files;
                             bool found = true;
-                            foreach (ResourceFile f1 in tmp2)
+                            foreach (ResourceFile smallerFile in smallerFiles)
                             {
-                                bool found2 = false;
-                                foreach (ResourceFile f11 in tmp1)
+                                bool pathFound = false;
+                                foreach (ResourceFile largerFile in largerFiles)
                                 {
-                                    if (f1.Path.ToLower() == f11.Path.ToLower())
+                                    if (smallerFile.Path.ToLower() == largerFile.Path.ToLower())
                                     {
-                                        found2 = true;
+                                        pathFound = true;
                                         break;
                                     }
                                 }
-                                if (!found2)
+                                if (!pathFound)
                                 {
                                     found = false;
                                     break;
@@ -271,21 +271,21 @@ namespace ResourceManager
                         }
                         else
                         {
-                            IList<ResourceFile> tmp1 = r.Files;
-                            IList<ResourceFile> tmp2 = input.Files;
+                            IList<ResourceFile> largerFiles = r.Files;
+                            IList<ResourceFile> smallerFiles = input.Files;
                             bool found = true;
-                            foreach (ResourceFile f1 in tmp2)
+                            foreach (ResourceFile smallerFile in smallerFiles)
                             {
-                                bool found2 = false;
-                                foreach (ResourceFile f11 in tmp1)
+                                bool pathFound = false;
+                                foreach (ResourceFile largerFile in largerFiles)
                                 {
-                                    if (f1.Path.ToLower() == f11.Path.ToLower())
+                                    if (smallerFile.Path.ToLower() == largerFile.Path.ToLower())
                                     {
-                                        found2 = true;
+                                        pathFound = true;
                                         break;
                                     }
                                 }
-                                if (!found2)
+                                if (!pathFound)
                                 {
                                     found = false;
                                     break;
