@@ -1,4 +1,4 @@
-internal class Dummy {
+internal class EldaLia {
     private static void image_to_ecw(string fullNameRAW, string fullNameECW) {
         // Converts the saved raster to ECW at quality target 90. large_ok=yes lets the driver
         // write large images. The copy is closed at once, so that its file is complete, and the
@@ -21,19 +21,19 @@ internal class Dummy {
         System.Collections.Generic.List<string> listaFilesParziali = new System.Collections.Generic.List<string>();
         OSGeo.MapServer.mapObj mapobj = new OSGeo.MapServer.mapObj(inFileMAP);
         // prendo i 4 parametri di estens. mappa
-        double miny = mapobj.extent.minx;
+        double minx = mapobj.extent.minx;
         double maxy = mapobj.extent.maxy;
         double maxx = mapobj.extent.maxx;
-        double minx = mapobj.extent.miny;
-        // Full map size in map units. tilew spans X and tileh spans Y.
-        double tilew = (maxx - miny);
-        double tileh = (maxy - minx);
+        double miny = mapobj.extent.miny;
+        // Full map size in map units.
+        double mapWidth = (maxx - minx);
+        double mapHeight = (maxy - miny);
         long cellW = mapobj.width;
         long cellH = mapobj.height;
-        double cell = System.Math.Max(tilew / (cellW - 1), tileh / (cellH - 1));
+        double cell = System.Math.Max(mapWidth / (cellW - 1), mapHeight / (cellH - 1));
         // Centres of the map's left column and top row of pixels at that cell size.
-        double left = (miny + maxx - cell * (cellW - 1)) / 2;
-        double top = (minx + maxy + cell * (cellH - 1)) / 2;
+        double left = (minx + maxx - cell * (cellW - 1)) / 2;
+        double top = (miny + maxy + cell * (cellH - 1)) / 2;
         // esegue le porzioni per evitare single mem exception
         int mheight;
         // Rows are counted from the top, so each block's Y extent is measured down from maxy. For
@@ -178,16 +178,16 @@ internal class Dummy {
         l.GetExtent(extent, 0);
         ds.Dispose();
         // Pads the extent by 5% of its width and height on each side.
-        double gap = (0.05 * (extent.MaxX - extent.MinX));
+        double gapX = (0.05 * (extent.MaxX - extent.MinX));
         // X
-        double gap1 = (0.05 * (extent.MaxY - extent.MinY));
+        double gapY = (0.05 * (extent.MaxY - extent.MinY));
         // Y
-        double extetXmin = (extent.MinX - gap);
-        double extetYmin = (extent.MinY - gap1);
-        double extetXmax = (extent.MaxX + gap);
-        double extetYmax = (extent.MaxY + gap1);
-        double mapW = (extetXmax - extetXmin);
-        double mapH = (extetYmax - extetYmin);
+        double xMin = (extent.MinX - gapX);
+        double yMin = (extent.MinY - gapY);
+        double xMax = (extent.MaxX + gapX);
+        double yMax = (extent.MaxY + gapY);
+        double mapW = (xMax - xMin);
+        double mapH = (yMax - yMin);
         // Picks a square pixel size so the image holds about 2000x2000 = 4 million pixels. For
         // example, a 4000 by 1000 map gives res 1 and a 4000x1000 image.
         double res = System.Math.Sqrt(((mapW * mapH) / (2000 * 2000)));
@@ -209,7 +209,7 @@ internal class Dummy {
             sw.WriteLine("");
             sw.WriteLine("\tIMAGETYPE\tErdas_IMG_rgb");
             sw.WriteLine("\tIMAGECOLOR\t0 0 0");
-            sw.WriteLine(("\tEXTENT\t\t" + (extetXmin + ("\t" + (extetYmin + ("\t" + (extetXmax + ("\t" + extetYmax))))))));
+            sw.WriteLine(("\tEXTENT\t\t" + (xMin + ("\t" + (yMin + ("\t" + (xMax + ("\t" + yMax))))))));
             sw.WriteLine(("\tSIZE\t\t" + (tileW + ("\t" + tileH))));
             sw.WriteLine("");
             sw.WriteLine("LAYER");
