@@ -121,32 +121,32 @@ internal partial class Module1
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern std.bm* ConstructString(std.bm* target, sbyte* text);
+    public unsafe static extern std.basic_string* ConstructString(std.basic_string* target, sbyte* text);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern std.bm* ConstructString(std.bm* target, std.bm* source);
+    public unsafe static extern std.basic_string* ConstructString(std.basic_string* target, std.basic_string* source);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern void DestroyString(std.bm* target);
+    public unsafe static extern void DestroyString(std.basic_string* target);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern sbyte* StringCStr(std.bm* target);
+    public unsafe static extern sbyte* StringCStr(std.basic_string* target);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern std.bv* ConstructLocale(std.bv* target, std.bv* source);
+    public unsafe static extern std.locale* ConstructLocale(std.locale* target, std.locale* source);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern void DestroyLocale(std.bv* target);
+    public unsafe static extern void DestroyLocale(std.locale* target);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -298,48 +298,48 @@ internal partial class Module1
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern void DestroyStringStream(std.ek* stream);
+    public unsafe static extern void DestroyStringStream(std.stringstream* stream);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern std.bm* ConstructString(std.bm* target);
+    public unsafe static extern std.basic_string* ConstructString(std.basic_string* target);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern std.bm* AssignString(std.bm* target, std.bm* source);
+    public unsafe static extern std.basic_string* AssignString(std.basic_string* target, std.basic_string* source);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern std.bm* AssignString(std.bm* target, sbyte* text);
+    public unsafe static extern std.basic_string* AssignString(std.basic_string* target, sbyte* text);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern std.bm* AppendChar(std.bm* target, sbyte character);
+    public unsafe static extern std.basic_string* AppendChar(std.basic_string* target, sbyte character);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern std.ar* StringIterator(std.bm* target, std.ar* result);
+    public unsafe static extern std.ar* StringIterator(std.basic_string* target, std.ar* result);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern uint StringSize(std.bm* target);
+    public unsafe static extern uint StringSize(std.basic_string* target);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
-    public unsafe static extern bool StringEmpty(std.bm* target);
+    public unsafe static extern bool StringEmpty(std.basic_string* target);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern std.bv* ConstructLocale(std.bv* target);
+    public unsafe static extern std.locale* ConstructLocale(std.locale* target);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -369,17 +369,17 @@ internal partial class Module1
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern std.ek* ConstructStringStream(std.ek* stream, int mode, int flags);
+    public unsafe static extern std.stringstream* ConstructStringStream(std.stringstream* stream, int mode, int flags);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern std.bm* StringStreamStr(std.ek* stream, std.bm* result);
+    public unsafe static extern std.basic_string* StringStreamStr(std.stringstream* stream, std.basic_string* result);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern sbyte* StringData(std.bm* target);
+    public unsafe static extern sbyte* StringData(std.basic_string* target);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -419,17 +419,17 @@ internal partial class Module1
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern void SwapString(std.bm* target, std.bm* other);
+    public unsafe static extern void SwapString(std.basic_string* target, std.basic_string* other);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern void BuildString(std.bm* target, std.mn* items);
+    public unsafe static extern void BuildString(std.basic_string* target, std.mn* items);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern boost.mo* CreateFromString(boost.mo* result, std.bm* text);
+    public unsafe static extern boost.mo* CreateFromString(boost.mo* result, std.basic_string* text);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -449,7 +449,7 @@ internal partial class Module1
     [DllImport("Part003Native", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern void WriteLogEntry(sbyte* source, sbyte* message, std.bv* locale, std.bn* logger);
+    public unsafe static extern void WriteLogEntry(sbyte* source, sbyte* message, std.locale* locale, std.bn* logger);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -460,7 +460,7 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
-    public unsafe static extern bool StringLess(std.bm* left, std.bm* right);
+    public unsafe static extern bool StringLess(std.basic_string* left, std.basic_string* right);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -481,18 +481,18 @@ internal partial class Module1
     [DllImport("Part003Native", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern std.bm* TransformString(std.bm* result, std.bm* source, [MarshalAs(UnmanagedType.U1)] bool option);
+    public unsafe static extern std.basic_string* TransformString(std.basic_string* result, std.basic_string* source, [MarshalAs(UnmanagedType.U1)] bool option);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
-    public unsafe static extern bool PathEquals(boost.filesystem.path* path, std.bm* text);
+    public unsafe static extern bool PathEquals(boost.filesystem.path* path, std.basic_string* text);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern std.bm* CombineStrings(std.bm* result, std.bm* source);
+    public unsafe static extern std.basic_string* CombineStrings(std.basic_string* result, std.basic_string* source);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -581,7 +581,7 @@ internal partial class Module1
         bool result;
         // Default-domain setup runs when that path is enabled and not yet done, or when the other
         // path is enabled, not yet done and native start-up has not begun.
-        if ((bff() && !vo) || (bfg() && !vq && __native_startup_state == default(__enative_startup_state)))
+        if ((HasPerProcess() && !initializedPerProcess) || (HasNative() && !initializedNative && __native_startup_state == default(__enative_startup_state)))
         {
             result = true;
         }
@@ -659,15 +659,15 @@ internal partial class Module1
     internal unsafe static int UninitializeNative(void* cookie)
     {
         _exit_callback();
-        vo = false;
-        if (vz)
+        initializedPerProcess = false;
+        if (startedNativeRuntime)
         {
             _cexit();
             __native_startup_state = default(__enative_startup_state);
-            vz = false;
+            startedNativeRuntime = false;
         }
 
-        vq = false;
+        initializedNative = false;
         return 0;
     }
 
@@ -684,7 +684,7 @@ internal partial class Module1
 
         // The counter tracks loaded instances; only the call that brings it to zero runs the
         // process-wide shutdown after the per-domain exit callbacks.
-        bool decrementResult = Interlocked.Decrement(ref vr) == 0;
+        bool decrementResult = Interlocked.Decrement(ref allDomainsCount) == 0;
         _app_exit_callback();
         if (decrementResult)
         {
@@ -700,7 +700,7 @@ internal partial class Module1
         // first rather than replacing it.
         try
         {
-            bool lastAssembly = Interlocked.Decrement(ref vr) == 0;
+            bool lastAssembly = Interlocked.Decrement(ref allDomainsCount) == 0;
             RunAppExitCallback();
             if (lastAssembly)
             {
@@ -736,7 +736,7 @@ internal partial class Module1
             }
             finally
             {
-                Interlocked.Increment(ref vr);
+                Interlocked.Increment(ref allDomainsCount);
                 safeToDecrement = true;
             }
 
@@ -941,9 +941,9 @@ internal partial class Module1
             // 128 bytes holds 32 four-byte entries, matching the list size of 32. The begin
             // pointer is stored encoded, and end starts equal to begin for an empty list.
             IntPtr intPtr = Marshal.AllocHGlobal(128);
-            we = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
-            wf = we;
-            wd = 32u;
+            __onexitbegin = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+            __onexitend = __onexitbegin;
+            __exit_list_size = 32u;
             num = 1;
         }
 
@@ -1005,27 +1005,27 @@ internal partial class Module1
     {
         // The message string starts at offset 12 in both error types, after the base exception
         // fields.
-        return StringCStr((std.bm*)((nint)_this + 12));
+        return StringCStr((std.basic_string*)((nint)_this + 12));
     }
 
     internal unsafe static sbyte* RuntimeErrorWhat(std.runtime_error* _this)
     {
-        return StringCStr((std.bm*)((nint)_this + 12));
+        return StringCStr((std.basic_string*)((nint)_this + 12));
     }
 
     internal unsafe static void InitNativeCategory()
     {
-        wn = GetSystemCategory();
+        nativeCategory = GetSystemCategory();
     }
 
     internal unsafe static void InitSystemCategory()
     {
-        abz = GetSystemCategory();
+        systemCategory = GetSystemCategory();
     }
 
     internal unsafe static void InitGenericCategory()
     {
-        yd = GetGenericCategory();
+        genericCategory = GetGenericCategory();
     }
 
     internal unsafe static void DestroyBadWeakPtr(boost.bad_weak_ptr* _this)
@@ -1096,11 +1096,11 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static std.az* StringVectorBegin(std.ew* _this, std.az* _Pvector)
+    internal unsafe static std.az* StringVectorBegin(std.string_vector* _this, std.az* _Pvector)
     {
         // Begin must not lie past last; otherwise the invalid-parameter handler runs before the
         // iterator is filled in.
-        std.bm* ptr = (std.bm*)*(int*)((nint)_this + 4);
+        std.basic_string* ptr = (std.basic_string*)*(int*)((nint)_this + 4);
         *(int*)_Pvector = 0;
         if (!((nuint)ptr <= (uint)*(int*)((nint)_this + 8)))
         {
@@ -1112,9 +1112,9 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.az* StringVectorEnd(std.ew* _this, std.az* _Pvector)
+    internal unsafe static std.az* StringVectorEnd(std.string_vector* _this, std.az* _Pvector)
     {
-        std.bm* ptr = (std.bm*)*(int*)((nint)_this + 8);
+        std.basic_string* ptr = (std.basic_string*)*(int*)((nint)_this + 8);
         *(int*)_Pvector = 0;
         if (!((uint)*(int*)((nint)_this + 4) <= (nuint)ptr))
         {
@@ -1126,7 +1126,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static uint StringVectorSize(std.ew* _this)
+    internal unsafe static uint StringVectorSize(std.string_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         int num;
@@ -1147,7 +1147,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool StringVectorBuy(std.ew* _this, uint _Capacity)
+    internal unsafe static bool StringVectorBuy(std.string_vector* _this, uint _Capacity)
     {
         *(int*)((nint)_this + 4) = 0;
         *(int*)((nint)_this + 8) = 0;
@@ -1163,12 +1163,12 @@ internal partial class Module1
         // larger requests go to the length-error path before any allocation.
         if (153391689u < _Capacity)
         {
-            bke();
+            StringVectorLengthError();
         }
 
         // All three pointers start at the new block: empty but with room for _Capacity elements,
         // so end-of-storage is ptr + _Capacity × 28.
-        std.bm* ptr = bkg((std.fd*)_this, _Capacity);
+        std.basic_string* ptr = StringAllocatorAllocate((std.string_allocator*)_this, _Capacity);
         *(int*)((nint)_this + 4) = (int)ptr;
         *(int*)((nint)_this + 8) = (int)ptr;
         *(int*)((nint)_this + 12) = (int)_Capacity * 28 + (int)ptr;
@@ -1179,19 +1179,19 @@ internal partial class Module1
     /// Destroys every string in [first, last) before freeing the block; freeing first would leave
     /// their own heap buffers leaked.
     /// </summary>
-    internal unsafe static void StringVectorTidy(std.ew* _this)
+    internal unsafe static void StringVectorTidy(std.string_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         if (first != 0u)
         {
-            std.bm* last = (std.bm*)*(int*)((nint)_this + 8);
-            std.bm* ptr = (std.bm*)first;
+            std.basic_string* last = (std.basic_string*)*(int*)((nint)_this + 8);
+            std.basic_string* ptr = (std.basic_string*)first;
             if (ptr != last)
             {
                 do
                 {
                     DestroyString(ptr);
-                    ptr = (std.bm*)((nint)ptr + 28);
+                    ptr = (std.basic_string*)((nint)ptr + 28);
                 }
                 while (ptr != last);
             }
@@ -1204,13 +1204,13 @@ internal partial class Module1
         *(int*)((nint)_this + 12) = 0;
     }
 
-    internal unsafe static std.fm* InitStringVectorVal(std.fm* _this, std.fd* _Al)
+    internal unsafe static std.fm* InitStringVectorVal(std.fm* _this, std.string_allocator* _Al)
     {
         return _this;
     }
 
     [SpecialName]
-    internal unsafe static std.fd* ConstructStringAllocator(std.fd* _this, std.fd* _param0)
+    internal unsafe static std.string_allocator* ConstructStringAllocator(std.string_allocator* _this, std.string_allocator* _param0)
     {
         return _this;
     }
@@ -1221,31 +1221,31 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static uint StringVectorMaxSize(std.ew* _this)
+    internal unsafe static uint StringVectorMaxSize(std.string_vector* _this)
     {
         return 153391689u;
     }
 
-    internal unsafe static void StringVectorDestroyRange(std.ew* _this, std.bm* _First, std.bm* _Last)
+    internal unsafe static void StringVectorDestroyRange(std.string_vector* _this, std.basic_string* _First, std.basic_string* _Last)
     {
-        std.bm* ptr = _First;
+        std.basic_string* ptr = _First;
         if (_First != _Last)
         {
             do
             {
                 DestroyString(ptr);
-                ptr = (std.bm*)((nint)ptr + 28);
+                ptr = (std.basic_string*)((nint)ptr + 28);
             }
             while (ptr != _Last);
         }
     }
 
-    internal unsafe static void StringAllocatorDeallocate(std.fd* _this, std.bm* _Ptr, uint param2)
+    internal unsafe static void StringAllocatorDeallocate(std.string_allocator* _this, std.basic_string* _Ptr, uint param2)
     {
         delete((void*)_Ptr);
     }
 
-    internal unsafe static std.az* InitStringIterator(std.az* _this, std.bm* _Ptr, std._Container_base* _Pvector)
+    internal unsafe static std.az* InitStringIterator(std.az* _this, std.basic_string* _Ptr, std._Container_base* _Pvector)
     {
         *(int*)_this = 0;
         // The pointer must lie within [first, last] of the owning vector; end is allowed, anything
@@ -1266,7 +1266,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static uint StringAllocatorMaxSize(std.fd* _this)
+    internal unsafe static uint StringAllocatorMaxSize(std.string_allocator* _this)
     {
         return 153391689u;
     }
@@ -1332,34 +1332,34 @@ internal partial class Module1
     {
     }
 
-    internal unsafe static void DestroyStringRange(std.bm* _First, std.bm* _Last, std.fd* _Al)
+    internal unsafe static void DestroyStringRange(std.basic_string* _First, std.basic_string* _Last, std.string_allocator* _Al)
     {
-        std.bm* ptr = _First;
+        std.basic_string* ptr = _First;
         if (_First != _Last)
         {
             do
             {
                 DestroyString(ptr);
-                ptr = (std.bm*)((nint)ptr + 28);
+                ptr = (std.basic_string*)((nint)ptr + 28);
             }
             while (ptr != _Last);
         }
     }
 
-    internal unsafe static std._Nonscalar_ptr_iterator_tag PtrCategory(std.bm** param0, std.bm** param1)
+    internal unsafe static std._Nonscalar_ptr_iterator_tag PtrCategory(std.basic_string** param0, std.basic_string** param1)
     {
         std._Nonscalar_ptr_iterator_tag result = default(std._Nonscalar_ptr_iterator_tag);
         return result;
     }
 
-    internal unsafe static void DestroyStringRange(std.bm* _First, std.bm* _Last, std.fd* _Al, std._Nonscalar_ptr_iterator_tag param3)
+    internal unsafe static void DestroyStringRange(std.basic_string* _First, std.basic_string* _Last, std.string_allocator* _Al, std._Nonscalar_ptr_iterator_tag param3)
     {
         if (_First != _Last)
         {
             do
             {
                 DestroyString(_First);
-                _First = (std.bm*)((nint)_First + 28);
+                _First = (std.basic_string*)((nint)_First + 28);
             }
             while (_First != _Last);
         }
@@ -1369,10 +1369,10 @@ internal partial class Module1
     /// Constructs a copy in storage that is already allocated. A null _Ptr skips construction but
     /// still counts as done.
     /// </summary>
-    internal unsafe static void PlaceString(std.fd* _this, std.bm* _Ptr, std.bm* _Val)
+    internal unsafe static void PlaceString(std.string_allocator* _this, std.basic_string* _Ptr, std.basic_string* _Val)
     {
         void* where = (void*)_Ptr;
-        std.bm* ptr = _Ptr;
+        std.basic_string* ptr = _Ptr;
         bool constructed = false;
         try
         {
@@ -1394,26 +1394,26 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void DestroyStringAt(std.fd* _this, std.bm* _Ptr)
+    internal unsafe static void DestroyStringAt(std.string_allocator* _this, std.basic_string* _Ptr)
     {
         DestroyString(_Ptr);
     }
 
-    internal unsafe static std.bm* StringIteratorPtr(std.az* _It)
+    internal unsafe static std.basic_string* StringIteratorPtr(std.az* _It)
     {
-        return (std.bm*)*(int*)((nint)_It + 4);
+        return (std.basic_string*)*(int*)((nint)_It + 4);
     }
 
-    internal unsafe static std._Nonscalar_ptr_iterator_tag PtrCategory(std.az* param0, std.bm** param1)
+    internal unsafe static std._Nonscalar_ptr_iterator_tag PtrCategory(std.az* param0, std.basic_string** param1)
     {
         std._Nonscalar_ptr_iterator_tag result = default(std._Nonscalar_ptr_iterator_tag);
         return result;
     }
 
-    internal unsafe static void PlaceString(std.bm* _Ptr, std.bm* _Val)
+    internal unsafe static void PlaceString(std.basic_string* _Ptr, std.basic_string* _Val)
     {
         void* where = (void*)_Ptr;
-        std.bm* ptr = _Ptr;
+        std.basic_string* ptr = _Ptr;
         bool constructed = false;
         try
         {
@@ -1433,7 +1433,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void DestroyStringAt(std.bm* _Ptr)
+    internal unsafe static void DestroyStringAt(std.basic_string* _Ptr)
     {
         DestroyString(_Ptr);
     }
@@ -1442,7 +1442,7 @@ internal partial class Module1
     /// Flag bit 0 says the object was heap-allocated; without it only the destructor runs, for
     /// array or in-place use.
     /// </summary>
-    internal unsafe static void* DeleteString(std.bm* _this, uint _Flags)
+    internal unsafe static void* DeleteString(std.basic_string* _this, uint _Flags)
     {
         DestroyString(_this);
         if ((_Flags & 1u) != 0)
@@ -1453,29 +1453,29 @@ internal partial class Module1
         return (void*)_this;
     }
 
-    internal unsafe static std.bm* StringIteratorPtr(std.az* _It, std._Different_checked_iterator_base_type_tag param1)
+    internal unsafe static std.basic_string* StringIteratorPtr(std.az* _It, std._Different_checked_iterator_base_type_tag param1)
     {
-        return (std.bm*)*(int*)((nint)_It + 4);
+        return (std.basic_string*)*(int*)((nint)_It + 4);
     }
 
-    internal unsafe static std.bm* StringIteratorRawPtr(std.az* _Right)
+    internal unsafe static std.basic_string* StringIteratorRawPtr(std.az* _Right)
     {
-        return (std.bm*)*(int*)((nint)_Right + 4);
+        return (std.basic_string*)*(int*)((nint)_Right + 4);
     }
 
     internal unsafe static void InitNativeCategory2()
     {
-        ajk = GetSystemCategory();
+        nativeCategory2 = GetSystemCategory();
     }
 
     internal unsafe static void InitSystemCategory2()
     {
-        aza = GetSystemCategory();
+        systemCategory2 = GetSystemCategory();
     }
 
     internal unsafe static void InitGenericCategory2()
     {
-        anc = GetGenericCategory();
+        genericCategory2 = GetGenericCategory();
     }
 
     internal unsafe static boost.detail.shared_count* InitSharedCount(boost.detail.shared_count* _this)
@@ -1514,7 +1514,7 @@ internal partial class Module1
     /// <summary>
     /// Decodes with the system default code page up to the first zero byte.
     /// </summary>
-    internal unsafe static string ToNetString(std.bm* str)
+    internal unsafe static string ToNetString(std.basic_string* str)
     {
         return new string(StringCStr(str));
     }
@@ -1523,7 +1523,7 @@ internal partial class Module1
     /// Uses StringSize rather than the terminator, so embedded zero bytes are kept and multibyte
     /// UTF-8 sequences decode correctly.
     /// </summary>
-    internal unsafe static string UTF8ToNetString(std.bm* str)
+    internal unsafe static string UTF8ToNetString(std.basic_string* str)
     {
         return new string(StringCStr(str), 0, (int)StringSize(str), Encoding.UTF8);
     }
@@ -1544,7 +1544,7 @@ internal partial class Module1
         DestroyBadCast((std.bad_cast*)_this);
     }
 
-    internal unsafe static void GetRoutes(KmlCLIWrapper.ManagedKMLDataExtractor* _this, std.mk* routes)
+    internal unsafe static void GetRoutes(KmlCLIWrapper.ManagedKMLDataExtractor* _this, std.data_set_vector* routes)
     {
         brf(routes);
     }
@@ -1554,44 +1554,44 @@ internal partial class Module1
     /// ground overlays. The rectangle loop runs once per image name, so georef must hold at least
     /// as many rectangles as images has strings, or RectVectorAt trips its bounds check.
     /// </summary>
-    internal unsafe static void SaveGroundOverlay(std.bm* name, std.bm* outputFilename, std.ew* images, std.mq* georef, int drawOrder)
+    internal unsafe static void SaveGroundOverlay(std.basic_string* name, std.basic_string* outputFilename, std.string_vector* images, std.rect_vector* georef, int drawOrder)
     {
-        int num;
+        int index;
         int i;
-        List<Geometry.RectGeo> list;
-        List<string> list2 = new List<string>();
-        list = new List<Geometry.RectGeo>();
+        List<Geometry.RectGeo> rects;
+        List<string> imageNames = new List<string>();
+        rects = new List<Geometry.RectGeo>();
         // Names are read as plain C strings, not UTF-8; use UTF8ToNetString if non-ASCII paths
         // must survive.
         for (i = 0; i < (int)StringVectorSize(images); i++)
         {
-            string item = new string(StringCStr(StringVectorAt(images, (uint)i)));
-            list2.Add(item);
+            string imageName = new string(StringCStr(StringVectorAt(images, (uint)i)));
+            imageNames.Add(imageName);
         }
 
-        num = 0;
+        index = 0;
         // The do-while needs this guard: with zero images it would otherwise read rectangle 0 of a
         // possibly empty vector.
         if (0u != StringVectorSize(images))
         {
             do
             {
-                DRECT* ptr = RectVectorAt(georef, (uint)num);
+                DRECT* ptr = RectVectorAt(georef, (uint)index);
                 // A DRECT is four doubles at offsets 0, 8, 16 and 24, passed in that order (left,
                 // top, right, bottom as InitDRect writes them).
-                Geometry.RectGeo item2 = new Geometry.RectGeo(*(double*)ptr, *(double*)((nint)RectVectorAt(georef, (uint)num) + 8), *(double*)((nint)RectVectorAt(georef, (uint)num) + 16), *(double*)((nint)RectVectorAt(georef, (uint)num) + 24));
-                list.Add(item2);
-                num++;
+                Geometry.RectGeo rect = new Geometry.RectGeo(*(double*)ptr, *(double*)((nint)RectVectorAt(georef, (uint)index) + 8), *(double*)((nint)RectVectorAt(georef, (uint)index) + 16), *(double*)((nint)RectVectorAt(georef, (uint)index) + 24));
+                rects.Add(rect);
+                index++;
             }
-            while (num != (int)StringVectorSize(images));
+            while (index != (int)StringVectorSize(images));
         }
 
         string fileName;
         fileName = new string(StringCStr(outputFilename));
-        Kml.KmlHelper.SaveGroundOverlay(new string(StringCStr(name)), fileName, list2, list, drawOrder);
+        Kml.KmlHelper.SaveGroundOverlay(new string(StringCStr(name)), fileName, imageNames, rects, drawOrder);
     }
 
-    internal unsafe static std.ew* ConstructStringVector(std.ew* _this)
+    internal unsafe static std.string_vector* ConstructStringVector(std.string_vector* _this)
     {
         *(int*)((nint)_this + 4) = 0;
         *(int*)((nint)_this + 8) = 0;
@@ -1599,12 +1599,12 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static void DestroyStringVector(std.ew* _this)
+    internal unsafe static void DestroyStringVector(std.string_vector* _this)
     {
         StringVectorTidy(_this);
     }
 
-    internal unsafe static std.bm* StringVectorAt(std.ew* _this, uint _Pos)
+    internal unsafe static std.basic_string* StringVectorAt(std.string_vector* _this, uint _Pos)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         // Checked access: a null buffer or _Pos at or past size goes to the invalid-parameter
@@ -1615,10 +1615,10 @@ internal partial class Module1
         }
 
         // Element address is first + _Pos × 28, e.g. index 2 sits 56 bytes in.
-        return (std.bm*)((int)(_Pos * 28u) + *(int*)((nint)_this + 4));
+        return (std.basic_string*)((int)(_Pos * 28u) + *(int*)((nint)_this + 4));
     }
 
-    internal unsafe static std.mr* ConstructDoubleVector(std.mr* _this)
+    internal unsafe static std.double_vector* ConstructDoubleVector(std.double_vector* _this)
     {
         *(int*)((nint)_this + 4) = 0;
         *(int*)((nint)_this + 8) = 0;
@@ -1626,7 +1626,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static void DestroyDoubleVector(std.mr* _this)
+    internal unsafe static void DestroyDoubleVector(std.double_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         if (first != 0u)
@@ -1639,7 +1639,7 @@ internal partial class Module1
         *(int*)((nint)_this + 12) = 0;
     }
 
-    internal unsafe static uint DoubleVectorSize(std.mr* _this)
+    internal unsafe static uint DoubleVectorSize(std.double_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         int num;
@@ -1657,7 +1657,7 @@ internal partial class Module1
         return (uint)num;
     }
 
-    internal unsafe static double* DoubleVectorAt(std.mr* _this, uint _Pos)
+    internal unsafe static double* DoubleVectorAt(std.double_vector* _this, uint _Pos)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         if (first == 0u || !(_Pos < (uint)(*(int*)((nint)_this + 8) - (int)first >> 3)))
@@ -1668,7 +1668,7 @@ internal partial class Module1
         return (double*)((int)(_Pos * 8u) + *(int*)((nint)_this + 4));
     }
 
-    internal unsafe static std.ms* ConstructInt64Vector(std.ms* _this)
+    internal unsafe static std.int64_vector* ConstructInt64Vector(std.int64_vector* _this)
     {
         *(int*)((nint)_this + 4) = 0;
         *(int*)((nint)_this + 8) = 0;
@@ -1676,7 +1676,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static void DestroyInt64Vector(std.ms* _this)
+    internal unsafe static void DestroyInt64Vector(std.int64_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         if (first != 0u)
@@ -1689,7 +1689,7 @@ internal partial class Module1
         *(int*)((nint)_this + 12) = 0;
     }
 
-    internal unsafe static uint Int64VectorSize(std.ms* _this)
+    internal unsafe static uint Int64VectorSize(std.int64_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         int num;
@@ -1705,7 +1705,7 @@ internal partial class Module1
         return (uint)num;
     }
 
-    internal unsafe static long* Int64VectorAt(std.ms* _this, uint _Pos)
+    internal unsafe static long* Int64VectorAt(std.int64_vector* _this, uint _Pos)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         if (first == 0u || !(_Pos < (uint)(*(int*)((nint)_this + 8) - (int)first >> 3)))
@@ -1716,7 +1716,7 @@ internal partial class Module1
         return (long*)((int)(_Pos * 8u) + *(int*)((nint)_this + 4));
     }
 
-    internal unsafe static std.mq* ConstructRectVector(std.mq* _this)
+    internal unsafe static std.rect_vector* ConstructRectVector(std.rect_vector* _this)
     {
         *(int*)((nint)_this + 4) = 0;
         *(int*)((nint)_this + 8) = 0;
@@ -1724,7 +1724,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static void DestroyRectVector(std.mq* _this)
+    internal unsafe static void DestroyRectVector(std.rect_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         if (first != 0u)
@@ -1737,7 +1737,7 @@ internal partial class Module1
         *(int*)((nint)_this + 12) = 0;
     }
 
-    internal unsafe static DRECT* RectVectorAt(std.mq* _this, uint _Pos)
+    internal unsafe static DRECT* RectVectorAt(std.rect_vector* _this, uint _Pos)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         // DRECT is 32 bytes, so the shift by 5 turns the byte span into a count; a 96-byte span
@@ -1750,7 +1750,7 @@ internal partial class Module1
         return (DRECT*)((int)(_Pos * 32u) + *(int*)((nint)_this + 4));
     }
 
-    internal unsafe static std.la.const_iterator* MapBegin(std.la* _this, std.la.const_iterator* param1)
+    internal unsafe static std.string_map.const_iterator* MapBegin(std.string_map* _this, std.string_map.const_iterator* param1)
     {
         *(int*)((nint)param1 + 4) = *(int*)((nint)_this + 4);
         *(int*)param1 = (int)_this;
@@ -1758,12 +1758,12 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool MapEmpty(std.la* _this)
+    internal unsafe static bool MapEmpty(std.string_map* _this)
     {
         return *(int*)((nint)_this + 8) == 0;
     }
 
-    internal unsafe static void DestroyIntVector(std.nh* _this)
+    internal unsafe static void DestroyIntVector(std.int_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         if (first != 0u)
@@ -1812,7 +1812,7 @@ internal partial class Module1
         return (Kml.KmlDataExtractor)gCHandle.Target;
     }
 
-    internal unsafe static std.ml* ConstructErrorVector(std.ml* _this)
+    internal unsafe static std.error_vector* ConstructErrorVector(std.error_vector* _this)
     {
         *(int*)((nint)_this + 4) = 0;
         *(int*)((nint)_this + 8) = 0;
@@ -1820,7 +1820,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static void DestroyErrorVector(std.ml* _this)
+    internal unsafe static void DestroyErrorVector(std.error_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         if (first != 0u)
@@ -1833,32 +1833,32 @@ internal partial class Module1
         *(int*)((nint)_this + 12) = 0;
     }
 
-    internal unsafe static std.ld.iterator* SetBegin(std.ld* _this, std.ld.iterator* param1)
+    internal unsafe static std.string_set.iterator* SetBegin(std.string_set* _this, std.string_set.iterator* param1)
     {
         *(int*)((nint)param1 + 4) = *(int*)((nint)_this + 4);
         *(int*)param1 = (int)_this;
         return param1;
     }
 
-    internal unsafe static uint SetSize(std.ld* _this)
+    internal unsafe static uint SetSize(std.string_set* _this)
     {
         return (uint)*(int*)((nint)_this + 8);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool SetEmpty(std.ld* _this)
+    internal unsafe static bool SetEmpty(std.string_set* _this)
     {
         return *(int*)((nint)_this + 8) == 0;
     }
 
-    internal unsafe static std.ld.const_iterator* ResetSetConstIterator(std.ld.const_iterator* _this)
+    internal unsafe static std.string_set.const_iterator* ResetSetConstIterator(std.string_set.const_iterator* _this)
     {
         bve(_this);
         return _this;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool SetIteratorNotEqual(std.ld.const_iterator* _this, std.ld.const_iterator* _Right)
+    internal unsafe static bool SetIteratorNotEqual(std.string_set.const_iterator* _this, std.string_set.const_iterator* _Right)
     {
         // Iterators compare only within one container; a null or different owner goes to the
         // invalid-parameter handler before the node pointers are compared.
@@ -1919,7 +1919,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool MapIteratorNotEqual(std.la.const_iterator* _this, std.la.const_iterator* _Right)
+    internal unsafe static bool MapIteratorNotEqual(std.string_map.const_iterator* _this, std.string_map.const_iterator* _Right)
     {
         uint container = (uint)*(int*)_this;
         if (container == 0u || (int)container != *(int*)_Right)
@@ -1943,7 +1943,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static uint StringVectorCapacity(std.ew* _this)
+    internal unsafe static uint StringVectorCapacity(std.string_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         int num;
@@ -1959,9 +1959,9 @@ internal partial class Module1
         return (uint)num;
     }
 
-    internal unsafe static std.ba* StringVectorBegin(std.ew* _this, std.ba* _Pvector)
+    internal unsafe static std.ba* StringVectorBegin(std.string_vector* _this, std.ba* _Pvector)
     {
-        std.bm* ptr = (std.bm*)*(int*)((nint)_this + 4);
+        std.basic_string* ptr = (std.basic_string*)*(int*)((nint)_this + 4);
         *(int*)_Pvector = 0;
         if (!((nuint)ptr <= (uint)*(int*)((nint)_this + 8)))
         {
@@ -1973,9 +1973,9 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.ba* StringVectorEnd(std.ew* _this, std.ba* _Pvector)
+    internal unsafe static std.ba* StringVectorEnd(std.string_vector* _this, std.ba* _Pvector)
     {
-        std.bm* ptr = (std.bm*)*(int*)((nint)_this + 8);
+        std.basic_string* ptr = (std.basic_string*)*(int*)((nint)_this + 8);
         *(int*)_Pvector = 0;
         if (!((uint)*(int*)((nint)_this + 4) <= (nuint)ptr))
         {
@@ -1987,12 +1987,12 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.fd* ConstructStringAllocator(std.fd* _this)
+    internal unsafe static std.string_allocator* ConstructStringAllocator(std.string_allocator* _this)
     {
         return _this;
     }
 
-    internal unsafe static uint DoubleVectorCapacity(std.mr* _this)
+    internal unsafe static uint DoubleVectorCapacity(std.double_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         int num;
@@ -2008,7 +2008,7 @@ internal partial class Module1
         return (uint)num;
     }
 
-    internal unsafe static std.kx* DoubleVectorBegin(std.mr* _this, std.kx* _Pvector)
+    internal unsafe static std.kx* DoubleVectorBegin(std.double_vector* _this, std.kx* _Pvector)
     {
         double* ptr = (double*)*(int*)((nint)_this + 4);
         *(int*)_Pvector = 0;
@@ -2022,7 +2022,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.kx* DoubleVectorEnd(std.mr* _this, std.kx* _Pvector)
+    internal unsafe static std.kx* DoubleVectorEnd(std.double_vector* _this, std.kx* _Pvector)
     {
         double* ptr = (double*)*(int*)((nint)_this + 8);
         *(int*)_Pvector = 0;
@@ -2037,7 +2037,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool DoubleVectorBuy(std.mr* _this, uint _Capacity)
+    internal unsafe static bool DoubleVectorBuy(std.double_vector* _this, uint _Capacity)
     {
         *(int*)((nint)_this + 4) = 0;
         *(int*)((nint)_this + 8) = 0;
@@ -2050,17 +2050,17 @@ internal partial class Module1
         // 536870911 is 2^29 − 1, the most 8-byte elements that fit a 32-bit byte size.
         if (536870911u < _Capacity)
         {
-            bvw();
+            DoubleVectorLengthError();
         }
 
-        double* ptr = bvy((std.nr*)_this, _Capacity);
+        double* ptr = DoubleAllocatorAllocate((std.double_allocator*)_this, _Capacity);
         *(int*)((nint)_this + 4) = (int)ptr;
         *(int*)((nint)_this + 8) = (int)ptr;
         *(int*)((nint)_this + 12) = (int)_Capacity * 8 + (int)ptr;
         return true;
     }
 
-    internal unsafe static void DoubleVectorTidy(std.mr* _this)
+    internal unsafe static void DoubleVectorTidy(std.double_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         if (first != 0u)
@@ -2077,7 +2077,7 @@ internal partial class Module1
     /// Writes _Count copies of *_Val and returns the address just past them; a zero count returns
     /// _Ptr unchanged.
     /// </summary>
-    internal unsafe static double* DoubleVectorFill(std.mr* _this, double* _Ptr, uint _Count, double* _Val)
+    internal unsafe static double* DoubleVectorFill(std.double_vector* _this, double* _Ptr, uint _Count, double* _Val)
     {
         double* ptr;
         uint num;
@@ -2097,23 +2097,23 @@ internal partial class Module1
         return (double*)((int)(_Count * 8u) + (nint)_Ptr);
     }
 
-    internal unsafe static std.ob* InitDoubleVectorVal(std.ob* _this, std.nr* _Al)
+    internal unsafe static std.ob* InitDoubleVectorVal(std.ob* _this, std.double_allocator* _Al)
     {
         return _this;
     }
 
-    internal unsafe static std.nr* ConstructDoubleAllocator(std.nr* _this)
+    internal unsafe static std.double_allocator* ConstructDoubleAllocator(std.double_allocator* _this)
     {
         return _this;
     }
 
     [SpecialName]
-    internal unsafe static std.nr* ConstructDoubleAllocator(std.nr* _this, std.nr* _param0)
+    internal unsafe static std.double_allocator* ConstructDoubleAllocator(std.double_allocator* _this, std.double_allocator* _param0)
     {
         return _this;
     }
 
-    internal unsafe static uint Int64VectorCapacity(std.ms* _this)
+    internal unsafe static uint Int64VectorCapacity(std.int64_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         int num;
@@ -2129,7 +2129,7 @@ internal partial class Module1
         return (uint)num;
     }
 
-    internal unsafe static std.ky* Int64VectorBegin(std.ms* _this, std.ky* _Pvector)
+    internal unsafe static std.ky* Int64VectorBegin(std.int64_vector* _this, std.ky* _Pvector)
     {
         long* ptr = (long*)*(int*)((nint)_this + 4);
         *(int*)_Pvector = 0;
@@ -2143,7 +2143,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.ky* Int64VectorEnd(std.ms* _this, std.ky* _Pvector)
+    internal unsafe static std.ky* Int64VectorEnd(std.int64_vector* _this, std.ky* _Pvector)
     {
         long* ptr = (long*)*(int*)((nint)_this + 8);
         *(int*)_Pvector = 0;
@@ -2158,7 +2158,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool Int64VectorBuy(std.ms* _this, uint _Capacity)
+    internal unsafe static bool Int64VectorBuy(std.int64_vector* _this, uint _Capacity)
     {
         *(int*)((nint)_this + 4) = 0;
         *(int*)((nint)_this + 8) = 0;
@@ -2170,17 +2170,17 @@ internal partial class Module1
 
         if (536870911u < _Capacity)
         {
-            bwc();
+            Int64VectorLengthError();
         }
 
-        long* ptr = bwe((std.nt*)_this, _Capacity);
+        long* ptr = Int64AllocatorAllocate((std.int64_allocator*)_this, _Capacity);
         *(int*)((nint)_this + 4) = (int)ptr;
         *(int*)((nint)_this + 8) = (int)ptr;
         *(int*)((nint)_this + 12) = (int)_Capacity * 8 + (int)ptr;
         return true;
     }
 
-    internal unsafe static void Int64VectorTidy(std.ms* _this)
+    internal unsafe static void Int64VectorTidy(std.int64_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         if (first != 0u)
@@ -2193,7 +2193,7 @@ internal partial class Module1
         *(int*)((nint)_this + 12) = 0;
     }
 
-    internal unsafe static long* Int64VectorFill(std.ms* _this, long* _Ptr, uint _Count, long* _Val)
+    internal unsafe static long* Int64VectorFill(std.int64_vector* _this, long* _Ptr, uint _Count, long* _Val)
     {
         long* ptr;
         uint num;
@@ -2213,23 +2213,23 @@ internal partial class Module1
         return (long*)((int)(_Count * 8u) + (nint)_Ptr);
     }
 
-    internal unsafe static std.oc* InitInt64VectorVal(std.oc* _this, std.nt* _Al)
+    internal unsafe static std.oc* InitInt64VectorVal(std.oc* _this, std.int64_allocator* _Al)
     {
         return _this;
     }
 
-    internal unsafe static std.nt* ConstructInt64Allocator(std.nt* _this)
+    internal unsafe static std.int64_allocator* ConstructInt64Allocator(std.int64_allocator* _this)
     {
         return _this;
     }
 
     [SpecialName]
-    internal unsafe static std.nt* ConstructInt64Allocator(std.nt* _this, std.nt* _param0)
+    internal unsafe static std.int64_allocator* ConstructInt64Allocator(std.int64_allocator* _this, std.int64_allocator* _param0)
     {
         return _this;
     }
 
-    internal unsafe static uint RectVectorCapacity(std.mq* _this)
+    internal unsafe static uint RectVectorCapacity(std.rect_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         int num;
@@ -2245,7 +2245,7 @@ internal partial class Module1
         return (uint)num;
     }
 
-    internal unsafe static std.kz* RectVectorBegin(std.mq* _this, std.kz* _Pvector)
+    internal unsafe static std.kz* RectVectorBegin(std.rect_vector* _this, std.kz* _Pvector)
     {
         DRECT* ptr = (DRECT*)*(int*)((nint)_this + 4);
         *(int*)_Pvector = 0;
@@ -2259,7 +2259,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.kz* RectVectorEnd(std.mq* _this, std.kz* _Pvector)
+    internal unsafe static std.kz* RectVectorEnd(std.rect_vector* _this, std.kz* _Pvector)
     {
         DRECT* ptr = (DRECT*)*(int*)((nint)_this + 8);
         *(int*)_Pvector = 0;
@@ -2273,7 +2273,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static uint RectVectorSize(std.mq* _this)
+    internal unsafe static uint RectVectorSize(std.rect_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         int num;
@@ -2290,7 +2290,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool RectVectorBuy(std.mq* _this, uint _Capacity)
+    internal unsafe static bool RectVectorBuy(std.rect_vector* _this, uint _Capacity)
     {
         *(int*)((nint)_this + 4) = 0;
         *(int*)((nint)_this + 8) = 0;
@@ -2303,17 +2303,17 @@ internal partial class Module1
         // 134217727 is 2^27 − 1, the most 32-byte rectangles that fit a 32-bit byte size.
         if (134217727u < _Capacity)
         {
-            bwi();
+            RectVectorLengthError();
         }
 
-        DRECT* ptr = bwk((std.nv*)_this, _Capacity);
+        DRECT* ptr = RectAllocatorAllocate((std.rect_allocator*)_this, _Capacity);
         *(int*)((nint)_this + 4) = (int)ptr;
         *(int*)((nint)_this + 8) = (int)ptr;
         *(int*)((nint)_this + 12) = (int)_Capacity * 32 + (int)ptr;
         return true;
     }
 
-    internal unsafe static void RectVectorTidy(std.mq* _this)
+    internal unsafe static void RectVectorTidy(std.rect_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         if (first != 0u)
@@ -2326,36 +2326,36 @@ internal partial class Module1
         *(int*)((nint)_this + 12) = 0;
     }
 
-    internal unsafe static std.od* InitRectVectorVal(std.od* _this, std.nv* _Al)
+    internal unsafe static std.od* InitRectVectorVal(std.od* _this, std.rect_allocator* _Al)
     {
         return _this;
     }
 
-    internal unsafe static std.nv* ConstructRectAllocator(std.nv* _this)
+    internal unsafe static std.rect_allocator* ConstructRectAllocator(std.rect_allocator* _this)
     {
         return _this;
     }
 
     [SpecialName]
-    internal unsafe static std.nv* ConstructRectAllocator(std.nv* _this, std.nv* _param0)
+    internal unsafe static std.rect_allocator* ConstructRectAllocator(std.rect_allocator* _this, std.rect_allocator* _param0)
     {
         return _this;
     }
 
-    internal unsafe static std.bm* MapNodeKey(std.oe._Node* _Pnode)
+    internal unsafe static std.basic_string* MapNodeKey(std.oe._Node* _Pnode)
     {
-        return (std.bm*)((nint)_Pnode + 12);
+        return (std.basic_string*)((nint)_Pnode + 12);
     }
 
     /// <summary>
     /// The head node is a sentinel: its parent, left and right all point to itself and its nil flag
     /// (offset 69) is set, so an empty map's begin and end are both the head.
     /// </summary>
-    internal unsafe static std.la* ConstructMap(std.la* _this, std.lh* _Parg, std.of* _Al)
+    internal unsafe static std.string_map* ConstructMap(std.string_map* _this, std.string_less* _Parg, std.string_map_allocator* _Al)
     {
         std.oe._Node* head;
-        std.lh comparer = *_Parg;
-        head = bzi(_this);
+        std.string_less comparer = *_Parg;
+        head = MapBuyHeadNode(_this);
         *(int*)((nint)_this + 4) = (int)head;
         *(sbyte*)((nint)head + 69) = 1;
         *(int*)((nint)head + 4) = (int)head;
@@ -2365,14 +2365,14 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static std.la.iterator* MapBegin(std.la* _this, std.la.iterator* param1)
+    internal unsafe static std.string_map.iterator* MapBegin(std.string_map* _this, std.string_map.iterator* param1)
     {
         *(int*)((nint)param1 + 4) = *(int*)((nint)_this + 4);
         *(int*)param1 = (int)_this;
         return param1;
     }
 
-    internal unsafe static uint MapSize(std.la* _this)
+    internal unsafe static uint MapSize(std.string_map* _this)
     {
         return (uint)*(int*)((nint)_this + 8);
     }
@@ -2380,9 +2380,9 @@ internal partial class Module1
     /// <summary>
     /// The owner is written only after the null check on _this, so a null map yields no owner.
     /// </summary>
-    internal unsafe static std.la.iterator* MapFind(std.la* _this, std.la.iterator* _Result, std.bm* _Keyval)
+    internal unsafe static std.string_map.iterator* MapFind(std.string_map* _this, std.string_map.iterator* _Result, std.basic_string* _Keyval)
     {
-        std.oe._Node* node = bwu(_this, _Keyval);
+        std.oe._Node* node = MapLowerBound(_this, _Keyval);
         *(int*)_Result = 0;
         *(int*)((nint)_Result + 4) = (int)node;
         // The node is stored first, and the owner is set only after the null check, so an iterator
@@ -2396,9 +2396,9 @@ internal partial class Module1
         return _Result;
     }
 
-    internal unsafe static std.la.const_iterator* MapFind(std.la* _this, std.la.const_iterator* _Result, std.bm* _Keyval)
+    internal unsafe static std.string_map.const_iterator* MapFind(std.string_map* _this, std.string_map.const_iterator* _Result, std.basic_string* _Keyval)
     {
-        std.oe._Node* node = bwu(_this, _Keyval);
+        std.oe._Node* node = MapLowerBound(_this, _Keyval);
         *(int*)_Result = 0;
         *(int*)((nint)_Result + 4) = (int)node;
         if (_this == null)
@@ -2410,18 +2410,18 @@ internal partial class Module1
         return _Result;
     }
 
-    internal unsafe static std.of* ConstructMapAllocator(std.of* _this)
+    internal unsafe static std.string_map_allocator* ConstructMapAllocator(std.string_map_allocator* _this)
     {
         return _this;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool CompareKeys(std.lh* _this, std.bm* _Left, std.bm* _Right)
+    internal unsafe static bool CompareKeys(std.string_less* _this, std.basic_string* _Left, std.basic_string* _Right)
     {
         return StringLess(_Left, _Right);
     }
 
-    internal unsafe static void TidyIntVector(std.nh* _this)
+    internal unsafe static void TidyIntVector(std.int_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         if (first != 0u)
@@ -2434,7 +2434,7 @@ internal partial class Module1
         *(int*)((nint)_this + 12) = 0;
     }
 
-    internal unsafe static uint DataSetVectorCapacity(std.mk* _this)
+    internal unsafe static uint DataSetVectorCapacity(std.data_set_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         int num;
@@ -2452,7 +2452,7 @@ internal partial class Module1
         return (uint)num;
     }
 
-    internal unsafe static std.lb* DataSetVectorBegin(std.mk* _this, std.lb* _Pvector)
+    internal unsafe static std.lb* DataSetVectorBegin(std.data_set_vector* _this, std.lb* _Pvector)
     {
         DataCLIWrapper.PointDataSet* ptr = (DataCLIWrapper.PointDataSet*)*(int*)((nint)_this + 4);
         *(int*)_Pvector = 0;
@@ -2466,7 +2466,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.lb* DataSetVectorEnd(std.mk* _this, std.lb* _Pvector)
+    internal unsafe static std.lb* DataSetVectorEnd(std.data_set_vector* _this, std.lb* _Pvector)
     {
         DataCLIWrapper.PointDataSet* ptr = (DataCLIWrapper.PointDataSet*)*(int*)((nint)_this + 8);
         *(int*)_Pvector = 0;
@@ -2480,7 +2480,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static uint DataSetVectorSize(std.mk* _this)
+    internal unsafe static uint DataSetVectorSize(std.data_set_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         int num;
@@ -2496,12 +2496,12 @@ internal partial class Module1
         return (uint)num;
     }
 
-    internal unsafe static uint DataSetVectorMaxSize(std.mk* _this)
+    internal unsafe static uint DataSetVectorMaxSize(std.data_set_vector* _this)
     {
         return 17318416u;
     }
 
-    internal unsafe static void DataSetVectorDestroyRange(std.mk* _this, DataCLIWrapper.PointDataSet* _First, DataCLIWrapper.PointDataSet* _Last)
+    internal unsafe static void DataSetVectorDestroyRange(std.data_set_vector* _this, DataCLIWrapper.PointDataSet* _First, DataCLIWrapper.PointDataSet* _Last)
     {
         DataCLIWrapper.PointDataSet* ptr = _First;
         if (_First != _Last)
@@ -2515,13 +2515,13 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void DataSetAllocatorDeallocate(std.op* _this, DataCLIWrapper.PointDataSet* _Ptr, uint param2)
+    internal unsafe static void DataSetAllocatorDeallocate(std.data_set_allocator* _this, DataCLIWrapper.PointDataSet* _Ptr, uint param2)
     {
         delete((void*)_Ptr);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool ErrorVectorBuy(std.ml* _this, uint _Capacity)
+    internal unsafe static bool ErrorVectorBuy(std.error_vector* _this, uint _Capacity)
     {
         *(int*)((nint)_this + 4) = 0;
         *(int*)((nint)_this + 8) = 0;
@@ -2534,17 +2534,17 @@ internal partial class Module1
         // Error elements are 4 bytes, so up to 2^30 − 1 fit a 32-bit byte size.
         if (1073741823u < _Capacity)
         {
-            bxg();
+            ErrorVectorLengthError();
         }
 
-        DataCLIWrapper.Error* ptr = bxi((std.ny*)_this, _Capacity);
+        DataCLIWrapper.Error* ptr = ErrorAllocatorAllocate((std.error_allocator*)_this, _Capacity);
         *(int*)((nint)_this + 4) = (int)ptr;
         *(int*)((nint)_this + 8) = (int)ptr;
         *(int*)((nint)_this + 12) = (int)_Capacity * 4 + (int)ptr;
         return true;
     }
 
-    internal unsafe static void ErrorVectorTidy(std.ml* _this)
+    internal unsafe static void ErrorVectorTidy(std.error_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         if (first != 0u)
@@ -2557,18 +2557,18 @@ internal partial class Module1
         *(int*)((nint)_this + 12) = 0;
     }
 
-    internal unsafe static std.ot* InitErrorVectorVal(std.ot* _this, std.ny* _Al)
+    internal unsafe static std.ot* InitErrorVectorVal(std.ot* _this, std.error_allocator* _Al)
     {
         return _this;
     }
 
-    internal unsafe static std.ny* ConstructErrorAllocator(std.ny* _this)
+    internal unsafe static std.error_allocator* ConstructErrorAllocator(std.error_allocator* _this)
     {
         return _this;
     }
 
     [SpecialName]
-    internal unsafe static std.ny* ConstructErrorAllocator(std.ny* _this, std.ny* _param0)
+    internal unsafe static std.error_allocator* ConstructErrorAllocator(std.error_allocator* _this, std.error_allocator* _param0)
     {
         return _this;
     }
@@ -2578,9 +2578,9 @@ internal partial class Module1
         return (sbyte*)((nint)_Pnode + 41);
     }
 
-    internal unsafe static std.bm* SetNodeValue(std.ou._Node* _Pnode)
+    internal unsafe static std.basic_string* SetNodeValue(std.ou._Node* _Pnode)
     {
-        return (std.bm*)((nint)_Pnode + 12);
+        return (std.basic_string*)((nint)_Pnode + 12);
     }
 
     internal unsafe static std.ou._Node** SetNodeLeft(std.ou._Node* _Pnode)
@@ -2593,20 +2593,20 @@ internal partial class Module1
         return (std.ou._Node**)((nint)_Pnode + 8);
     }
 
-    internal unsafe static std.bm* SetNodeKey(std.ou._Node* _Pnode)
+    internal unsafe static std.basic_string* SetNodeKey(std.ou._Node* _Pnode)
     {
-        return (std.bm*)((nint)_Pnode + 12);
+        return (std.basic_string*)((nint)_Pnode + 12);
     }
 
     /// <summary>
     /// Same sentinel setup as ConstructMap, but set nodes keep the nil flag at offset 41 because
     /// the string value is smaller than a map pair.
     /// </summary>
-    internal unsafe static std.ld* ConstructSet(std.ld* _this, std.lh* _Parg, std.fd* _Al)
+    internal unsafe static std.string_set* ConstructSet(std.string_set* _this, std.string_less* _Parg, std.string_allocator* _Al)
     {
         std.ou._Node* head;
-        std.lh comparer = *_Parg;
-        head = bxs(_this);
+        std.string_less comparer = *_Parg;
+        head = SetBuyHeadNode(_this);
         *(int*)((nint)_this + 4) = (int)head;
         *(sbyte*)((nint)head + 41) = 1;
         *(int*)((nint)head + 4) = (int)head;
@@ -2616,22 +2616,22 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static std.ou._Node** SetLeftmost(std.ld* _this)
+    internal unsafe static std.ou._Node** SetLeftmost(std.string_set* _this)
     {
         return (std.ou._Node**)*(int*)((nint)_this + 4);
     }
 
-    internal unsafe static std.ou._Node** SetRoot(std.ld* _this)
+    internal unsafe static std.ou._Node** SetRoot(std.string_set* _this)
     {
         return (std.ou._Node**)(*(int*)((nint)_this + 4) + 4);
     }
 
-    internal unsafe static std.bm* StringKey(std.bm* _Val)
+    internal unsafe static std.basic_string* StringKey(std.basic_string* _Val)
     {
         return _Val;
     }
 
-    internal unsafe static std.ld.iterator* InitSetIterator(std.ld.iterator* _this, std.ou._Node* _Pnode, std.ld* _Plist)
+    internal unsafe static std.string_set.iterator* InitSetIterator(std.string_set.iterator* _this, std.ou._Node* _Pnode, std.string_set* _Plist)
     {
         *(int*)_this = 0;
         *(int*)((nint)_this + 4) = (int)_Pnode;
@@ -2644,14 +2644,14 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static std.ld.iterator* ConstructSetIterator(std.ld.iterator* _this)
+    internal unsafe static std.string_set.iterator* ConstructSetIterator(std.string_set.iterator* _this)
     {
-        bzp((std.ld.const_iterator*)_this);
+        bzp((std.string_set.const_iterator*)_this);
         return _this;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool SetIteratorEqual(std.ld.const_iterator* _this, std.ld.const_iterator* _Right)
+    internal unsafe static bool SetIteratorEqual(std.string_set.const_iterator* _this, std.string_set.const_iterator* _Right)
     {
         uint container = (uint)*(int*)_this;
         if (container == 0u || (int)container != *(int*)_Right)
@@ -2662,7 +2662,7 @@ internal partial class Module1
         return *(int*)((nint)_this + 4) == *(int*)((nint)_Right + 4);
     }
 
-    internal unsafe static std.ou._Node* SetIteratorNode(std.ld.const_iterator* _this)
+    internal unsafe static std.ou._Node* SetIteratorNode(std.string_set.const_iterator* _this)
     {
         return (std.ou._Node*)*(int*)((nint)_this + 4);
     }
@@ -2692,7 +2692,7 @@ internal partial class Module1
         return *(int*)((nint)_this + 4) == *(int*)((nint)_Right + 4);
     }
 
-    internal unsafe static std.la.const_iterator* InitMapConstIterator(std.la.const_iterator* _this, std.oe._Node* _Pnode, std.la* _Plist)
+    internal unsafe static std.string_map.const_iterator* InitMapConstIterator(std.string_map.const_iterator* _this, std.oe._Node* _Pnode, std.string_map* _Plist)
     {
         *(int*)_this = 0;
         *(int*)((nint)_this + 4) = (int)_Pnode;
@@ -2706,7 +2706,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool MapIteratorEqual(std.la.const_iterator* _this, std.la.const_iterator* _Right)
+    internal unsafe static bool MapIteratorEqual(std.string_map.const_iterator* _this, std.string_map.const_iterator* _Right)
     {
         uint container = (uint)*(int*)_this;
         if (container == 0u || (int)container != *(int*)_Right)
@@ -2717,7 +2717,7 @@ internal partial class Module1
         return *(int*)((nint)_this + 4) == *(int*)((nint)_Right + 4);
     }
 
-    internal unsafe static std.oe._Node* MapIteratorNode(std.la.const_iterator* _this)
+    internal unsafe static std.oe._Node* MapIteratorNode(std.string_map.const_iterator* _this)
     {
         return (std.oe._Node*)*(int*)((nint)_this + 4);
     }
@@ -2735,44 +2735,44 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static uint DoubleVectorMaxSize(std.mr* _this)
+    internal unsafe static uint DoubleVectorMaxSize(std.double_vector* _this)
     {
         return 536870911u;
     }
 
-    internal unsafe static void DoubleVectorDestroyRange(std.mr* _this, double* _First, double* _Last)
+    internal unsafe static void DoubleVectorDestroyRange(std.double_vector* _this, double* _First, double* _Last)
     {
     }
 
-    internal unsafe static void DoubleAllocatorDeallocate(std.nr* _this, double* _Ptr, uint param2)
+    internal unsafe static void DoubleAllocatorDeallocate(std.double_allocator* _this, double* _Ptr, uint param2)
     {
         delete((void*)_Ptr);
     }
 
-    internal unsafe static uint Int64VectorMaxSize(std.ms* _this)
+    internal unsafe static uint Int64VectorMaxSize(std.int64_vector* _this)
     {
         return 536870911u;
     }
 
-    internal unsafe static void Int64VectorDestroyRange(std.ms* _this, long* _First, long* _Last)
+    internal unsafe static void Int64VectorDestroyRange(std.int64_vector* _this, long* _First, long* _Last)
     {
     }
 
-    internal unsafe static void Int64AllocatorDeallocate(std.nt* _this, long* _Ptr, uint param2)
+    internal unsafe static void Int64AllocatorDeallocate(std.int64_allocator* _this, long* _Ptr, uint param2)
     {
         delete((void*)_Ptr);
     }
 
-    internal unsafe static uint RectVectorMaxSize(std.mq* _this)
+    internal unsafe static uint RectVectorMaxSize(std.rect_vector* _this)
     {
         return 134217727u;
     }
 
-    internal unsafe static void RectVectorDestroyRange(std.mq* _this, DRECT* _First, DRECT* _Last)
+    internal unsafe static void RectVectorDestroyRange(std.rect_vector* _this, DRECT* _First, DRECT* _Last)
     {
     }
 
-    internal unsafe static void RectAllocatorDeallocate(std.nv* _this, DRECT* _Ptr, uint param2)
+    internal unsafe static void RectAllocatorDeallocate(std.rect_allocator* _this, DRECT* _Ptr, uint param2)
     {
         delete((void*)_Ptr);
     }
@@ -2802,24 +2802,24 @@ internal partial class Module1
         return (std.nn*)((nint)_Pnode + 12);
     }
 
-    internal unsafe static std.oe._Node** MapRightmost(std.la* _this)
+    internal unsafe static std.oe._Node** MapRightmost(std.string_map* _this)
     {
         return (std.oe._Node**)(*(int*)((nint)_this + 4) + 8);
     }
 
-    internal unsafe static std.oz* ConstructTreeBase(std.oz* _this, std.lh* _Parg, std.of* _Al)
+    internal unsafe static std.oz* ConstructTreeBase(std.oz* _this, std.string_less* _Parg, std.string_map_allocator* _Al)
     {
-        std.lh comparer = *_Parg;
+        std.string_less comparer = *_Parg;
         return _this;
     }
 
-    internal unsafe static std.bm* MapValueKey(std.nn* _Val)
+    internal unsafe static std.basic_string* MapValueKey(std.nn* _Val)
     {
-        return (std.bm*)_Val;
+        return (std.basic_string*)_Val;
     }
 
     [SpecialName]
-    internal unsafe static std.of* ConstructMapAllocator(std.of* _this, std.of* _param0)
+    internal unsafe static std.string_map_allocator* ConstructMapAllocator(std.string_map_allocator* _this, std.string_map_allocator* _param0)
     {
         return _this;
     }
@@ -2833,30 +2833,30 @@ internal partial class Module1
     {
     }
 
-    internal unsafe static void IntVectorDestroyRange(std.nh* _this, int* _First, int* _Last)
+    internal unsafe static void IntVectorDestroyRange(std.int_vector* _this, int* _First, int* _Last)
     {
     }
 
-    internal unsafe static void IntAllocatorDeallocate(std.pi* _this, int* _Ptr, uint param2)
+    internal unsafe static void IntAllocatorDeallocate(std.int_allocator* _this, int* _Ptr, uint param2)
     {
         delete((void*)_Ptr);
     }
 
-    internal unsafe static uint DataSetAllocatorMaxSize(std.op* _this)
+    internal unsafe static uint DataSetAllocatorMaxSize(std.data_set_allocator* _this)
     {
         return 17318416u;
     }
 
-    internal unsafe static uint ErrorVectorMaxSize(std.ml* _this)
+    internal unsafe static uint ErrorVectorMaxSize(std.error_vector* _this)
     {
         return 1073741823u;
     }
 
-    internal unsafe static void ErrorVectorDestroyRange(std.ml* _this, DataCLIWrapper.Error* _First, DataCLIWrapper.Error* _Last)
+    internal unsafe static void ErrorVectorDestroyRange(std.error_vector* _this, DataCLIWrapper.Error* _First, DataCLIWrapper.Error* _Last)
     {
     }
 
-    internal unsafe static void ErrorAllocatorDeallocate(std.ny* _this, DataCLIWrapper.Error* _Ptr, uint param2)
+    internal unsafe static void ErrorAllocatorDeallocate(std.error_allocator* _this, DataCLIWrapper.Error* _Ptr, uint param2)
     {
         delete((void*)_Ptr);
     }
@@ -2871,19 +2871,19 @@ internal partial class Module1
         return (std.ou._Node**)((nint)_Pnode + 4);
     }
 
-    internal unsafe static uint SetMaxSize(std.ld* _this)
+    internal unsafe static uint SetMaxSize(std.string_set* _this)
     {
         return 153391689u;
     }
 
-    internal unsafe static std.ou._Node** SetRightmost(std.ld* _this)
+    internal unsafe static std.ou._Node** SetRightmost(std.string_set* _this)
     {
         return (std.ou._Node**)(*(int*)((nint)_this + 4) + 8);
     }
 
-    internal unsafe static std.pk* ConstructTreeBase(std.pk* _this, std.lh* _Parg, std.fd* _Al)
+    internal unsafe static std.pk* ConstructTreeBase(std.pk* _this, std.string_less* _Parg, std.string_allocator* _Al)
     {
-        std.lh comparer = *_Parg;
+        std.string_less comparer = *_Parg;
         return _this;
     }
 
@@ -2896,7 +2896,7 @@ internal partial class Module1
     {
     }
 
-    internal unsafe static std.ld.const_iterator* InitSetConstIterator(std.ld.const_iterator* _this, std.ou._Node* _Pnode, std.ld* _Plist)
+    internal unsafe static std.string_set.const_iterator* InitSetConstIterator(std.string_set.const_iterator* _this, std.ou._Node* _Pnode, std.string_set* _Plist)
     {
         *(int*)_this = 0;
         *(int*)((nint)_this + 4) = (int)_Pnode;
@@ -2909,7 +2909,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static std.ld.const_iterator* ConstructSetConstIterator(std.ld.const_iterator* _this)
+    internal unsafe static std.string_set.const_iterator* ConstructSetConstIterator(std.string_set.const_iterator* _this)
     {
         bzp(_this);
         return _this;
@@ -2927,7 +2927,7 @@ internal partial class Module1
         return *(int*)((nint)_this + 4) != *(int*)((nint)_Right + 4);
     }
 
-    internal unsafe static std.ba* InitStringIterator(std.ba* _this, std.bm* _Ptr, std._Container_base* _Pvector)
+    internal unsafe static std.ba* InitStringIterator(std.ba* _this, std.basic_string* _Ptr, std._Container_base* _Pvector)
     {
         *(int*)_this = 0;
         if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 4) > (nuint)_Ptr || !((nuint)_Ptr <= (uint)*(int*)((nint)_Pvector + 8)))
@@ -3060,14 +3060,14 @@ internal partial class Module1
         return *(int*)((nint)_this + 4) != *(int*)((nint)_Right + 4);
     }
 
-    internal unsafe static std.la.iterator* InitMapIterator(std.la.iterator* _this)
+    internal unsafe static std.string_map.iterator* InitMapIterator(std.string_map.iterator* _this)
     {
         *(int*)_this = 0;
         *(int*)((nint)_this + 4) = 0;
         return _this;
     }
 
-    internal unsafe static std.la.iterator* InitMapIterator(std.la.iterator* _this, std.oe._Node* _Pnode, std.la* _Plist)
+    internal unsafe static std.string_map.iterator* InitMapIterator(std.string_map.iterator* _this, std.oe._Node* _Pnode, std.string_map* _Plist)
     {
         *(int*)_this = 0;
         *(int*)((nint)_this + 4) = (int)_Pnode;
@@ -3080,15 +3080,15 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static std.la.iterator* ConstructMapIterator(std.la.iterator* _this)
+    internal unsafe static std.string_map.iterator* ConstructMapIterator(std.string_map.iterator* _this)
     {
-        cbi((std.la.const_iterator*)_this);
+        cbi((std.string_map.const_iterator*)_this);
         return _this;
     }
 
-    internal unsafe static std.la.iterator* MapIteratorArrow(std.la.iterator* _this)
+    internal unsafe static std.string_map.iterator* MapIteratorArrow(std.string_map.iterator* _this)
     {
-        cbh((std.la.const_iterator*)_this);
+        cbh((std.string_map.const_iterator*)_this);
         return _this;
     }
 
@@ -3141,21 +3141,21 @@ internal partial class Module1
     {
         // Copying a map delegates to the map's own copy constructor; a shallow field copy would
         // let both maps free the same nodes.
-        ConstructMap((std.la*)_this, (std.la*)_param0);
+        ConstructMap((std.string_map*)_this, (std.string_map*)_param0);
         return _this;
     }
 
-    internal unsafe static uint DoubleAllocatorMaxSize(std.nr* _this)
+    internal unsafe static uint DoubleAllocatorMaxSize(std.double_allocator* _this)
     {
         return 536870911u;
     }
 
-    internal unsafe static uint Int64AllocatorMaxSize(std.nt* _this)
+    internal unsafe static uint Int64AllocatorMaxSize(std.int64_allocator* _this)
     {
         return 536870911u;
     }
 
-    internal unsafe static uint RectAllocatorMaxSize(std.nv* _this)
+    internal unsafe static uint RectAllocatorMaxSize(std.rect_allocator* _this)
     {
         return 134217727u;
     }
@@ -3165,53 +3165,53 @@ internal partial class Module1
         return (sbyte*)((nint)_Pnode + 68);
     }
 
-    internal unsafe static uint MapMaxSize(std.la* _this)
+    internal unsafe static uint MapMaxSize(std.string_map* _this)
     {
         // 76695844 bounds map nodes so the node count times node size stays within 32 bits.
         return 76695844u;
     }
 
-    internal unsafe static std.oe._Node** MapLeftmost(std.la* _this)
+    internal unsafe static std.oe._Node** MapLeftmost(std.string_map* _this)
     {
         return (std.oe._Node**)*(int*)((nint)_this + 4);
     }
 
-    internal unsafe static std.oe._Node** MapRoot(std.la* _this)
+    internal unsafe static std.oe._Node** MapRoot(std.string_map* _this)
     {
         return (std.oe._Node**)(*(int*)((nint)_this + 4) + 4);
     }
 
-    internal unsafe static std.pr* ConstructTreeBase(std.pr* _this, std.lh* _Parg, std.of* _Al)
+    internal unsafe static std.pr* ConstructTreeBase(std.pr* _this, std.string_less* _Parg, std.string_map_allocator* _Al)
     {
-        std.lh comparer = *_Parg;
+        std.string_less comparer = *_Parg;
         return _this;
     }
 
-    internal unsafe static uint ErrorAllocatorMaxSize(std.ny* _this)
+    internal unsafe static uint ErrorAllocatorMaxSize(std.error_allocator* _this)
     {
         return 1073741823u;
     }
 
-    internal unsafe static std.ps* ConstructTreeBase(std.ps* _this, std.lh* _Parg, std.fd* _Al)
+    internal unsafe static std.ps* ConstructTreeBase(std.ps* _this, std.string_less* _Parg, std.string_allocator* _Al)
     {
-        std.lh comparer = *_Parg;
+        std.string_less comparer = *_Parg;
         return _this;
     }
 
-    internal unsafe static std.la.const_iterator* InitMapConstIterator(std.la.const_iterator* _this)
+    internal unsafe static std.string_map.const_iterator* InitMapConstIterator(std.string_map.const_iterator* _this)
     {
         *(int*)_this = 0;
         *(int*)((nint)_this + 4) = 0;
         return _this;
     }
 
-    internal unsafe static std.la.const_iterator* ConstructMapConstIterator(std.la.const_iterator* _this)
+    internal unsafe static std.string_map.const_iterator* ConstructMapConstIterator(std.string_map.const_iterator* _this)
     {
         cbi(_this);
         return _this;
     }
 
-    internal unsafe static std.la.const_iterator* MapConstIteratorArrow(std.la.const_iterator* _this)
+    internal unsafe static std.string_map.const_iterator* MapConstIteratorArrow(std.string_map.const_iterator* _this)
     {
         cbh(_this);
         return _this;
@@ -3408,7 +3408,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static std.le* DoubleVectorBegin(std.mr* _this, std.le* _Pvector)
+    internal unsafe static std.le* DoubleVectorBegin(std.double_vector* _this, std.le* _Pvector)
     {
         double* ptr = (double*)*(int*)((nint)_this + 4);
         *(int*)_Pvector = 0;
@@ -3422,7 +3422,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.le* DoubleVectorEnd(std.mr* _this, std.le* _Pvector)
+    internal unsafe static std.le* DoubleVectorEnd(std.double_vector* _this, std.le* _Pvector)
     {
         double* ptr = (double*)*(int*)((nint)_this + 8);
         *(int*)_Pvector = 0;
@@ -3436,7 +3436,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.lf* Int64VectorBegin(std.ms* _this, std.lf* _Pvector)
+    internal unsafe static std.lf* Int64VectorBegin(std.int64_vector* _this, std.lf* _Pvector)
     {
         long* ptr = (long*)*(int*)((nint)_this + 4);
         *(int*)_Pvector = 0;
@@ -3450,7 +3450,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.lf* Int64VectorEnd(std.ms* _this, std.lf* _Pvector)
+    internal unsafe static std.lf* Int64VectorEnd(std.int64_vector* _this, std.lf* _Pvector)
     {
         long* ptr = (long*)*(int*)((nint)_this + 8);
         *(int*)_Pvector = 0;
@@ -3464,7 +3464,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.lg* RectVectorBegin(std.mq* _this, std.lg* _Pvector)
+    internal unsafe static std.lg* RectVectorBegin(std.rect_vector* _this, std.lg* _Pvector)
     {
         DRECT* ptr = (DRECT*)*(int*)((nint)_this + 4);
         *(int*)_Pvector = 0;
@@ -3478,7 +3478,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.lg* RectVectorEnd(std.mq* _this, std.lg* _Pvector)
+    internal unsafe static std.lg* RectVectorEnd(std.rect_vector* _this, std.lg* _Pvector)
     {
         DRECT* ptr = (DRECT*)*(int*)((nint)_this + 8);
         *(int*)_Pvector = 0;
@@ -3492,23 +3492,23 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.of* GetMapAllocator(std.la* _this, std.of* _Result)
+    internal unsafe static std.string_map_allocator* GetMapAllocator(std.string_map* _this, std.string_map_allocator* _Result)
     {
         return _Result;
     }
 
-    internal unsafe static std.lh* GetMapComparer(std.la* _this, std.lh* _Result)
+    internal unsafe static std.string_less* GetMapComparer(std.string_map* _this, std.string_less* _Result)
     {
         return _Result;
     }
 
-    internal unsafe static std.oe* ConstructTreeBase(std.oe* _this, std.lh* _Parg, std.of* _Al)
+    internal unsafe static std.oe* ConstructTreeBase(std.oe* _this, std.string_less* _Parg, std.string_map_allocator* _Al)
     {
-        std.lh comparer = *_Parg;
+        std.string_less comparer = *_Parg;
         return _this;
     }
 
-    internal unsafe static uint MapAllocatorMaxSize(std.of* _this)
+    internal unsafe static uint MapAllocatorMaxSize(std.string_map_allocator* _this)
     {
         return 76695844u;
     }
@@ -3525,7 +3525,7 @@ internal partial class Module1
     /// Recurses only into the right child and walks left iteratively, so recursion depth follows
     /// right branches rather than tree size. The sentinel (nil flag set) stops both directions.
     /// </summary>
-    internal unsafe static void EraseSetSubtree(std.ld* _this, std.ou._Node* _Rootnode)
+    internal unsafe static void EraseSetSubtree(std.string_set* _this, std.ou._Node* _Rootnode)
     {
         std.ou._Node* node = _Rootnode;
         if (*(sbyte*)((nint)_Rootnode + 41) == 0)
@@ -3536,7 +3536,7 @@ internal partial class Module1
                 node = (std.ou._Node*)*(int*)node;
                 // The next node is read before this node is freed; reading it afterwards would
                 // touch released memory.
-                DestroyString((std.bm*)((nint)_Rootnode + 12));
+                DestroyString((std.basic_string*)((nint)_Rootnode + 12));
                 delete((void*)_Rootnode);
                 _Rootnode = node;
             }
@@ -3544,15 +3544,15 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static std.ou* ConstructTreeBase(std.ou* _this, std.lh* _Parg, std.fd* _Al)
+    internal unsafe static std.ou* ConstructTreeBase(std.ou* _this, std.string_less* _Parg, std.string_allocator* _Al)
     {
-        std.lh comparer = *_Parg;
+        std.string_less comparer = *_Parg;
         return _this;
     }
 
     internal unsafe static void DestroySetNode(std.pl* _this, std.ou._Node* _Ptr)
     {
-        DestroyString((std.bm*)((nint)_Ptr + 12));
+        DestroyString((std.basic_string*)((nint)_Ptr + 12));
     }
 
     internal unsafe static void ConstructSetNodePtr(std.pm* _this, std.ou._Node** _Ptr, std.ou._Node** _Val)
@@ -3563,29 +3563,29 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static std.ld.iterator* ResetSetIterator(std.ld.iterator* _this)
+    internal unsafe static std.string_set.iterator* ResetSetIterator(std.string_set.iterator* _this)
     {
-        bve((std.ld.const_iterator*)_this);
+        bve((std.string_set.const_iterator*)_this);
         return _this;
     }
 
-    internal unsafe static std.pa* ConstructTreeTraits(std.pa* _this, std.lh _Parg)
-    {
-        return _this;
-    }
-
-    internal unsafe static std.ov* ConstructTreeTraits(std.ov* _this, std.lh _Parg)
+    internal unsafe static std.pa* ConstructTreeTraits(std.pa* _this, std.string_less _Parg)
     {
         return _this;
     }
 
-    internal unsafe static std.bm* CopyStrings(std.bm* _First, std.bm* _Last, std.bm* _Dest)
+    internal unsafe static std.ov* ConstructTreeTraits(std.ov* _this, std.string_less _Parg)
     {
-        std.bm* ptr;
+        return _this;
+    }
+
+    internal unsafe static std.basic_string* CopyStrings(std.basic_string* _First, std.basic_string* _Last, std.basic_string* _Dest)
+    {
+        std.basic_string* ptr;
         int offset;
         // The return value is _Dest plus the same number of whole 28-byte elements as the source
         // span, i.e. one past the last written string.
-        std.bm* destination = (std.bm*)(((nint)_Last - (nint)_First) / 28 * 28 + (nint)_Dest);
+        std.basic_string* destination = (std.basic_string*)(((nint)_Last - (nint)_First) / 28 * 28 + (nint)_Dest);
         ptr = _First;
         if (_First != _Last)
         {
@@ -3594,8 +3594,8 @@ internal partial class Module1
             offset = (int)((nint)_Dest - (nint)_First);
             do
             {
-                AssignString((std.bm*)(offset + (nint)ptr), ptr);
-                ptr = (std.bm*)((nint)ptr + 28);
+                AssignString((std.basic_string*)(offset + (nint)ptr), ptr);
+                ptr = (std.basic_string*)((nint)ptr + 28);
             }
             while (ptr != _Last);
         }
@@ -3619,7 +3619,7 @@ internal partial class Module1
         return (double*)end;
     }
 
-    internal unsafe static void FillDoubles(double* _First, uint _Count, double* _Val, std.nr* _Al)
+    internal unsafe static void FillDoubles(double* _First, uint _Count, double* _Val, std.double_allocator* _Al)
     {
         double* ptr;
         uint num = _Count;
@@ -3650,7 +3650,7 @@ internal partial class Module1
         return (long*)end;
     }
 
-    internal unsafe static void FillInt64s(long* _First, uint _Count, long* _Val, std.nt* _Al)
+    internal unsafe static void FillInt64s(long* _First, uint _Count, long* _Val, std.int64_allocator* _Al)
     {
         long* ptr;
         uint num = _Count;
@@ -3687,7 +3687,7 @@ internal partial class Module1
         return destination;
     }
 
-    internal unsafe static void DestroyDataSets(DataCLIWrapper.PointDataSet* _First, DataCLIWrapper.PointDataSet* _Last, std.op* _Al)
+    internal unsafe static void DestroyDataSets(DataCLIWrapper.PointDataSet* _First, DataCLIWrapper.PointDataSet* _Last, std.data_set_allocator* _Al)
     {
         DataCLIWrapper.PointDataSet* ptr = _First;
         if (_First != _Last)
@@ -3701,15 +3701,15 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void FillStrings(std.bm* _First, std.bm* _Last, std.bm* _Val)
+    internal unsafe static void FillStrings(std.basic_string* _First, std.basic_string* _Last, std.basic_string* _Val)
     {
-        std.bm* ptr = _First;
+        std.basic_string* ptr = _First;
         if (_First != _Last)
         {
             do
             {
                 AssignString(ptr, _Val);
-                ptr = (std.bm*)((nint)ptr + 28);
+                ptr = (std.basic_string*)((nint)ptr + 28);
             }
             while (ptr != _Last);
         }
@@ -3719,19 +3719,19 @@ internal partial class Module1
     /// Walks from the back and swaps rather than copies, so overlapping ranges shifted right stay
     /// correct and no string buffer is duplicated.
     /// </summary>
-    internal unsafe static std.bm* CopyStringsBackward(std.bm* _First, std.bm* _Last, std.bm* _Dest)
+    internal unsafe static std.basic_string* CopyStringsBackward(std.basic_string* _First, std.basic_string* _Last, std.basic_string* _Dest)
     {
-        std.bm* ptr;
+        std.basic_string* ptr;
         int offset;
-        std.bm* destination = (std.bm*)((nint)_Dest - ((nint)_Last - (nint)_First) / 28 * 28);
+        std.basic_string* destination = (std.basic_string*)((nint)_Dest - ((nint)_Last - (nint)_First) / 28 * 28);
         ptr = _Last;
         if (_First != _Last)
         {
             offset = (int)((nint)_Dest - (nint)_Last);
             do
             {
-                ptr = (std.bm*)((nint)ptr - 28);
-                SwapString((std.bm*)(offset + (nint)ptr), ptr);
+                ptr = (std.basic_string*)((nint)ptr - 28);
+                SwapString((std.basic_string*)(offset + (nint)ptr), ptr);
             }
             while (ptr != _First);
         }
@@ -3739,11 +3739,11 @@ internal partial class Module1
         return destination;
     }
 
-    internal unsafe static void DestroyDoubles(double* _First, double* _Last, std.nr* _Al)
+    internal unsafe static void DestroyDoubles(double* _First, double* _Last, std.double_allocator* _Al)
     {
     }
 
-    internal unsafe static double* DoubleVectorUMove(std.mr* _this, double* _First, double* _Last, double* _Ptr)
+    internal unsafe static double* DoubleVectorUMove(std.double_vector* _this, double* _First, double* _Last, double* _Ptr)
     {
         int size;
         uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
@@ -3788,11 +3788,11 @@ internal partial class Module1
         return ptr;
     }
 
-    internal unsafe static void DestroyInt64s(long* _First, long* _Last, std.nt* _Al)
+    internal unsafe static void DestroyInt64s(long* _First, long* _Last, std.int64_allocator* _Al)
     {
     }
 
-    internal unsafe static long* Int64VectorUMove(std.ms* _this, long* _First, long* _Last, long* _Ptr)
+    internal unsafe static long* Int64VectorUMove(std.int64_vector* _this, long* _First, long* _Last, long* _Ptr)
     {
         int size;
         uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
@@ -3835,7 +3835,7 @@ internal partial class Module1
         return ptr;
     }
 
-    internal unsafe static void DestroyRects(DRECT* _First, DRECT* _Last, std.nv* _Al)
+    internal unsafe static void DestroyRects(DRECT* _First, DRECT* _Last, std.rect_allocator* _Al)
     {
     }
 
@@ -3843,7 +3843,7 @@ internal partial class Module1
     {
     }
 
-    internal unsafe static void DestroyInts(int* _First, int* _Last, std.pi* _Al)
+    internal unsafe static void DestroyInts(int* _First, int* _Last, std.int_allocator* _Al)
     {
     }
 
@@ -3881,7 +3881,7 @@ internal partial class Module1
         return destination;
     }
 
-    internal unsafe static void DestroyErrors(DataCLIWrapper.Error* _First, DataCLIWrapper.Error* _Last, std.ny* _Al)
+    internal unsafe static void DestroyErrors(DataCLIWrapper.Error* _First, DataCLIWrapper.Error* _Last, std.error_allocator* _Al)
     {
     }
 
@@ -3896,17 +3896,17 @@ internal partial class Module1
         *_Right = value;
     }
 
-    internal unsafe static std.pc* ConstructMapNodePtrAllocator(std.pc* _this, std.of* _Al)
+    internal unsafe static std.pc* ConstructMapNodePtrAllocator(std.pc* _this, std.string_map_allocator* _Al)
     {
         return _this;
     }
 
-    internal unsafe static std.pm* ConstructSetNodePtrAllocator(std.pm* _this, std.fd* _Al)
+    internal unsafe static std.pm* ConstructSetNodePtrAllocator(std.pm* _this, std.string_allocator* _Al)
     {
         return _this;
     }
 
-    internal unsafe static std.pb* ConstructMapNodeAllocator(std.pb* _this, std.of* _Al)
+    internal unsafe static std.pb* ConstructMapNodeAllocator(std.pb* _this, std.string_map_allocator* _Al)
     {
         return _this;
     }
@@ -3919,14 +3919,14 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static std.pl* ConstructSetNodeAllocator(std.pl* _this, std.fd* _Al)
+    internal unsafe static std.pl* ConstructSetNodeAllocator(std.pl* _this, std.string_allocator* _Al)
     {
         return _this;
     }
 
     internal unsafe static void DestroySetNode(std.ou._Node* _Ptr)
     {
-        DestroyString((std.bm*)((nint)_Ptr + 12));
+        DestroyString((std.basic_string*)((nint)_Ptr + 12));
     }
 
     internal unsafe static void ConstructSetNodePtr(std.ou._Node** _Ptr, std.ou._Node** _Val)
@@ -3955,7 +3955,7 @@ internal partial class Module1
 
     internal unsafe static void* DeleteSetNode(std.ou._Node* _this, uint _Flags)
     {
-        DestroyString((std.bm*)((nint)_this + 12));
+        DestroyString((std.basic_string*)((nint)_this + 12));
         if ((_Flags & 1u) != 0)
         {
             delete((void*)_this);
@@ -3966,21 +3966,21 @@ internal partial class Module1
 
     internal unsafe static void DestroyNodeString(std.ou._Node* _Ptr)
     {
-        DestroyString((std.bm*)((nint)_Ptr + 12));
+        DestroyString((std.basic_string*)((nint)_Ptr + 12));
     }
 
-    internal unsafe static std.qs* InitIntVectorVal(std.qs* _this, std.pi* _Al)
+    internal unsafe static std.qs* InitIntVectorVal(std.qs* _this, std.int_allocator* _Al)
     {
         return _this;
     }
 
     [SpecialName]
-    internal unsafe static std.pi* ConstructIntAllocator(std.pi* _this, std.pi* _param0)
+    internal unsafe static std.int_allocator* ConstructIntAllocator(std.int_allocator* _this, std.int_allocator* _param0)
     {
         return _this;
     }
 
-    internal unsafe static std.lr* IntVectorBegin(std.nh* _this, std.lr* _Pvector)
+    internal unsafe static std.lr* IntVectorBegin(std.int_vector* _this, std.lr* _Pvector)
     {
         int* ptr = (int*)*(int*)((nint)_this + 4);
         *(int*)_Pvector = 0;
@@ -3994,7 +3994,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.lr* IntVectorEnd(std.nh* _this, std.lr* _Pvector)
+    internal unsafe static std.lr* IntVectorEnd(std.int_vector* _this, std.lr* _Pvector)
     {
         int* ptr = (int*)*(int*)((nint)_this + 8);
         *(int*)_Pvector = 0;
@@ -4008,7 +4008,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static uint IntVectorSize(std.nh* _this)
+    internal unsafe static uint IntVectorSize(std.int_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
         int num;
@@ -4025,7 +4025,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool IntVectorBuy(std.nh* _this, uint _Capacity)
+    internal unsafe static bool IntVectorBuy(std.int_vector* _this, uint _Capacity)
     {
         *(int*)((nint)_this + 4) = 0;
         *(int*)((nint)_this + 8) = 0;
@@ -4038,17 +4038,17 @@ internal partial class Module1
         // Same 4-byte limit as the error vector: 2^30 − 1 ints.
         if (1073741823u < _Capacity)
         {
-            chi();
+            IntVectorLengthError();
         }
 
-        int* ptr = chj((std.pi*)_this, _Capacity);
+        int* ptr = IntAllocatorAllocate((std.int_allocator*)_this, _Capacity);
         *(int*)((nint)_this + 4) = (int)ptr;
         *(int*)((nint)_this + 8) = (int)ptr;
         *(int*)((nint)_this + 12) = (int)_Capacity * 4 + (int)ptr;
         return true;
     }
 
-    internal unsafe static uint IntVectorMaxSize(std.nh* _this)
+    internal unsafe static uint IntVectorMaxSize(std.int_vector* _this)
     {
         return 1073741823u;
     }
@@ -4072,7 +4072,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static uint IntAllocatorMaxSize(std.pi* _this)
+    internal unsafe static uint IntAllocatorMaxSize(std.int_allocator* _this)
     {
         return 1073741823u;
     }
@@ -4087,29 +4087,29 @@ internal partial class Module1
         return param0;
     }
 
-    internal unsafe static std.bm* UncheckedStringPtr(std.bm** _It)
+    internal unsafe static std.basic_string* UncheckedStringPtr(std.basic_string** _It)
     {
-        return (std.bm*)*(int*)_It;
+        return (std.basic_string*)*(int*)_It;
     }
 
-    internal unsafe static std.random_access_iterator_tag* IteratorCategory(std.random_access_iterator_tag* param0, std.bm** param1, std.bm** param2)
+    internal unsafe static std.random_access_iterator_tag* IteratorCategory(std.random_access_iterator_tag* param0, std.basic_string** param1, std.basic_string** param2)
     {
         return param0;
     }
 
-    internal unsafe static std.bm* CopyStrings(std.bm* _First, std.bm* _Last, std.bm* _Dest, std.random_access_iterator_tag param3, std._Nonscalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    internal unsafe static std.basic_string* CopyStrings(std.basic_string* _First, std.basic_string* _Last, std.basic_string* _Dest, std.random_access_iterator_tag param3, std._Nonscalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
     {
-        std.bm* ptr;
+        std.basic_string* ptr;
         int offset;
-        std.bm* destination = (std.bm*)(((nint)_Last - (nint)_First) / 28 * 28 + (nint)_Dest);
+        std.basic_string* destination = (std.basic_string*)(((nint)_Last - (nint)_First) / 28 * 28 + (nint)_Dest);
         ptr = _First;
         if (_First != _Last)
         {
             offset = (int)((nint)_Dest - (nint)_First);
             do
             {
-                AssignString((std.bm*)(offset + (nint)ptr), ptr);
-                ptr = (std.bm*)((nint)ptr + 28);
+                AssignString((std.basic_string*)(offset + (nint)ptr), ptr);
+                ptr = (std.basic_string*)((nint)ptr + 28);
             }
             while (ptr != _Last);
         }
@@ -4147,7 +4147,7 @@ internal partial class Module1
         return (double*)end;
     }
 
-    internal unsafe static void FillDoubles(double* _First, uint _Count, double* _Val, std.nr* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    internal unsafe static void FillDoubles(double* _First, uint _Count, double* _Val, std.double_allocator* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
     {
         double* ptr;
         uint num = _Count;
@@ -4194,7 +4194,7 @@ internal partial class Module1
         return (long*)end;
     }
 
-    internal unsafe static void FillInt64s(long* _First, uint _Count, long* _Val, std.nt* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    internal unsafe static void FillInt64s(long* _First, uint _Count, long* _Val, std.int64_allocator* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
     {
         long* ptr;
         uint num = _Count;
@@ -4263,7 +4263,7 @@ internal partial class Module1
         return destination;
     }
 
-    internal unsafe static void DestroyDataSets(DataCLIWrapper.PointDataSet* _First, DataCLIWrapper.PointDataSet* _Last, std.op* _Al, std._Nonscalar_ptr_iterator_tag param3)
+    internal unsafe static void DestroyDataSets(DataCLIWrapper.PointDataSet* _First, DataCLIWrapper.PointDataSet* _Last, std.data_set_allocator* _Al, std._Nonscalar_ptr_iterator_tag param3)
     {
         if (_First != _Last)
         {
@@ -4276,38 +4276,38 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void FillStringRange(std.bm* _First, std.bm* _Last, std.bm* _Val)
+    internal unsafe static void FillStringRange(std.basic_string* _First, std.basic_string* _Last, std.basic_string* _Val)
     {
         if (_First != _Last)
         {
             do
             {
                 AssignString(_First, _Val);
-                _First = (std.bm*)((nint)_First + 28);
+                _First = (std.basic_string*)((nint)_First + 28);
             }
             while (_First != _Last);
         }
     }
 
-    internal unsafe static std._Swap_move_tag MoveCategory(std.bm** param0)
+    internal unsafe static std._Swap_move_tag MoveCategory(std.basic_string** param0)
     {
         std._Swap_move_tag result = default(std._Swap_move_tag);
         return result;
     }
 
-    internal unsafe static std.bm* CopyStringsBackward(std.bm* _First, std.bm* _Last, std.bm* _Dest, std.random_access_iterator_tag param3, std._Swap_move_tag param4, std._Range_checked_iterator_tag param5)
+    internal unsafe static std.basic_string* CopyStringsBackward(std.basic_string* _First, std.basic_string* _Last, std.basic_string* _Dest, std.random_access_iterator_tag param3, std._Swap_move_tag param4, std._Range_checked_iterator_tag param5)
     {
-        std.bm* ptr;
+        std.basic_string* ptr;
         int offset;
-        std.bm* destination = (std.bm*)((nint)_Dest - ((nint)_Last - (nint)_First) / 28 * 28);
+        std.basic_string* destination = (std.basic_string*)((nint)_Dest - ((nint)_Last - (nint)_First) / 28 * 28);
         ptr = _Last;
         if (_First != _Last)
         {
             offset = (int)((nint)_Dest - (nint)_Last);
             do
             {
-                ptr = (std.bm*)((nint)ptr - 28);
-                SwapString((std.bm*)(offset + (nint)ptr), ptr);
+                ptr = (std.basic_string*)((nint)ptr - 28);
+                SwapString((std.basic_string*)(offset + (nint)ptr), ptr);
             }
             while (ptr != _First);
         }
@@ -4315,11 +4315,11 @@ internal partial class Module1
         return destination;
     }
 
-    internal unsafe static void DestroyDoubles(double* _First, double* _Last, std.nr* _Al, std._Scalar_ptr_iterator_tag param3)
+    internal unsafe static void DestroyDoubles(double* _First, double* _Last, std.double_allocator* _Al, std._Scalar_ptr_iterator_tag param3)
     {
     }
 
-    internal unsafe static double* UninitializedCopyDoubles(double* _First, double* _Last, double* _Dest, std.nr* _Al)
+    internal unsafe static double* UninitializedCopyDoubles(double* _First, double* _Last, double* _Dest, std.double_allocator* _Al)
     {
         int size;
         uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
@@ -4367,11 +4367,11 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static void DestroyInt64s(long* _First, long* _Last, std.nt* _Al, std._Scalar_ptr_iterator_tag param3)
+    internal unsafe static void DestroyInt64s(long* _First, long* _Last, std.int64_allocator* _Al, std._Scalar_ptr_iterator_tag param3)
     {
     }
 
-    internal unsafe static long* UninitializedCopyInt64s(long* _First, long* _Last, long* _Dest, std.nt* _Al)
+    internal unsafe static long* UninitializedCopyInt64s(long* _First, long* _Last, long* _Dest, std.int64_allocator* _Al)
     {
         int size;
         uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
@@ -4419,7 +4419,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static void DestroyRects(DRECT* _First, DRECT* _Last, std.nv* _Al, std._Nonscalar_ptr_iterator_tag param3)
+    internal unsafe static void DestroyRects(DRECT* _First, DRECT* _Last, std.rect_allocator* _Al, std._Nonscalar_ptr_iterator_tag param3)
     {
     }
 
@@ -4435,7 +4435,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static void DestroyInts(int* _First, int* _Last, std.pi* _Al, std._Scalar_ptr_iterator_tag param3)
+    internal unsafe static void DestroyInts(int* _First, int* _Last, std.int_allocator* _Al, std._Scalar_ptr_iterator_tag param3)
     {
     }
 
@@ -4484,7 +4484,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static void DestroyErrors(DataCLIWrapper.Error* _First, DataCLIWrapper.Error* _Last, std.ny* _Al, std._Nonscalar_ptr_iterator_tag param3)
+    internal unsafe static void DestroyErrors(DataCLIWrapper.Error* _First, DataCLIWrapper.Error* _Last, std.error_allocator* _Al, std._Nonscalar_ptr_iterator_tag param3)
     {
     }
 
@@ -4493,7 +4493,7 @@ internal partial class Module1
     /// copy-then-construct the tail when it fits the capacity, otherwise free and reallocate
     /// exactly the source size.
     /// </summary>
-    internal unsafe static std.ew* AssignStringVector(std.ew* _this, std.ew* _Right)
+    internal unsafe static std.string_vector* AssignStringVector(std.string_vector* _this, std.string_vector* _Right)
     {
         if (_this != _Right)
         {
@@ -4528,15 +4528,15 @@ internal partial class Module1
             // last is destroyed so no string leaks.
             if ((uint)count <= (uint)size)
             {
-                std.bm* newLast = CopyStrings((std.bm*)rightFirst, (std.bm*)rightLast, (std.bm*)first);
-                std.bm* last = (std.bm*)*(int*)((nint)_this + 8);
-                std.bm* ptr = newLast;
+                std.basic_string* newLast = CopyStrings((std.basic_string*)rightFirst, (std.basic_string*)rightLast, (std.basic_string*)first);
+                std.basic_string* last = (std.basic_string*)*(int*)((nint)_this + 8);
+                std.basic_string* ptr = newLast;
                 if (newLast != last)
                 {
                     do
                     {
                         DestroyString(ptr);
-                        ptr = (std.bm*)((nint)ptr + 28);
+                        ptr = (std.basic_string*)((nint)ptr + 28);
                     }
                     while (ptr != last);
                 }
@@ -4570,9 +4570,9 @@ internal partial class Module1
                 {
                     // The first size(this) source elements are assigned onto live strings; the
                     // rest are constructed in the raw tail past the old last.
-                    std.bm* middle = (std.bm*)(StringVectorSize(_this) * 28u + rightFirst);
-                    CopyStrings((std.bm*)rightFirst, middle, (std.bm*)first);
-                    *(int*)((nint)_this + 8) = (int)cls(_this, middle, (std.bm*)*(int*)((nint)_Right + 8), (std.bm*)*(int*)((nint)_this + 8));
+                    std.basic_string* middle = (std.basic_string*)(StringVectorSize(_this) * 28u + rightFirst);
+                    CopyStrings((std.basic_string*)rightFirst, middle, (std.basic_string*)first);
+                    *(int*)((nint)_this + 8) = (int)StringVectorUninitializedCopy(_this, middle, (std.basic_string*)*(int*)((nint)_Right + 8), (std.basic_string*)*(int*)((nint)_this + 8));
                 }
                 else
                 {
@@ -4580,14 +4580,14 @@ internal partial class Module1
                     // path leaves the vector empty rather than half-owned.
                     if (first != 0u)
                     {
-                        std.bm* last = (std.bm*)*(int*)((nint)_this + 8);
-                        std.bm* ptr = (std.bm*)first;
+                        std.basic_string* last = (std.basic_string*)*(int*)((nint)_this + 8);
+                        std.basic_string* ptr = (std.basic_string*)first;
                         if (ptr != last)
                         {
                             do
                             {
                                 DestroyString(ptr);
-                                ptr = (std.bm*)((nint)ptr + 28);
+                                ptr = (std.basic_string*)((nint)ptr + 28);
                             }
                             while (ptr != last);
                         }
@@ -4597,7 +4597,7 @@ internal partial class Module1
 
                     if (StringVectorBuy(_this, StringVectorSize(_Right)))
                     {
-                        *(int*)((nint)_this + 8) = (int)cls(_this, (std.bm*)*(int*)((nint)_Right + 4), (std.bm*)*(int*)((nint)_Right + 8), (std.bm*)*(int*)((nint)_this + 4));
+                        *(int*)((nint)_this + 8) = (int)StringVectorUninitializedCopy(_this, (std.basic_string*)*(int*)((nint)_Right + 4), (std.basic_string*)*(int*)((nint)_Right + 8), (std.basic_string*)*(int*)((nint)_this + 4));
                     }
                 }
             }
@@ -4606,7 +4606,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static std.mr* AssignDoubleVector(std.mr* _this, std.mr* _Right)
+    internal unsafe static std.double_vector* AssignDoubleVector(std.double_vector* _this, std.double_vector* _Right)
     {
         if (_this != _Right)
         {
@@ -4691,7 +4691,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static std.ms* AssignInt64Vector(std.ms* _this, std.ms* _Right)
+    internal unsafe static std.int64_vector* AssignInt64Vector(std.int64_vector* _this, std.int64_vector* _Right)
     {
         if (_this != _Right)
         {
@@ -4773,7 +4773,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static std.mq* AssignRectVector(std.mq* _this, std.mq* _Right)
+    internal unsafe static std.rect_vector* AssignRectVector(std.rect_vector* _this, std.rect_vector* _Right)
     {
         if (_this != _Right)
         {
@@ -4805,7 +4805,7 @@ internal partial class Module1
 
             if ((uint)count <= (uint)size)
             {
-                ccd((DRECT*)rightFirst, (DRECT*)rightLast, (DRECT*)first);
+                CopyRects((DRECT*)rightFirst, (DRECT*)rightLast, (DRECT*)first);
                 uint rightStart = (uint)*(int*)((nint)_Right + 4);
                 int rightSize;
                 if (rightStart == 0u)
@@ -4834,8 +4834,8 @@ internal partial class Module1
                 if ((uint)count <= (uint)capacity)
                 {
                     DRECT* middle = (DRECT*)(RectVectorSize(_this) * 32u + rightFirst);
-                    ccd((DRECT*)rightFirst, middle, (DRECT*)first);
-                    *(int*)((nint)_this + 8) = (int)clv(_this, middle, (DRECT*)*(int*)((nint)_Right + 8), (DRECT*)*(int*)((nint)_this + 8));
+                    CopyRects((DRECT*)rightFirst, middle, (DRECT*)first);
+                    *(int*)((nint)_this + 8) = (int)RectVectorUninitializedCopy(_this, middle, (DRECT*)*(int*)((nint)_Right + 8), (DRECT*)*(int*)((nint)_this + 8));
                 }
                 else
                 {
@@ -4846,7 +4846,7 @@ internal partial class Module1
 
                     if (RectVectorBuy(_this, RectVectorSize(_Right)))
                     {
-                        *(int*)((nint)_this + 8) = (int)clv(_this, (DRECT*)*(int*)((nint)_Right + 4), (DRECT*)*(int*)((nint)_Right + 8), (DRECT*)*(int*)((nint)_this + 4));
+                        *(int*)((nint)_this + 8) = (int)RectVectorUninitializedCopy(_this, (DRECT*)*(int*)((nint)_Right + 4), (DRECT*)*(int*)((nint)_Right + 8), (DRECT*)*(int*)((nint)_this + 4));
                     }
                 }
             }
@@ -4855,14 +4855,14 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static void DestroyRect(std.nv* _this, DRECT* _Ptr)
+    internal unsafe static void DestroyRect(std.rect_allocator* _this, DRECT* _Ptr)
     {
     }
 
     /// <summary>
     /// Same in-place construction as PlaceString, for 248-byte data sets.
     /// </summary>
-    internal unsafe static void PlaceDataSet(std.op* _this, DataCLIWrapper.PointDataSet* _Ptr, DataCLIWrapper.PointDataSet* _Val)
+    internal unsafe static void PlaceDataSet(std.data_set_allocator* _this, DataCLIWrapper.PointDataSet* _Ptr, DataCLIWrapper.PointDataSet* _Val)
     {
         void* where = (void*)_Ptr;
         DataCLIWrapper.PointDataSet* ptr = _Ptr;
@@ -4885,12 +4885,12 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void DestroyDataSet(std.op* _this, DataCLIWrapper.PointDataSet* _Ptr)
+    internal unsafe static void DestroyDataSet(std.data_set_allocator* _this, DataCLIWrapper.PointDataSet* _Ptr)
     {
         bpm(_Ptr);
     }
 
-    internal unsafe static void DestroyError(std.ny* _this, DataCLIWrapper.Error* _Ptr)
+    internal unsafe static void DestroyError(std.error_allocator* _this, DataCLIWrapper.Error* _Ptr)
     {
     }
 
@@ -4930,20 +4930,20 @@ internal partial class Module1
         return (DataCLIWrapper.PointDataSet*)*(int*)((nint)_It + 4);
     }
 
-    internal unsafe static std.bm* UncheckedStringPtr(std.bm** _It, std._Unchanged_checked_iterator_base_type_tag param1)
+    internal unsafe static std.basic_string* UncheckedStringPtr(std.basic_string** _It, std._Unchanged_checked_iterator_base_type_tag param1)
     {
-        return (std.bm*)*(int*)_It;
+        return (std.basic_string*)*(int*)_It;
     }
 
-    internal unsafe static std.bm* CopyStrings(std.bm* _First, std.bm* _Last, std.bm* _Dest, std.forward_iterator_tag param3, std._Nonscalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    internal unsafe static std.basic_string* CopyStrings(std.basic_string* _First, std.basic_string* _Last, std.basic_string* _Dest, std.forward_iterator_tag param3, std._Nonscalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
     {
         if (_First != _Last)
         {
             do
             {
                 AssignString(_Dest, _First);
-                _Dest = (std.bm*)((nint)_Dest + 28);
-                _First = (std.bm*)((nint)_First + 28);
+                _Dest = (std.basic_string*)((nint)_Dest + 28);
+                _First = (std.basic_string*)((nint)_First + 28);
             }
             while (_First != _Last);
         }
@@ -5025,14 +5025,14 @@ internal partial class Module1
     /// Swaps elements backwards one at a time; _Dest is returned pointing at the first element
     /// written.
     /// </summary>
-    internal unsafe static std.bm* CopyStringsBackward(std.bm* _First, std.bm* _Last, std.bm* _Dest, std.forward_iterator_tag param3, std._Swap_move_tag param4, std._Range_checked_iterator_tag param5)
+    internal unsafe static std.basic_string* CopyStringsBackward(std.basic_string* _First, std.basic_string* _Last, std.basic_string* _Dest, std.forward_iterator_tag param3, std._Swap_move_tag param4, std._Range_checked_iterator_tag param5)
     {
         if (_First != _Last)
         {
             do
             {
-                _Last = (std.bm*)((nint)_Last - 28);
-                _Dest = (std.bm*)((nint)_Dest - 28);
+                _Last = (std.basic_string*)((nint)_Last - 28);
+                _Dest = (std.basic_string*)((nint)_Dest - 28);
                 SwapString(_Dest, _Last);
             }
             while (_Last != _First);
@@ -5041,7 +5041,7 @@ internal partial class Module1
         return _Dest;
     }
 
-    internal unsafe static double* UninitializedMoveDoubles(double* _First, double* _Last, double* _Dest, std.nr* _Al, std._Undefined_move_tag param4, std._Range_checked_iterator_tag param5)
+    internal unsafe static double* UninitializedMoveDoubles(double* _First, double* _Last, double* _Dest, std.double_allocator* _Al, std._Undefined_move_tag param4, std._Range_checked_iterator_tag param5)
     {
         int size;
         uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
@@ -5070,7 +5070,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static long* UninitializedMoveInt64s(long* _First, long* _Last, long* _Dest, std.nt* _Al, std._Undefined_move_tag param4, std._Range_checked_iterator_tag param5)
+    internal unsafe static long* UninitializedMoveInt64s(long* _First, long* _Last, long* _Dest, std.int64_allocator* _Al, std._Undefined_move_tag param4, std._Range_checked_iterator_tag param5)
     {
         int size;
         uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
@@ -5130,7 +5130,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static double* UninitializedCopyDoubles(double* _First, double* _Last, double* _Dest, std.nr* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    internal unsafe static double* UninitializedCopyDoubles(double* _First, double* _Last, double* _Dest, std.double_allocator* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
     {
         int size;
         uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
@@ -5155,7 +5155,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static long* UninitializedCopyInt64s(long* _First, long* _Last, long* _Dest, std.nt* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    internal unsafe static long* UninitializedCopyInt64s(long* _First, long* _Last, long* _Dest, std.int64_allocator* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
     {
         int size;
         uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
@@ -5180,7 +5180,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static double* DoubleVectorUCopy(std.mr* _this, double* _First, double* _Last, double* _Ptr)
+    internal unsafe static double* DoubleVectorUCopy(std.double_vector* _this, double* _First, double* _Last, double* _Ptr)
     {
         int size;
         uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
@@ -5194,7 +5194,7 @@ internal partial class Module1
         return (double*)end;
     }
 
-    internal unsafe static long* Int64VectorUCopy(std.ms* _this, long* _First, long* _Last, long* _Ptr)
+    internal unsafe static long* Int64VectorUCopy(std.int64_vector* _this, long* _First, long* _Last, long* _Ptr)
     {
         int size;
         uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
@@ -5315,12 +5315,12 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void SwapStrings(std.bm* _Left, std.bm* _Right)
+    internal unsafe static void SwapStrings(std.basic_string* _Left, std.basic_string* _Right)
     {
         SwapString(_Left, _Right);
     }
 
-    internal unsafe static double* UninitializedMoveDoubles(double* _First, double* _Last, double* _Dest, std.nr* _Al)
+    internal unsafe static double* UninitializedMoveDoubles(double* _First, double* _Last, double* _Dest, std.double_allocator* _Al)
     {
         int size;
         uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
@@ -5334,7 +5334,7 @@ internal partial class Module1
         return (double*)end;
     }
 
-    internal unsafe static long* UninitializedMoveInt64s(long* _First, long* _Last, long* _Dest, std.nt* _Al)
+    internal unsafe static long* UninitializedMoveInt64s(long* _First, long* _Last, long* _Dest, std.int64_allocator* _Al)
     {
         int size;
         uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
@@ -5394,7 +5394,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static int* CopyInts(int* _First, int* _Last, int* _Dest, std.pi* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    internal unsafe static int* CopyInts(int* _First, int* _Last, int* _Dest, std.int_allocator* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
     {
         int size;
         uint num = (uint)(int)((nint)_Last - (nint)_First >> 2);
@@ -5456,7 +5456,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static double* CopyDoublesUnchecked(double* _First, double* _Last, double* _Dest, std.nr* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    internal unsafe static double* CopyDoublesUnchecked(double* _First, double* _Last, double* _Dest, std.double_allocator* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
     {
         int size;
         uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
@@ -5470,7 +5470,7 @@ internal partial class Module1
         return (double*)end;
     }
 
-    internal unsafe static long* CopyInt64sUnchecked(long* _First, long* _Last, long* _Dest, std.nt* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
+    internal unsafe static long* CopyInt64sUnchecked(long* _First, long* _Last, long* _Dest, std.int64_allocator* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
     {
         int size;
         uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);

@@ -7,66 +7,66 @@ using System.Runtime.InteropServices;
 /// </summary>
 internal unsafe partial class Module1
 {
-    internal static bool vo;
+    internal static bool initializedPerProcess;
     internal static bool vp;
-    internal static bool vq;
-    internal static int vr;
-    internal static bool vz;
-    internal static uint wd;
-    internal static delegate*<void>* we;
-    internal static delegate*<void>* wf;
-    internal static boost.system.error_category* wn;
-    internal static boost.system.error_category* yd;
-    internal static boost.system.error_category* abz;
-    internal static boost.system.error_category* ajk;
-    internal static boost.system.error_category* aza;
-    internal static boost.system.error_category* anc;
+    internal static bool initializedNative;
+    internal static int allDomainsCount;
+    internal static bool startedNativeRuntime;
+    internal static uint __exit_list_size;
+    internal static delegate*<void>* __onexitbegin;
+    internal static delegate*<void>* __onexitend;
+    internal static boost.system.error_category* nativeCategory;
+    internal static boost.system.error_category* genericCategory;
+    internal static boost.system.error_category* systemCategory;
+    internal static boost.system.error_category* nativeCategory2;
+    internal static boost.system.error_category* systemCategory2;
+    internal static boost.system.error_category* genericCategory2;
     internal static uint __native_dllmain_reason;
     internal static uint __native_vcclrit_reason;
     internal static __enative_startup_state __native_startup_state;
 
     [DllImport("Part003Native")] internal static extern void _app_exit_callback();
     [DllImport("Part003Native")] internal static extern void _exit_callback();
-    [DllImport("Part003Native")] internal static extern bool bff();
-    [DllImport("Part003Native")] internal static extern bool bfg();
+    [DllImport("Part003Native", EntryPoint = "bff")] internal static extern bool HasPerProcess();
+    [DllImport("Part003Native", EntryPoint = "bfg")] internal static extern bool HasNative();
     [DllImport("Part003Native")] internal static extern void bfj();
     [DllImport("Part003Native")] internal static extern void bfx(f.LanguageSupport* _this);
     [DllImport("Part003Native")] internal static extern void bga();
     [DllImport("Part003Native")] internal static extern void bgn(object value);
     [DllImport("Part003Native")] internal static extern object bgo();
     [DllImport("Part003Native")] internal static extern void bgp();
-    [DllImport("Part003Native")] internal static extern void bke();
-    [DllImport("Part003Native")] internal static extern std.bm* bkg(std.fd* _this, uint _Capacity);
+    [DllImport("Part003Native", EntryPoint = "bke")] internal static extern void StringVectorLengthError();
+    [DllImport("Part003Native", EntryPoint = "bkg")] internal static extern std.basic_string* StringAllocatorAllocate(std.string_allocator* _this, uint _Capacity);
     [DllImport("Part003Native")] internal static extern void bnu(DataCLIWrapper.PointDataSet* _Ptr, DataCLIWrapper.PointDataSet* _Val);
     [DllImport("Part003Native")] internal static extern void boz(KmlCLIWrapper.ManagedKMLDataExtractor* _this);
     [DllImport("Part003Native")] internal static extern void bpm(DataCLIWrapper.PointDataSet* _this);
-    [DllImport("Part003Native")] internal static extern void bpx(std.ew* _this);
-    [DllImport("Part003Native")] internal static extern void bqd(std.mr* _this);
-    [DllImport("Part003Native")] internal static extern void bqj(std.ms* _this);
-    [DllImport("Part003Native")] internal static extern void bqo(std.mq* _this);
-    [DllImport("Part003Native")] internal static extern void brf(std.mk* _this);
-    [DllImport("Part003Native")] internal static extern void bve(std.ld.const_iterator* _this);
-    [DllImport("Part003Native")] internal static extern void bvw();
-    [DllImport("Part003Native")] internal static extern double* bvy(std.nr* _this, uint _Capacity);
-    [DllImport("Part003Native")] internal static extern void bwc();
-    [DllImport("Part003Native")] internal static extern long* bwe(std.nt* _this, uint _Capacity);
-    [DllImport("Part003Native")] internal static extern void bwi();
-    [DllImport("Part003Native")] internal static extern DRECT* bwk(std.nv* _this, uint _Capacity);
-    [DllImport("Part003Native")] internal static extern std.oe._Node* bwu(std.la* _this, std.bm* _Keyval);
-    [DllImport("Part003Native")] internal static extern void bxg();
-    [DllImport("Part003Native")] internal static extern DataCLIWrapper.Error* bxi(std.ny* _this, uint _Capacity);
-    [DllImport("Part003Native")] internal static extern std.ou._Node* bxs(std.ld* _this);
-    [DllImport("Part003Native")] internal static extern std.oe._Node* bzi(std.la* _this);
-    [DllImport("Part003Native")] internal static extern void bzp(std.ld.const_iterator* _this);
-    [DllImport("Part003Native")] internal static extern void cbh(std.la.const_iterator* _this);
-    [DllImport("Part003Native")] internal static extern void cbi(std.la.const_iterator* _this);
-    [DllImport("Part003Native")] internal static extern void ccd(DRECT* _First, DRECT* _Last, DRECT* _Dest);
-    [DllImport("Part003Native")] internal static extern void chi();
-    [DllImport("Part003Native")] internal static extern int* chj(std.pi* _this, uint _Capacity);
+    [DllImport("Part003Native")] internal static extern void bpx(std.string_vector* _this);
+    [DllImport("Part003Native")] internal static extern void bqd(std.double_vector* _this);
+    [DllImport("Part003Native")] internal static extern void bqj(std.int64_vector* _this);
+    [DllImport("Part003Native")] internal static extern void bqo(std.rect_vector* _this);
+    [DllImport("Part003Native")] internal static extern void brf(std.data_set_vector* _this);
+    [DllImport("Part003Native")] internal static extern void bve(std.string_set.const_iterator* _this);
+    [DllImport("Part003Native", EntryPoint = "bvw")] internal static extern void DoubleVectorLengthError();
+    [DllImport("Part003Native", EntryPoint = "bvy")] internal static extern double* DoubleAllocatorAllocate(std.double_allocator* _this, uint _Capacity);
+    [DllImport("Part003Native", EntryPoint = "bwc")] internal static extern void Int64VectorLengthError();
+    [DllImport("Part003Native", EntryPoint = "bwe")] internal static extern long* Int64AllocatorAllocate(std.int64_allocator* _this, uint _Capacity);
+    [DllImport("Part003Native", EntryPoint = "bwi")] internal static extern void RectVectorLengthError();
+    [DllImport("Part003Native", EntryPoint = "bwk")] internal static extern DRECT* RectAllocatorAllocate(std.rect_allocator* _this, uint _Capacity);
+    [DllImport("Part003Native", EntryPoint = "bwu")] internal static extern std.oe._Node* MapLowerBound(std.string_map* _this, std.basic_string* _Keyval);
+    [DllImport("Part003Native", EntryPoint = "bxg")] internal static extern void ErrorVectorLengthError();
+    [DllImport("Part003Native", EntryPoint = "bxi")] internal static extern DataCLIWrapper.Error* ErrorAllocatorAllocate(std.error_allocator* _this, uint _Capacity);
+    [DllImport("Part003Native", EntryPoint = "bxs")] internal static extern std.ou._Node* SetBuyHeadNode(std.string_set* _this);
+    [DllImport("Part003Native", EntryPoint = "bzi")] internal static extern std.oe._Node* MapBuyHeadNode(std.string_map* _this);
+    [DllImport("Part003Native")] internal static extern void bzp(std.string_set.const_iterator* _this);
+    [DllImport("Part003Native")] internal static extern void cbh(std.string_map.const_iterator* _this);
+    [DllImport("Part003Native")] internal static extern void cbi(std.string_map.const_iterator* _this);
+    [DllImport("Part003Native", EntryPoint = "ccd")] internal static extern void CopyRects(DRECT* _First, DRECT* _Last, DRECT* _Dest);
+    [DllImport("Part003Native", EntryPoint = "chi")] internal static extern void IntVectorLengthError();
+    [DllImport("Part003Native", EntryPoint = "chj")] internal static extern int* IntAllocatorAllocate(std.int_allocator* _this, uint _Capacity);
     [DllImport("Part003Native")] internal static extern void cjr(DataCLIWrapper.PointDataSet* _this, DataCLIWrapper.PointDataSet* _Right);
-    [DllImport("Part003Native")] internal static extern std.bm* cls(std.ew* _this, std.bm* _First, std.bm* _Last, std.bm* _Dest);
-    [DllImport("Part003Native")] internal static extern DRECT* clv(std.mq* _this, DRECT* _First, DRECT* _Last, DRECT* _Dest);
-    [DllImport("Part003Native")] internal static extern std.la* ConstructMap(std.la* _this, std.la* _Right);
+    [DllImport("Part003Native", EntryPoint = "cls")] internal static extern std.basic_string* StringVectorUninitializedCopy(std.string_vector* _this, std.basic_string* _First, std.basic_string* _Last, std.basic_string* _Dest);
+    [DllImport("Part003Native", EntryPoint = "clv")] internal static extern DRECT* RectVectorUninitializedCopy(std.rect_vector* _this, DRECT* _First, DRECT* _Last, DRECT* _Dest);
+    [DllImport("Part003Native")] internal static extern std.string_map* ConstructMap(std.string_map* _this, std.string_map* _Right);
 }
 
 internal enum __enative_startup_state
@@ -160,22 +160,22 @@ namespace std
     internal struct az { }
     internal struct ba { }
     internal struct bad_cast { }
-    internal struct bm { }
+    internal struct basic_string { }
     internal struct bn { }
-    internal struct bv { }
+    internal struct locale { }
     internal struct cd { }
     internal struct cl { }
     internal struct cn
     {
         internal struct sentry { }
     }
-    internal struct ek { }
-    internal struct ew { }
+    internal struct stringstream { }
+    internal struct string_vector { }
     internal struct ex { }
     internal struct exception { }
     internal struct ez { }
     internal struct fb { }
-    internal struct fd { }
+    internal struct string_allocator { }
     internal struct fm { }
     internal struct forward_iterator_tag { }
     internal struct fq { }
@@ -184,13 +184,13 @@ namespace std
     internal struct kx { }
     internal struct ky { }
     internal struct kz { }
-    internal struct la
+    internal struct string_map
     {
         internal struct const_iterator { }
         internal struct iterator { }
     }
     internal struct lb { }
-    internal struct ld
+    internal struct string_set
     {
         internal struct const_iterator { }
         internal struct iterator { }
@@ -198,24 +198,24 @@ namespace std
     internal struct le { }
     internal struct lf { }
     internal struct lg { }
-    internal struct lh { }
+    internal struct string_less { }
     internal struct logic_error { }
     internal struct lr { }
     internal struct mc { }
-    internal struct mk { }
-    internal struct ml { }
+    internal struct data_set_vector { }
+    internal struct error_vector { }
     internal struct mn { }
-    internal struct mq { }
-    internal struct mr { }
-    internal struct ms { }
-    internal struct nh { }
+    internal struct rect_vector { }
+    internal struct double_vector { }
+    internal struct int64_vector { }
+    internal struct int_vector { }
     internal struct nl { }
     internal struct nm { }
     internal struct nn { }
-    internal struct nr { }
-    internal struct nt { }
-    internal struct nv { }
-    internal struct ny { }
+    internal struct double_allocator { }
+    internal struct int64_allocator { }
+    internal struct rect_allocator { }
+    internal struct error_allocator { }
     internal struct oa { }
     internal struct ob { }
     internal struct oc { }
@@ -224,8 +224,8 @@ namespace std
     {
         internal struct _Node { }
     }
-    internal struct of { }
-    internal struct op { }
+    internal struct string_map_allocator { }
+    internal struct data_set_allocator { }
     internal struct ot { }
     internal struct ou
     {
@@ -237,7 +237,7 @@ namespace std
     internal struct pa { }
     internal struct pb { }
     internal struct pc { }
-    internal struct pi { }
+    internal struct int_allocator { }
     internal struct pk { }
     internal struct pl { }
     internal struct pm { }
