@@ -128,27 +128,27 @@ unsafe internal partial class Module1
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern std.bk* StringConstruct(std.bk* p0, std.bk* p1);
+    public static extern std.basic_string* StringConstruct(std.basic_string* p0, std.basic_string* p1);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern void StringDestroy(std.bk* p0);
+    public static extern void StringDestroy(std.basic_string* p0);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern sbyte* StringCStr(std.bk* p0);
+    public static extern sbyte* StringCStr(std.basic_string* p0);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern std.bt* WStringConstruct(std.bt* p0, std.bt* p1);
+    public static extern std.wstring* WStringConstruct(std.wstring* p0, std.wstring* p1);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern void WStringDestroy(std.bt* p0);
+    public static extern void WStringDestroy(std.wstring* p0);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
@@ -265,97 +265,97 @@ unsafe internal partial class Module1
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern boost.filesystem.path* PathConstruct(boost.filesystem.path* p0, std.bt* p1);
+    public static extern boost.filesystem.path* PathConstruct(boost.filesystem.path* p0, std.wstring* p1);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern std.bt* PathString(boost.filesystem.path* p0);
+    public static extern std.wstring* PathString(boost.filesystem.path* p0);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern std.bk* StringConstruct(std.bk* p0);
+    public static extern std.basic_string* StringConstruct(std.basic_string* p0);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern std.bk* StringConstruct(std.bk* p0, sbyte* p1);
+    public static extern std.basic_string* StringConstruct(std.basic_string* p0, sbyte* p1);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern std.bk* StringAssign(std.bk* p0, std.bk* p1);
+    public static extern std.basic_string* StringAssign(std.basic_string* p0, std.basic_string* p1);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern std.bk* StringAssign(std.bk* p0, sbyte* p1);
+    public static extern std.basic_string* StringAssign(std.basic_string* p0, sbyte* p1);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern std.bk* StringAppend(std.bk* p0, sbyte p1);
+    public static extern std.basic_string* StringAppend(std.basic_string* p0, sbyte p1);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern uint StringLength(std.bk* p0);
+    public static extern uint StringLength(std.basic_string* p0);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern std.bt* WStringConstruct(std.bt* p0);
+    public static extern std.wstring* WStringConstruct(std.wstring* p0);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern char* WStringCStr(std.bt* p0);
+    public static extern char* WStringCStr(std.wstring* p0);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern void StreamBufDestroy(std.ca* p0);
+    public static extern void StreamBufDestroy(std.streambuf* p0);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern int StreamBufShowManyC(std.ca* p0);
+    public static extern int StreamBufShowManyC(std.streambuf* p0);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern int StreamBufUflow(std.ca* p0);
+    public static extern int StreamBufUflow(std.streambuf* p0);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern int StreamBufGetN(std.ca* p0, sbyte* p1, int p2);
+    public static extern int StreamBufGetN(std.streambuf* p0, sbyte* p1, int p2);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern int StreamBufGetNSecure(std.ca* p0, sbyte* p1, uint p2, int p3);
+    public static extern int StreamBufGetNSecure(std.streambuf* p0, sbyte* p1, uint p2, int p3);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern int StreamBufPutN(std.ca* p0, sbyte* p1, int p2);
+    public static extern int StreamBufPutN(std.streambuf* p0, sbyte* p1, int p2);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern std.ca* StreamBufSetBuf(std.ca* p0, sbyte* p1, int p2);
+    public static extern std.streambuf* StreamBufSetBuf(std.streambuf* p0, sbyte* p1, int p2);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern int StreamBufSync(std.ca* p0);
+    public static extern int StreamBufSync(std.streambuf* p0);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern void StreamBufImbue(std.ca* p0, std.locale* p1);
+    public static extern void StreamBufImbue(std.streambuf* p0, std.locale* p1);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
@@ -370,72 +370,72 @@ unsafe internal partial class Module1
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern int StreamBufPutChar(std.ca* p0, sbyte p1);
+    public static extern int StreamBufPutChar(std.streambuf* p0, sbyte p1);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern sbyte* EBack(std.ca* p0);
+    public static extern sbyte* EBack(std.streambuf* p0);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern sbyte* GPtr(std.ca* p0);
+    public static extern sbyte* GPtr(std.streambuf* p0);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern sbyte* PBase(std.ca* p0);
+    public static extern sbyte* PBase(std.streambuf* p0);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern sbyte* PPtr(std.ca* p0);
+    public static extern sbyte* PPtr(std.streambuf* p0);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern sbyte* EGPtr(std.ca* p0);
+    public static extern sbyte* EGPtr(std.streambuf* p0);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern void GBump(std.ca* p0, int p1);
+    public static extern void GBump(std.streambuf* p0, int p1);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern void SetG(std.ca* p0, sbyte* p1, sbyte* p2, sbyte* p3);
+    public static extern void SetG(std.streambuf* p0, sbyte* p1, sbyte* p2, sbyte* p3);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern sbyte* EPPtr(std.ca* p0);
+    public static extern sbyte* EPPtr(std.streambuf* p0);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern void PBump(std.ca* p0, int p1);
+    public static extern void PBump(std.streambuf* p0, int p1);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern void SetP(std.ca* p0, sbyte* p1, sbyte* p2);
+    public static extern void SetP(std.streambuf* p0, sbyte* p1, sbyte* p2);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern std.ca* StreamBufConstruct(std.ca* p0);
+    public static extern std.streambuf* StreamBufConstruct(std.streambuf* p0);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern void WStringReserve(std.bt* p0, uint p1);
+    public static extern void WStringReserve(std.wstring* p0, uint p1);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern void WStringPushBack(std.bt* p0, [MarshalAs(UnmanagedType.U2)] char p1);
+    public static extern void WStringPushBack(std.wstring* p0, [MarshalAs(UnmanagedType.U2)] char p1);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
@@ -450,22 +450,22 @@ unsafe internal partial class Module1
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern Licensing.ProductClass ParseProductClass(std.bk* p0);
+    public static extern Licensing.ProductClass ParseProductClass(std.basic_string* p0);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern std.bk* FeatureTypeToString(std.bk* p0, Licensing.FeatureType p1);
+    public static extern std.basic_string* FeatureTypeToString(std.basic_string* p0, Licensing.FeatureType p1);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern std.bk* ProductClassToString(std.bk* p0, Licensing.ProductClass p1);
+    public static extern std.basic_string* ProductClassToString(std.basic_string* p0, Licensing.ProductClass p1);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern Licensing.FeatureType ParseFeatureType(std.bk* p0);
+    public static extern Licensing.FeatureType ParseFeatureType(std.basic_string* p0);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
@@ -500,7 +500,7 @@ unsafe internal partial class Module1
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern boost.filesystem.path* PathFromString(boost.filesystem.path* p0, std.bk* p1);
+    public static extern boost.filesystem.path* PathFromString(boost.filesystem.path* p0, std.basic_string* p1);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
     [SuppressUnmanagedCodeSecurity]
@@ -614,7 +614,7 @@ unsafe internal partial class Module1
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern WaitMessageDialogActivator* WaitMessageDialogActivatorConstruct(WaitMessageDialogActivator* p0, std.bk* p1);
+    public static extern WaitMessageDialogActivator* WaitMessageDialogActivatorConstruct(WaitMessageDialogActivator* p0, std.basic_string* p1);
 
     [DllImport("Part014Native", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [SuppressUnmanagedCodeSecurity]
@@ -684,8 +684,8 @@ unsafe internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool NeedsInitialization()
     {
-        return (bwr() && !aer
-            || bws() && !aet && __native_startup_state == __enative_startup_state.__uninitialized);
+        return (HasPerProcess() && !initializedPerProcess
+            || HasNative() && !initializedNative && __native_startup_state == __enative_startup_state.__uninitialized);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -767,17 +767,17 @@ unsafe internal partial class Module1
     internal static int UninitializeDefaultDomain(void* cookie)
     {
         _exit_callback();
-        aer = false;
+        initializedPerProcess = false;
         // _cexit runs at most once per successful startup, because the flag is cleared straight
         // after. Resetting the startup state to uninitialized lets NeedsInitialization report true
         // again on a later load.
-        if (afc)
+        if (startedNativeRuntime)
         {
             _cexit();
             __native_startup_state = __enative_startup_state.__uninitialized;
-            afc = false;
+            startedNativeRuntime = false;
         }
-        aet = false;
+        initializedNative = false;
         return 0;
     }
 
@@ -792,7 +792,7 @@ unsafe internal partial class Module1
             // The count is decremented before the exit callbacks run, but acted on only after
             // them. When this was the last outstanding transition, the final step waits until the
             // callbacks have finished.
-            bool lastThreadTransition = System.Threading.Interlocked.Decrement(ref aeu) == 0;
+            bool lastThreadTransition = System.Threading.Interlocked.Decrement(ref allDomainsCount) == 0;
             _app_exit_callback();
             if (lastThreadTransition)
                 bxm();
@@ -808,7 +808,7 @@ unsafe internal partial class Module1
         {
             // This undoes the Increment made in Initialize. It must be reached only when that
             // Increment took place, which is why Initialize checks transitionEffectuated first.
-            bool lastThreadTransition = System.Threading.Interlocked.Decrement(ref aeu) == 0;
+            bool lastThreadTransition = System.Threading.Interlocked.Decrement(ref allDomainsCount) == 0;
             UninitializeAppDomain();
             if (lastThreadTransition)
                 bxm();
@@ -850,7 +850,7 @@ unsafe internal partial class Module1
             }
             finally
             {
-                System.Threading.Interlocked.Increment(ref aeu);
+                System.Threading.Interlocked.Increment(ref allDomainsCount);
                 transitionEffectuated = true;
             }
             // The actual initialization runs only after the transition is counted. Any throw from
@@ -1066,9 +1066,9 @@ unsafe internal partial class Module1
             exitList = Marshal.AllocHGlobal(128);
 
             // Begin and end start out equal, which means the list is empty. Both are kept encoded.
-            afh = (delegate*<void>*)_encode_pointer((void*)exitList);
-            afi = afh;
-            afg = 32U;
+            __onexitbegin = (delegate*<void>*)_encode_pointer((void*)exitList);
+            __onexitend = __onexitbegin;
+            __exit_list_size = 32U;
             result = 1;
         }
 
@@ -1119,12 +1119,12 @@ unsafe internal partial class Module1
     {
         // The message string sits 12 bytes into the error object. Both this and RuntimeErrorWhat
         // depend on that offset matching the native layout.
-        return StringCStr((std.bk*)((byte*)a + 12));
+        return StringCStr((std.basic_string*)((byte*)a + 12));
     }
 
     internal static sbyte* RuntimeErrorWhat(std.runtime_error* a)
     {
-        return StringCStr((std.bk*)((byte*)a + 12));
+        return StringCStr((std.basic_string*)((byte*)a + 12));
     }
 
     internal static void Destroy(boost.bad_weak_ptr* a)
@@ -1138,19 +1138,19 @@ unsafe internal partial class Module1
     /// </summary>
     internal static void InitPosixCategory()
     {
-        afp = GenericCategory();
+        posixCategory = GenericCategory();
         return;
     }
 
     internal static void InitErrnoCategory()
     {
-        akb = GenericCategory();
+        errnoCategory = GenericCategory();
         return;
     }
 
     internal static void InitNativeCategory()
     {
-        agq = SystemCategory();
+        nativeCategory = SystemCategory();
         return;
     }
 
@@ -1213,19 +1213,19 @@ unsafe internal partial class Module1
 
     internal static void InitPosixCategory2()
     {
-        apz = GenericCategory();
+        posixCategory2 = GenericCategory();
         return;
     }
 
     internal static void InitErrnoCategory2()
     {
-        bjx = GenericCategory();
+        errnoCategory2 = GenericCategory();
         return;
     }
 
     internal static void InitNativeCategory2()
     {
-        atb = SystemCategory();
+        nativeCategory2 = SystemCategory();
         return;
     }
 
@@ -1452,7 +1452,7 @@ unsafe internal partial class Module1
         return a;
     }
 
-    internal static string ToNetString(std.bk* str)
+    internal static string ToNetString(std.basic_string* str)
     {
         // The String(sbyte*) constructor reads up to the first zero byte and decodes with the
         // system's default ANSI code page. Non-ANSI characters in the native string may not
@@ -1618,36 +1618,36 @@ unsafe internal partial class Module1
     /// </summary>
     internal static std.ix* Begin(std.mo* a, std.ix* b)
     {
-        std.bk* _Myptr = ((std.bk**)a)[1];
+        std.basic_string* _Myptr = ((std.basic_string**)a)[1];
         ((int*)b)[0] = 0;
-        if (!(_Myptr <= ((std.bk**)a)[2]))
+        if (!(_Myptr <= ((std.basic_string**)a)[2]))
         {
             _invalid_parameter_noinfo();
         }
         ((std.mo**)b)[0] = a;
-        ((std.bk**)b)[1] = _Myptr;
+        ((std.basic_string**)b)[1] = _Myptr;
         return b;
     }
 
     internal static std.ix* End(std.mo* a, std.ix* b)
     {
-        std.bk* _Myptr = ((std.bk**)a)[2];
+        std.basic_string* _Myptr = ((std.basic_string**)a)[2];
         ((int*)b)[0] = 0;
-        if (!(((std.bk**)a)[1] <= _Myptr))
+        if (!(((std.basic_string**)a)[1] <= _Myptr))
         {
             _invalid_parameter_noinfo();
         }
         ((std.mo**)b)[0] = a;
-        ((std.bk**)b)[1] = _Myptr;
+        ((std.basic_string**)b)[1] = _Myptr;
         return b;
     }
 
     internal static uint Size(std.mo* a)
     {
-        std.bk* _Myfirst = ((std.bk**)a)[1];
+        std.basic_string* _Myfirst = ((std.basic_string**)a)[1];
         // Elements are 28 bytes, so the byte distance is divided by 28. For example, 84 bytes
         // gives 3 strings.
-        return _Myfirst != null ? (uint)((int)((byte*)((std.bk**)a)[2] - (byte*)_Myfirst) / 28) : 0u;
+        return _Myfirst != null ? (uint)((int)((byte*)((std.basic_string**)a)[2] - (byte*)_Myfirst) / 28) : 0u;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -1664,10 +1664,10 @@ unsafe internal partial class Module1
     cib();
     // The capacity end is computed in bytes. For example, a capacity of 3 puts it 84 bytes past
     // the start.
-    std.bk* _Ptr = cid((std.og*)a, _Capacity);
-    ((std.bk**)a)[1] = _Ptr;
-    ((std.bk**)a)[2] = _Ptr;
-    ((std.bk**)a)[3] = (std.bk*)((byte*)_Ptr + _Capacity * 28);
+    std.basic_string* _Ptr = cid((std.og*)a, _Capacity);
+    ((std.basic_string**)a)[1] = _Ptr;
+    ((std.basic_string**)a)[2] = _Ptr;
+    ((std.basic_string**)a)[3] = (std.basic_string*)((byte*)_Ptr + _Capacity * 28);
     return true;
     }
     else
@@ -1678,13 +1678,13 @@ unsafe internal partial class Module1
 
     internal static void Tidy(std.mo* a)
     {
-        std.bk* _Myfirst = ((std.bk**)a)[1];
+        std.basic_string* _Myfirst = ((std.basic_string**)a)[1];
         if (_Myfirst != null)
         {
-            std.bk* _Mylast = ((std.bk**)a)[2];
+            std.basic_string* _Mylast = ((std.basic_string**)a)[2];
             // Every string is destroyed before the block is freed, because each one may own its
             // own memory. Freeing first would leave those destructors reading freed memory.
-            for (std.bk* _Ptr = _Myfirst; _Ptr != _Mylast; _Ptr = (std.bk*)((byte*)_Ptr + 28))
+            for (std.basic_string* _Ptr = _Myfirst; _Ptr != _Mylast; _Ptr = (std.basic_string*)((byte*)_Ptr + 28))
             {
                 StringDestroy(_Ptr);
             }
@@ -1966,17 +1966,17 @@ unsafe internal partial class Module1
         return (4294967295u / 28);
     }
 
-    internal static void DestroyRange(std.mo* a, std.bk* _First, std.bk* _Last)
+    internal static void DestroyRange(std.mo* a, std.basic_string* _First, std.basic_string* _Last)
     {
-        std.bk* _Ptr = _First;
+        std.basic_string* _Ptr = _First;
         while (_Ptr != _Last)
         {
             StringDestroy(_Ptr);
-            _Ptr = (std.bk*)((byte*)_Ptr + 28);
+            _Ptr = (std.basic_string*)((byte*)_Ptr + 28);
         }
     }
 
-    internal static void Deallocate(std.og* a, std.bk* _Ptr, uint __unnamed001)
+    internal static void Deallocate(std.og* a, std.basic_string* _Ptr, uint __unnamed001)
     {
         delete(_Ptr);
     }
@@ -2033,9 +2033,9 @@ unsafe internal partial class Module1
         return (std.rs._Node**)((byte*)_Pnode + 4);
     }
 
-    internal static std.bk* Value(std.rs._Node* _Pnode)
+    internal static std.basic_string* Value(std.rs._Node* _Pnode)
     {
-        return (std.bk*)((byte*)_Pnode + 12);
+        return (std.basic_string*)((byte*)_Pnode + 12);
     }
 
     internal static std.jf.iterator* End(std.jf* a, std.jf.iterator* b)
@@ -2178,18 +2178,18 @@ unsafe internal partial class Module1
         return a;
     }
 
-    internal static std.ix* Construct(std.ix* a, std.bk* _Ptr, std._Container_base* _Pvector)
+    internal static std.ix* Construct(std.ix* a, std.basic_string* _Ptr, std._Container_base* _Pvector)
     {
         ((int*)a)[0] = 0;
         // The pointer must lie between the vector's first and last, with last itself allowed. A
         // null vector or an out-of-range pointer is reported as an invalid parameter.
         if (_Pvector == null
-            || ((std.bk**)_Pvector)[1] > _Ptr || _Ptr > ((std.bk**)_Pvector)[2])
+            || ((std.basic_string**)_Pvector)[1] > _Ptr || _Ptr > ((std.basic_string**)_Pvector)[2])
         {
             _invalid_parameter_noinfo();
         }
         ((std._Container_base**)a)[0] = _Pvector;
-        ((std.bk**)a)[1] = _Ptr;
+        ((std.basic_string**)a)[1] = _Ptr;
         return a;
     }
 
@@ -2240,7 +2240,7 @@ unsafe internal partial class Module1
     _Pnext = ((std.rs._Node**)_Pnode)[0];
     // The left link is read before the node is freed, and the value is destroyed before the node's
     // memory goes.
-    StringDestroy((std.bk*)((byte*)_Pnode + 12));
+    StringDestroy((std.basic_string*)((byte*)_Pnode + 12));
     delete(_Pnode);
     _Pnode = _Pnext;
     }
@@ -2298,7 +2298,7 @@ unsafe internal partial class Module1
 
     internal static void DestroyElement(std.tr* a, std.rs._Node* _Ptr)
     {
-    StringDestroy((std.bk*)((byte*)_Ptr + 12));
+    StringDestroy((std.basic_string*)((byte*)_Ptr + 12));
     }
 
     internal static std.jf.iterator* Increment(std.jf.iterator* a)
@@ -2607,13 +2607,13 @@ unsafe internal partial class Module1
         // intentionally left blank
     }
 
-    internal static void DestroyRange(std.bk* _First, std.bk* _Last, std.og* _Al)
+    internal static void DestroyRange(std.basic_string* _First, std.basic_string* _Last, std.og* _Al)
     {
-    std.bk* _Ptr = _First;
+    std.basic_string* _Ptr = _First;
     while (_Ptr != _Last)
     {
         StringDestroy(_Ptr);
-        _Ptr = (std.bk*)((byte*)_Ptr + 28);
+        _Ptr = (std.basic_string*)((byte*)_Ptr + 28);
     }
     }
 
@@ -2667,7 +2667,7 @@ unsafe internal partial class Module1
 
     internal static void DestroyObject(std.rs._Node* _Ptr)
     {
-    StringDestroy((std.bk*)((byte*)_Ptr + 12));
+    StringDestroy((std.basic_string*)((byte*)_Ptr + 12));
     }
 
     internal static std.tv* Construct(std.tv* a, std.pt* b)
@@ -2703,7 +2703,7 @@ unsafe internal partial class Module1
 
     internal static void* DeletingDestroy(std.rs._Node* a, uint b)
     {
-    StringDestroy((std.bk*)((byte*)a + 12));
+    StringDestroy((std.basic_string*)((byte*)a + 12));
     if ((b & 1) != 0)
         delete(a);
     return a;
@@ -2726,7 +2726,7 @@ unsafe internal partial class Module1
 
     internal static void Destroy(std.rs._Node* a)
     {
-        StringDestroy((std.bk*)((byte*)a + 12));
+        StringDestroy((std.basic_string*)((byte*)a + 12));
     }
 
     internal static void Destroy(std.rz._Node* a)
@@ -3008,7 +3008,7 @@ unsafe internal partial class Module1
         return (std.jg.iterator*)a;
     }
 
-    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(std.bk** a, std.bk** b)
+    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(std.basic_string** a, std.basic_string** b)
     {
         return new std._Nonscalar_ptr_iterator_tag();
     }
@@ -3023,12 +3023,12 @@ unsafe internal partial class Module1
         // intentionally left blank
     }
 
-    internal static void DestroyRange(std.bk* _First, std.bk* _Last, std.og* _Al, std._Nonscalar_ptr_iterator_tag __unnamed003)
+    internal static void DestroyRange(std.basic_string* _First, std.basic_string* _Last, std.og* _Al, std._Nonscalar_ptr_iterator_tag __unnamed003)
     {
     while (_First != _Last)
     {
             StringDestroy(_First);
-            _First = (std.bk*)((byte*)_First + 28);
+            _First = (std.basic_string*)((byte*)_First + 28);
     }
     }
 
@@ -3037,7 +3037,7 @@ unsafe internal partial class Module1
         return a;
     }
 
-    internal static void ConstructElement(std.og* a, std.bk* _Ptr, std.bk* _Val)
+    internal static void ConstructElement(std.og* a, std.basic_string* _Ptr, std.basic_string* _Val)
     {
     // The flag turns true only after construction succeeds. A throw from StringConstruct reaches
     // the finally block with it false and calls the matching placement delete.
@@ -3055,7 +3055,7 @@ unsafe internal partial class Module1
     }
     }
 
-    internal static void DestroyElement(std.og* a, std.bk* _Ptr)
+    internal static void DestroyElement(std.og* a, std.basic_string* _Ptr)
     {
         StringDestroy(_Ptr);
     }
@@ -3095,10 +3095,10 @@ unsafe internal partial class Module1
     };
     }
 
-    internal static std.jo* Construct(std.jo* a, std.bt* _Cont)
+    internal static std.jo* Construct(std.jo* a, std.wstring* _Cont)
     {
     ((int*)a)[0] = 0;
-    ((std.bt**)a)[1] = _Cont;
+    ((std.wstring**)a)[1] = _Cont;
     return a;
     }
 
@@ -3187,12 +3187,12 @@ unsafe internal partial class Module1
     return a;
     }
 
-    internal static std.bk* CheckedBase(std.ix* _It)
+    internal static std.basic_string* CheckedBase(std.ix* _It)
     {
-        return ((std.bk**)_It)[1];
+        return ((std.basic_string**)_It)[1];
     }
 
-    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(std.ix* a, std.bk** b)
+    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(std.ix* a, std.basic_string** b)
     {
     std._Nonscalar_ptr_iterator_tag _Ret = default;
     return _Ret;
@@ -3203,7 +3203,7 @@ unsafe internal partial class Module1
         return a;
     }
 
-    internal static void ConstructObject(std.bk* _Ptr, std.bk* _Val)
+    internal static void ConstructObject(std.basic_string* _Ptr, std.basic_string* _Val)
     {
     bool constructed = false;
     try
@@ -3219,12 +3219,12 @@ unsafe internal partial class Module1
     }
     }
 
-    internal static void DestroyObject(std.bk* _Ptr)
+    internal static void DestroyObject(std.basic_string* _Ptr)
     {
         StringDestroy(_Ptr);
     }
 
-    internal static void* DeletingDestroy(std.bk* a, uint b)
+    internal static void* DeletingDestroy(std.basic_string* a, uint b)
     {
     StringDestroy(a);
     if ((b & 1) != 0)
@@ -3259,7 +3259,7 @@ unsafe internal partial class Module1
     {
         // Each assignment appends exactly one wide character to the target string in slot 1.
         // Dereference returns the iterator itself, so "*it = c" ends up here.
-        WStringPushBack(((std.bt**)a)[1], (char)(((ushort*)_Val)[0U]));
+        WStringPushBack(((std.wstring**)a)[1], (char)(((ushort*)_Val)[0U]));
         return a;
     }
 
@@ -3297,9 +3297,9 @@ unsafe internal partial class Module1
         return 536870911;
     }
 
-    internal static std.bk* CheckedBase(std.ix* _It, std._Different_checked_iterator_base_type_tag __unnamed001)
+    internal static std.basic_string* CheckedBase(std.ix* _It, std._Different_checked_iterator_base_type_tag __unnamed001)
     {
-        return ((std.bk**)_It)[1];
+        return ((std.basic_string**)_It)[1];
     }
 
     internal static boost.ls** CopyRange(boost.ls** _First, boost.ls** _Last, boost.ls** _Dest, std.ua* _Al)
@@ -3347,9 +3347,9 @@ unsafe internal partial class Module1
         }
     }
 
-    internal static std.bk* Pointer(std.ix* a)
+    internal static std.basic_string* Pointer(std.ix* a)
     {
-        return ((std.bk**)a)[1];
+        return ((std.basic_string**)a)[1];
     }
 
     internal static void Destroy(std.xs* a)
@@ -3451,7 +3451,7 @@ unsafe internal partial class Module1
     {
     // The buffer keeps its high-water mark of written data at byte 60. Seeks may land anywhere
     // from the start of the buffer up to that mark, never beyond it.
-    std.ca* buffer = (std.ca*)a;
+    std.streambuf* buffer = (std.streambuf*)a;
     sbyte** putend = (sbyte**)((byte*)a + 60);
     // The mark is raised to the current put position first. Without this, bytes written since the
     // last seek would be out of reach of an end-relative seek.
@@ -3537,7 +3537,7 @@ unsafe internal partial class Module1
     /// </summary>
     internal static int Underflow(boost.io.xt* a)
     {
-        std.ca* buffer = (std.ca*)a;
+        std.streambuf* buffer = (std.streambuf*)a;
         sbyte** putend = (sbyte**)((byte*)a + 60);
         // No get area at all means there is nothing to read.
         if (GPtr(buffer) == null)
@@ -3564,7 +3564,7 @@ unsafe internal partial class Module1
 
     internal static void ClearBuffer(boost.io.xt* a)
     {
-        std.ca* buffer = (std.ca*)a;
+        std.streambuf* buffer = (std.streambuf*)a;
         // Byte 64 records whether the buffer owns its storage. Only owned storage is returned to
         // the allocator kept at byte 72.
         if (*((byte*)a + 64) != 0)
@@ -4308,19 +4308,19 @@ unsafe internal partial class Module1
 
     internal static void InitPosixCategory3()
     {
-        bwd = GenericCategory();
+        posixCategory3 = GenericCategory();
         return;
     }
 
     internal static void InitErrnoCategory3()
     {
-        bwh = GenericCategory();
+        errnoCategory3 = GenericCategory();
         return;
     }
 
     internal static void InitNativeCategory3()
     {
-        bwf = SystemCategory();
+        nativeCategory3 = SystemCategory();
         return;
     }
 

@@ -8,31 +8,31 @@ using System.Runtime.InteropServices;
 /// </summary>
 internal unsafe partial class Module1
 {
-    internal static bool aer;
+    internal static bool initializedPerProcess;
     internal static bool aes;
-    internal static bool aet;
-    internal static int aeu;
-    internal static bool afc;
-    internal static uint afg;
-    internal static delegate*<void>* afh;
-    internal static delegate*<void>* afi;
-    internal static boost.system.error_category* afp;
-    internal static boost.system.error_category* agq;
-    internal static boost.system.error_category* akb;
-    internal static boost.system.error_category* apz;
-    internal static boost.system.error_category* atb;
-    internal static boost.system.error_category* bjx;
-    internal static boost.system.error_category* bwd;
-    internal static boost.system.error_category* bwf;
-    internal static boost.system.error_category* bwh;
+    internal static bool initializedNative;
+    internal static int allDomainsCount;
+    internal static bool startedNativeRuntime;
+    internal static uint __exit_list_size;
+    internal static delegate*<void>* __onexitbegin;
+    internal static delegate*<void>* __onexitend;
+    internal static boost.system.error_category* posixCategory;
+    internal static boost.system.error_category* nativeCategory;
+    internal static boost.system.error_category* errnoCategory;
+    internal static boost.system.error_category* posixCategory2;
+    internal static boost.system.error_category* nativeCategory2;
+    internal static boost.system.error_category* errnoCategory2;
+    internal static boost.system.error_category* posixCategory3;
+    internal static boost.system.error_category* nativeCategory3;
+    internal static boost.system.error_category* errnoCategory3;
     internal static uint __native_dllmain_reason;
     internal static uint __native_vcclrit_reason;
     internal static __enative_startup_state __native_startup_state;
 
     [DllImport("Part014Native")] internal static extern void _app_exit_callback();
     [DllImport("Part014Native")] internal static extern void _exit_callback();
-    [DllImport("Part014Native")] internal static extern bool bwr();
-    [DllImport("Part014Native")] internal static extern bool bws();
+    [DllImport("Part014Native", EntryPoint = "bwr")] internal static extern bool HasPerProcess();
+    [DllImport("Part014Native", EntryPoint = "bws")] internal static extern bool HasNative();
     [DllImport("Part014Native")] internal static extern void bwv();
     [DllImport("Part014Native")] internal static extern void bxj(g.LanguageSupport* a);
     [DllImport("Part014Native")] internal static extern void bxm();
@@ -46,7 +46,7 @@ internal unsafe partial class Module1
     [DllImport("Part014Native")] internal static extern void chw();
     [DllImport("Part014Native")] internal static extern uint* chy(std.oc* a, uint _Capacity);
     [DllImport("Part014Native")] internal static extern void cib();
-    [DllImport("Part014Native")] internal static extern std.bk* cid(std.og* a, uint _Capacity);
+    [DllImport("Part014Native")] internal static extern std.basic_string* cid(std.og* a, uint _Capacity);
     [DllImport("Part014Native")] internal static extern std.rz._Node* cjm(std.jg* a);
     [DllImport("Part014Native")] internal static extern void ckr(std.jg.const_iterator* a);
     [DllImport("Part014Native")] internal static extern void clf(std.jf.const_iterator* a);
@@ -250,9 +250,9 @@ namespace std
     internal struct _Scalar_ptr_iterator_tag { }
     internal struct _Unchanged_checked_iterator_base_type_tag { }
     internal struct bad_cast { }
-    internal struct bk { }
-    internal struct bt { }
-    internal struct ca { }
+    internal struct basic_string { }
+    internal struct wstring { }
+    internal struct streambuf { }
     internal struct ee { }
     internal struct eg { }
     internal struct el { }
