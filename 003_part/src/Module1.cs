@@ -934,9 +934,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static int _initatexit_m()
     {
-        bool flag = true;
-        int num = 0;
-        if (InitializeLock() == flag)
+        int result = 0;
+        if (InitializeLock())
         {
             // 128 bytes holds 32 four-byte entries, matching the list size of 32. The begin
             // pointer is stored encoded, and end starts equal to begin for an empty list.
@@ -944,17 +943,16 @@ internal partial class Module1
             __onexitbegin = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
             __onexitend = __onexitbegin;
             __exit_list_size = 32u;
-            num = 1;
+            result = 1;
         }
 
-        return num;
+        return result;
     }
 
     [DebuggerStepThrough]
     internal unsafe static int _initatexit_app_domain()
     {
-        bool flag = true;
-        if (InitializeLock() == flag)
+        if (InitializeLock())
         {
             IntPtr intPtr = Marshal.AllocHGlobal(128);
             __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
@@ -1129,21 +1127,21 @@ internal partial class Module1
     internal unsafe static uint StringVectorSize(std.string_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
-        int num;
+        int count;
         // A null first pointer marks a vector that never allocated; size is 0 then, not a pointer
         // difference.
         if (first == 0u)
         {
-            num = 0;
+            count = 0;
         }
         else
         {
             // Elements are 28-byte strings, so the byte span between first and last divided by 28
             // is the count; for example a span of 84 bytes gives 3.
-            num = (*(int*)((nint)_this + 8) - (int)first) / 28;
+            count = (*(int*)((nint)_this + 8) - (int)first) / 28;
         }
 
-        return (uint)num;
+        return (uint)count;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -1642,19 +1640,19 @@ internal partial class Module1
     internal unsafe static uint DoubleVectorSize(std.double_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
-        int num;
+        int count;
         if (first == 0u)
         {
-            num = 0;
+            count = 0;
         }
         else
         {
             // Eight-byte elements, so the shift by 3 divides the byte span by 8; a 40-byte span
             // holds 5 doubles.
-            num = *(int*)((nint)_this + 8) - (int)first >> 3;
+            count = *(int*)((nint)_this + 8) - (int)first >> 3;
         }
 
-        return (uint)num;
+        return (uint)count;
     }
 
     internal unsafe static double* DoubleVectorAt(std.double_vector* _this, uint _Pos)
@@ -1692,17 +1690,17 @@ internal partial class Module1
     internal unsafe static uint Int64VectorSize(std.int64_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
-        int num;
+        int count;
         if (first == 0u)
         {
-            num = 0;
+            count = 0;
         }
         else
         {
-            num = *(int*)((nint)_this + 8) - (int)first >> 3;
+            count = *(int*)((nint)_this + 8) - (int)first >> 3;
         }
 
-        return (uint)num;
+        return (uint)count;
     }
 
     internal unsafe static long* Int64VectorAt(std.int64_vector* _this, uint _Pos)
@@ -1946,17 +1944,17 @@ internal partial class Module1
     internal unsafe static uint StringVectorCapacity(std.string_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
-        int num;
+        int count;
         if (first == 0u)
         {
-            num = 0;
+            count = 0;
         }
         else
         {
-            num = (*(int*)((nint)_this + 12) - (int)first) / 28;
+            count = (*(int*)((nint)_this + 12) - (int)first) / 28;
         }
 
-        return (uint)num;
+        return (uint)count;
     }
 
     internal unsafe static std.ba* StringVectorBegin(std.string_vector* _this, std.ba* _Pvector)
@@ -1995,17 +1993,17 @@ internal partial class Module1
     internal unsafe static uint DoubleVectorCapacity(std.double_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
-        int num;
+        int count;
         if (first == 0u)
         {
-            num = 0;
+            count = 0;
         }
         else
         {
-            num = *(int*)((nint)_this + 12) - (int)first >> 3;
+            count = *(int*)((nint)_this + 12) - (int)first >> 3;
         }
 
-        return (uint)num;
+        return (uint)count;
     }
 
     internal unsafe static std.kx* DoubleVectorBegin(std.double_vector* _this, std.kx* _Pvector)
@@ -2080,18 +2078,18 @@ internal partial class Module1
     internal unsafe static double* DoubleVectorFill(std.double_vector* _this, double* _Ptr, uint _Count, double* _Val)
     {
         double* ptr;
-        uint num;
-        num = _Count;
+        uint count;
+        count = _Count;
         ptr = _Ptr;
         if (0u < _Count)
         {
             do
             {
                 *ptr = *_Val;
-                num--;
+                count--;
                 ptr = (double*)((nint)ptr + 8);
             }
-            while (num > 0u);
+            while (count > 0u);
         }
 
         return (double*)((int)(_Count * 8u) + (nint)_Ptr);
@@ -2116,17 +2114,17 @@ internal partial class Module1
     internal unsafe static uint Int64VectorCapacity(std.int64_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
-        int num;
+        int count;
         if (first == 0u)
         {
-            num = 0;
+            count = 0;
         }
         else
         {
-            num = *(int*)((nint)_this + 12) - (int)first >> 3;
+            count = *(int*)((nint)_this + 12) - (int)first >> 3;
         }
 
-        return (uint)num;
+        return (uint)count;
     }
 
     internal unsafe static std.ky* Int64VectorBegin(std.int64_vector* _this, std.ky* _Pvector)
@@ -2196,18 +2194,18 @@ internal partial class Module1
     internal unsafe static long* Int64VectorFill(std.int64_vector* _this, long* _Ptr, uint _Count, long* _Val)
     {
         long* ptr;
-        uint num;
-        num = _Count;
+        uint count;
+        count = _Count;
         ptr = _Ptr;
         if (0u < _Count)
         {
             do
             {
                 *ptr = *_Val;
-                num--;
+                count--;
                 ptr = (long*)((nint)ptr + 8);
             }
-            while (num > 0u);
+            while (count > 0u);
         }
 
         return (long*)((int)(_Count * 8u) + (nint)_Ptr);
@@ -2232,17 +2230,17 @@ internal partial class Module1
     internal unsafe static uint RectVectorCapacity(std.rect_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
-        int num;
+        int count;
         if (first == 0u)
         {
-            num = 0;
+            count = 0;
         }
         else
         {
-            num = *(int*)((nint)_this + 12) - (int)first >> 5;
+            count = *(int*)((nint)_this + 12) - (int)first >> 5;
         }
 
-        return (uint)num;
+        return (uint)count;
     }
 
     internal unsafe static std.kz* RectVectorBegin(std.rect_vector* _this, std.kz* _Pvector)
@@ -2276,17 +2274,17 @@ internal partial class Module1
     internal unsafe static uint RectVectorSize(std.rect_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
-        int num;
+        int count;
         if (first == 0u)
         {
-            num = 0;
+            count = 0;
         }
         else
         {
-            num = *(int*)((nint)_this + 8) - (int)first >> 5;
+            count = *(int*)((nint)_this + 8) - (int)first >> 5;
         }
 
-        return (uint)num;
+        return (uint)count;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -2437,19 +2435,19 @@ internal partial class Module1
     internal unsafe static uint DataSetVectorCapacity(std.data_set_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
-        int num;
+        int count;
         if (first == 0u)
         {
-            num = 0;
+            count = 0;
         }
         else
         {
             // Capacity uses the end-of-storage pointer at offset 12; size uses the last pointer at
             // offset 8. Data sets are 248 bytes each.
-            num = (*(int*)((nint)_this + 12) - (int)first) / 248;
+            count = (*(int*)((nint)_this + 12) - (int)first) / 248;
         }
 
-        return (uint)num;
+        return (uint)count;
     }
 
     internal unsafe static std.lb* DataSetVectorBegin(std.data_set_vector* _this, std.lb* _Pvector)
@@ -2483,17 +2481,17 @@ internal partial class Module1
     internal unsafe static uint DataSetVectorSize(std.data_set_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
-        int num;
+        int count;
         if (first == 0u)
         {
-            num = 0;
+            count = 0;
         }
         else
         {
-            num = (*(int*)((nint)_this + 8) - (int)first) / 248;
+            count = (*(int*)((nint)_this + 8) - (int)first) / 248;
         }
 
-        return (uint)num;
+        return (uint)count;
     }
 
     internal unsafe static uint DataSetVectorMaxSize(std.data_set_vector* _this)
@@ -3608,10 +3606,10 @@ internal partial class Module1
         int size;
         // Count of 8-byte elements; memmove_s receives the same byte size as both the buffer size
         // and the copy length, so it never truncates.
-        int num = (int)((nint)_Last - (nint)_First >> 3);
-        size = num * 8;
+        int count = (int)((nint)_Last - (nint)_First >> 3);
+        size = count * 8;
         nint end = size + (nint)_Dest;
-        if (num > 0)
+        if (count > 0)
         {
             memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
         }
@@ -3622,27 +3620,27 @@ internal partial class Module1
     internal unsafe static void FillDoubles(double* _First, uint _Count, double* _Val, std.double_allocator* _Al)
     {
         double* ptr;
-        uint num = _Count;
+        uint count = _Count;
         ptr = _First;
         if (0u < _Count)
         {
             do
             {
                 *ptr = *_Val;
-                num--;
+                count--;
                 ptr = (double*)((nint)ptr + 8);
             }
-            while (num > 0u);
+            while (count > 0u);
         }
     }
 
     internal unsafe static long* CopyInt64s(long* _First, long* _Last, long* _Dest)
     {
         int size;
-        int num = (int)((nint)_Last - (nint)_First >> 3);
-        size = num * 8;
+        int count = (int)((nint)_Last - (nint)_First >> 3);
+        size = count * 8;
         nint end = size + (nint)_Dest;
-        if (num > 0)
+        if (count > 0)
         {
             memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
         }
@@ -3653,17 +3651,17 @@ internal partial class Module1
     internal unsafe static void FillInt64s(long* _First, uint _Count, long* _Val, std.int64_allocator* _Al)
     {
         long* ptr;
-        uint num = _Count;
+        uint count = _Count;
         ptr = _First;
         if (0u < _Count)
         {
             do
             {
                 *ptr = *_Val;
-                num--;
+                count--;
                 ptr = (long*)((nint)ptr + 8);
             }
-            while (num > 0u);
+            while (count > 0u);
         }
     }
 
@@ -3746,10 +3744,10 @@ internal partial class Module1
     internal unsafe static double* DoubleVectorUMove(std.double_vector* _this, double* _First, double* _Last, double* _Ptr)
     {
         int size;
-        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
-        size = (int)num * 8;
+        uint count = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)count * 8;
         nint end = size + (nint)_Ptr;
-        if (num > 0u)
+        if (count > 0u)
         {
             memmove_s((void*)_Ptr, (uint)size, (void*)_First, (uint)size);
         }
@@ -3775,12 +3773,12 @@ internal partial class Module1
     {
         int size;
         double* ptr;
-        int num = (int)((nint)_Last - (nint)_First >> 3);
-        size = num * 8;
+        int count = (int)((nint)_Last - (nint)_First >> 3);
+        size = count * 8;
         // The destination block ends at _Dest; it starts size bytes earlier. memmove_s handles the
         // overlap.
         ptr = (double*)((nint)_Dest - size);
-        if (num > 0)
+        if (count > 0)
         {
             memmove_s((void*)ptr, (uint)size, (void*)_First, (uint)size);
         }
@@ -3795,10 +3793,10 @@ internal partial class Module1
     internal unsafe static long* Int64VectorUMove(std.int64_vector* _this, long* _First, long* _Last, long* _Ptr)
     {
         int size;
-        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
-        size = (int)num * 8;
+        uint count = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)count * 8;
         nint end = size + (nint)_Ptr;
-        if (num > 0u)
+        if (count > 0u)
         {
             memmove_s((void*)_Ptr, (uint)size, (void*)_First, (uint)size);
         }
@@ -3824,10 +3822,10 @@ internal partial class Module1
     {
         int size;
         long* ptr;
-        int num = (int)((nint)_Last - (nint)_First >> 3);
-        size = num * 8;
+        int count = (int)((nint)_Last - (nint)_First >> 3);
+        size = count * 8;
         ptr = (long*)((nint)_Dest - size);
-        if (num > 0)
+        if (count > 0)
         {
             memmove_s((void*)ptr, (uint)size, (void*)_First, (uint)size);
         }
@@ -4011,17 +4009,17 @@ internal partial class Module1
     internal unsafe static uint IntVectorSize(std.int_vector* _this)
     {
         uint first = (uint)*(int*)((nint)_this + 4);
-        int num;
+        int count;
         if (first == 0u)
         {
-            num = 0;
+            count = 0;
         }
         else
         {
-            num = *(int*)((nint)_this + 8) - (int)first >> 2;
+            count = *(int*)((nint)_this + 8) - (int)first >> 2;
         }
 
-        return (uint)num;
+        return (uint)count;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -4136,10 +4134,10 @@ internal partial class Module1
     internal unsafe static double* CopyDoubles(double* _First, double* _Last, double* _Dest, std.random_access_iterator_tag param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
     {
         int size;
-        int num = (int)((nint)_Last - (nint)_First >> 3);
-        size = num * 8;
+        int count = (int)((nint)_Last - (nint)_First >> 3);
+        size = count * 8;
         nint end = size + (nint)_Dest;
-        if (num > 0)
+        if (count > 0)
         {
             memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
         }
@@ -4150,17 +4148,17 @@ internal partial class Module1
     internal unsafe static void FillDoubles(double* _First, uint _Count, double* _Val, std.double_allocator* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
     {
         double* ptr;
-        uint num = _Count;
+        uint count = _Count;
         ptr = _First;
         if (0u < _Count)
         {
             do
             {
                 *ptr = *_Val;
-                num--;
+                count--;
                 ptr = (double*)((nint)ptr + 8);
             }
-            while (num > 0u);
+            while (count > 0u);
         }
     }
 
@@ -4183,10 +4181,10 @@ internal partial class Module1
     internal unsafe static long* CopyInt64s(long* _First, long* _Last, long* _Dest, std.random_access_iterator_tag param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
     {
         int size;
-        int num = (int)((nint)_Last - (nint)_First >> 3);
-        size = num * 8;
+        int count = (int)((nint)_Last - (nint)_First >> 3);
+        size = count * 8;
         nint end = size + (nint)_Dest;
-        if (num > 0)
+        if (count > 0)
         {
             memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
         }
@@ -4197,17 +4195,17 @@ internal partial class Module1
     internal unsafe static void FillInt64s(long* _First, uint _Count, long* _Val, std.int64_allocator* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
     {
         long* ptr;
-        uint num = _Count;
+        uint count = _Count;
         ptr = _First;
         if (0u < _Count)
         {
             do
             {
                 *ptr = *_Val;
-                num--;
+                count--;
                 ptr = (long*)((nint)ptr + 8);
             }
-            while (num > 0u);
+            while (count > 0u);
         }
     }
 
@@ -4322,10 +4320,10 @@ internal partial class Module1
     internal unsafe static double* UninitializedCopyDoubles(double* _First, double* _Last, double* _Dest, std.double_allocator* _Al)
     {
         int size;
-        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
-        size = (int)num * 8;
+        uint count = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)count * 8;
         nint end = size + (nint)_Dest;
-        if (num > 0u)
+        if (count > 0u)
         {
             memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
         }
@@ -4356,10 +4354,10 @@ internal partial class Module1
     {
         int size;
         double* result;
-        int num = (int)((nint)_Last - (nint)_First >> 3);
-        size = num * 8;
+        int count = (int)((nint)_Last - (nint)_First >> 3);
+        size = count * 8;
         result = (double*)((nint)_Dest - size);
-        if (num > 0)
+        if (count > 0)
         {
             memmove_s((void*)result, (uint)size, (void*)_First, (uint)size);
         }
@@ -4374,10 +4372,10 @@ internal partial class Module1
     internal unsafe static long* UninitializedCopyInt64s(long* _First, long* _Last, long* _Dest, std.int64_allocator* _Al)
     {
         int size;
-        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
-        size = (int)num * 8;
+        uint count = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)count * 8;
         nint end = size + (nint)_Dest;
-        if (num > 0u)
+        if (count > 0u)
         {
             memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
         }
@@ -4408,10 +4406,10 @@ internal partial class Module1
     {
         int size;
         long* result;
-        int num = (int)((nint)_Last - (nint)_First >> 3);
-        size = num * 8;
+        int count = (int)((nint)_Last - (nint)_First >> 3);
+        size = count * 8;
         result = (long*)((nint)_Dest - size);
-        if (num > 0)
+        if (count > 0)
         {
             memmove_s((void*)result, (uint)size, (void*)_First, (uint)size);
         }
@@ -4959,17 +4957,17 @@ internal partial class Module1
     internal unsafe static void FillDoubles(double* _First, uint _Count, double* _Val)
     {
         double* ptr;
-        uint num = _Count;
+        uint count = _Count;
         ptr = _First;
         if (0u < _Count)
         {
             do
             {
                 *ptr = *_Val;
-                num--;
+                count--;
                 ptr = (double*)((nint)ptr + 8);
             }
-            while (num > 0u);
+            while (count > 0u);
         }
     }
 
@@ -4981,17 +4979,17 @@ internal partial class Module1
     internal unsafe static void FillInt64s(long* _First, uint _Count, long* _Val)
     {
         long* ptr;
-        uint num = _Count;
+        uint count = _Count;
         ptr = _First;
         if (0u < _Count)
         {
             do
             {
                 *ptr = *_Val;
-                num--;
+                count--;
                 ptr = (long*)((nint)ptr + 8);
             }
-            while (num > 0u);
+            while (count > 0u);
         }
     }
 
@@ -5044,10 +5042,10 @@ internal partial class Module1
     internal unsafe static double* UninitializedMoveDoubles(double* _First, double* _Last, double* _Dest, std.double_allocator* _Al, std._Undefined_move_tag param4, std._Range_checked_iterator_tag param5)
     {
         int size;
-        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
-        size = (int)num * 8;
+        uint count = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)count * 8;
         nint end = size + (nint)_Dest;
-        if (num > 0u)
+        if (count > 0u)
         {
             memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
         }
@@ -5059,10 +5057,10 @@ internal partial class Module1
     {
         int size;
         double* result;
-        int num = (int)((nint)_Last - (nint)_First >> 3);
-        size = num * 8;
+        int count = (int)((nint)_Last - (nint)_First >> 3);
+        size = count * 8;
         result = (double*)((nint)_Dest - size);
-        if (num > 0)
+        if (count > 0)
         {
             memmove_s((void*)result, (uint)size, (void*)_First, (uint)size);
         }
@@ -5073,10 +5071,10 @@ internal partial class Module1
     internal unsafe static long* UninitializedMoveInt64s(long* _First, long* _Last, long* _Dest, std.int64_allocator* _Al, std._Undefined_move_tag param4, std._Range_checked_iterator_tag param5)
     {
         int size;
-        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
-        size = (int)num * 8;
+        uint count = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)count * 8;
         nint end = size + (nint)_Dest;
-        if (num > 0u)
+        if (count > 0u)
         {
             memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
         }
@@ -5088,10 +5086,10 @@ internal partial class Module1
     {
         int size;
         long* result;
-        int num = (int)((nint)_Last - (nint)_First >> 3);
-        size = num * 8;
+        int count = (int)((nint)_Last - (nint)_First >> 3);
+        size = count * 8;
         result = (long*)((nint)_Dest - size);
-        if (num > 0)
+        if (count > 0)
         {
             memmove_s((void*)result, (uint)size, (void*)_First, (uint)size);
         }
@@ -5133,10 +5131,10 @@ internal partial class Module1
     internal unsafe static double* UninitializedCopyDoubles(double* _First, double* _Last, double* _Dest, std.double_allocator* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
     {
         int size;
-        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
-        size = (int)num * 8;
+        uint count = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)count * 8;
         nint end = size + (nint)_Dest;
-        if (num > 0u)
+        if (count > 0u)
         {
             memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
         }
@@ -5158,10 +5156,10 @@ internal partial class Module1
     internal unsafe static long* UninitializedCopyInt64s(long* _First, long* _Last, long* _Dest, std.int64_allocator* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
     {
         int size;
-        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
-        size = (int)num * 8;
+        uint count = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)count * 8;
         nint end = size + (nint)_Dest;
-        if (num > 0u)
+        if (count > 0u)
         {
             memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
         }
@@ -5183,10 +5181,10 @@ internal partial class Module1
     internal unsafe static double* DoubleVectorUCopy(std.double_vector* _this, double* _First, double* _Last, double* _Ptr)
     {
         int size;
-        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
-        size = (int)num * 8;
+        uint count = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)count * 8;
         nint end = size + (nint)_Ptr;
-        if (num > 0u)
+        if (count > 0u)
         {
             memmove_s((void*)_Ptr, (uint)size, (void*)_First, (uint)size);
         }
@@ -5197,10 +5195,10 @@ internal partial class Module1
     internal unsafe static long* Int64VectorUCopy(std.int64_vector* _this, long* _First, long* _Last, long* _Ptr)
     {
         int size;
-        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
-        size = (int)num * 8;
+        uint count = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)count * 8;
         nint end = size + (nint)_Ptr;
-        if (num > 0u)
+        if (count > 0u)
         {
             memmove_s((void*)_Ptr, (uint)size, (void*)_First, (uint)size);
         }
@@ -5279,17 +5277,17 @@ internal partial class Module1
     internal unsafe static void FillDoubles(double* _First, uint _Count, double* _Val, std.random_access_iterator_tag param3, std._Range_checked_iterator_tag param4)
     {
         double* ptr;
-        uint num = _Count;
+        uint count = _Count;
         ptr = _First;
         if (0u < _Count)
         {
             do
             {
                 *ptr = *_Val;
-                num--;
+                count--;
                 ptr = (double*)((nint)ptr + 8);
             }
-            while (num > 0u);
+            while (count > 0u);
         }
     }
 
@@ -5301,17 +5299,17 @@ internal partial class Module1
     internal unsafe static void FillInt64s(long* _First, uint _Count, long* _Val, std.random_access_iterator_tag param3, std._Range_checked_iterator_tag param4)
     {
         long* ptr;
-        uint num = _Count;
+        uint count = _Count;
         ptr = _First;
         if (0u < _Count)
         {
             do
             {
                 *ptr = *_Val;
-                num--;
+                count--;
                 ptr = (long*)((nint)ptr + 8);
             }
-            while (num > 0u);
+            while (count > 0u);
         }
     }
 
@@ -5323,10 +5321,10 @@ internal partial class Module1
     internal unsafe static double* UninitializedMoveDoubles(double* _First, double* _Last, double* _Dest, std.double_allocator* _Al)
     {
         int size;
-        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
-        size = (int)num * 8;
+        uint count = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)count * 8;
         nint end = size + (nint)_Dest;
-        if (num > 0u)
+        if (count > 0u)
         {
             memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
         }
@@ -5337,10 +5335,10 @@ internal partial class Module1
     internal unsafe static long* UninitializedMoveInt64s(long* _First, long* _Last, long* _Dest, std.int64_allocator* _Al)
     {
         int size;
-        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
-        size = (int)num * 8;
+        uint count = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)count * 8;
         nint end = size + (nint)_Dest;
-        if (num > 0u)
+        if (count > 0u)
         {
             memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
         }
@@ -5397,10 +5395,10 @@ internal partial class Module1
     internal unsafe static int* CopyInts(int* _First, int* _Last, int* _Dest, std.int_allocator* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
     {
         int size;
-        uint num = (uint)(int)((nint)_Last - (nint)_First >> 2);
-        size = (int)num * 4;
+        uint count = (uint)(int)((nint)_Last - (nint)_First >> 2);
+        size = (int)count * 4;
         nint end = size + (nint)_Dest;
-        if (num > 0u)
+        if (count > 0u)
         {
             memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
         }
@@ -5459,10 +5457,10 @@ internal partial class Module1
     internal unsafe static double* CopyDoublesUnchecked(double* _First, double* _Last, double* _Dest, std.double_allocator* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
     {
         int size;
-        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
-        size = (int)num * 8;
+        uint count = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)count * 8;
         nint end = size + (nint)_Dest;
-        if (num > 0u)
+        if (count > 0u)
         {
             memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
         }
@@ -5473,10 +5471,10 @@ internal partial class Module1
     internal unsafe static long* CopyInt64sUnchecked(long* _First, long* _Last, long* _Dest, std.int64_allocator* param3, std._Scalar_ptr_iterator_tag param4, std._Range_checked_iterator_tag param5)
     {
         int size;
-        uint num = (uint)(int)((nint)_Last - (nint)_First >> 3);
-        size = (int)num * 8;
+        uint count = (uint)(int)((nint)_Last - (nint)_First >> 3);
+        size = (int)count * 8;
         nint end = size + (nint)_Dest;
-        if (num > 0u)
+        if (count > 0u)
         {
             memmove_s((void*)_Dest, (uint)size, (void*)_First, (uint)size);
         }
