@@ -147,12 +147,12 @@ namespace LayerUpdater
 				if (fi.Length < 10240)
 				{
 					string message = "";
-					bool result = false;
+					bool isErrorMessage = false;
 
 					FileStream fs = new FileStream(m_layersToDownload[m_currentDownload].Filename, FileMode.Open, FileAccess.Read);
 					try
 					{
-						result = WebRequests.WebRequests.TryParseErrorMessage(fs, out message);
+						isErrorMessage = WebRequests.WebRequests.TryParseErrorMessage(fs, out message);
 
 					}
 					finally
@@ -161,8 +161,8 @@ namespace LayerUpdater
 							fs.Dispose();
 					}
 
-					Logger.Trace("LayerDownloader", "isAnErrorMessage = " + result);
-					if (result==true)
+					Logger.Trace("LayerDownloader", "isAnErrorMessage = " + isErrorMessage);
+					if (isErrorMessage)
 					{
 						File.Delete(m_layersToDownload[m_currentDownload].Filename);
 						m_layersToDownload[m_currentDownload].Filename = null;
