@@ -637,7 +637,7 @@ internal partial class Module1
     internal unsafe static void InitializeDefaultAppDomain(f.LanguageSupport* _this)
     {
         SetHandleTarget((j*)_this, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        bfj();
+        InitializeDefaultDomain();
     }
 
     [DebuggerStepThrough]
@@ -688,7 +688,7 @@ internal partial class Module1
         _app_exit_callback();
         if (decrementResult)
         {
-            bga();
+            UninitializeProcess();
         }
     }
 
@@ -704,7 +704,7 @@ internal partial class Module1
             RunAppExitCallback();
             if (lastAssembly)
             {
-                bga();
+                UninitializeProcess();
             }
         }
         catch (Exception ex)
@@ -742,7 +742,7 @@ internal partial class Module1
 
             // If this throws, Cleanup undoes the count and the module load exception carries the
             // stage message and cause.
-            bfx(_this);
+            InitializeStages(_this);
         }
         catch (Exception ex)
         {
@@ -824,7 +824,7 @@ internal partial class Module1
     internal unsafe static void SetLockObject(object value)
     {
         lockHandle = null;
-        bgn(value);
+        StoreLockObject(value);
     }
 
     [DebuggerStepThrough]
@@ -832,7 +832,7 @@ internal partial class Module1
     internal static bool IsLockInitialized()
     {
         bool result;
-        if (bgo() == null)
+        if (GetLockObject() == null)
         {
             result = false;
         }
@@ -853,7 +853,7 @@ internal partial class Module1
         {
             object value = new object();
             lockHandle = null;
-            bgn(value);
+            StoreLockObject(value);
             lockCount = 0;
         }
 
@@ -867,20 +867,20 @@ internal partial class Module1
         lockCount--;
         if (lockCount == 0)
         {
-            bgp();
+            DestroyLockObject();
         }
     }
 
     [DebuggerStepThrough]
     internal static void EnterLock()
     {
-        Monitor.Enter(bgo());
+        Monitor.Enter(GetLockObject());
     }
 
     [DebuggerStepThrough]
     internal static void ExitLock()
     {
-        Monitor.Exit(bgo());
+        Monitor.Exit(GetLockObject());
     }
 
     [DebuggerStepThrough]
@@ -892,7 +892,7 @@ internal partial class Module1
         bool result = false;
         if (IsLockInitialized())
         {
-            Monitor.Enter(bgo());
+            Monitor.Enter(GetLockObject());
             result = true;
         }
 
@@ -906,7 +906,7 @@ internal partial class Module1
         bool result = false;
         if (IsLockInitialized())
         {
-            Monitor.Exit(bgo());
+            Monitor.Exit(GetLockObject());
             result = true;
         }
 
@@ -927,7 +927,7 @@ internal partial class Module1
         lockCount--;
         if (lockCount == 0)
         {
-            bgp();
+            DestroyLockObject();
         }
     }
 
@@ -1544,7 +1544,7 @@ internal partial class Module1
 
     internal unsafe static void GetRoutes(KmlCLIWrapper.ManagedKMLDataExtractor* _this, std.data_set_vector* routes)
     {
-        brf(routes);
+        ReadRoutes(routes);
     }
 
     /// <summary>
@@ -1851,7 +1851,7 @@ internal partial class Module1
 
     internal unsafe static std.string_set.const_iterator* ResetSetConstIterator(std.string_set.const_iterator* _this)
     {
-        bve(_this);
+        ResetSetIteratorBase(_this);
         return _this;
     }
 
@@ -2506,7 +2506,7 @@ internal partial class Module1
         {
             do
             {
-                bpm(ptr);
+                DestroyPointDataSet(ptr);
                 ptr = (DataCLIWrapper.PointDataSet*)((nint)ptr + 248);
             }
             while (ptr != _Last);
@@ -2644,7 +2644,7 @@ internal partial class Module1
 
     internal unsafe static std.string_set.iterator* ConstructSetIterator(std.string_set.iterator* _this)
     {
-        bzp((std.string_set.const_iterator*)_this);
+        ConstructSetIteratorBase((std.string_set.const_iterator*)_this);
         return _this;
     }
 
@@ -2909,7 +2909,7 @@ internal partial class Module1
 
     internal unsafe static std.string_set.const_iterator* ConstructSetConstIterator(std.string_set.const_iterator* _this)
     {
-        bzp(_this);
+        ConstructSetIteratorBase(_this);
         return _this;
     }
 
@@ -3080,13 +3080,13 @@ internal partial class Module1
 
     internal unsafe static std.string_map.iterator* ConstructMapIterator(std.string_map.iterator* _this)
     {
-        cbi((std.string_map.const_iterator*)_this);
+        ConstructMapIteratorBase((std.string_map.const_iterator*)_this);
         return _this;
     }
 
     internal unsafe static std.string_map.iterator* MapIteratorArrow(std.string_map.iterator* _this)
     {
-        cbh((std.string_map.const_iterator*)_this);
+        MapIteratorArrowBase((std.string_map.const_iterator*)_this);
         return _this;
     }
 
@@ -3205,13 +3205,13 @@ internal partial class Module1
 
     internal unsafe static std.string_map.const_iterator* ConstructMapConstIterator(std.string_map.const_iterator* _this)
     {
-        cbi(_this);
+        ConstructMapIteratorBase(_this);
         return _this;
     }
 
     internal unsafe static std.string_map.const_iterator* MapConstIteratorArrow(std.string_map.const_iterator* _this)
     {
-        cbh(_this);
+        MapIteratorArrowBase(_this);
         return _this;
     }
 
@@ -3563,7 +3563,7 @@ internal partial class Module1
 
     internal unsafe static std.string_set.iterator* ResetSetIterator(std.string_set.iterator* _this)
     {
-        bve((std.string_set.const_iterator*)_this);
+        ResetSetIteratorBase((std.string_set.const_iterator*)_this);
         return _this;
     }
 
@@ -3676,7 +3676,7 @@ internal partial class Module1
             offset = (int)((nint)_Dest - (nint)_First);
             do
             {
-                cjr((DataCLIWrapper.PointDataSet*)(offset + (nint)ptr), ptr);
+                AssignDataSet((DataCLIWrapper.PointDataSet*)(offset + (nint)ptr), ptr);
                 ptr = (DataCLIWrapper.PointDataSet*)((nint)ptr + 248);
             }
             while (ptr != _Last);
@@ -3692,7 +3692,7 @@ internal partial class Module1
         {
             do
             {
-                bpm(ptr);
+                DestroyPointDataSet(ptr);
                 ptr = (DataCLIWrapper.PointDataSet*)((nint)ptr + 248);
             }
             while (ptr != _Last);
@@ -3852,7 +3852,7 @@ internal partial class Module1
         {
             do
             {
-                cjr(ptr, _Val);
+                AssignDataSet(ptr, _Val);
                 ptr = (DataCLIWrapper.PointDataSet*)((nint)ptr + 248);
             }
             while (ptr != _Last);
@@ -3871,7 +3871,7 @@ internal partial class Module1
             do
             {
                 ptr = (DataCLIWrapper.PointDataSet*)((nint)ptr - 248);
-                cjr((DataCLIWrapper.PointDataSet*)(offset + (nint)ptr), ptr);
+                AssignDataSet((DataCLIWrapper.PointDataSet*)(offset + (nint)ptr), ptr);
             }
             while (ptr != _First);
         }
@@ -4252,7 +4252,7 @@ internal partial class Module1
             offset = (int)((nint)_Dest - (nint)_First);
             do
             {
-                cjr((DataCLIWrapper.PointDataSet*)(offset + (nint)ptr), ptr);
+                AssignDataSet((DataCLIWrapper.PointDataSet*)(offset + (nint)ptr), ptr);
                 ptr = (DataCLIWrapper.PointDataSet*)((nint)ptr + 248);
             }
             while (ptr != _Last);
@@ -4267,7 +4267,7 @@ internal partial class Module1
         {
             do
             {
-                bpm(_First);
+                DestroyPointDataSet(_First);
                 _First = (DataCLIWrapper.PointDataSet*)((nint)_First + 248);
             }
             while (_First != _Last);
@@ -4443,7 +4443,7 @@ internal partial class Module1
         {
             do
             {
-                cjr(_First, _Val);
+                AssignDataSet(_First, _Val);
                 _First = (DataCLIWrapper.PointDataSet*)((nint)_First + 248);
             }
             while (_First != _Last);
@@ -4468,7 +4468,7 @@ internal partial class Module1
             do
             {
                 ptr = (DataCLIWrapper.PointDataSet*)((nint)ptr - 248);
-                cjr((DataCLIWrapper.PointDataSet*)(offset + (nint)ptr), ptr);
+                AssignDataSet((DataCLIWrapper.PointDataSet*)(offset + (nint)ptr), ptr);
             }
             while (ptr != _First);
         }
@@ -4507,7 +4507,7 @@ internal partial class Module1
             // An empty source clears the target without checking capacity.
             if (count == 0)
             {
-                bpx(_this);
+                ClearStringVector(_this);
                 return _this;
             }
 
@@ -4619,7 +4619,7 @@ internal partial class Module1
 
             if (count == 0)
             {
-                bqd(_this);
+                ClearDoubleVector(_this);
                 return _this;
             }
 
@@ -4704,7 +4704,7 @@ internal partial class Module1
 
             if (count == 0)
             {
-                bqj(_this);
+                ClearInt64Vector(_this);
                 return _this;
             }
 
@@ -4786,7 +4786,7 @@ internal partial class Module1
 
             if (count == 0)
             {
-                bqo(_this);
+                ClearRectVector(_this);
                 return _this;
             }
 
@@ -4869,7 +4869,7 @@ internal partial class Module1
         {
             if (_Ptr != null)
             {
-                bnu(_Ptr, _Val);
+                CopyConstructDataSet(_Ptr, _Val);
             }
 
             constructed = true;
@@ -4885,7 +4885,7 @@ internal partial class Module1
 
     internal unsafe static void DestroyDataSet(std.data_set_allocator* _this, DataCLIWrapper.PointDataSet* _Ptr)
     {
-        bpm(_Ptr);
+        DestroyPointDataSet(_Ptr);
     }
 
     internal unsafe static void DestroyError(std.error_allocator* _this, DataCLIWrapper.Error* _Ptr)
@@ -4901,7 +4901,7 @@ internal partial class Module1
         KmlCLIWrapper.ManagedKMLDataExtractor* ptr = (KmlCLIWrapper.ManagedKMLDataExtractor*)*(int*)((nint)_this + 12);
         if (ptr != null)
         {
-            boz(ptr);
+            DestroyExtractor(ptr);
             delete((void*)ptr);
         }
     }
@@ -4918,7 +4918,7 @@ internal partial class Module1
     {
         if (x != null)
         {
-            boz(x);
+            DestroyExtractor(x);
             delete((void*)x);
         }
     }
@@ -5009,7 +5009,7 @@ internal partial class Module1
         {
             do
             {
-                cjr(_Dest, _First);
+                AssignDataSet(_Dest, _First);
                 _Dest = (DataCLIWrapper.PointDataSet*)((nint)_Dest + 248);
                 _First = (DataCLIWrapper.PointDataSet*)((nint)_First + 248);
             }
@@ -5109,7 +5109,7 @@ internal partial class Module1
             do
             {
                 ptr = (DataCLIWrapper.PointDataSet*)((nint)ptr - 248);
-                cjr((DataCLIWrapper.PointDataSet*)(offset + (nint)ptr), ptr);
+                AssignDataSet((DataCLIWrapper.PointDataSet*)(offset + (nint)ptr), ptr);
             }
             while (ptr != _First);
         }
@@ -5219,7 +5219,7 @@ internal partial class Module1
         {
             if (_Ptr != null)
             {
-                bnu(_Ptr, _Val);
+                CopyConstructDataSet(_Ptr, _Val);
             }
 
             constructed = true;
@@ -5235,7 +5235,7 @@ internal partial class Module1
 
     internal unsafe static void DestroyDataSet(DataCLIWrapper.PointDataSet* _Ptr)
     {
-        bpm(_Ptr);
+        DestroyPointDataSet(_Ptr);
     }
 
     internal unsafe static void DestroyError(DataCLIWrapper.Error* _Ptr)
@@ -5244,7 +5244,7 @@ internal partial class Module1
 
     internal unsafe static void* DeleteExtractorObject(KmlCLIWrapper.ManagedKMLDataExtractor* _this, uint _Flags)
     {
-        boz(_this);
+        DestroyExtractor(_this);
         if ((_Flags & 1u) != 0)
         {
             delete((void*)_this);
@@ -5255,7 +5255,7 @@ internal partial class Module1
 
     internal unsafe static void* DeleteDataSet(DataCLIWrapper.PointDataSet* _this, uint _Flags)
     {
-        bpm(_this);
+        DestroyPointDataSet(_this);
         if ((_Flags & 1u) != 0)
         {
             delete((void*)_this);
@@ -5358,7 +5358,7 @@ internal partial class Module1
             {
                 _Last = (DataCLIWrapper.PointDataSet*)((nint)_Last - 248);
                 _Dest = (DataCLIWrapper.PointDataSet*)((nint)_Dest - 248);
-                cjr(_Dest, _Last);
+                AssignDataSet(_Dest, _Last);
             }
             while (_Last != _First);
         }
