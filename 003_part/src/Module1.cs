@@ -323,7 +323,7 @@ internal partial class Module1
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern std.ar* StringIterator(std.basic_string* target, std.ar* result);
+    public unsafe static extern std.string_iterator* StringIterator(std.basic_string* target, std.string_iterator* result);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -344,27 +344,27 @@ internal partial class Module1
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern void SetStreamState(std.cl* stream, int state, [MarshalAs(UnmanagedType.U1)] bool reraise);
+    public unsafe static extern void SetStreamState(std.basic_ios* stream, int state, [MarshalAs(UnmanagedType.U1)] bool reraise);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern std.cd* StreamBuffer(std.cl* stream);
+    public unsafe static extern std.streambuf* StreamBuffer(std.basic_ios* stream);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern std.cn* WriteNumber(std.cn* stream, int value);
+    public unsafe static extern std.ostream* WriteNumber(std.ostream* stream, int value);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern std.cn* WriteNumber(std.cn* stream, uint value);
+    public unsafe static extern std.ostream* WriteNumber(std.ostream* stream, uint value);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern std.cn* FlushStream(std.cn* stream);
+    public unsafe static extern std.ostream* FlushStream(std.ostream* stream);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -384,37 +384,37 @@ internal partial class Module1
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern int PutChar(std.cd* buffer, sbyte character);
+    public unsafe static extern int PutChar(std.streambuf* buffer, sbyte character);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern void LockBuffer(std.cd* buffer);
+    public unsafe static extern void LockBuffer(std.streambuf* buffer);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern sbyte StreamFill(std.cl* stream);
+    public unsafe static extern sbyte StreamFill(std.basic_ios* stream);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern void UnlockBuffer(std.cd* buffer);
+    public unsafe static extern void UnlockBuffer(std.streambuf* buffer);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern std.cn* StreamTie(std.cl* stream);
+    public unsafe static extern std.ostream* StreamTie(std.basic_ios* stream);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern void OsfxStream(std.cn* stream);
+    public unsafe static extern void OsfxStream(std.ostream* stream);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    public unsafe static extern int PutChars(std.cd* buffer, sbyte* text, int count);
+    public unsafe static extern int PutChars(std.streambuf* buffer, sbyte* text, int count);
 
     [DllImport("Part003Native", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1094,7 +1094,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static std.az* StringVectorBegin(std.string_vector* _this, std.az* _Pvector)
+    internal unsafe static std.string_vector_const_iterator* StringVectorBegin(std.string_vector* _this, std.string_vector_const_iterator* _Pvector)
     {
         // Begin must not lie past last; otherwise the invalid-parameter handler runs before the
         // iterator is filled in.
@@ -1110,7 +1110,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.az* StringVectorEnd(std.string_vector* _this, std.az* _Pvector)
+    internal unsafe static std.string_vector_const_iterator* StringVectorEnd(std.string_vector* _this, std.string_vector_const_iterator* _Pvector)
     {
         std.basic_string* ptr = (std.basic_string*)*(int*)((nint)_this + 8);
         *(int*)_Pvector = 0;
@@ -1243,7 +1243,7 @@ internal partial class Module1
         delete((void*)_Ptr);
     }
 
-    internal unsafe static std.az* InitStringIterator(std.az* _this, std.basic_string* _Ptr, std._Container_base* _Pvector)
+    internal unsafe static std.string_vector_const_iterator* InitStringIterator(std.string_vector_const_iterator* _this, std.basic_string* _Ptr, std._Container_base* _Pvector)
     {
         *(int*)_this = 0;
         // The pointer must lie within [first, last] of the owning vector; end is allowed, anything
@@ -1397,12 +1397,12 @@ internal partial class Module1
         DestroyString(_Ptr);
     }
 
-    internal unsafe static std.basic_string* StringIteratorPtr(std.az* _It)
+    internal unsafe static std.basic_string* StringIteratorPtr(std.string_vector_const_iterator* _It)
     {
         return (std.basic_string*)*(int*)((nint)_It + 4);
     }
 
-    internal unsafe static std._Nonscalar_ptr_iterator_tag PtrCategory(std.az* param0, std.basic_string** param1)
+    internal unsafe static std._Nonscalar_ptr_iterator_tag PtrCategory(std.string_vector_const_iterator* param0, std.basic_string** param1)
     {
         std._Nonscalar_ptr_iterator_tag result = default(std._Nonscalar_ptr_iterator_tag);
         return result;
@@ -1451,12 +1451,12 @@ internal partial class Module1
         return (void*)_this;
     }
 
-    internal unsafe static std.basic_string* StringIteratorPtr(std.az* _It, std._Different_checked_iterator_base_type_tag param1)
+    internal unsafe static std.basic_string* StringIteratorPtr(std.string_vector_const_iterator* _It, std._Different_checked_iterator_base_type_tag param1)
     {
         return (std.basic_string*)*(int*)((nint)_It + 4);
     }
 
-    internal unsafe static std.basic_string* StringIteratorRawPtr(std.az* _Right)
+    internal unsafe static std.basic_string* StringIteratorRawPtr(std.string_vector_const_iterator* _Right)
     {
         return (std.basic_string*)*(int*)((nint)_Right + 4);
     }
@@ -1957,7 +1957,7 @@ internal partial class Module1
         return (uint)count;
     }
 
-    internal unsafe static std.ba* StringVectorBegin(std.string_vector* _this, std.ba* _Pvector)
+    internal unsafe static std.string_vector_iterator* StringVectorBegin(std.string_vector* _this, std.string_vector_iterator* _Pvector)
     {
         std.basic_string* ptr = (std.basic_string*)*(int*)((nint)_this + 4);
         *(int*)_Pvector = 0;
@@ -1971,7 +1971,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.ba* StringVectorEnd(std.string_vector* _this, std.ba* _Pvector)
+    internal unsafe static std.string_vector_iterator* StringVectorEnd(std.string_vector* _this, std.string_vector_iterator* _Pvector)
     {
         std.basic_string* ptr = (std.basic_string*)*(int*)((nint)_this + 8);
         *(int*)_Pvector = 0;
@@ -2006,7 +2006,7 @@ internal partial class Module1
         return (uint)count;
     }
 
-    internal unsafe static std.kx* DoubleVectorBegin(std.double_vector* _this, std.kx* _Pvector)
+    internal unsafe static std.double_vector_iterator* DoubleVectorBegin(std.double_vector* _this, std.double_vector_iterator* _Pvector)
     {
         double* ptr = (double*)*(int*)((nint)_this + 4);
         *(int*)_Pvector = 0;
@@ -2020,7 +2020,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.kx* DoubleVectorEnd(std.double_vector* _this, std.kx* _Pvector)
+    internal unsafe static std.double_vector_iterator* DoubleVectorEnd(std.double_vector* _this, std.double_vector_iterator* _Pvector)
     {
         double* ptr = (double*)*(int*)((nint)_this + 8);
         *(int*)_Pvector = 0;
@@ -2127,7 +2127,7 @@ internal partial class Module1
         return (uint)count;
     }
 
-    internal unsafe static std.ky* Int64VectorBegin(std.int64_vector* _this, std.ky* _Pvector)
+    internal unsafe static std.int64_vector_iterator* Int64VectorBegin(std.int64_vector* _this, std.int64_vector_iterator* _Pvector)
     {
         long* ptr = (long*)*(int*)((nint)_this + 4);
         *(int*)_Pvector = 0;
@@ -2141,7 +2141,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.ky* Int64VectorEnd(std.int64_vector* _this, std.ky* _Pvector)
+    internal unsafe static std.int64_vector_iterator* Int64VectorEnd(std.int64_vector* _this, std.int64_vector_iterator* _Pvector)
     {
         long* ptr = (long*)*(int*)((nint)_this + 8);
         *(int*)_Pvector = 0;
@@ -2243,7 +2243,7 @@ internal partial class Module1
         return (uint)count;
     }
 
-    internal unsafe static std.kz* RectVectorBegin(std.rect_vector* _this, std.kz* _Pvector)
+    internal unsafe static std.rect_vector_iterator* RectVectorBegin(std.rect_vector* _this, std.rect_vector_iterator* _Pvector)
     {
         DRECT* ptr = (DRECT*)*(int*)((nint)_this + 4);
         *(int*)_Pvector = 0;
@@ -2257,7 +2257,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.kz* RectVectorEnd(std.rect_vector* _this, std.kz* _Pvector)
+    internal unsafe static std.rect_vector_iterator* RectVectorEnd(std.rect_vector* _this, std.rect_vector_iterator* _Pvector)
     {
         DRECT* ptr = (DRECT*)*(int*)((nint)_this + 8);
         *(int*)_Pvector = 0;
@@ -2450,7 +2450,7 @@ internal partial class Module1
         return (uint)count;
     }
 
-    internal unsafe static std.lb* DataSetVectorBegin(std.data_set_vector* _this, std.lb* _Pvector)
+    internal unsafe static std.data_set_vector_iterator* DataSetVectorBegin(std.data_set_vector* _this, std.data_set_vector_iterator* _Pvector)
     {
         DataCLIWrapper.PointDataSet* ptr = (DataCLIWrapper.PointDataSet*)*(int*)((nint)_this + 4);
         *(int*)_Pvector = 0;
@@ -2464,7 +2464,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.lb* DataSetVectorEnd(std.data_set_vector* _this, std.lb* _Pvector)
+    internal unsafe static std.data_set_vector_iterator* DataSetVectorEnd(std.data_set_vector* _this, std.data_set_vector_iterator* _Pvector)
     {
         DataCLIWrapper.PointDataSet* ptr = (DataCLIWrapper.PointDataSet*)*(int*)((nint)_this + 8);
         *(int*)_Pvector = 0;
@@ -2721,7 +2721,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool SentryOk(std.cn.sentry* _this)
+    internal unsafe static bool SentryOk(std.ostream.sentry* _this)
     {
         // The sentry's ok flag is the byte at offset 4; output goes ahead only when it is nonzero.
         return *(byte*)((nint)_this + 4) != 0;
@@ -2914,7 +2914,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool StringIteratorNotEqual(std.az* _this, std.az* _Right)
+    internal unsafe static bool StringIteratorNotEqual(std.string_vector_const_iterator* _this, std.string_vector_const_iterator* _Right)
     {
         uint container = (uint)*(int*)_this;
         if (container == 0u || (int)container != *(int*)_Right)
@@ -2925,7 +2925,7 @@ internal partial class Module1
         return *(int*)((nint)_this + 4) != *(int*)((nint)_Right + 4);
     }
 
-    internal unsafe static std.ba* InitStringIterator(std.ba* _this, std.basic_string* _Ptr, std._Container_base* _Pvector)
+    internal unsafe static std.string_vector_iterator* InitStringIterator(std.string_vector_iterator* _this, std.basic_string* _Ptr, std._Container_base* _Pvector)
     {
         *(int*)_this = 0;
         if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 4) > (nuint)_Ptr || !((nuint)_Ptr <= (uint)*(int*)((nint)_Pvector + 8)))
@@ -2938,7 +2938,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static int StringIteratorDifference(std.ba* _this, std.az* _Right)
+    internal unsafe static int StringIteratorDifference(std.string_vector_iterator* _this, std.string_vector_const_iterator* _Right)
     {
         uint container = (uint)*(int*)_this;
         if (container == 0u || (int)container != *(int*)_Right)
@@ -2950,7 +2950,7 @@ internal partial class Module1
         return (*(int*)((nint)_this + 4) - *(int*)((nint)_Right + 4)) / 28;
     }
 
-    internal unsafe static std.kx* InitDoubleIterator(std.kx* _this, double* _Ptr, std._Container_base* _Pvector)
+    internal unsafe static std.double_vector_iterator* InitDoubleIterator(std.double_vector_iterator* _this, double* _Ptr, std._Container_base* _Pvector)
     {
         *(int*)_this = 0;
         if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 4) > (nuint)_Ptr || !((nuint)_Ptr <= (uint)*(int*)((nint)_Pvector + 8)))
@@ -2963,7 +2963,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static int DoubleIteratorDifference(std.kx* _this, std.le* _Right)
+    internal unsafe static int DoubleIteratorDifference(std.double_vector_iterator* _this, std.double_vector_const_iterator* _Right)
     {
         uint container = (uint)*(int*)_this;
         if (container == 0u || (int)container != *(int*)_Right)
@@ -2975,7 +2975,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool DoubleIteratorNotEqual(std.le* _this, std.le* _Right)
+    internal unsafe static bool DoubleIteratorNotEqual(std.double_vector_const_iterator* _this, std.double_vector_const_iterator* _Right)
     {
         uint container = (uint)*(int*)_this;
         if (container == 0u || (int)container != *(int*)_Right)
@@ -2986,7 +2986,7 @@ internal partial class Module1
         return *(int*)((nint)_this + 4) != *(int*)((nint)_Right + 4);
     }
 
-    internal unsafe static std.ky* InitInt64Iterator(std.ky* _this, long* _Ptr, std._Container_base* _Pvector)
+    internal unsafe static std.int64_vector_iterator* InitInt64Iterator(std.int64_vector_iterator* _this, long* _Ptr, std._Container_base* _Pvector)
     {
         *(int*)_this = 0;
         if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 4) > (nuint)_Ptr || !((nuint)_Ptr <= (uint)*(int*)((nint)_Pvector + 8)))
@@ -2999,7 +2999,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static int Int64IteratorDifference(std.ky* _this, std.lf* _Right)
+    internal unsafe static int Int64IteratorDifference(std.int64_vector_iterator* _this, std.int64_vector_const_iterator* _Right)
     {
         uint container = (uint)*(int*)_this;
         if (container == 0u || (int)container != *(int*)_Right)
@@ -3011,7 +3011,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool Int64IteratorNotEqual(std.lf* _this, std.lf* _Right)
+    internal unsafe static bool Int64IteratorNotEqual(std.int64_vector_const_iterator* _this, std.int64_vector_const_iterator* _Right)
     {
         uint container = (uint)*(int*)_this;
         if (container == 0u || (int)container != *(int*)_Right)
@@ -3022,7 +3022,7 @@ internal partial class Module1
         return *(int*)((nint)_this + 4) != *(int*)((nint)_Right + 4);
     }
 
-    internal unsafe static std.kz* InitRectIterator(std.kz* _this, DRECT* _Ptr, std._Container_base* _Pvector)
+    internal unsafe static std.rect_vector_iterator* InitRectIterator(std.rect_vector_iterator* _this, DRECT* _Ptr, std._Container_base* _Pvector)
     {
         *(int*)_this = 0;
         if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 4) > (nuint)_Ptr || !((nuint)_Ptr <= (uint)*(int*)((nint)_Pvector + 8)))
@@ -3035,7 +3035,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static int RectIteratorDifference(std.kz* _this, std.lg* _Right)
+    internal unsafe static int RectIteratorDifference(std.rect_vector_iterator* _this, std.rect_vector_const_iterator* _Right)
     {
         uint container = (uint)*(int*)_this;
         if (container == 0u || (int)container != *(int*)_Right)
@@ -3047,7 +3047,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool RectIteratorNotEqual(std.lg* _this, std.lg* _Right)
+    internal unsafe static bool RectIteratorNotEqual(std.rect_vector_const_iterator* _this, std.rect_vector_const_iterator* _Right)
     {
         uint container = (uint)*(int*)_this;
         if (container == 0u || (int)container != *(int*)_Right)
@@ -3090,7 +3090,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static std.lb* InitDataSetIterator(std.lb* _this, DataCLIWrapper.PointDataSet* _Ptr, std._Container_base* _Pvector)
+    internal unsafe static std.data_set_vector_iterator* InitDataSetIterator(std.data_set_vector_iterator* _this, DataCLIWrapper.PointDataSet* _Ptr, std._Container_base* _Pvector)
     {
         *(int*)_this = 0;
         if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 4) > (nuint)_Ptr || !((nuint)_Ptr <= (uint)*(int*)((nint)_Pvector + 8)))
@@ -3103,7 +3103,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static int DataSetIteratorDifference(std.lb* _this, std.pn* _Right)
+    internal unsafe static int DataSetIteratorDifference(std.data_set_vector_iterator* _this, std.data_set_vector_const_iterator* _Right)
     {
         uint container = (uint)*(int*)_this;
         if (container == 0u || (int)container != *(int*)_Right)
@@ -3117,7 +3117,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool DataSetIteratorNotEqual(std.pn* _this, std.pn* _Right)
+    internal unsafe static bool DataSetIteratorNotEqual(std.data_set_vector_const_iterator* _this, std.data_set_vector_const_iterator* _Right)
     {
         uint container = (uint)*(int*)_this;
         if (container == 0u || (int)container != *(int*)_Right)
@@ -3215,7 +3215,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static int StringIteratorDifference(std.az* _this, std.az* _Right)
+    internal unsafe static int StringIteratorDifference(std.string_vector_const_iterator* _this, std.string_vector_const_iterator* _Right)
     {
         uint container = (uint)*(int*)_this;
         if (container == 0u || (int)container != *(int*)_Right)
@@ -3227,7 +3227,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool StringIteratorEqual(std.az* _this, std.az* _Right)
+    internal unsafe static bool StringIteratorEqual(std.string_vector_const_iterator* _this, std.string_vector_const_iterator* _Right)
     {
         uint container = (uint)*(int*)_this;
         if (container == 0u || (int)container != *(int*)_Right)
@@ -3238,7 +3238,7 @@ internal partial class Module1
         return *(int*)((nint)_this + 4) == *(int*)((nint)_Right + 4);
     }
 
-    internal unsafe static std.le* InitDoubleIterator(std.le* _this, double* _Ptr, std._Container_base* _Pvector)
+    internal unsafe static std.double_vector_const_iterator* InitDoubleIterator(std.double_vector_const_iterator* _this, double* _Ptr, std._Container_base* _Pvector)
     {
         *(int*)_this = 0;
         if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 4) > (nuint)_Ptr || !((nuint)_Ptr <= (uint)*(int*)((nint)_Pvector + 8)))
@@ -3251,7 +3251,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static int DoubleIteratorDifference(std.le* _this, std.le* _Right)
+    internal unsafe static int DoubleIteratorDifference(std.double_vector_const_iterator* _this, std.double_vector_const_iterator* _Right)
     {
         uint container = (uint)*(int*)_this;
         if (container == 0u || (int)container != *(int*)_Right)
@@ -3263,7 +3263,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool DoubleIteratorEqual(std.le* _this, std.le* _Right)
+    internal unsafe static bool DoubleIteratorEqual(std.double_vector_const_iterator* _this, std.double_vector_const_iterator* _Right)
     {
         uint container = (uint)*(int*)_this;
         if (container == 0u || (int)container != *(int*)_Right)
@@ -3274,7 +3274,7 @@ internal partial class Module1
         return *(int*)((nint)_this + 4) == *(int*)((nint)_Right + 4);
     }
 
-    internal unsafe static std.lf* InitInt64Iterator(std.lf* _this, long* _Ptr, std._Container_base* _Pvector)
+    internal unsafe static std.int64_vector_const_iterator* InitInt64Iterator(std.int64_vector_const_iterator* _this, long* _Ptr, std._Container_base* _Pvector)
     {
         *(int*)_this = 0;
         if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 4) > (nuint)_Ptr || !((nuint)_Ptr <= (uint)*(int*)((nint)_Pvector + 8)))
@@ -3287,7 +3287,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static int Int64IteratorDifference(std.lf* _this, std.lf* _Right)
+    internal unsafe static int Int64IteratorDifference(std.int64_vector_const_iterator* _this, std.int64_vector_const_iterator* _Right)
     {
         uint container = (uint)*(int*)_this;
         if (container == 0u || (int)container != *(int*)_Right)
@@ -3299,7 +3299,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool Int64IteratorEqual(std.lf* _this, std.lf* _Right)
+    internal unsafe static bool Int64IteratorEqual(std.int64_vector_const_iterator* _this, std.int64_vector_const_iterator* _Right)
     {
         uint container = (uint)*(int*)_this;
         if (container == 0u || (int)container != *(int*)_Right)
@@ -3310,7 +3310,7 @@ internal partial class Module1
         return *(int*)((nint)_this + 4) == *(int*)((nint)_Right + 4);
     }
 
-    internal unsafe static std.lg* InitRectIterator(std.lg* _this, DRECT* _Ptr, std._Container_base* _Pvector)
+    internal unsafe static std.rect_vector_const_iterator* InitRectIterator(std.rect_vector_const_iterator* _this, DRECT* _Ptr, std._Container_base* _Pvector)
     {
         *(int*)_this = 0;
         if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 4) > (nuint)_Ptr || !((nuint)_Ptr <= (uint)*(int*)((nint)_Pvector + 8)))
@@ -3323,7 +3323,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static int RectIteratorDifference(std.lg* _this, std.lg* _Right)
+    internal unsafe static int RectIteratorDifference(std.rect_vector_const_iterator* _this, std.rect_vector_const_iterator* _Right)
     {
         uint container = (uint)*(int*)_this;
         if (container == 0u || (int)container != *(int*)_Right)
@@ -3335,7 +3335,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool RectIteratorEqual(std.lg* _this, std.lg* _Right)
+    internal unsafe static bool RectIteratorEqual(std.rect_vector_const_iterator* _this, std.rect_vector_const_iterator* _Right)
     {
         uint container = (uint)*(int*)_this;
         if (container == 0u || (int)container != *(int*)_Right)
@@ -3346,7 +3346,7 @@ internal partial class Module1
         return *(int*)((nint)_this + 4) == *(int*)((nint)_Right + 4);
     }
 
-    internal unsafe static std.pn* InitDataSetIterator(std.pn* _this, DataCLIWrapper.PointDataSet* _Ptr, std._Container_base* _Pvector)
+    internal unsafe static std.data_set_vector_const_iterator* InitDataSetIterator(std.data_set_vector_const_iterator* _this, DataCLIWrapper.PointDataSet* _Ptr, std._Container_base* _Pvector)
     {
         *(int*)_this = 0;
         if (_Pvector == null || (uint)*(int*)((nint)_Pvector + 4) > (nuint)_Ptr || !((nuint)_Ptr <= (uint)*(int*)((nint)_Pvector + 8)))
@@ -3359,7 +3359,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static int DataSetIteratorDifference(std.pn* _this, std.pn* _Right)
+    internal unsafe static int DataSetIteratorDifference(std.data_set_vector_const_iterator* _this, std.data_set_vector_const_iterator* _Right)
     {
         uint container = (uint)*(int*)_this;
         if (container == 0u || (int)container != *(int*)_Right)
@@ -3371,7 +3371,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool DataSetIteratorEqual(std.pn* _this, std.pn* _Right)
+    internal unsafe static bool DataSetIteratorEqual(std.data_set_vector_const_iterator* _this, std.data_set_vector_const_iterator* _Right)
     {
         uint container = (uint)*(int*)_this;
         if (container == 0u || (int)container != *(int*)_Right)
@@ -3406,7 +3406,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal unsafe static std.le* DoubleVectorBegin(std.double_vector* _this, std.le* _Pvector)
+    internal unsafe static std.double_vector_const_iterator* DoubleVectorBegin(std.double_vector* _this, std.double_vector_const_iterator* _Pvector)
     {
         double* ptr = (double*)*(int*)((nint)_this + 4);
         *(int*)_Pvector = 0;
@@ -3420,7 +3420,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.le* DoubleVectorEnd(std.double_vector* _this, std.le* _Pvector)
+    internal unsafe static std.double_vector_const_iterator* DoubleVectorEnd(std.double_vector* _this, std.double_vector_const_iterator* _Pvector)
     {
         double* ptr = (double*)*(int*)((nint)_this + 8);
         *(int*)_Pvector = 0;
@@ -3434,7 +3434,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.lf* Int64VectorBegin(std.int64_vector* _this, std.lf* _Pvector)
+    internal unsafe static std.int64_vector_const_iterator* Int64VectorBegin(std.int64_vector* _this, std.int64_vector_const_iterator* _Pvector)
     {
         long* ptr = (long*)*(int*)((nint)_this + 4);
         *(int*)_Pvector = 0;
@@ -3448,7 +3448,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.lf* Int64VectorEnd(std.int64_vector* _this, std.lf* _Pvector)
+    internal unsafe static std.int64_vector_const_iterator* Int64VectorEnd(std.int64_vector* _this, std.int64_vector_const_iterator* _Pvector)
     {
         long* ptr = (long*)*(int*)((nint)_this + 8);
         *(int*)_Pvector = 0;
@@ -3462,7 +3462,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.lg* RectVectorBegin(std.rect_vector* _this, std.lg* _Pvector)
+    internal unsafe static std.rect_vector_const_iterator* RectVectorBegin(std.rect_vector* _this, std.rect_vector_const_iterator* _Pvector)
     {
         DRECT* ptr = (DRECT*)*(int*)((nint)_this + 4);
         *(int*)_Pvector = 0;
@@ -3476,7 +3476,7 @@ internal partial class Module1
         return _Pvector;
     }
 
-    internal unsafe static std.lg* RectVectorEnd(std.rect_vector* _this, std.lg* _Pvector)
+    internal unsafe static std.rect_vector_const_iterator* RectVectorEnd(std.rect_vector* _this, std.rect_vector_const_iterator* _Pvector)
     {
         DRECT* ptr = (DRECT*)*(int*)((nint)_this + 8);
         *(int*)_Pvector = 0;
@@ -4923,7 +4923,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static DataCLIWrapper.PointDataSet* DataSetIteratorPtr(std.lb* _It)
+    internal unsafe static DataCLIWrapper.PointDataSet* DataSetIteratorPtr(std.data_set_vector_iterator* _It)
     {
         return (DataCLIWrapper.PointDataSet*)*(int*)((nint)_It + 4);
     }
@@ -5117,12 +5117,12 @@ internal partial class Module1
         return destination;
     }
 
-    internal unsafe static double* DoubleIteratorPtr(std.le* _It)
+    internal unsafe static double* DoubleIteratorPtr(std.double_vector_const_iterator* _It)
     {
         return (double*)*(int*)((nint)_It + 4);
     }
 
-    internal unsafe static std._Scalar_ptr_iterator_tag PtrCategory(std.le* param0, double** param1)
+    internal unsafe static std._Scalar_ptr_iterator_tag PtrCategory(std.double_vector_const_iterator* param0, double** param1)
     {
         std._Scalar_ptr_iterator_tag result = default(std._Scalar_ptr_iterator_tag);
         return result;
@@ -5142,12 +5142,12 @@ internal partial class Module1
         return (double*)end;
     }
 
-    internal unsafe static long* Int64IteratorPtr(std.lf* _It)
+    internal unsafe static long* Int64IteratorPtr(std.int64_vector_const_iterator* _It)
     {
         return (long*)*(int*)((nint)_It + 4);
     }
 
-    internal unsafe static std._Scalar_ptr_iterator_tag PtrCategory(std.lf* param0, long** param1)
+    internal unsafe static std._Scalar_ptr_iterator_tag PtrCategory(std.int64_vector_const_iterator* param0, long** param1)
     {
         std._Scalar_ptr_iterator_tag result = default(std._Scalar_ptr_iterator_tag);
         return result;
@@ -5167,12 +5167,12 @@ internal partial class Module1
         return (long*)end;
     }
 
-    internal unsafe static DRECT* RectIteratorPtr(std.lg* _It)
+    internal unsafe static DRECT* RectIteratorPtr(std.rect_vector_const_iterator* _It)
     {
         return (DRECT*)*(int*)((nint)_It + 4);
     }
 
-    internal unsafe static std._Nonscalar_ptr_iterator_tag PtrCategory(std.lg* param0, DRECT** param1)
+    internal unsafe static std._Nonscalar_ptr_iterator_tag PtrCategory(std.rect_vector_const_iterator* param0, DRECT** param1)
     {
         std._Nonscalar_ptr_iterator_tag result = default(std._Nonscalar_ptr_iterator_tag);
         return result;
@@ -5264,7 +5264,7 @@ internal partial class Module1
         return (void*)_this;
     }
 
-    internal unsafe static DataCLIWrapper.PointDataSet* DataSetIteratorPtr(std.lb* _It, std._Different_checked_iterator_base_type_tag param1)
+    internal unsafe static DataCLIWrapper.PointDataSet* DataSetIteratorPtr(std.data_set_vector_iterator* _It, std._Different_checked_iterator_base_type_tag param1)
     {
         return (DataCLIWrapper.PointDataSet*)*(int*)((nint)_It + 4);
     }
@@ -5366,17 +5366,17 @@ internal partial class Module1
         return _Dest;
     }
 
-    internal unsafe static double* DoubleIteratorPtr(std.le* _It, std._Different_checked_iterator_base_type_tag param1)
+    internal unsafe static double* DoubleIteratorPtr(std.double_vector_const_iterator* _It, std._Different_checked_iterator_base_type_tag param1)
     {
         return (double*)*(int*)((nint)_It + 4);
     }
 
-    internal unsafe static long* Int64IteratorPtr(std.lf* _It, std._Different_checked_iterator_base_type_tag param1)
+    internal unsafe static long* Int64IteratorPtr(std.int64_vector_const_iterator* _It, std._Different_checked_iterator_base_type_tag param1)
     {
         return (long*)*(int*)((nint)_It + 4);
     }
 
-    internal unsafe static DRECT* RectIteratorPtr(std.lg* _It, std._Different_checked_iterator_base_type_tag param1)
+    internal unsafe static DRECT* RectIteratorPtr(std.rect_vector_const_iterator* _It, std._Different_checked_iterator_base_type_tag param1)
     {
         return (DRECT*)*(int*)((nint)_It + 4);
     }
@@ -5406,22 +5406,22 @@ internal partial class Module1
         return (int*)end;
     }
 
-    internal unsafe static double* DoubleIteratorRawPtr(std.le* _this)
+    internal unsafe static double* DoubleIteratorRawPtr(std.double_vector_const_iterator* _this)
     {
         return (double*)*(int*)((nint)_this + 4);
     }
 
-    internal unsafe static long* Int64IteratorRawPtr(std.lf* _this)
+    internal unsafe static long* Int64IteratorRawPtr(std.int64_vector_const_iterator* _this)
     {
         return (long*)*(int*)((nint)_this + 4);
     }
 
-    internal unsafe static DRECT* RectIteratorRawPtr(std.lg* _this)
+    internal unsafe static DRECT* RectIteratorRawPtr(std.rect_vector_const_iterator* _this)
     {
         return (DRECT*)*(int*)((nint)_this + 4);
     }
 
-    internal unsafe static DataCLIWrapper.PointDataSet* DataSetIteratorRawPtr(std.lb* _this)
+    internal unsafe static DataCLIWrapper.PointDataSet* DataSetIteratorRawPtr(std.data_set_vector_iterator* _this)
     {
         return (DataCLIWrapper.PointDataSet*)*(int*)((nint)_this + 4);
     }

@@ -156,16 +156,16 @@ namespace std
     internal struct _Swap_move_tag { }
     internal struct _Unchanged_checked_iterator_base_type_tag { }
     internal struct _Undefined_move_tag { }
-    internal struct ar { }
-    internal struct az { }
-    internal struct ba { }
+    internal struct string_iterator { }
+    internal struct string_vector_const_iterator { }
+    internal struct string_vector_iterator { }
     internal struct bad_cast { }
     internal struct basic_string { }
     internal struct bn { }
     internal struct locale { }
-    internal struct cd { }
-    internal struct cl { }
-    internal struct cn
+    internal struct streambuf { }
+    internal struct basic_ios { }
+    internal struct ostream
     {
         internal struct sentry { }
     }
@@ -181,23 +181,23 @@ namespace std
     internal struct fq { }
     internal struct fy { }
     internal struct ios_base { }
-    internal struct kx { }
-    internal struct ky { }
-    internal struct kz { }
+    internal struct double_vector_iterator { }
+    internal struct int64_vector_iterator { }
+    internal struct rect_vector_iterator { }
     internal struct string_map
     {
         internal struct const_iterator { }
         internal struct iterator { }
     }
-    internal struct lb { }
+    internal struct data_set_vector_iterator { }
     internal struct string_set
     {
         internal struct const_iterator { }
         internal struct iterator { }
     }
-    internal struct le { }
-    internal struct lf { }
-    internal struct lg { }
+    internal struct double_vector_const_iterator { }
+    internal struct int64_vector_const_iterator { }
+    internal struct rect_vector_const_iterator { }
     internal struct string_less { }
     internal struct logic_error { }
     internal struct lr { }
@@ -241,7 +241,7 @@ namespace std
     internal struct pk { }
     internal struct pl { }
     internal struct pm { }
-    internal struct pn { }
+    internal struct data_set_vector_const_iterator { }
     internal struct pq { }
     internal struct pr { }
     internal struct ps { }
