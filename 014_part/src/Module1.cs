@@ -737,7 +737,7 @@ unsafe internal partial class Module1
     internal static void InitializeDefaultAppDomain(g.LanguageSupport* a)
     {
         HandleAssign((k*)a, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        bwv();
+        InitializeDefaultDomain();
         return;
     }
 
@@ -795,7 +795,7 @@ unsafe internal partial class Module1
             bool lastThreadTransition = System.Threading.Interlocked.Decrement(ref allDomainsCount) == 0;
             _app_exit_callback();
             if (lastThreadTransition)
-                bxm();
+                UninitializeProcess();
         }
         return;
     }
@@ -811,7 +811,7 @@ unsafe internal partial class Module1
             bool lastThreadTransition = System.Threading.Interlocked.Decrement(ref allDomainsCount) == 0;
             UninitializeAppDomain();
             if (lastThreadTransition)
-                bxm();
+                UninitializeProcess();
         }
         catch (Exception exception)
         {
@@ -855,7 +855,7 @@ unsafe internal partial class Module1
             }
             // The actual initialization runs only after the transition is counted. Any throw from
             // it lands in the catch blocks with transitionEffectuated already true.
-            bxj(a);
+            InitializeStages(a);
         }
         catch (Exception exception)
         {
@@ -947,7 +947,7 @@ unsafe internal partial class Module1
         // The pointer is cleared before the new object is stored, so a stale handle value is never
         // read in between.
         lockHandle = null;
-        bxz(value);
+        StoreLockObject(value);
         return;
     }
 
@@ -955,7 +955,7 @@ unsafe internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsLockInitialized()
     {
-        return (bya() != null);
+        return (GetLockObject() != null);
     }
 
     [DebuggerStepThrough]
@@ -967,7 +967,7 @@ unsafe internal partial class Module1
         {
             object mutex = new object();
             lockHandle = null;
-            bxz(mutex);
+            StoreLockObject(mutex);
             lockRefCount = 0;
         }
         lockRefCount++;
@@ -981,7 +981,7 @@ unsafe internal partial class Module1
         // AddLockRef must therefore be matched by exactly one RemoveLockRef or TerminateLock.
         lockRefCount--;
         if (lockRefCount == 0)
-            byb();
+            DestroyLockObject();
         return;
     }
 
@@ -990,14 +990,14 @@ unsafe internal partial class Module1
     {
         // This requires an initialized lock. Monitor.Enter throws ArgumentNullException if the
         // lock object is null.
-        System.Threading.Monitor.Enter(bya());
+        System.Threading.Monitor.Enter(GetLockObject());
         return;
     }
 
     [DebuggerStepThrough]
     internal static void ReleaseLock()
     {
-        System.Threading.Monitor.Exit(bya());
+        System.Threading.Monitor.Exit(GetLockObject());
         return;
     }
 
@@ -1010,7 +1010,7 @@ unsafe internal partial class Module1
         // ReleaseLock or TryReleaseLock only when this returned true.
         if (IsLockInitialized())
         {
-            System.Threading.Monitor.Enter(bya());
+            System.Threading.Monitor.Enter(GetLockObject());
             lockTaken = true;
         }
         return lockTaken;
@@ -1023,7 +1023,7 @@ unsafe internal partial class Module1
         bool lockReleased = false;
         if (IsLockInitialized())
         {
-            System.Threading.Monitor.Exit(bya());
+            System.Threading.Monitor.Exit(GetLockObject());
             lockReleased = true;
         }
         return lockReleased;
@@ -1046,7 +1046,7 @@ unsafe internal partial class Module1
         // still balances.
         lockRefCount--;
         if (lockRefCount == 0)
-            byb();
+            DestroyLockObject();
         return;
     }
 
@@ -1465,7 +1465,7 @@ unsafe internal partial class Module1
         chm((std.nz*)a);
     }
 
-    internal static void Destroy(std.mj* a)
+    internal static void Destroy(std.uint_vector* a)
     {
         // Layout of this vector: slot 1 is first, slot 2 is last, slot 3 is the end of capacity.
         // Slot 0 is left alone. The elements are plain uints, so nothing is destroyed before the
@@ -1478,7 +1478,7 @@ unsafe internal partial class Module1
         ((uint**)a)[3] = null;
     }
 
-    internal static uint Size(std.mj* a)
+    internal static uint Size(std.uint_vector* a)
     {
         uint* first = ((uint**)a)[1];
         uint* last = ((uint**)a)[2];
@@ -1558,7 +1558,7 @@ unsafe internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool Buy(std.mj* a, uint _Capacity)
+    internal static bool Buy(std.uint_vector* a, uint _Capacity)
     {
     ((uint**)a)[1] = null;
     ((uint**)a)[2] = null;
@@ -1570,10 +1570,10 @@ unsafe internal partial class Module1
         // The limit is 4294967295 / 4 = 1073741823 elements, so the byte count capacity * 4 still
         // fits in 32 bits.
         if (((4294967295u / 4)) < _Capacity)
-            chw();
+            UIntVectorLengthError();
         // The pointers were cleared first. If the allocation throws, the vector is left empty
         // instead of holding stale pointers.
-        uint* _Ptr = chy((std.oc*)a, _Capacity);
+        uint* _Ptr = UIntAllocatorAllocate((std.uint_allocator*)a, _Capacity);
         ((uint**)a)[1] = _Ptr;
         ((uint**)a)[2] = _Ptr;
         ((uint**)a)[3] = _Ptr + (int)_Capacity;
@@ -1585,7 +1585,7 @@ unsafe internal partial class Module1
     };
     }
 
-    internal static void Tidy(std.mj* a)
+    internal static void Tidy(std.uint_vector* a)
     {
         uint* first = ((uint**)a)[1];
         if (first != null)
@@ -1595,13 +1595,13 @@ unsafe internal partial class Module1
         ((uint**)a)[3] = null;
     }
 
-    internal static std.pf* Construct(std.pf* a, std.oc* _Al)
+    internal static std.pf* Construct(std.pf* a, std.uint_allocator* _Al)
     {
         return a;
     }
 
     [SpecialName]
-    internal static std.oc* CopyAssign(std.oc* a, std.oc* b)
+    internal static std.uint_allocator* CopyAssign(std.uint_allocator* a, std.uint_allocator* b)
     {
         return a;
     }
@@ -1616,7 +1616,7 @@ unsafe internal partial class Module1
     /// Slot 0 of the iterator is its owner proxy. It is cleared, then the iterator is tied to this
     /// container after the first-not-after-last check.
     /// </summary>
-    internal static std.ix* Begin(std.mo* a, std.ix* b)
+    internal static std.ix* Begin(std.string_vector* a, std.ix* b)
     {
         std.basic_string* _Myptr = ((std.basic_string**)a)[1];
         ((int*)b)[0] = 0;
@@ -1624,12 +1624,12 @@ unsafe internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        ((std.mo**)b)[0] = a;
+        ((std.string_vector**)b)[0] = a;
         ((std.basic_string**)b)[1] = _Myptr;
         return b;
     }
 
-    internal static std.ix* End(std.mo* a, std.ix* b)
+    internal static std.ix* End(std.string_vector* a, std.ix* b)
     {
         std.basic_string* _Myptr = ((std.basic_string**)a)[2];
         ((int*)b)[0] = 0;
@@ -1637,12 +1637,12 @@ unsafe internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        ((std.mo**)b)[0] = a;
+        ((std.string_vector**)b)[0] = a;
         ((std.basic_string**)b)[1] = _Myptr;
         return b;
     }
 
-    internal static uint Size(std.mo* a)
+    internal static uint Size(std.string_vector* a)
     {
         std.basic_string* _Myfirst = ((std.basic_string**)a)[1];
         // Elements are 28 bytes, so the byte distance is divided by 28. For example, 84 bytes
@@ -1651,7 +1651,7 @@ unsafe internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool Buy(std.mo* a, uint _Capacity)
+    internal static bool Buy(std.string_vector* a, uint _Capacity)
     {
     ((int*)a)[1] = 0;
     ((int*)a)[2] = 0;
@@ -1661,10 +1661,10 @@ unsafe internal partial class Module1
     // 4294967295 / 28 = 153391689 is the most 28-byte elements whose total byte size still fits in
     // 32 bits.
     if (((4294967295u / 28)) < _Capacity)
-    cib();
+    StringVectorLengthError();
     // The capacity end is computed in bytes. For example, a capacity of 3 puts it 84 bytes past
     // the start.
-    std.basic_string* _Ptr = cid((std.og*)a, _Capacity);
+    std.basic_string* _Ptr = StringAllocatorAllocate((std.string_allocator*)a, _Capacity);
     ((std.basic_string**)a)[1] = _Ptr;
     ((std.basic_string**)a)[2] = _Ptr;
     ((std.basic_string**)a)[3] = (std.basic_string*)((byte*)_Ptr + _Capacity * 28);
@@ -1676,7 +1676,7 @@ unsafe internal partial class Module1
     };
     }
 
-    internal static void Tidy(std.mo* a)
+    internal static void Tidy(std.string_vector* a)
     {
         std.basic_string* _Myfirst = ((std.basic_string**)a)[1];
         if (_Myfirst != null)
@@ -1695,13 +1695,13 @@ unsafe internal partial class Module1
         ((int*)a)[3] = 0;
     }
 
-    internal static std.pk* Construct(std.pk* a, std.og* _Al)
+    internal static std.pk* Construct(std.pk* a, std.string_allocator* _Al)
     {
         return a;
     }
 
     [SpecialName]
-    internal static std.og* CopyAssign(std.og* a, std.og* b)
+    internal static std.string_allocator* CopyAssign(std.string_allocator* a, std.string_allocator* b)
     {
         return a;
     }
@@ -1762,7 +1762,7 @@ unsafe internal partial class Module1
         return (std.rs._Node**)((byte*)_Pnode + 8);
     }
 
-    internal static std.og* GetAllocator(std.jf* a, std.og* b)
+    internal static std.string_allocator* GetAllocator(std.jf* a, std.string_allocator* b)
     {
         return b;
     }
@@ -1779,7 +1779,7 @@ unsafe internal partial class Module1
         return (std.rs._Node**)((byte*)((std.rs._Node**)a)[1] + 4);
     }
 
-    internal static std.rt* Construct(std.rt* a, std.jh* _Parg, std.og* _Al)
+    internal static std.rt* Construct(std.rt* a, std.jh* _Parg, std.string_allocator* _Al)
     {
         std.jh b = *_Parg;
         return a;
@@ -1945,28 +1945,28 @@ unsafe internal partial class Module1
         return ((int)((long*)a)[1]) + ((int*)a)[0];
     }
 
-    internal static uint MaxSize(std.mj* a)
+    internal static uint MaxSize(std.uint_vector* a)
     {
         // Same bound as Buy: 4294967295 / 4 elements of 4 bytes.
         return (4294967295u / 4);
     }
 
-    internal static void DestroyRange(std.mj* a, uint* _First, uint* _Last)
+    internal static void DestroyRange(std.uint_vector* a, uint* _First, uint* _Last)
     {
         // intentionally left blank
     }
 
-    internal static void Deallocate(std.oc* a, uint* _Ptr, uint __unnamed001)
+    internal static void Deallocate(std.uint_allocator* a, uint* _Ptr, uint __unnamed001)
     {
         delete(_Ptr);
     }
 
-    internal static uint MaxSize(std.mo* a)
+    internal static uint MaxSize(std.string_vector* a)
     {
         return (4294967295u / 28);
     }
 
-    internal static void DestroyRange(std.mo* a, std.basic_string* _First, std.basic_string* _Last)
+    internal static void DestroyRange(std.string_vector* a, std.basic_string* _First, std.basic_string* _Last)
     {
         std.basic_string* _Ptr = _First;
         while (_Ptr != _Last)
@@ -1976,7 +1976,7 @@ unsafe internal partial class Module1
         }
     }
 
-    internal static void Deallocate(std.og* a, std.basic_string* _Ptr, uint __unnamed001)
+    internal static void Deallocate(std.string_allocator* a, std.basic_string* _Ptr, uint __unnamed001)
     {
         delete(_Ptr);
     }
@@ -2060,7 +2060,7 @@ unsafe internal partial class Module1
         return (std.rs._Node**)((byte*)((std.rs._Node**)a)[1] + 8);
     }
 
-    internal static std.tq* Construct(std.tq* a, std.jh* _Parg, std.og* _Al)
+    internal static std.tq* Construct(std.tq* a, std.jh* _Parg, std.string_allocator* _Al)
     {
         std.jh b = *_Parg;
         return a;
@@ -2211,12 +2211,12 @@ unsafe internal partial class Module1
         return a;
     }
 
-    internal static uint MaxSize(std.oc* a)
+    internal static uint MaxSize(std.uint_allocator* a)
     {
     return (4294967295u / 4);
     }
 
-    internal static uint MaxSize(std.og* a)
+    internal static uint MaxSize(std.string_allocator* a)
     {
         return 153391689;
     }
@@ -2246,7 +2246,7 @@ unsafe internal partial class Module1
     }
     }
 
-    internal static std.rs* Construct(std.rs* a, std.jh* _Parg, std.og* _Al)
+    internal static std.rs* Construct(std.rs* a, std.jh* _Parg, std.string_allocator* _Al)
     {
         std.jh b = *_Parg;
         return a;
@@ -2602,12 +2602,12 @@ unsafe internal partial class Module1
         clg((std.jg.const_iterator*)cur);
     }
 
-    internal static void DestroyRange(uint* _First, uint* _Last, std.oc* _Al)
+    internal static void DestroyRange(uint* _First, uint* _Last, std.uint_allocator* _Al)
     {
         // intentionally left blank
     }
 
-    internal static void DestroyRange(std.basic_string* _First, std.basic_string* _Last, std.og* _Al)
+    internal static void DestroyRange(std.basic_string* _First, std.basic_string* _Last, std.string_allocator* _Al)
     {
     std.basic_string* _Ptr = _First;
     while (_Ptr != _Last)
@@ -2617,7 +2617,7 @@ unsafe internal partial class Module1
     }
     }
 
-    internal static std.ts* Construct(std.ts* a, std.og* b)
+    internal static std.ts* Construct(std.ts* a, std.string_allocator* b)
     {
         return a;
     }
@@ -2644,7 +2644,7 @@ unsafe internal partial class Module1
     *_Right = t;
     }
 
-    internal static std.tr* Construct(std.tr* a, std.og* b)
+    internal static std.tr* Construct(std.tr* a, std.string_allocator* b)
     {
         return a;
     }
@@ -3018,12 +3018,12 @@ unsafe internal partial class Module1
         return new std._Scalar_ptr_iterator_tag();
     }
 
-    internal static void DestroyRange(uint* _First, uint* _Last, std.oc* _Al, std._Scalar_ptr_iterator_tag __unnamed003)
+    internal static void DestroyRange(uint* _First, uint* _Last, std.uint_allocator* _Al, std._Scalar_ptr_iterator_tag __unnamed003)
     {
         // intentionally left blank
     }
 
-    internal static void DestroyRange(std.basic_string* _First, std.basic_string* _Last, std.og* _Al, std._Nonscalar_ptr_iterator_tag __unnamed003)
+    internal static void DestroyRange(std.basic_string* _First, std.basic_string* _Last, std.string_allocator* _Al, std._Nonscalar_ptr_iterator_tag __unnamed003)
     {
     while (_First != _Last)
     {
@@ -3037,7 +3037,7 @@ unsafe internal partial class Module1
         return a;
     }
 
-    internal static void ConstructElement(std.og* a, std.basic_string* _Ptr, std.basic_string* _Val)
+    internal static void ConstructElement(std.string_allocator* a, std.basic_string* _Ptr, std.basic_string* _Val)
     {
     // The flag turns true only after construction succeeds. A throw from StringConstruct reaches
     // the finally block with it false and calls the matching placement delete.
@@ -3055,7 +3055,7 @@ unsafe internal partial class Module1
     }
     }
 
-    internal static void DestroyElement(std.og* a, std.basic_string* _Ptr)
+    internal static void DestroyElement(std.string_allocator* a, std.basic_string* _Ptr)
     {
         StringDestroy(_Ptr);
     }
@@ -3352,7 +3352,7 @@ unsafe internal partial class Module1
         return ((std.basic_string**)a)[1];
     }
 
-    internal static void Destroy(std.xs* a)
+    internal static void Destroy(std.format_item_vector* a)
     {
         Tidy(a);
     }
@@ -3375,14 +3375,14 @@ unsafe internal partial class Module1
         }
     }
 
-    internal static void Tidy(std.xs* a)
+    internal static void Tidy(std.format_item_vector* a)
     {
-    boost.io.detail.xy* _Myfirst = ((boost.io.detail.xy**)a)[1];
+    boost.io.detail.format_item* _Myfirst = ((boost.io.detail.format_item**)a)[1];
     if (_Myfirst != null)
     {
-    boost.io.detail.xy* _Mylast = ((boost.io.detail.xy**)a)[2];
+    boost.io.detail.format_item* _Mylast = ((boost.io.detail.format_item**)a)[2];
     // Elements are 100 bytes apart, and each one is destroyed before the block is freed.
-    for (boost.io.detail.xy* _Ptr = _Myfirst; _Ptr != _Mylast; _Ptr = (boost.io.detail.xy*)((byte*)_Ptr + 100))
+    for (boost.io.detail.format_item* _Ptr = _Myfirst; _Ptr != _Mylast; _Ptr = (boost.io.detail.format_item*)((byte*)_Ptr + 100))
     {
     cxu(_Ptr);
     }
@@ -3402,17 +3402,17 @@ unsafe internal partial class Module1
         }
     }
 
-    internal static void DestroyRange(std.xs* a, boost.io.detail.xy* _First, boost.io.detail.xy* _Last)
+    internal static void DestroyRange(std.format_item_vector* a, boost.io.detail.format_item* _First, boost.io.detail.format_item* _Last)
     {
-    boost.io.detail.xy* _Ptr = _First;
+    boost.io.detail.format_item* _Ptr = _First;
     while (_Ptr != _Last)
     {
         cxu(_Ptr);
-        _Ptr = (boost.io.detail.xy*)((byte*)_Ptr + 100);
+        _Ptr = (boost.io.detail.format_item*)((byte*)_Ptr + 100);
     }
     }
 
-    internal static void Deallocate(std.xz* a, boost.io.detail.xy* _Ptr, uint __unnamed001)
+    internal static void Deallocate(std.format_item_allocator* a, boost.io.detail.format_item* _Ptr, uint __unnamed001)
     {
         delete(_Ptr);
     }
@@ -3670,13 +3670,13 @@ unsafe internal partial class Module1
         // intentionally left blank
     }
 
-    internal static void DestroyRange(boost.io.detail.xy* _First, boost.io.detail.xy* _Last, std.xz* _Al)
+    internal static void DestroyRange(boost.io.detail.format_item* _First, boost.io.detail.format_item* _Last, std.format_item_allocator* _Al)
     {
-        boost.io.detail.xy* _Ptr = _First;
+        boost.io.detail.format_item* _Ptr = _First;
         while (_Ptr != _Last)
         {
             cxu(_Ptr);
-            _Ptr = (boost.io.detail.xy*)((byte*)_Ptr + 100);
+            _Ptr = (boost.io.detail.format_item*)((byte*)_Ptr + 100);
         }
     }
 
@@ -3686,7 +3686,7 @@ unsafe internal partial class Module1
         ((int*)a)[0] = ((int*)b)[0];
         // The first word is copied directly and the vector at byte 4 is copied through its own
         // routine, because it owns memory and cannot be copied word by word.
-        cwc((std.mj*)((byte*)a + 4), (std.mj*)((byte*)b + 4));
+        cwc((std.uint_vector*)((byte*)a + 4), (std.uint_vector*)((byte*)b + 4));
         return a;
     }
 
@@ -3706,12 +3706,12 @@ unsafe internal partial class Module1
         return a;
     }
 
-    internal static uint Size(std.xs* a)
+    internal static uint Size(std.format_item_vector* a)
     {
-        boost.io.detail.xy* _Myfirst = ((boost.io.detail.xy**)a)[1];
+        boost.io.detail.format_item* _Myfirst = ((boost.io.detail.format_item**)a)[1];
         // Size is the byte distance divided by the 100-byte element size. For example, 300 bytes
         // gives 3.
-        return _Myfirst != null ? (uint)((int)((byte*)((boost.io.detail.xy**)a)[2] - (byte*)_Myfirst) / 100) : 0u;
+        return _Myfirst != null ? (uint)((int)((byte*)((boost.io.detail.format_item**)a)[2] - (byte*)_Myfirst) / 100) : 0u;
     }
 
     internal static int Difference(std.xo* a, std.xo* _Right)
@@ -3742,7 +3742,7 @@ unsafe internal partial class Module1
         return a;
     }
 
-    internal static std.jx* Begin(std.mj* a, std.jx* b)
+    internal static std.jx* Begin(std.uint_vector* a, std.jx* b)
     {
         uint* _Myptr = ((uint**)a)[1];
         ((int*)b)[0] = 0;
@@ -3750,12 +3750,12 @@ unsafe internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        ((std.mj**)b)[0] = a;
+        ((std.uint_vector**)b)[0] = a;
         ((uint**)b)[1] = _Myptr;
         return b;
     }
 
-    internal static std.jx* End(std.mj* a, std.jx* b)
+    internal static std.jx* End(std.uint_vector* a, std.jx* b)
     {
         uint* _Myptr = ((uint**)a)[2];
         ((int*)b)[0] = 0;
@@ -3763,39 +3763,39 @@ unsafe internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        ((std.mj**)b)[0] = a;
+        ((std.uint_vector**)b)[0] = a;
         ((uint**)b)[1] = _Myptr;
         return b;
     }
 
-    internal static std.jy* Begin(std.xs* a, std.jy* b)
+    internal static std.jy* Begin(std.format_item_vector* a, std.jy* b)
     {
-        boost.io.detail.xy* _Myptr = ((boost.io.detail.xy**)a)[1];
+        boost.io.detail.format_item* _Myptr = ((boost.io.detail.format_item**)a)[1];
         ((int*)b)[0] = 0;
-        if (!(_Myptr <= ((boost.io.detail.xy**)a)[2]))
+        if (!(_Myptr <= ((boost.io.detail.format_item**)a)[2]))
         {
             _invalid_parameter_noinfo();
         }
-        ((std.xs**)b)[0] = a;
-        ((boost.io.detail.xy**)b)[1] = _Myptr;
+        ((std.format_item_vector**)b)[0] = a;
+        ((boost.io.detail.format_item**)b)[1] = _Myptr;
         return b;
     }
 
-    internal static std.jy* End(std.xs* a, std.jy* b)
+    internal static std.jy* End(std.format_item_vector* a, std.jy* b)
     {
-        boost.io.detail.xy* _Myptr = ((boost.io.detail.xy**)a)[2];
+        boost.io.detail.format_item* _Myptr = ((boost.io.detail.format_item**)a)[2];
         ((int*)b)[0] = 0;
-        if (!(((boost.io.detail.xy**)a)[1] <= _Myptr))
+        if (!(((boost.io.detail.format_item**)a)[1] <= _Myptr))
         {
             _invalid_parameter_noinfo();
         }
-        ((std.xs**)b)[0] = a;
-        ((boost.io.detail.xy**)b)[1] = _Myptr;
+        ((std.format_item_vector**)b)[0] = a;
+        ((boost.io.detail.format_item**)b)[1] = _Myptr;
         return b;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool Buy(std.xs* a, uint _Capacity)
+    internal static bool Buy(std.format_item_vector* a, uint _Capacity)
     {
         ((int*)a)[1] = 0;
         ((int*)a)[2] = 0;
@@ -3804,11 +3804,11 @@ unsafe internal partial class Module1
         {
             // 4294967295 / 100 = 42949672 elements is the most whose byte count fits in 32 bits.
             if (42949672u < _Capacity)
-                cxc();
-            boost.io.detail.xy* _Ptr = cxd((std.xz*)a, _Capacity);
-            ((boost.io.detail.xy**)a)[1] = _Ptr;
-            ((boost.io.detail.xy**)a)[2] = _Ptr;
-            ((boost.io.detail.xy**)a)[3] = (boost.io.detail.xy*)((byte*)_Ptr + _Capacity * 100);
+                FormatItemVectorLengthError();
+            boost.io.detail.format_item* _Ptr = FormatItemAllocatorAllocate((std.format_item_allocator*)a, _Capacity);
+            ((boost.io.detail.format_item**)a)[1] = _Ptr;
+            ((boost.io.detail.format_item**)a)[2] = _Ptr;
+            ((boost.io.detail.format_item**)a)[3] = (boost.io.detail.format_item*)((byte*)_Ptr + _Capacity * 100);
             return true;
         }
         else
@@ -3817,13 +3817,13 @@ unsafe internal partial class Module1
         }
     }
 
-    internal static std.yj* Construct(std.yj* a, std.xz* _Al)
+    internal static std.yj* Construct(std.yj* a, std.format_item_allocator* _Al)
     {
         return a;
     }
 
     [SpecialName]
-    internal static std.xz* CopyAssign(std.xz* a, std.xz* b)
+    internal static std.format_item_allocator* CopyAssign(std.format_item_allocator* a, std.format_item_allocator* b)
     {
         return a;
     }
@@ -3851,7 +3851,7 @@ unsafe internal partial class Module1
         return (std.locale*)((byte*)a + 4);
     }
 
-    internal static uint MaxSize(std.xs* a)
+    internal static uint MaxSize(std.format_item_vector* a)
     {
         return 42949672;
     }
@@ -3869,16 +3869,16 @@ unsafe internal partial class Module1
         return a;
     }
 
-    internal static std.jy* Construct(std.jy* a, boost.io.detail.xy* _Ptr, std._Container_base* _Pvector)
+    internal static std.jy* Construct(std.jy* a, boost.io.detail.format_item* _Ptr, std._Container_base* _Pvector)
     {
         ((int*)a)[0] = 0;
         if (_Pvector == null
-            || ((boost.io.detail.xy**)_Pvector)[1] > _Ptr || _Ptr > ((boost.io.detail.xy**)_Pvector)[2])
+            || ((boost.io.detail.format_item**)_Pvector)[1] > _Ptr || _Ptr > ((boost.io.detail.format_item**)_Pvector)[2])
         {
             _invalid_parameter_noinfo();
         }
         ((std._Container_base**)a)[0] = _Pvector;
-        ((boost.io.detail.xy**)a)[1] = _Ptr;
+        ((boost.io.detail.format_item**)a)[1] = _Ptr;
         return a;
     }
 
@@ -3904,7 +3904,7 @@ unsafe internal partial class Module1
         return p;
     }
 
-    internal static uint MaxSize(std.xz* a)
+    internal static uint MaxSize(std.format_item_allocator* a)
     {
         return 42949672;
     }
@@ -3991,17 +3991,17 @@ unsafe internal partial class Module1
             *_Next++ = *_Val;
     }
 
-    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(boost.io.detail.xy** a, boost.io.detail.xy** b)
+    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(boost.io.detail.format_item** a, boost.io.detail.format_item** b)
     {
         return new std._Nonscalar_ptr_iterator_tag();
     }
 
-    internal static void DestroyRange(boost.io.detail.xy* _First, boost.io.detail.xy* _Last, std.xz* _Al, std._Nonscalar_ptr_iterator_tag __unnamed003)
+    internal static void DestroyRange(boost.io.detail.format_item* _First, boost.io.detail.format_item* _Last, std.format_item_allocator* _Al, std._Nonscalar_ptr_iterator_tag __unnamed003)
     {
     while (_First != _Last)
     {
             cxu(_First);
-            _First = (boost.io.detail.xy*)((byte*)_First + 100);
+            _First = (boost.io.detail.format_item*)((byte*)_First + 100);
     }
     }
 
@@ -4058,7 +4058,7 @@ unsafe internal partial class Module1
         return b;
     }
 
-    internal static void DestroyElement(std.xz* a, boost.io.detail.xy* _Ptr)
+    internal static void DestroyElement(std.format_item_allocator* a, boost.io.detail.format_item* _Ptr)
     {
         cxu(_Ptr);
     }
@@ -4194,7 +4194,7 @@ unsafe internal partial class Module1
         *_Next++ = *_Val;
     }
 
-    internal static void DestroyObject(boost.io.detail.xy* _Ptr)
+    internal static void DestroyObject(boost.io.detail.format_item* _Ptr)
     {
         cxu(_Ptr);
     }
@@ -4206,7 +4206,7 @@ unsafe internal partial class Module1
     _Right[0] = t;
     }
 
-    internal static void* DeletingDestroy(boost.io.detail.xy* a, uint b)
+    internal static void* DeletingDestroy(boost.io.detail.format_item* a, uint b)
     {
     cxu(a);
     if ((b & 1) != 0)
@@ -4231,7 +4231,7 @@ unsafe internal partial class Module1
         return new std._Scalar_ptr_iterator_tag();
     }
 
-    internal static uint* CopyRange(uint* _First, uint* _Last, uint* _Dest, std.oc* __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+    internal static uint* CopyRange(uint* _First, uint* _Last, uint* _Dest, std.uint_allocator* __unnamed003, std._Scalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
     {
     uint count = (uint)(_Last - _First);
     // The same rule as the pointer CopyRange: 4 bytes per element, and nothing is copied for an
@@ -4243,18 +4243,18 @@ unsafe internal partial class Module1
     return _Next;
     }
 
-    internal static boost.io.detail.xy* CheckedBase(std.jy* _It)
+    internal static boost.io.detail.format_item* CheckedBase(std.jy* _It)
     {
-        return ((boost.io.detail.xy**)_It)[1];
+        return ((boost.io.detail.format_item**)_It)[1];
     }
 
-    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(std.jy* a, boost.io.detail.xy** b)
+    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(std.jy* a, boost.io.detail.format_item** b)
     {
     std._Nonscalar_ptr_iterator_tag _Ret = default;
     return _Ret;
     }
 
-    internal static void ConstructElement(std.xz* a, boost.io.detail.xy* _Ptr, boost.io.detail.xy* _Val)
+    internal static void ConstructElement(std.format_item_allocator* a, boost.io.detail.format_item* _Ptr, boost.io.detail.format_item* _Val)
     {
     bool constructed = false;
     try
@@ -4275,12 +4275,12 @@ unsafe internal partial class Module1
         return ((uint**)_It)[1];
     }
 
-    internal static boost.io.detail.xy* CheckedBase(std.jy* _It, std._Different_checked_iterator_base_type_tag __unnamed001)
+    internal static boost.io.detail.format_item* CheckedBase(std.jy* _It, std._Different_checked_iterator_base_type_tag __unnamed001)
     {
-        return ((boost.io.detail.xy**)_It)[1];
+        return ((boost.io.detail.format_item**)_It)[1];
     }
 
-    internal static void ConstructObject(boost.io.detail.xy* _Ptr, boost.io.detail.xy* _Val)
+    internal static void ConstructObject(boost.io.detail.format_item* _Ptr, boost.io.detail.format_item* _Val)
     {
     bool constructed = false;
     try
@@ -4301,9 +4301,9 @@ unsafe internal partial class Module1
         return ((uint**)a)[1];
     }
 
-    internal static boost.io.detail.xy* Pointer(std.jy* a)
+    internal static boost.io.detail.format_item* Pointer(std.jy* a)
     {
-        return ((boost.io.detail.xy**)a)[1];
+        return ((boost.io.detail.format_item**)a)[1];
     }
 
     internal static void InitPosixCategory3()

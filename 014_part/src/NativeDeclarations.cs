@@ -33,31 +33,31 @@ internal unsafe partial class Module1
     [DllImport("Part014Native")] internal static extern void _exit_callback();
     [DllImport("Part014Native", EntryPoint = "bwr")] internal static extern bool HasPerProcess();
     [DllImport("Part014Native", EntryPoint = "bws")] internal static extern bool HasNative();
-    [DllImport("Part014Native")] internal static extern void bwv();
-    [DllImport("Part014Native")] internal static extern void bxj(g.LanguageSupport* a);
-    [DllImport("Part014Native")] internal static extern void bxm();
-    [DllImport("Part014Native")] internal static extern void bxz(object value);
-    [DllImport("Part014Native")] internal static extern object bya();
-    [DllImport("Part014Native")] internal static extern void byb();
+    [DllImport("Part014Native", EntryPoint = "bwv")] internal static extern void InitializeDefaultDomain();
+    [DllImport("Part014Native", EntryPoint = "bxj")] internal static extern void InitializeStages(g.LanguageSupport* a);
+    [DllImport("Part014Native", EntryPoint = "bxm")] internal static extern void UninitializeProcess();
+    [DllImport("Part014Native", EntryPoint = "bxz")] internal static extern void StoreLockObject(object value);
+    [DllImport("Part014Native", EntryPoint = "bya")] internal static extern object GetLockObject();
+    [DllImport("Part014Native", EntryPoint = "byb")] internal static extern void DestroyLockObject();
     [DllImport("Part014Native")] internal static extern void cet(boost.ls* _Ptr);
     [DllImport("Part014Native")] internal static extern void cfb(std.jf* a, std.jf* b);
     [DllImport("Part014Native")] internal static extern void cgh(std.nk* a, uint _Roff, int _Count, uint _Mode);
     [DllImport("Part014Native")] internal static extern void chm(std.nz* a);
-    [DllImport("Part014Native")] internal static extern void chw();
-    [DllImport("Part014Native")] internal static extern uint* chy(std.oc* a, uint _Capacity);
-    [DllImport("Part014Native")] internal static extern void cib();
-    [DllImport("Part014Native")] internal static extern std.basic_string* cid(std.og* a, uint _Capacity);
+    [DllImport("Part014Native", EntryPoint = "chw")] internal static extern void UIntVectorLengthError();
+    [DllImport("Part014Native", EntryPoint = "chy")] internal static extern uint* UIntAllocatorAllocate(std.uint_allocator* a, uint _Capacity);
+    [DllImport("Part014Native", EntryPoint = "cib")] internal static extern void StringVectorLengthError();
+    [DllImport("Part014Native", EntryPoint = "cid")] internal static extern std.basic_string* StringAllocatorAllocate(std.string_allocator* a, uint _Capacity);
     [DllImport("Part014Native")] internal static extern std.rz._Node* cjm(std.jg* a);
     [DllImport("Part014Native")] internal static extern void ckr(std.jg.const_iterator* a);
     [DllImport("Part014Native")] internal static extern void clf(std.jf.const_iterator* a);
     [DllImport("Part014Native")] internal static extern void clg(std.jg.const_iterator* a);
     [DllImport("Part014Native")] internal static extern boost.ls* cpp(std.wf* a);
     [DllImport("Part014Native")] internal static extern void cqe(std.nz* a, std.nz* t);
-    [DllImport("Part014Native")] internal static extern void cwc(std.mj* a, std.mj* b);
-    [DllImport("Part014Native")] internal static extern void cxc();
-    [DllImport("Part014Native")] internal static extern boost.io.detail.xy* cxd(std.xz* a, uint _Capacity);
-    [DllImport("Part014Native")] internal static extern void cxu(boost.io.detail.xy* a);
-    [DllImport("Part014Native")] internal static extern void cya(boost.io.detail.xy* _Ptr, boost.io.detail.xy* _Val);
+    [DllImport("Part014Native")] internal static extern void cwc(std.uint_vector* a, std.uint_vector* b);
+    [DllImport("Part014Native", EntryPoint = "cxc")] internal static extern void FormatItemVectorLengthError();
+    [DllImport("Part014Native", EntryPoint = "cxd")] internal static extern boost.io.detail.format_item* FormatItemAllocatorAllocate(std.format_item_allocator* a, uint _Capacity);
+    [DllImport("Part014Native")] internal static extern void cxu(boost.io.detail.format_item* a);
+    [DllImport("Part014Native")] internal static extern void cya(boost.io.detail.format_item* _Ptr, boost.io.detail.format_item* _Val);
     [DllImport("Part014Native")] internal static extern void cye(boost.ls* a, boost.ls* b);
     [DllImport("Part014Native")] internal static extern boost.ls* cyi(std.xo* a);
 }
@@ -172,7 +172,7 @@ namespace boost
         internal struct bad_format_string { }
         namespace detail
         {
-            internal struct xy { }
+            internal struct format_item { }
             internal struct ys { }
         }
         internal struct format_error { }
@@ -279,13 +279,13 @@ namespace std
     internal struct locale { }
     internal struct logic_error { }
     internal struct lp { }
-    internal struct mj { }
-    internal struct mo { }
+    internal struct uint_vector { }
+    internal struct string_vector { }
     internal struct nk { }
     internal struct nz { }
-    internal struct oc { }
+    internal struct uint_allocator { }
     internal struct oe { }
-    internal struct og { }
+    internal struct string_allocator { }
     internal struct ol { }
     internal struct op { }
     internal struct ot { }
@@ -342,8 +342,8 @@ namespace std
     internal struct xo { }
     internal struct xp { }
     internal struct xr { }
-    internal struct xs { }
-    internal struct xz { }
+    internal struct format_item_vector { }
+    internal struct format_item_allocator { }
     internal struct yj { }
     internal struct yk { }
     internal struct yl { }
