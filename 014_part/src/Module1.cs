@@ -3384,7 +3384,7 @@ unsafe internal partial class Module1
     // Elements are 100 bytes apart, and each one is destroyed before the block is freed.
     for (boost.io.detail.format_item* _Ptr = _Myfirst; _Ptr != _Mylast; _Ptr = (boost.io.detail.format_item*)((byte*)_Ptr + 100))
     {
-    cxu(_Ptr);
+    DestroyFormatItem(_Ptr);
     }
     delete(_Myfirst);
     }
@@ -3407,7 +3407,7 @@ unsafe internal partial class Module1
     boost.io.detail.format_item* _Ptr = _First;
     while (_Ptr != _Last)
     {
-        cxu(_Ptr);
+        DestroyFormatItem(_Ptr);
         _Ptr = (boost.io.detail.format_item*)((byte*)_Ptr + 100);
     }
     }
@@ -3675,7 +3675,7 @@ unsafe internal partial class Module1
         boost.io.detail.format_item* _Ptr = _First;
         while (_Ptr != _Last)
         {
-            cxu(_Ptr);
+            DestroyFormatItem(_Ptr);
             _Ptr = (boost.io.detail.format_item*)((byte*)_Ptr + 100);
         }
     }
@@ -3686,7 +3686,7 @@ unsafe internal partial class Module1
         ((int*)a)[0] = ((int*)b)[0];
         // The first word is copied directly and the vector at byte 4 is copied through its own
         // routine, because it owns memory and cannot be copied word by word.
-        cwc((std.uint_vector*)((byte*)a + 4), (std.uint_vector*)((byte*)b + 4));
+        AssignUIntVector((std.uint_vector*)((byte*)a + 4), (std.uint_vector*)((byte*)b + 4));
         return a;
     }
 
@@ -4000,7 +4000,7 @@ unsafe internal partial class Module1
     {
     while (_First != _Last)
     {
-            cxu(_First);
+            DestroyFormatItem(_First);
             _First = (boost.io.detail.format_item*)((byte*)_First + 100);
     }
     }
@@ -4060,7 +4060,7 @@ unsafe internal partial class Module1
 
     internal static void DestroyElement(std.format_item_allocator* a, boost.io.detail.format_item* _Ptr)
     {
-        cxu(_Ptr);
+        DestroyFormatItem(_Ptr);
     }
 
     internal static std.xo* Increment(std.xo* a)
@@ -4196,7 +4196,7 @@ unsafe internal partial class Module1
 
     internal static void DestroyObject(boost.io.detail.format_item* _Ptr)
     {
-        cxu(_Ptr);
+        DestroyFormatItem(_Ptr);
     }
 
     internal static void Swap(MosaicManagerI** _Left, MosaicManagerI** _Right)
@@ -4208,7 +4208,7 @@ unsafe internal partial class Module1
 
     internal static void* DeletingDestroy(boost.io.detail.format_item* a, uint b)
     {
-    cxu(a);
+    DestroyFormatItem(a);
     if ((b & 1) != 0)
         delete(a);
     return a;
@@ -4260,7 +4260,7 @@ unsafe internal partial class Module1
     try
     {
         if (_Ptr != null)
-            cya(_Ptr, _Val);
+            CopyConstructFormatItem(_Ptr, _Val);
         constructed = true;
     }
     finally
@@ -4286,7 +4286,7 @@ unsafe internal partial class Module1
     try
     {
         if (_Ptr != null)
-            cya(_Ptr, _Val);
+            CopyConstructFormatItem(_Ptr, _Val);
         constructed = true;
     }
     finally

@@ -53,11 +53,11 @@ internal unsafe partial class Module1
     [DllImport("Part014Native")] internal static extern void clg(std.jg.const_iterator* a);
     [DllImport("Part014Native")] internal static extern boost.ls* cpp(std.wf* a);
     [DllImport("Part014Native")] internal static extern void cqe(std.nz* a, std.nz* t);
-    [DllImport("Part014Native")] internal static extern void cwc(std.uint_vector* a, std.uint_vector* b);
+    [DllImport("Part014Native", EntryPoint = "cwc")] internal static extern void AssignUIntVector(std.uint_vector* a, std.uint_vector* b);
     [DllImport("Part014Native", EntryPoint = "cxc")] internal static extern void FormatItemVectorLengthError();
     [DllImport("Part014Native", EntryPoint = "cxd")] internal static extern boost.io.detail.format_item* FormatItemAllocatorAllocate(std.format_item_allocator* a, uint _Capacity);
-    [DllImport("Part014Native")] internal static extern void cxu(boost.io.detail.format_item* a);
-    [DllImport("Part014Native")] internal static extern void cya(boost.io.detail.format_item* _Ptr, boost.io.detail.format_item* _Val);
+    [DllImport("Part014Native", EntryPoint = "cxu")] internal static extern void DestroyFormatItem(boost.io.detail.format_item* a);
+    [DllImport("Part014Native", EntryPoint = "cya")] internal static extern void CopyConstructFormatItem(boost.io.detail.format_item* _Ptr, boost.io.detail.format_item* _Val);
     [DllImport("Part014Native")] internal static extern void cye(boost.ls* a, boost.ls* b);
     [DllImport("Part014Native")] internal static extern boost.ls* cyi(std.xo* a);
 }
