@@ -734,19 +734,19 @@ unsafe internal partial class Module1
     /// The message is stored before the work runs, so a failure in the next call is reported with
     /// this phase's text by Initialize's catch blocks.
     /// </summary>
-    internal static void InitializeDefaultAppDomain(g.LanguageSupport* a)
+    internal static void InitializeDefaultAppDomain(g.LanguageSupport* _this)
     {
-        HandleAssign((k*)a, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        HandleAssign((k*)_this, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         InitializeDefaultDomain();
         return;
     }
 
     [DebuggerStepThrough]
-    internal static void InitializeUninitializer(g.LanguageSupport* a)
+    internal static void InitializeUninitializer(g.LanguageSupport* _this)
     {
         // The message is set first for the same reason: if registering the handler throws, the
         // load error names this step.
-        HandleAssign((k*)a, "The C++ module failed to load during registration for the unload events.\n");
+        HandleAssign((k*)_this, "The C++ module failed to load during registration for the unload events.\n");
         RegisterModuleUninitializer(new EventHandler(DomainUnload));
         return;
     }
@@ -802,7 +802,7 @@ unsafe internal partial class Module1
 
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [DebuggerStepThrough]
-    internal static void Cleanup(g.LanguageSupport* a, Exception innerException)
+    internal static void Cleanup(g.LanguageSupport* _this, Exception innerException)
     {
         try
         {
@@ -829,7 +829,7 @@ unsafe internal partial class Module1
 
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [DebuggerStepThrough]
-    internal static void Initialize(g.LanguageSupport* a)
+    internal static void Initialize(g.LanguageSupport* _this)
     {
         // The flag records whether the transition count was raised, so the catch blocks decrement
         // it only in that case. Decrementing without a matching increment would unbalance the
@@ -840,7 +840,7 @@ unsafe internal partial class Module1
         {
             // This sets the default failure text. Later phases may overwrite it, and HandleTarget
             // reads whichever message was stored last.
-            HandleAssign((k*)a, "The C++ module failed to load.\n");
+            HandleAssign((k*)_this, "The C++ module failed to load.\n");
             RuntimeHelpers.PrepareConstrainedRegions();
             // The try block is empty on purpose. The work sits in the finally block because a
             // finally block inside a constrained region is not interrupted by a thread abort, so
@@ -855,7 +855,7 @@ unsafe internal partial class Module1
             }
             // The actual initialization runs only after the transition is counted. Any throw from
             // it lands in the catch blocks with transitionEffectuated already true.
-            InitializeStages(a);
+            InitializeStages(_this);
         }
         catch (Exception exception)
         {
@@ -863,14 +863,14 @@ unsafe internal partial class Module1
             // the original exception. Cleanup runs first so the count is back in balance before
             // the throw.
             if (transitionEffectuated)
-                Cleanup(a, exception);
-            ThrowModuleLoadException(HandleTarget((k*)a), exception);
+                Cleanup(_this, exception);
+            ThrowModuleLoadException(HandleTarget((k*)_this), exception);
         }
         catch
         {
             if (transitionEffectuated)
-                Cleanup(a, null);
-            ThrowModuleLoadException(HandleTarget((k*)a), null);
+                Cleanup(_this, null);
+            ThrowModuleLoadException(HandleTarget((k*)_this), null);
         }
         return;
     }
@@ -879,54 +879,54 @@ unsafe internal partial class Module1
     /// The first 4 bytes of a LanguageSupport hold a GCHandle. Construct and Destroy must be paired
     /// so the handle is freed exactly once.
     /// </summary>
-    internal static g.LanguageSupport* LanguageSupportConstruct(g.LanguageSupport* a)
+    internal static g.LanguageSupport* LanguageSupportConstruct(g.LanguageSupport* _this)
     {
-        HandleConstruct((k*)a);
-        return a;
+        HandleConstruct((k*)_this);
+        return _this;
     }
 
-    internal static void LanguageSupportDestroy(g.LanguageSupport* a)
+    internal static void LanguageSupportDestroy(g.LanguageSupport* _this)
     {
-        HandleDestroy((k*)a);
+        HandleDestroy((k*)_this);
         return;
     }
 
     [DebuggerStepThrough]
-    internal static k* HandleConstruct(k* a)
+    internal static k* HandleConstruct(k* _this)
     {
         // The handle starts with a null target. Its value is stored as a 32-bit int because the
         // native slot is 4 bytes wide.
         IntPtr pin = (IntPtr)GCHandle.Alloc(null);
-        *((int*)a) = pin.ToInt32();
-        return a;
+        *((int*)_this) = pin.ToInt32();
+        return _this;
     }
 
     [DebuggerStepThrough]
-    internal static void HandleDestroy(k* a)
+    internal static void HandleDestroy(k* _this)
     {
         // The handle is freed and then the slot is zeroed. Calling this a second time would try to
         // rebuild a handle from 0.
-        GCHandle pin = (GCHandle)(new IntPtr(*((int*)a)));
+        GCHandle pin = (GCHandle)(new IntPtr(*((int*)_this)));
         pin.Free();
-        *((int*)a) = 0;
+        *((int*)_this) = 0;
         return;
     }
 
     [DebuggerStepThrough]
-    internal static k* HandleAssign(k* a, string t)
+    internal static k* HandleAssign(k* _this, string t)
     {
         // This replaces the string target of an existing handle. The slot must already hold a live
         // handle from HandleConstruct.
-        GCHandle pin = (GCHandle)(new IntPtr(*((int*)a)));
+        GCHandle pin = (GCHandle)(new IntPtr(*((int*)_this)));
         pin.Target = t;
-        return a;
+        return _this;
     }
 
-    internal static string HandleTarget(k* a)
+    internal static string HandleTarget(k* _this)
     {
         // The cast to string relies on HandleAssign being the only writer of the target. A handle
         // that was never assigned yields null.
-        GCHandle pin = (GCHandle)(new IntPtr(*((int*)a)));
+        GCHandle pin = (GCHandle)(new IntPtr(*((int*)_this)));
         return (string)pin.Target;
     }
 
@@ -1115,21 +1115,21 @@ unsafe internal partial class Module1
         return (delegate*<void*>) nativeFunctionPointer;
     }
 
-    internal static sbyte* LogicErrorWhat(std.logic_error* a)
+    internal static sbyte* LogicErrorWhat(std.logic_error* _this)
     {
         // The message string sits 12 bytes into the error object. Both this and RuntimeErrorWhat
         // depend on that offset matching the native layout.
-        return StringCStr((std.basic_string*)((byte*)a + 12));
+        return StringCStr((std.basic_string*)((byte*)_this + 12));
     }
 
-    internal static sbyte* RuntimeErrorWhat(std.runtime_error* a)
+    internal static sbyte* RuntimeErrorWhat(std.runtime_error* _this)
     {
-        return StringCStr((std.basic_string*)((byte*)a + 12));
+        return StringCStr((std.basic_string*)((byte*)_this + 12));
     }
 
-    internal static void Destroy(boost.bad_weak_ptr* a)
+    internal static void Destroy(boost.bad_weak_ptr* _this)
     {
-        ExceptionDestroy((std.exception*)a);
+        ExceptionDestroy((std.exception*)_this);
     }
 
     /// <summary>
@@ -1154,30 +1154,30 @@ unsafe internal partial class Module1
         return;
     }
 
-    internal static void Destroy(boost.filesystem.path.iterator* a)
+    internal static void Destroy(boost.filesystem.path.iterator* _this)
     {
-        PathDestroy((boost.filesystem.path*)a);
+        PathDestroy((boost.filesystem.path*)_this);
     }
 
     /// <summary>
     /// A zero first word is the empty state. Get returns this pointer unchanged, so it returns null
     /// until something is stored.
     /// </summary>
-    internal static boost.exception_detail.cx* Construct(boost.exception_detail.cx* a)
+    internal static boost.exception_detail.cx* Construct(boost.exception_detail.cx* _this)
     {
-        *((int*)a) = 0;
-        return a;
+        *((int*)_this) = 0;
+        return _this;
     }
 
-    internal static boost.exception_detail.error_info_container* Get(boost.exception_detail.cx* a)
+    internal static boost.exception_detail.error_info_container* Get(boost.exception_detail.cx* _this)
     {
-        return *((boost.exception_detail.error_info_container**)a);
+        return *((boost.exception_detail.error_info_container**)_this);
     }
 
     [SpecialName]
-    internal static std.en* CopyAssign(std.en* a, std.en* b)
+    internal static std.en* CopyAssign(std.en* _this, std.en* b)
     {
-        return a;
+        return _this;
     }
 
     /// <summary>
@@ -1192,23 +1192,23 @@ unsafe internal partial class Module1
     /// Matching placement delete: it frees nothing. ConstructElement and ConstructObject call it
     /// when construction fails, so the caller's storage is left for the caller to release.
     /// </summary>
-    internal static void delete(void* a, void* b)
+    internal static void delete(void* _this, void* b)
     {
     }
 
-    internal static std._Iterator_base* Construct(std._Iterator_base* a)
+    internal static std._Iterator_base* Construct(std._Iterator_base* _this)
     {
-        ((int*)a)[0] = 0;
-        return a;
+        ((int*)_this)[0] = 0;
+        return _this;
     }
 
-    internal static void Swap(boost.detail.shared_count* a, boost.detail.shared_count* r)
+    internal static void Swap(boost.detail.shared_count* _this, boost.detail.shared_count* r)
     {
         // Only the control-block pointers are exchanged. Reference counts stay the same, because
         // ownership moves between the two objects rather than being copied.
         boost.detail.sp_counted_base* t = ((boost.detail.sp_counted_base**)r)[0];
-        ((boost.detail.sp_counted_base**)r)[0] = ((boost.detail.sp_counted_base**)a)[0];
-        ((boost.detail.sp_counted_base**)a)[0] = t;
+        ((boost.detail.sp_counted_base**)r)[0] = ((boost.detail.sp_counted_base**)_this)[0];
+        ((boost.detail.sp_counted_base**)_this)[0] = t;
     }
 
     internal static void InitPosixCategory2()
@@ -1238,7 +1238,7 @@ unsafe internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool ToBoolean(boost.foreach_detail_.auto_any_base* a)
+    internal static bool ToBoolean(boost.foreach_detail_.auto_any_base* _this)
     {
         // This always returns false, whatever the argument.
         return false;
@@ -1268,87 +1268,87 @@ unsafe internal partial class Module1
     };
     }
 
-    internal static void Destroy(boost.io.format_error* a)
+    internal static void Destroy(boost.io.format_error* _this)
     {
-        ExceptionDestroy((std.exception*)a);
+        ExceptionDestroy((std.exception*)_this);
     }
 
-    internal static void Destroy(boost.io.bad_format_string* a)
+    internal static void Destroy(boost.io.bad_format_string* _this)
     {
-        ExceptionDestroy((std.exception*)a);
+        ExceptionDestroy((std.exception*)_this);
     }
 
-    internal static void Destroy(boost.io.too_few_args* a)
+    internal static void Destroy(boost.io.too_few_args* _this)
     {
-        ExceptionDestroy((std.exception*)a);
+        ExceptionDestroy((std.exception*)_this);
     }
 
-    internal static void Destroy(boost.io.too_many_args* a)
+    internal static void Destroy(boost.io.too_many_args* _this)
     {
-        ExceptionDestroy((std.exception*)a);
+        ExceptionDestroy((std.exception*)_this);
     }
 
-    internal static FPoint3* CopyConstruct(FPoint3* a, FPoint3* v)
+    internal static FPoint3* CopyConstruct(FPoint3* _this, FPoint3* v)
     {
-    a->x = v->x;
-    a->y = v->y;
-    a->z = v->z;
-    return a;
+    _this->x = v->x;
+    _this->y = v->y;
+    _this->z = v->z;
+    return _this;
     }
 
-    internal static DPoint3* CopyConstruct(DPoint3* a, DPoint3* v)
+    internal static DPoint3* CopyConstruct(DPoint3* _this, DPoint3* v)
     {
-    a->x = v->x;
-    a->y = v->y;
-    a->z = v->z;
-    return a;
+    _this->x = v->x;
+    _this->y = v->y;
+    _this->z = v->z;
+    return _this;
     }
 
-    internal static FPoint2* CopyConstruct(FPoint2* a, FPoint2* v)
+    internal static FPoint2* CopyConstruct(FPoint2* _this, FPoint2* v)
     {
-    a->x = v->x;
-    a->y = v->y;
-    return a;
+    _this->x = v->x;
+    _this->y = v->y;
+    return _this;
     }
 
-    internal static DPoint2* CopyConstruct(DPoint2* a, DPoint2* v)
+    internal static DPoint2* CopyConstruct(DPoint2* _this, DPoint2* v)
     {
-    a->x = v->x;
-    a->y = v->y;
-    return a;
+    _this->x = v->x;
+    _this->y = v->y;
+    return _this;
     }
 
     [SpecialName]
-    internal static FQuat* CopyAssign(FQuat* a, FQuat* q)
+    internal static FQuat* CopyAssign(FQuat* _this, FQuat* q)
     {
-    a->x = q->x;
-    a->y = q->y;
-    a->z = q->z;
-    a->w = q->w;
-    return a;
+    _this->x = q->x;
+    _this->y = q->y;
+    _this->z = q->z;
+    _this->w = q->w;
+    return _this;
     }
 
-    internal static RGBi* Construct(RGBi* a, short _r, short _g, short _b)
+    internal static RGBi* Construct(RGBi* _this, short _r, short _g, short _b)
     {
-    a->r = _r;
-    a->g = _g;
-    a->b = _b;
-    return a;
+    _this->r = _r;
+    _this->g = _g;
+    _this->b = _b;
+    return _this;
     }
 
-    internal static void Destroy(boost.numeric.negative_overflow* a)
+    internal static void Destroy(boost.numeric.negative_overflow* _this)
     {
-        BadCastDestroy((std.bad_cast*)a);
+        BadCastDestroy((std.bad_cast*)_this);
     }
 
-    internal static void Destroy(boost.numeric.positive_overflow* a)
+    internal static void Destroy(boost.numeric.positive_overflow* _this)
     {
-        BadCastDestroy((std.bad_cast*)a);
+        BadCastDestroy((std.bad_cast*)_this);
     }
 
-    internal static void Destroy(boost.numeric.bad_numeric_cast* a)
+    internal static void Destroy(boost.numeric.bad_numeric_cast* _this)
     {
-        BadCastDestroy((std.bad_cast*)a);
+        BadCastDestroy((std.bad_cast*)_this);
     }
 
     /// <summary>
@@ -1356,59 +1356,59 @@ unsafe internal partial class Module1
     /// has to match each type exactly.
     /// </summary>
     [SpecialName]
-    internal static boost.archive.library_version_type* CopyAssign(boost.archive.library_version_type* a, boost.archive.library_version_type* t_)
+    internal static boost.archive.library_version_type* CopyAssign(boost.archive.library_version_type* _this, boost.archive.library_version_type* t_)
     {
-        *(ushort*)a = *(ushort*)t_;
-        return a;
+        *(ushort*)_this = *(ushort*)t_;
+        return _this;
     }
 
     [SpecialName]
-    internal static boost.archive.version_type* CopyAssign(boost.archive.version_type* a, boost.archive.version_type* t_)
+    internal static boost.archive.version_type* CopyAssign(boost.archive.version_type* _this, boost.archive.version_type* t_)
     {
-        *(int*)a = *(int*)t_;
-        return a;
+        *(int*)_this = *(int*)t_;
+        return _this;
     }
 
     [SpecialName]
-    internal static boost.archive.class_id_type* CopyAssign(boost.archive.class_id_type* a, boost.archive.class_id_type* t_)
+    internal static boost.archive.class_id_type* CopyAssign(boost.archive.class_id_type* _this, boost.archive.class_id_type* t_)
     {
-        *(short*)a = *(short*)t_;
-        return a;
+        *(short*)_this = *(short*)t_;
+        return _this;
     }
 
     [SpecialName]
-    internal static boost.archive.object_id_type* CopyAssign(boost.archive.object_id_type* a, boost.archive.object_id_type* t_)
+    internal static boost.archive.object_id_type* CopyAssign(boost.archive.object_id_type* _this, boost.archive.object_id_type* t_)
     {
-        *(int*)a = *(int*)t_;
-        return a;
+        *(int*)_this = *(int*)t_;
+        return _this;
     }
 
     [SpecialName]
-    internal static boost.archive.tracking_type* CopyAssign(boost.archive.tracking_type* a, boost.archive.tracking_type* t_)
+    internal static boost.archive.tracking_type* CopyAssign(boost.archive.tracking_type* _this, boost.archive.tracking_type* t_)
     {
-        *(byte*)a = *(byte*)t_;
-        return a;
+        *(byte*)_this = *(byte*)t_;
+        return _this;
     }
 
     [SpecialName]
-    internal static boost.serialization.version_type* CopyAssign(boost.serialization.version_type* a, boost.serialization.version_type* t_)
+    internal static boost.serialization.version_type* CopyAssign(boost.serialization.version_type* _this, boost.serialization.version_type* t_)
     {
-        *(int*)a = *(int*)t_;
-        return a;
+        *(int*)_this = *(int*)t_;
+        return _this;
     }
 
     [SpecialName]
-    internal static boost.serialization.collection_size_type* CopyAssign(boost.serialization.collection_size_type* a, boost.serialization.collection_size_type* t_)
+    internal static boost.serialization.collection_size_type* CopyAssign(boost.serialization.collection_size_type* _this, boost.serialization.collection_size_type* t_)
     {
-        *(int*)a = *(int*)t_;
-        return a;
+        *(int*)_this = *(int*)t_;
+        return _this;
     }
 
     [SpecialName]
-    internal static boost.serialization.item_version_type* CopyAssign(boost.serialization.item_version_type* a, boost.serialization.item_version_type* t_)
+    internal static boost.serialization.item_version_type* CopyAssign(boost.serialization.item_version_type* _this, boost.serialization.item_version_type* t_)
     {
-        *(int*)a = *(int*)t_;
-        return a;
+        *(int*)_this = *(int*)t_;
+        return _this;
     }
 
     /// <summary>
@@ -1416,40 +1416,40 @@ unsafe internal partial class Module1
     /// section this lock entered. The cast requires the lightweight mutex to begin with its
     /// critical section.
     /// </summary>
-    internal static boost.detail.lightweight_mutex.scoped_lock* Construct(boost.detail.lightweight_mutex.scoped_lock* a, boost.detail.lightweight_mutex* m)
+    internal static boost.detail.lightweight_mutex.scoped_lock* Construct(boost.detail.lightweight_mutex.scoped_lock* _this, boost.detail.lightweight_mutex* m)
     {
-        *(boost.detail.lightweight_mutex**)a = m;
+        *(boost.detail.lightweight_mutex**)_this = m;
         EnterCriticalSection((boost.detail.critical_section*)m);
-        return a;
+        return _this;
     }
 
-    internal static void Destroy(boost.detail.lightweight_mutex.scoped_lock* a)
+    internal static void Destroy(boost.detail.lightweight_mutex.scoped_lock* _this)
     {
         // Leaves through the pointer saved at construction, not through a mutex passed in now.
-        LeaveCriticalSection(*(boost.detail.critical_section**)a);
+        LeaveCriticalSection(*(boost.detail.critical_section**)_this);
     }
 
-    internal static void Destroy(boost_132.bad_weak_ptr* a)
+    internal static void Destroy(boost_132.bad_weak_ptr* _this)
     {
-        ExceptionDestroy((std.exception*)a);
+        ExceptionDestroy((std.exception*)_this);
     }
 
     /// <summary>
     /// Two 4-byte words are copied: the object is exactly these two fields.
     /// </summary>
     [SpecialName]
-    internal static boost.serialization.binary_object* CopyAssign(boost.serialization.binary_object* a, boost.serialization.binary_object* rhs)
+    internal static boost.serialization.binary_object* CopyAssign(boost.serialization.binary_object* _this, boost.serialization.binary_object* rhs)
     {
-        ((int*)a)[0] = ((int*)rhs)[0];
-        ((int*)a)[1] = ((int*)rhs)[1];
-        return a;
+        ((int*)_this)[0] = ((int*)rhs)[0];
+        ((int*)_this)[1] = ((int*)rhs)[1];
+        return _this;
     }
 
     [SpecialName]
-    internal static std.lc* CopyAssign(std.lc* a, std.lc* b)
+    internal static std.lc* CopyAssign(std.lc* _this, std.lc* b)
     {
-        cfb((std.jf*)a, (std.jf*)b);
-        return a;
+        cfb((std.jf*)_this, (std.jf*)b);
+        return _this;
     }
 
     internal static string ToNetString(std.basic_string* str)
@@ -1460,109 +1460,109 @@ unsafe internal partial class Module1
         return new String(StringCStr(str));
     }
 
-    internal static void Destroy(boost.foreach_detail_.lr* a)
+    internal static void Destroy(boost.foreach_detail_.lr* _this)
     {
-        chm((std.nz*)a);
+        chm((std.nz*)_this);
     }
 
-    internal static void Destroy(std.uint_vector* a)
+    internal static void Destroy(std.uint_vector* _this)
     {
         // Layout of this vector: slot 1 is first, slot 2 is last, slot 3 is the end of capacity.
         // Slot 0 is left alone. The elements are plain uints, so nothing is destroyed before the
         // block is freed.
-        uint* first = ((uint**)a)[1];
+        uint* first = ((uint**)_this)[1];
         if (first != null)
             delete(first);
-        ((uint**)a)[1] = null;
-        ((uint**)a)[2] = null;
-        ((uint**)a)[3] = null;
+        ((uint**)_this)[1] = null;
+        ((uint**)_this)[2] = null;
+        ((uint**)_this)[3] = null;
     }
 
-    internal static uint Size(std.uint_vector* a)
+    internal static uint Size(std.uint_vector* _this)
     {
-        uint* first = ((uint**)a)[1];
-        uint* last = ((uint**)a)[2];
+        uint* first = ((uint**)_this)[1];
+        uint* last = ((uint**)_this)[2];
         // The pointer difference counts elements, not bytes. For example, first at 1000 and last
         // at 1012 gives 3. An unallocated vector reports 0.
         return first != null ? (uint)(last - first) : 0u;
     }
 
     [SpecialName]
-    internal static std.nk* CopyAssign(std.nk* a, std.nk* _Right)
+    internal static std.nk* CopyAssign(std.nk* _this, std.nk* _Right)
     {
-    ((uint*)a)[1] = 0;
-    ((uint*)a)[0] = 0;
-    ((uint*)a)[2] = 0;
-    cgh(a, ((uint*)_Right)[1], ((int*)_Right)[0], 1u);
-    return a;
+    ((uint*)_this)[1] = 0;
+    ((uint*)_this)[0] = 0;
+    ((uint*)_this)[2] = 0;
+    cgh(_this, ((uint*)_Right)[1], ((int*)_Right)[0], 1u);
+    return _this;
     }
 
-    internal static uint Size(std.nk* a)
+    internal static uint Size(std.nk* _this)
     {
-        return ((uint*)a)[1];
+        return ((uint*)_this)[1];
     }
 
-    internal static LogWindowI* Get(boost.ll* a)
+    internal static LogWindowI* Get(boost.ll* _this)
     {
-        return ((LogWindowI**)a)[0];
+        return ((LogWindowI**)_this)[0];
     }
 
-    internal static Licensing.PluginProductI* Get(boost.lm* a)
+    internal static Licensing.PluginProductI* Get(boost.lm* _this)
     {
-        return ((Licensing.PluginProductI**)a)[0];
+        return ((Licensing.PluginProductI**)_this)[0];
     }
 
-    internal static Licensing.ProductI* Get(boost.ln* a)
+    internal static Licensing.ProductI* Get(boost.ln* _this)
     {
-        return ((Licensing.ProductI**)a)[0];
+        return ((Licensing.ProductI**)_this)[0];
     }
 
-    internal static Registry.SceneI* Get(boost.lo* a)
+    internal static Registry.SceneI* Get(boost.lo* _this)
     {
-        return ((Registry.SceneI**)a)[0];
+        return ((Registry.SceneI**)_this)[0];
     }
 
-    internal static Registry.RasterI* Get(boost.lq* a)
+    internal static Registry.RasterI* Get(boost.lq* _this)
     {
-        return ((Registry.RasterI**)a)[0];
+        return ((Registry.RasterI**)_this)[0];
     }
 
-    internal static void Destroy(std.nz* a)
+    internal static void Destroy(std.nz* _this)
     {
-    chm(a);
+    chm(_this);
     }
 
-    internal static MosaicManagerI* Get(boost.ls* a)
+    internal static MosaicManagerI* Get(boost.ls* _this)
     {
-        return ((MosaicManagerI**)a)[0];
+        return ((MosaicManagerI**)_this)[0];
     }
 
-    internal static std.nz* Get(boost.foreach_detail_.oa* a)
+    internal static std.nz* Get(boost.foreach_detail_.oa* _this)
     {
-        return (std.nz*)a;
+        return (std.nz*)_this;
     }
 
-    internal static std.lp* Get(boost.foreach_detail_.ob* a)
+    internal static std.lp* Get(boost.foreach_detail_.ob* _this)
     {
-        return (std.lp*)a;
+        return (std.lp*)_this;
     }
 
-    internal static Registry.MainFrameI* Get(boost.lt* a)
+    internal static Registry.MainFrameI* Get(boost.lt* _this)
     {
-        return ((Registry.MainFrameI**)a)[0];
+        return ((Registry.MainFrameI**)_this)[0];
     }
 
-    internal static Registry.SceneTreeI* Get(boost.lu* a)
+    internal static Registry.SceneTreeI* Get(boost.lu* _this)
     {
-        return ((Registry.SceneTreeI**)a)[0];
+        return ((Registry.SceneTreeI**)_this)[0];
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool Buy(std.uint_vector* a, uint _Capacity)
+    internal static bool Buy(std.uint_vector* _this, uint _Capacity)
     {
-    ((uint**)a)[1] = null;
-    ((uint**)a)[2] = null;
-    ((uint**)a)[3] = null;
+    ((uint**)_this)[1] = null;
+    ((uint**)_this)[2] = null;
+    ((uint**)_this)[3] = null;
     // Zero capacity leaves all three pointers null and returns false, so no block is allocated for
     // an empty request.
     if (_Capacity != 0)
@@ -1573,10 +1573,10 @@ unsafe internal partial class Module1
             UIntVectorLengthError();
         // The pointers were cleared first. If the allocation throws, the vector is left empty
         // instead of holding stale pointers.
-        uint* _Ptr = UIntAllocatorAllocate((std.uint_allocator*)a, _Capacity);
-        ((uint**)a)[1] = _Ptr;
-        ((uint**)a)[2] = _Ptr;
-        ((uint**)a)[3] = _Ptr + (int)_Capacity;
+        uint* _Ptr = UIntAllocatorAllocate((std.uint_allocator*)_this, _Capacity);
+        ((uint**)_this)[1] = _Ptr;
+        ((uint**)_this)[2] = _Ptr;
+        ((uint**)_this)[3] = _Ptr + (int)_Capacity;
         return true;
     }
     else
@@ -1585,77 +1585,77 @@ unsafe internal partial class Module1
     };
     }
 
-    internal static void Tidy(std.uint_vector* a)
+    internal static void Tidy(std.uint_vector* _this)
     {
-        uint* first = ((uint**)a)[1];
+        uint* first = ((uint**)_this)[1];
         if (first != null)
             delete(first);
-        ((uint**)a)[1] = null;
-        ((uint**)a)[2] = null;
-        ((uint**)a)[3] = null;
+        ((uint**)_this)[1] = null;
+        ((uint**)_this)[2] = null;
+        ((uint**)_this)[3] = null;
     }
 
-    internal static std.pf* Construct(std.pf* a, std.uint_allocator* _Al)
+    internal static std.pf* Construct(std.pf* _this, std.uint_allocator* _Al)
     {
-        return a;
-    }
-
-    [SpecialName]
-    internal static std.uint_allocator* CopyAssign(std.uint_allocator* a, std.uint_allocator* b)
-    {
-        return a;
+        return _this;
     }
 
     [SpecialName]
-    internal static std.oe* CopyAssign(std.oe* a, std.oe* b)
+    internal static std.uint_allocator* CopyAssign(std.uint_allocator* _this, std.uint_allocator* b)
     {
-        return a;
+        return _this;
+    }
+
+    [SpecialName]
+    internal static std.oe* CopyAssign(std.oe* _this, std.oe* b)
+    {
+        return _this;
     }
 
     /// <summary>
     /// Slot 0 of the iterator is its owner proxy. It is cleared, then the iterator is tied to this
     /// container after the first-not-after-last check.
     /// </summary>
-    internal static std.ix* Begin(std.string_vector* a, std.ix* b)
+    internal static std.ix* Begin(std.string_vector* _this, std.ix* b)
     {
-        std.basic_string* _Myptr = ((std.basic_string**)a)[1];
+        std.basic_string* _Myptr = ((std.basic_string**)_this)[1];
         ((int*)b)[0] = 0;
-        if (!(_Myptr <= ((std.basic_string**)a)[2]))
+        if (!(_Myptr <= ((std.basic_string**)_this)[2]))
         {
             _invalid_parameter_noinfo();
         }
-        ((std.string_vector**)b)[0] = a;
+        ((std.string_vector**)b)[0] = _this;
         ((std.basic_string**)b)[1] = _Myptr;
         return b;
     }
 
-    internal static std.ix* End(std.string_vector* a, std.ix* b)
+    internal static std.ix* End(std.string_vector* _this, std.ix* b)
     {
-        std.basic_string* _Myptr = ((std.basic_string**)a)[2];
+        std.basic_string* _Myptr = ((std.basic_string**)_this)[2];
         ((int*)b)[0] = 0;
-        if (!(((std.basic_string**)a)[1] <= _Myptr))
+        if (!(((std.basic_string**)_this)[1] <= _Myptr))
         {
             _invalid_parameter_noinfo();
         }
-        ((std.string_vector**)b)[0] = a;
+        ((std.string_vector**)b)[0] = _this;
         ((std.basic_string**)b)[1] = _Myptr;
         return b;
     }
 
-    internal static uint Size(std.string_vector* a)
+    internal static uint Size(std.string_vector* _this)
     {
-        std.basic_string* _Myfirst = ((std.basic_string**)a)[1];
+        std.basic_string* _Myfirst = ((std.basic_string**)_this)[1];
         // Elements are 28 bytes, so the byte distance is divided by 28. For example, 84 bytes
         // gives 3 strings.
-        return _Myfirst != null ? (uint)((int)((byte*)((std.basic_string**)a)[2] - (byte*)_Myfirst) / 28) : 0u;
+        return _Myfirst != null ? (uint)((int)((byte*)((std.basic_string**)_this)[2] - (byte*)_Myfirst) / 28) : 0u;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool Buy(std.string_vector* a, uint _Capacity)
+    internal static bool Buy(std.string_vector* _this, uint _Capacity)
     {
-    ((int*)a)[1] = 0;
-    ((int*)a)[2] = 0;
-    ((int*)a)[3] = 0;
+    ((int*)_this)[1] = 0;
+    ((int*)_this)[2] = 0;
+    ((int*)_this)[3] = 0;
     if (_Capacity != 0)
     {
     // 4294967295 / 28 = 153391689 is the most 28-byte elements whose total byte size still fits in
@@ -1664,10 +1664,10 @@ unsafe internal partial class Module1
     StringVectorLengthError();
     // The capacity end is computed in bytes. For example, a capacity of 3 puts it 84 bytes past
     // the start.
-    std.basic_string* _Ptr = StringAllocatorAllocate((std.string_allocator*)a, _Capacity);
-    ((std.basic_string**)a)[1] = _Ptr;
-    ((std.basic_string**)a)[2] = _Ptr;
-    ((std.basic_string**)a)[3] = (std.basic_string*)((byte*)_Ptr + _Capacity * 28);
+    std.basic_string* _Ptr = StringAllocatorAllocate((std.string_allocator*)_this, _Capacity);
+    ((std.basic_string**)_this)[1] = _Ptr;
+    ((std.basic_string**)_this)[2] = _Ptr;
+    ((std.basic_string**)_this)[3] = (std.basic_string*)((byte*)_Ptr + _Capacity * 28);
     return true;
     }
     else
@@ -1676,12 +1676,12 @@ unsafe internal partial class Module1
     };
     }
 
-    internal static void Tidy(std.string_vector* a)
+    internal static void Tidy(std.string_vector* _this)
     {
-        std.basic_string* _Myfirst = ((std.basic_string**)a)[1];
+        std.basic_string* _Myfirst = ((std.basic_string**)_this)[1];
         if (_Myfirst != null)
         {
-            std.basic_string* _Mylast = ((std.basic_string**)a)[2];
+            std.basic_string* _Mylast = ((std.basic_string**)_this)[2];
             // Every string is destroyed before the block is freed, because each one may own its
             // own memory. Freeing first would leave those destructors reading freed memory.
             for (std.basic_string* _Ptr = _Myfirst; _Ptr != _Mylast; _Ptr = (std.basic_string*)((byte*)_Ptr + 28))
@@ -1690,58 +1690,58 @@ unsafe internal partial class Module1
             }
             delete(_Myfirst);
         }
-        ((int*)a)[1] = 0;
-        ((int*)a)[2] = 0;
-        ((int*)a)[3] = 0;
+        ((int*)_this)[1] = 0;
+        ((int*)_this)[2] = 0;
+        ((int*)_this)[3] = 0;
     }
 
-    internal static std.pk* Construct(std.pk* a, std.string_allocator* _Al)
+    internal static std.pk* Construct(std.pk* _this, std.string_allocator* _Al)
     {
-        return a;
+        return _this;
     }
 
     [SpecialName]
-    internal static std.string_allocator* CopyAssign(std.string_allocator* a, std.string_allocator* b)
+    internal static std.string_allocator* CopyAssign(std.string_allocator* _this, std.string_allocator* b)
     {
-        return a;
+        return _this;
     }
 
-    internal static std.pt* Construct(std.pt* a)
+    internal static std.pt* Construct(std.pt* _this)
     {
-        return a;
-    }
-
-    [SpecialName]
-    internal static std.ol* CopyAssign(std.ol* a, std.ol* b)
-    {
-        return a;
+        return _this;
     }
 
     [SpecialName]
-    internal static std.op* CopyAssign(std.op* a, std.op* b)
+    internal static std.ol* CopyAssign(std.ol* _this, std.ol* b)
     {
-        return a;
+        return _this;
     }
 
     [SpecialName]
-    internal static std.ot* CopyAssign(std.ot* a, std.ot* b)
+    internal static std.op* CopyAssign(std.op* _this, std.op* b)
     {
-        return a;
+        return _this;
     }
 
-    internal static void Tidy(std.nk* a, [MarshalAs(UnmanagedType.U1)] bool _Constructed)
+    [SpecialName]
+    internal static std.ot* CopyAssign(std.ot* _this, std.ot* b)
+    {
+        return _this;
+    }
+
+    internal static void Tidy(std.nk* _this, [MarshalAs(UnmanagedType.U1)] bool _Constructed)
     {
     // The block is freed only when the caller says the contents were constructed. The three slots
     // are zeroed either way, so the object always ends empty.
     if (_Constructed)
     {
-    uint* _Myfirst = ((uint**)a)[0];
+    uint* _Myfirst = ((uint**)_this)[0];
     if (_Myfirst != null)
         FreeBlock(_Myfirst);
     }
-    ((uint*)a)[1] = 0;
-    ((uint*)a)[0] = 0;
-    ((uint*)a)[2] = 0;
+    ((uint*)_this)[1] = 0;
+    ((uint*)_this)[0] = 0;
+    ((uint*)_this)[2] = 0;
     }
 
     internal static sbyte* IsNil(std.rs._Node* _Pnode)
@@ -1762,84 +1762,84 @@ unsafe internal partial class Module1
         return (std.rs._Node**)((byte*)_Pnode + 8);
     }
 
-    internal static std.string_allocator* GetAllocator(std.jf* a, std.string_allocator* b)
+    internal static std.string_allocator* GetAllocator(std.jf* _this, std.string_allocator* b)
     {
         return b;
     }
 
-    internal static std.jh* KeyComparer(std.jf* a, std.jh* b)
+    internal static std.jh* KeyComparer(std.jf* _this, std.jh* b)
     {
         return b;
     }
 
-    internal static std.rs._Node** Root(std.jf* a)
+    internal static std.rs._Node** Root(std.jf* _this)
     {
         // The tree's slot 1 is its head node, and the root is kept in the head's parent link at
         // offset 4.
-        return (std.rs._Node**)((byte*)((std.rs._Node**)a)[1] + 4);
+        return (std.rs._Node**)((byte*)((std.rs._Node**)_this)[1] + 4);
     }
 
-    internal static std.rt* Construct(std.rt* a, std.jh* _Parg, std.string_allocator* _Al)
+    internal static std.rt* Construct(std.rt* _this, std.jh* _Parg, std.string_allocator* _Al)
     {
         std.jh b = *_Parg;
-        return a;
+        return _this;
     }
 
     /// <summary>
     /// Slot 0 is the owner and slot 1 the node. A null owner is reported as an invalid parameter,
     /// but it is still stored.
     /// </summary>
-    internal static std.jf.iterator* Construct(std.jf.iterator* a, std.rs._Node* _Pnode, std.jf* _Plist)
+    internal static std.jf.iterator* Construct(std.jf.iterator* _this, std.rs._Node* _Pnode, std.jf* _Plist)
     {
-        ((int*)a)[0] = 0;
-        ((std.rs._Node**)a)[1] = _Pnode;
+        ((int*)_this)[0] = 0;
+        ((std.rs._Node**)_this)[1] = _Pnode;
         if (_Plist == null)
             _invalid_parameter_noinfo();
-        ((std.jf**)a)[0] = _Plist;
-        return a;
+        ((std.jf**)_this)[0] = _Plist;
+        return _this;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsEqual(std.jf.const_iterator* a, std.jf.const_iterator* _Right)
+    internal static bool IsEqual(std.jf.const_iterator* _this, std.jf.const_iterator* _Right)
     {
         // Two iterators can be compared only when they share the same nonzero owner. A zero owner,
         // or two different owners, is reported as an invalid parameter before the nodes are
         // compared.
-        uint _Myproxy = ((uint*)a)[0];
+        uint _Myproxy = ((uint*)_this)[0];
         if (_Myproxy == 0 || _Myproxy != ((uint*)_Right)[0])
         {
             _invalid_parameter_noinfo();
         }
-        return ((std.rs._Node**)a)[1] == ((std.rs._Node**)_Right)[1];
+        return ((std.rs._Node**)_this)[1] == ((std.rs._Node**)_Right)[1];
     }
 
-    internal static std.rs._Node* Node(std.jf.const_iterator* a)
+    internal static std.rs._Node* Node(std.jf.const_iterator* _this)
     {
-        return ((std.rs._Node**)a)[1];
-    }
-
-    [SpecialName]
-    internal static std.ow* CopyAssign(std.ow* a, std.ow* b)
-    {
-        return a;
+        return ((std.rs._Node**)_this)[1];
     }
 
     [SpecialName]
-    internal static std.oy* CopyAssign(std.oy* a, std.oy* b)
+    internal static std.ow* CopyAssign(std.ow* _this, std.ow* b)
     {
-        return a;
+        return _this;
     }
 
     [SpecialName]
-    internal static std.pa* CopyAssign(std.pa* a, std.pa* b)
+    internal static std.oy* CopyAssign(std.oy* _this, std.oy* b)
     {
-        return a;
+        return _this;
     }
 
     [SpecialName]
-    internal static std.pd* CopyAssign(std.pd* a, std.pd* b)
+    internal static std.pa* CopyAssign(std.pa* _this, std.pa* b)
     {
-        return a;
+        return _this;
+    }
+
+    [SpecialName]
+    internal static std.pd* CopyAssign(std.pd* _this, std.pd* b)
+    {
+        return _this;
     }
 
     internal static sbyte* IsNil(std.rz._Node* _Pnode)
@@ -1862,25 +1862,25 @@ unsafe internal partial class Module1
         return (std.rz._Node**)((byte*)_Pnode + 8);
     }
 
-    internal static std.jg* Construct(std.jg* a, std.ji* _Parg, std.pt* _Al)
+    internal static std.jg* Construct(std.jg* _this, std.ji* _Parg, std.pt* _Al)
     {
         std.ji b = *_Parg;
         // The head is a sentinel. Its nil flag is 1, and its parent, left and right links all
         // point to itself, which is how an empty tree is represented. The size in slot 2 starts at
         // 0.
-        std.rz._Node* _Pnode = cjm(a);
-        ((std.rz._Node**)a)[1] = _Pnode;
+        std.rz._Node* _Pnode = cjm(_this);
+        ((std.rz._Node**)_this)[1] = _Pnode;
         *((sbyte*)_Pnode + 41) = 1;
         ((std.rz._Node**)_Pnode)[1] = _Pnode;
         ((std.rz._Node**)_Pnode)[0] = _Pnode;
         ((std.rz._Node**)_Pnode)[2] = _Pnode;
-        ((uint*)a)[2] = 0;
-        return a;
+        ((uint*)_this)[2] = 0;
+        return _this;
     }
 
-    internal static std.rz._Node** Root(std.jg* a)
+    internal static std.rz._Node** Root(std.jg* _this)
     {
-        return (std.rz._Node**)((byte*)((std.rz._Node**)a)[1] + 4);
+        return (std.rz._Node**)((byte*)((std.rz._Node**)_this)[1] + 4);
     }
 
     internal static boost.filesystem.path* KeyOf(boost.filesystem.path* _Val)
@@ -1889,84 +1889,84 @@ unsafe internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsLess(std.ji* a, boost.filesystem.path* _Left, boost.filesystem.path* _Right)
+    internal static bool IsLess(std.ji* _this, boost.filesystem.path* _Left, boost.filesystem.path* _Right)
     {
         return (PathCompare(_Left, _Right) < 0);
     }
 
-    internal static std.jg.iterator* Construct(std.jg.iterator* a, std.rz._Node* _Pnode, std.jg* _Plist)
+    internal static std.jg.iterator* Construct(std.jg.iterator* _this, std.rz._Node* _Pnode, std.jg* _Plist)
     {
-        ((int*)a)[0] = 0;
-        ((std.rz._Node**)a)[1] = _Pnode;
+        ((int*)_this)[0] = 0;
+        ((std.rz._Node**)_this)[1] = _Pnode;
         if (_Plist == null)
             _invalid_parameter_noinfo();
-        ((std.jg**)a)[0] = _Plist;
-        return a;
+        ((std.jg**)_this)[0] = _Plist;
+        return _this;
     }
 
-    internal static std.jg.iterator* Decrement(std.jg.iterator* a)
+    internal static std.jg.iterator* Decrement(std.jg.iterator* _this)
     {
-        ckr((std.jg.const_iterator*)a);
-        return a;
+        ckr((std.jg.const_iterator*)_this);
+        return _this;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsEqual(std.jg.const_iterator* a, std.jg.const_iterator* _Right)
+    internal static bool IsEqual(std.jg.const_iterator* _this, std.jg.const_iterator* _Right)
     {
-        uint _Myproxy = ((uint*)a)[0];
+        uint _Myproxy = ((uint*)_this)[0];
         if (_Myproxy == 0 || _Myproxy != ((uint*)_Right)[0])
         {
             _invalid_parameter_noinfo();
         }
-        return ((std.rz._Node**)a)[1] == ((std.rz._Node**)_Right)[1];
+        return ((std.rz._Node**)_this)[1] == ((std.rz._Node**)_Right)[1];
     }
 
-    internal static std.rz._Node* Node(std.jg.const_iterator* a)
+    internal static std.rz._Node* Node(std.jg.const_iterator* _this)
     {
-        return ((std.rz._Node**)a)[1];
+        return ((std.rz._Node**)_this)[1];
     }
 
     /// <summary>
     /// Position layout: a 32-bit offset at byte 0, a 64-bit position at byte 8 and a 32-bit state
     /// at byte 16. Construct(b, -1) is the failure value that SeekOff returns.
     /// </summary>
-    internal static std.el* Construct(std.el* a, int _Off)
+    internal static std.el* Construct(std.el* _this, int _Off)
     {
-        ((int*)a)[0] = _Off;
-        ((long*)a)[1] = 0L;
-        ((int*)a)[4] = ((int)0);
-        return a;
+        ((int*)_this)[0] = _Off;
+        ((long*)_this)[1] = 0L;
+        ((int*)_this)[4] = ((int)0);
+        return _this;
     }
 
-    internal static int ToOffset(std.el* a)
+    internal static int ToOffset(std.el* _this)
     {
         // Only the low 32 bits of the 64-bit position are added to the offset. For example,
         // position 10 and offset 5 gives 15, and (0, -1) stays -1.
-        return ((int)((long*)a)[1]) + ((int*)a)[0];
+        return ((int)((long*)_this)[1]) + ((int*)_this)[0];
     }
 
-    internal static uint MaxSize(std.uint_vector* a)
+    internal static uint MaxSize(std.uint_vector* _this)
     {
         // Same bound as Buy: 4294967295 / 4 elements of 4 bytes.
         return (4294967295u / 4);
     }
 
-    internal static void DestroyRange(std.uint_vector* a, uint* _First, uint* _Last)
+    internal static void DestroyRange(std.uint_vector* _this, uint* _First, uint* _Last)
     {
         // intentionally left blank
     }
 
-    internal static void Deallocate(std.uint_allocator* a, uint* _Ptr, uint __unnamed001)
+    internal static void Deallocate(std.uint_allocator* _this, uint* _Ptr, uint __unnamed001)
     {
         delete(_Ptr);
     }
 
-    internal static uint MaxSize(std.string_vector* a)
+    internal static uint MaxSize(std.string_vector* _this)
     {
         return (4294967295u / 28);
     }
 
-    internal static void DestroyRange(std.string_vector* a, std.basic_string* _First, std.basic_string* _Last)
+    internal static void DestroyRange(std.string_vector* _this, std.basic_string* _First, std.basic_string* _Last)
     {
         std.basic_string* _Ptr = _First;
         while (_Ptr != _Last)
@@ -1976,51 +1976,51 @@ unsafe internal partial class Module1
         }
     }
 
-    internal static void Deallocate(std.string_allocator* a, std.basic_string* _Ptr, uint __unnamed001)
+    internal static void Deallocate(std.string_allocator* _this, std.basic_string* _Ptr, uint __unnamed001)
     {
         delete(_Ptr);
     }
 
     [SpecialName]
-    internal static std.pm* CopyAssign(std.pm* a, std.pm* b)
+    internal static std.pm* CopyAssign(std.pm* _this, std.pm* b)
     {
-        return a;
+        return _this;
     }
 
     [SpecialName]
-    internal static std.pt* CopyAssign(std.pt* a, std.pt* b)
+    internal static std.pt* CopyAssign(std.pt* _this, std.pt* b)
     {
-        return a;
+        return _this;
     }
 
     [SpecialName]
-    internal static std.qb* CopyAssign(std.qb* a, std.qb* b)
+    internal static std.qb* CopyAssign(std.qb* _this, std.qb* b)
     {
-        return a;
+        return _this;
     }
 
     [SpecialName]
-    internal static std.qr* CopyAssign(std.qr* a, std.qr* b)
+    internal static std.qr* CopyAssign(std.qr* _this, std.qr* b)
     {
-        return a;
+        return _this;
     }
 
     [SpecialName]
-    internal static std.qy* CopyAssign(std.qy* a, std.qy* b)
+    internal static std.qy* CopyAssign(std.qy* _this, std.qy* b)
     {
-        return a;
+        return _this;
     }
 
     [SpecialName]
-    internal static std.rf* CopyAssign(std.rf* a, std.rf* b)
+    internal static std.rf* CopyAssign(std.rf* _this, std.rf* b)
     {
-        return a;
+        return _this;
     }
 
     [SpecialName]
-    internal static std.rm* CopyAssign(std.rm* a, std.rm* b)
+    internal static std.rm* CopyAssign(std.rm* _this, std.rm* b)
     {
-        return a;
+        return _this;
     }
 
     internal static sbyte* Color(std.rs._Node* _Pnode)
@@ -2038,52 +2038,52 @@ unsafe internal partial class Module1
         return (std.basic_string*)((byte*)_Pnode + 12);
     }
 
-    internal static std.jf.iterator* End(std.jf* a, std.jf.iterator* b)
+    internal static std.jf.iterator* End(std.jf* _this, std.jf.iterator* b)
     {
-        ((std.rs._Node**)b)[1] = ((std.rs._Node**)a)[1];
-        ((std.jf**)b)[0] = a;
+        ((std.rs._Node**)b)[1] = ((std.rs._Node**)_this)[1];
+        ((std.jf**)b)[0] = _this;
         return b;
     }
 
-    internal static uint Size(std.jf* a)
+    internal static uint Size(std.jf* _this)
     {
-        return ((uint*)a)[2];
+        return ((uint*)_this)[2];
     }
 
-    internal static std.rs._Node** Head(std.jf* a)
+    internal static std.rs._Node** Head(std.jf* _this)
     {
-        return (std.rs._Node**)((std.rs._Node**)a)[1];
+        return (std.rs._Node**)((std.rs._Node**)_this)[1];
     }
 
-    internal static std.rs._Node** RightMost(std.jf* a)
+    internal static std.rs._Node** RightMost(std.jf* _this)
     {
-        return (std.rs._Node**)((byte*)((std.rs._Node**)a)[1] + 8);
+        return (std.rs._Node**)((byte*)((std.rs._Node**)_this)[1] + 8);
     }
 
-    internal static std.tq* Construct(std.tq* a, std.jh* _Parg, std.string_allocator* _Al)
+    internal static std.tq* Construct(std.tq* _this, std.jh* _Parg, std.string_allocator* _Al)
     {
         std.jh b = *_Parg;
-        return a;
+        return _this;
     }
 
-    internal static void Deallocate(std.tr* a, std.rs._Node* _Ptr, uint __unnamed001)
+    internal static void Deallocate(std.tr* _this, std.rs._Node* _Ptr, uint __unnamed001)
     {
         delete(_Ptr);
     }
 
-    internal static void DestroyElement(std.ts* a, std.rs._Node** _Ptr)
+    internal static void DestroyElement(std.ts* _this, std.rs._Node** _Ptr)
     {
         // intentionally left blank
     }
 
-    internal static std.jf.const_iterator* Construct(std.jf.const_iterator* a, std.rs._Node* _Pnode, std.jf* _Plist)
+    internal static std.jf.const_iterator* Construct(std.jf.const_iterator* _this, std.rs._Node* _Pnode, std.jf* _Plist)
     {
-        ((int*)a)[0] = 0;
-        ((std.rs._Node**)a)[1] = _Pnode;
+        ((int*)_this)[0] = 0;
+        ((std.rs._Node**)_this)[1] = _Pnode;
         if (_Plist == null)
             _invalid_parameter_noinfo();
-        ((std.jf**)a)[0] = _Plist;
-        return a;
+        ((std.jf**)_this)[0] = _Plist;
+        return _this;
     }
 
     internal static sbyte* Color(std.rz._Node* _Pnode)
@@ -2101,86 +2101,86 @@ unsafe internal partial class Module1
         return (boost.filesystem.path*)((byte*)_Pnode + 12);
     }
 
-    internal static std.jg.iterator* End(std.jg* a, std.jg.iterator* b)
+    internal static std.jg.iterator* End(std.jg* _this, std.jg.iterator* b)
     {
-        ((std.rz._Node**)b)[1] = ((std.rz._Node**)a)[1];
-        ((std.jg**)b)[0] = a;
+        ((std.rz._Node**)b)[1] = ((std.rz._Node**)_this)[1];
+        ((std.jg**)b)[0] = _this;
         return b;
     }
 
-    internal static uint MaxSize(std.jg* a)
+    internal static uint MaxSize(std.jg* _this)
     {
         // This equals 4294967295 / 28, the same bound used for the 28-byte string vector.
         return 153391689;
     }
 
-    internal static std.rz._Node** Head(std.jg* a)
+    internal static std.rz._Node** Head(std.jg* _this)
     {
-        return (std.rz._Node**)((std.rz._Node**)a)[1];
+        return (std.rz._Node**)((std.rz._Node**)_this)[1];
     }
 
-    internal static std.rz._Node** RightMost(std.jg* a)
+    internal static std.rz._Node** RightMost(std.jg* _this)
     {
-        return (std.rz._Node**)((byte*)((std.rz._Node**)a)[1] + 8);
+        return (std.rz._Node**)((byte*)((std.rz._Node**)_this)[1] + 8);
     }
 
-    internal static std.tu* Construct(std.tu* a, std.ji* _Parg, std.pt* _Al)
+    internal static std.tu* Construct(std.tu* _this, std.ji* _Parg, std.pt* _Al)
     {
         std.ji b = *_Parg;
-        return a;
+        return _this;
     }
 
-    internal static void Deallocate(std.tv* a, std.rz._Node* _Ptr, uint __unnamed001)
+    internal static void Deallocate(std.tv* _this, std.rz._Node* _Ptr, uint __unnamed001)
     {
         delete(_Ptr);
     }
 
-    internal static void DestroyElement(std.tw* a, std.rz._Node** _Ptr)
+    internal static void DestroyElement(std.tw* _this, std.rz._Node** _Ptr)
     {
         // intentionally left blank
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsEmpty(std.nz* a)
+    internal static bool IsEmpty(std.nz* _this)
     {
     // Slot 4 is the element count. Slot 3, the starting offset, has no bearing on emptiness.
-    return ((uint)(((int*)a)[4])) == 0;
+    return ((uint)(((int*)_this)[4])) == 0;
     }
 
-    internal static void Deallocate(std.tx* a, boost.ls* _Ptr, uint __unnamed001)
+    internal static void Deallocate(std.tx* _this, boost.ls* _Ptr, uint __unnamed001)
     {
         delete(_Ptr);
     }
 
-    internal static void Deallocate(std.ua* a, boost.ls** _Ptr, uint __unnamed001)
+    internal static void Deallocate(std.ua* _this, boost.ls** _Ptr, uint __unnamed001)
     {
         delete(_Ptr);
     }
 
-    internal static void DestroyElement(std.ua* a, boost.ls** _Ptr)
+    internal static void DestroyElement(std.ua* _this, boost.ls** _Ptr)
     {
         // intentionally left blank
     }
 
-    internal static std.jg.const_iterator* Construct(std.jg.const_iterator* a, std.rz._Node* _Pnode, std.jg* _Plist)
+    internal static std.jg.const_iterator* Construct(std.jg.const_iterator* _this, std.rz._Node* _Pnode, std.jg* _Plist)
     {
-        ((int*)a)[0] = 0;
-        ((std.rz._Node**)a)[1] = _Pnode;
+        ((int*)_this)[0] = 0;
+        ((std.rz._Node**)_this)[1] = _Pnode;
         if (_Plist == null)
             _invalid_parameter_noinfo();
-        ((std.jg**)a)[0] = _Plist;
-        return a;
+        ((std.jg**)_this)[0] = _Plist;
+        return _this;
     }
 
-    internal static std.jg.const_iterator* Decrement(std.jg.const_iterator* a)
+    internal static std.jg.const_iterator* Decrement(std.jg.const_iterator* _this)
     {
-        ckr(a);
-        return a;
+        ckr(_this);
+        return _this;
     }
 
-    internal static std.ix* Construct(std.ix* a, std.basic_string* _Ptr, std._Container_base* _Pvector)
+    internal static std.ix* Construct(std.ix* _this, std.basic_string* _Ptr, std._Container_base* _Pvector)
     {
-        ((int*)a)[0] = 0;
+        ((int*)_this)[0] = 0;
         // The pointer must lie between the vector's first and last, with last itself allowed. A
         // null vector or an out-of-range pointer is reported as an invalid parameter.
         if (_Pvector == null
@@ -2188,45 +2188,45 @@ unsafe internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        ((std._Container_base**)a)[0] = _Pvector;
-        ((std.basic_string**)a)[1] = _Ptr;
-        return a;
+        ((std._Container_base**)_this)[0] = _Pvector;
+        ((std.basic_string**)_this)[1] = _Ptr;
+        return _this;
     }
 
-    internal static std.ue* Construct(std.ue* a)
+    internal static std.ue* Construct(std.ue* _this)
     {
-        ((uint*)a)[0] = 0;
-        return a;
+        ((uint*)_this)[0] = 0;
+        return _this;
     }
 
-    internal static std.uf* Construct(std.uf* a)
+    internal static std.uf* Construct(std.uf* _this)
     {
-        ((uint*)a)[0] = 0;
-        return a;
+        ((uint*)_this)[0] = 0;
+        return _this;
     }
 
-    internal static std.uj* Construct(std.uj* a)
+    internal static std.uj* Construct(std.uj* _this)
     {
-        ((uint*)a)[0] = 0;
-        return a;
+        ((uint*)_this)[0] = 0;
+        return _this;
     }
 
-    internal static uint MaxSize(std.uint_allocator* a)
+    internal static uint MaxSize(std.uint_allocator* _this)
     {
     return (4294967295u / 4);
     }
 
-    internal static uint MaxSize(std.string_allocator* a)
+    internal static uint MaxSize(std.string_allocator* _this)
     {
         return 153391689;
     }
 
-    internal static uint MaxSize(std.pt* a)
+    internal static uint MaxSize(std.pt* _this)
     {
         return 153391689;
     }
 
-    internal static void Erase(std.jf* a, std.rs._Node* _Rootnode)
+    internal static void Erase(std.jf* _this, std.rs._Node* _Rootnode)
     {
     std.rs._Node* _Pnext;
     std.rs._Node* _Pnode = _Rootnode;
@@ -2236,7 +2236,7 @@ unsafe internal partial class Module1
     {
     // The right subtree is handled by recursion and the left one by the loop. Recursion depth is
     // therefore bounded by right-hand depth, not by total size.
-    Erase(a, ((std.rs._Node**)_Pnode)[2]);
+    Erase(_this, ((std.rs._Node**)_Pnode)[2]);
     _Pnext = ((std.rs._Node**)_Pnode)[0];
     // The left link is read before the node is freed, and the value is destroyed before the node's
     // memory goes.
@@ -2246,74 +2246,74 @@ unsafe internal partial class Module1
     }
     }
 
-    internal static std.rs* Construct(std.rs* a, std.jh* _Parg, std.string_allocator* _Al)
+    internal static std.rs* Construct(std.rs* _this, std.jh* _Parg, std.string_allocator* _Al)
     {
         std.jh b = *_Parg;
-        return a;
+        return _this;
     }
 
-    internal static void ConstructElement(std.ts* a, std.rs._Node** _Ptr, std.rs._Node** _Val)
+    internal static void ConstructElement(std.ts* _this, std.rs._Node** _Ptr, std.rs._Node** _Val)
     {
     if (_Ptr != null)
         *_Ptr = *_Val;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsNotEqual(std.jf.const_iterator* a, std.jf.const_iterator* _Right)
+    internal static bool IsNotEqual(std.jf.const_iterator* _this, std.jf.const_iterator* _Right)
     {
-        uint _Myproxy = ((uint*)a)[0];
+        uint _Myproxy = ((uint*)_this)[0];
         if (_Myproxy == 0 || _Myproxy != ((uint*)_Right)[0])
         {
             _invalid_parameter_noinfo();
         }
-        return ((std.rs._Node**)a)[1] != ((std.rs._Node**)_Right)[1];
+        return ((std.rs._Node**)_this)[1] != ((std.rs._Node**)_Right)[1];
     }
 
-    internal static std.uu* Construct(std.uu* a, std.ji* _Parg, std.pt* _Al)
+    internal static std.uu* Construct(std.uu* _this, std.ji* _Parg, std.pt* _Al)
     {
         std.ji b = *_Parg;
-        return a;
+        return _this;
     }
 
-    internal static void DestroyElement(std.tx* a, boost.ls* _Ptr)
+    internal static void DestroyElement(std.tx* _this, boost.ls* _Ptr)
     {
         cet(_Ptr);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsNotEqual(std.jg.const_iterator* a, std.jg.const_iterator* _Right)
+    internal static bool IsNotEqual(std.jg.const_iterator* _this, std.jg.const_iterator* _Right)
     {
-        uint _Myproxy = ((uint*)a)[0];
+        uint _Myproxy = ((uint*)_this)[0];
         if (_Myproxy == 0 || _Myproxy != ((uint*)_Right)[0])
         {
             _invalid_parameter_noinfo();
         }
-        return ((std.rz._Node**)a)[1] != ((std.rz._Node**)_Right)[1];
+        return ((std.rz._Node**)_this)[1] != ((std.rz._Node**)_Right)[1];
     }
 
-    internal static std.ru* Construct(std.ru* a, std.jh _Parg)
+    internal static std.ru* Construct(std.ru* _this, std.jh _Parg)
     {
-        return a;
+        return _this;
     }
 
-    internal static void DestroyElement(std.tr* a, std.rs._Node* _Ptr)
+    internal static void DestroyElement(std.tr* _this, std.rs._Node* _Ptr)
     {
     StringDestroy((std.basic_string*)((byte*)_Ptr + 12));
     }
 
-    internal static std.jf.iterator* Increment(std.jf.iterator* a)
+    internal static std.jf.iterator* Increment(std.jf.iterator* _this)
     {
-        clf((std.jf.const_iterator*)a);
-        return a;
+        clf((std.jf.const_iterator*)_this);
+        return _this;
     }
 
-    internal static void Erase(std.jg* a, std.rz._Node* _Rootnode)
+    internal static void Erase(std.jg* _this, std.rz._Node* _Rootnode)
     {
     std.rz._Node* _Pnext;
     std.rz._Node* _Pnode = _Rootnode;
     while (*((sbyte*)_Pnode + 41) == 0)
     {
-        Erase(a, ((std.rz._Node**)_Pnode)[2]);
+        Erase(_this, ((std.rz._Node**)_Pnode)[2]);
         _Pnext = ((std.rz._Node**)_Pnode)[0];
         PathDestroy((boost.filesystem.path*)((byte*)_Pnode + 12));
         delete(_Pnode);
@@ -2321,162 +2321,162 @@ unsafe internal partial class Module1
     }
     }
 
-    internal static std.rz* Construct(std.rz* a, std.ji* _Parg, std.pt* _Al)
+    internal static std.rz* Construct(std.rz* _this, std.ji* _Parg, std.pt* _Al)
     {
         std.ji b = *_Parg;
-        return a;
+        return _this;
     }
 
-    internal static void DestroyElement(std.tv* a, std.rz._Node* _Ptr)
+    internal static void DestroyElement(std.tv* _this, std.rz._Node* _Ptr)
     {
     PathDestroy((boost.filesystem.path*)((byte*)_Ptr + 12));
     }
 
-    internal static void ConstructElement(std.tw* a, std.rz._Node** _Ptr, std.rz._Node** _Val)
+    internal static void ConstructElement(std.tw* _this, std.rz._Node** _Ptr, std.rz._Node** _Val)
     {
     if (_Ptr != null)
         *_Ptr = *_Val;
     }
 
-    internal static std.jg.iterator* Increment(std.jg.iterator* a)
+    internal static std.jg.iterator* Increment(std.jg.iterator* _this)
     {
-        clg((std.jg.const_iterator*)a);
-        return a;
+        clg((std.jg.const_iterator*)_this);
+        return _this;
     }
 
-    internal static std.jf.const_iterator* Increment(std.jf.const_iterator* a)
+    internal static std.jf.const_iterator* Increment(std.jf.const_iterator* _this)
     {
-        clf(a);
-        return a;
+        clf(_this);
+        return _this;
     }
 
-    internal static std.sa* Construct(std.sa* a, std.ji _Parg)
+    internal static std.sa* Construct(std.sa* _this, std.ji _Parg)
     {
-        return a;
+        return _this;
     }
 
-    internal static std.jg.const_iterator* Increment(std.jg.const_iterator* a)
+    internal static std.jg.const_iterator* Increment(std.jg.const_iterator* _this)
     {
-        clg(a);
-        return a;
+        clg(_this);
+        return _this;
     }
 
-    internal static uint Size(ux* a)
+    internal static uint Size(ux* _this)
     {
-        return ((uint*)a)[1];
+        return ((uint*)_this)[1];
     }
 
-    internal static DPoint2* At(ux* a, uint i)
+    internal static DPoint2* At(ux* _this, uint i)
     {
         // DPoint2 elements are 16 bytes apart, from the data pointer in slot 3. For example, index
         // 3 is 48 bytes in. No bounds check is made against Size.
-        return (DPoint2*)(((byte**)a)[3] + i * 16);
+        return (DPoint2*)(((byte**)_this)[3] + i * 16);
     }
 
-    internal static void DestroyRange(ux* a, uint first, uint last)
+    internal static void DestroyRange(ux* _this, uint first, uint last)
     {
         // intentionally left blank
     }
 
-    internal static uint Size(uy* a)
+    internal static uint Size(uy* _this)
     {
-        return ((uint*)a)[1];
+        return ((uint*)_this)[1];
     }
 
-    internal static FPoint2* At(uy* a, uint i)
+    internal static FPoint2* At(uy* _this, uint i)
     {
         // FPoint2 stride is 8 bytes: index 3 is 24 bytes in.
-        return (FPoint2*)(((byte**)a)[3] + i * 8);
+        return (FPoint2*)(((byte**)_this)[3] + i * 8);
     }
 
-    internal static void DestroyRange(uy* a, uint first, uint last)
+    internal static void DestroyRange(uy* _this, uint first, uint last)
     {
         // intentionally left blank
     }
 
-    internal static uint Size(uz* a)
+    internal static uint Size(uz* _this)
     {
-        return ((uint*)a)[1];
+        return ((uint*)_this)[1];
     }
 
-    internal static DPoint3* At(uz* a, uint i)
+    internal static DPoint3* At(uz* _this, uint i)
     {
         // DPoint3 stride is 24 bytes: index 2 is 48 bytes in.
-        return (DPoint3*)(((byte**)a)[3] + i * 24);
+        return (DPoint3*)(((byte**)_this)[3] + i * 24);
     }
 
-    internal static void DestroyRange(uz* a, uint first, uint last)
+    internal static void DestroyRange(uz* _this, uint first, uint last)
     {
         // intentionally left blank
     }
 
-    internal static uint Size(va* a)
+    internal static uint Size(va* _this)
     {
-        return ((uint*)a)[1];
+        return ((uint*)_this)[1];
     }
 
-    internal static FPoint3* At(va* a, uint i)
+    internal static FPoint3* At(va* _this, uint i)
     {
         // FPoint3 stride is 12 bytes: index 2 is 24 bytes in.
-        return (FPoint3*)(((byte**)a)[3] + i * 12);
+        return (FPoint3*)(((byte**)_this)[3] + i * 12);
     }
 
-    internal static void DestroyRange(va* a, uint first, uint last)
+    internal static void DestroyRange(va* _this, uint first, uint last)
     {
         // intentionally left blank
     }
 
-    internal static boost.ve* IsArray(std.nz* a)
+    internal static boost.ve* IsArray(std.nz* _this)
     {
         return null;
     }
 
-    internal static boost.mpl.vf* Not(boost.ve* a)
+    internal static boost.mpl.vf* Not(boost.ve* _this)
     {
         return null;
     }
 
-    internal static boost.mpl.vg* And(boost.mpl.vf* a, boost.mpl.be* b)
+    internal static boost.mpl.vg* And(boost.mpl.vf* _this, boost.mpl.be* b)
     {
         return null;
     }
 
-    internal static boost.@foreach.adm* IsRvalue(std.nz** a, boost_foreach_argument_dependent_lookup_hack b)
+    internal static boost.@foreach.adm* IsRvalue(std.nz** _this, boost_foreach_argument_dependent_lookup_hack b)
     {
         return null;
     }
 
-    internal static boost.mpl.adn* NotRvalue(boost.@foreach.adm* a)
+    internal static boost.mpl.adn* NotRvalue(boost.@foreach.adm* _this)
     {
         return null;
     }
 
-    internal static boost.@foreach.ado* IsNoncopyable(std.nz** a, boost_foreach_argument_dependent_lookup_hack b)
+    internal static boost.@foreach.ado* IsNoncopyable(std.nz** _this, boost_foreach_argument_dependent_lookup_hack b)
     {
         return null;
     }
 
-    internal static boost.mpl.adp* Or(boost.mpl.adn* a, boost.@foreach.ado* b)
+    internal static boost.mpl.adp* Or(boost.mpl.adn* _this, boost.@foreach.ado* b)
     {
         return null;
     }
 
-    internal static boost.mpl.vh* ShouldCopy(boost.mpl.vg* a, boost.mpl.adp* b)
+    internal static boost.mpl.vh* ShouldCopy(boost.mpl.vg* _this, boost.mpl.adp* b)
     {
         return null;
     }
 
-    internal static boost.mpl.be* IsConst(std.nz* a)
+    internal static boost.mpl.be* IsConst(std.nz* _this)
     {
         return null;
     }
 
-    internal static boost.foreach_detail_.vi* EncodeType(std.nz* a, boost.mpl.be* b)
+    internal static boost.foreach_detail_.vi* EncodeType(std.nz* _this, boost.mpl.be* b)
     {
         return null;
     }
 
-    internal static boost.foreach_detail_.vj* MakeBegin(boost.foreach_detail_.vj* a, boost.foreach_detail_.auto_any_base* col, boost.foreach_detail_.vi* __unnamed001, boost.mpl.be* __unnamed002)
+    internal static boost.foreach_detail_.vj* MakeBegin(boost.foreach_detail_.vj* _this, boost.foreach_detail_.auto_any_base* col, boost.foreach_detail_.vi* __unnamed001, boost.mpl.be* __unnamed002)
     {
     // The deque keeps its first offset in slot 3 and its size in slot 4, so the end offset is
     // first + size. For example, first 5 and size 3 ends at 8. A sum that wraps below first is
@@ -2487,13 +2487,13 @@ unsafe internal partial class Module1
     uint end = d + sz;
     if (last > end)
         _invalid_parameter_noinfo();
-    ((uint*)a)[0] = 0;
-    ((boost.foreach_detail_.auto_any_base**)a)[1] = col;
-    ((uint*)a)[2] = last;
-    return a;
+    ((uint*)_this)[0] = 0;
+    ((boost.foreach_detail_.auto_any_base**)_this)[1] = col;
+    ((uint*)_this)[2] = last;
+    return _this;
     }
 
-    internal static boost.foreach_detail_.vj* MakeEnd(boost.foreach_detail_.vj* a, boost.foreach_detail_.auto_any_base* col, boost.foreach_detail_.vi* __unnamed001, boost.mpl.be* __unnamed002)
+    internal static boost.foreach_detail_.vj* MakeEnd(boost.foreach_detail_.vj* _this, boost.foreach_detail_.auto_any_base* col, boost.foreach_detail_.vi* __unnamed001, boost.mpl.be* __unnamed002)
     {
     uint d = ((uint*)col)[3];
     uint first = d;
@@ -2501,10 +2501,10 @@ unsafe internal partial class Module1
     uint end = d + sz;
     if (first > end)
         _invalid_parameter_noinfo();
-    ((uint*)a)[0] = 0;
-    ((boost.foreach_detail_.auto_any_base**)a)[1] = col;
-    ((uint*)a)[2] = end;
-    return a;
+    ((uint*)_this)[0] = 0;
+    ((boost.foreach_detail_.auto_any_base**)_this)[1] = col;
+    ((uint*)_this)[2] = end;
+    return _this;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -2525,63 +2525,63 @@ unsafe internal partial class Module1
         return cpp((std.wf*)cur);
     }
 
-    internal static boost.vk* IsArray(std.lp* a)
+    internal static boost.vk* IsArray(std.lp* _this)
     {
         return null;
     }
 
-    internal static boost.mpl.vl* Not(boost.vk* a)
+    internal static boost.mpl.vl* Not(boost.vk* _this)
     {
         return null;
     }
 
-    internal static boost.mpl.ju* IsConst(std.lp* a, int b)
+    internal static boost.mpl.ju* IsConst(std.lp* _this, int b)
     {
         return null;
     }
 
-    internal static boost.mpl.vm* And(boost.mpl.vl* a, boost.mpl.ju* b)
+    internal static boost.mpl.vm* And(boost.mpl.vl* _this, boost.mpl.ju* b)
     {
         return null;
     }
 
-    internal static boost.@foreach.vn* IsRvalue(std.lp** a, boost_foreach_argument_dependent_lookup_hack b)
+    internal static boost.@foreach.vn* IsRvalue(std.lp** _this, boost_foreach_argument_dependent_lookup_hack b)
     {
         return null;
     }
 
-    internal static boost.mpl.vo* NotRvalue(boost.@foreach.vn* a)
+    internal static boost.mpl.vo* NotRvalue(boost.@foreach.vn* _this)
     {
         return null;
     }
 
-    internal static boost.@foreach.vp* IsNoncopyable(std.lp** a, boost_foreach_argument_dependent_lookup_hack b)
+    internal static boost.@foreach.vp* IsNoncopyable(std.lp** _this, boost_foreach_argument_dependent_lookup_hack b)
     {
         return null;
     }
 
-    internal static boost.mpl.vq* Or(boost.mpl.vo* a, boost.@foreach.vp* b)
+    internal static boost.mpl.vq* Or(boost.mpl.vo* _this, boost.@foreach.vp* b)
     {
         return null;
     }
 
-    internal static boost.mpl.vr* ShouldCopy(boost.mpl.vm* a, boost.mpl.vq* b)
+    internal static boost.mpl.vr* ShouldCopy(boost.mpl.vm* _this, boost.mpl.vq* b)
     {
         return null;
     }
 
-    internal static boost.foreach_detail_.vs* Construct(boost.foreach_detail_.vs* a, std.lp* t, boost.mpl.ju* __unnamed001)
+    internal static boost.foreach_detail_.vs* Construct(boost.foreach_detail_.vs* _this, std.lp* t, boost.mpl.ju* __unnamed001)
     {
-    ((std.lp**)a)[0] = t;
-    return a;
+    ((std.lp**)_this)[0] = t;
+    return _this;
     }
 
-    internal static boost.vt* ContainerTag(std.lp* a)
+    internal static boost.vt* ContainerTag(std.lp* _this)
     {
         return null;
     }
 
-    internal static boost.foreach_detail_.vu* EncodeType(std.lp* a, boost.mpl.ju* b)
+    internal static boost.foreach_detail_.vu* EncodeType(std.lp* _this, boost.mpl.ju* b)
     {
         return null;
     }
@@ -2617,9 +2617,9 @@ unsafe internal partial class Module1
     }
     }
 
-    internal static std.ts* Construct(std.ts* a, std.string_allocator* b)
+    internal static std.ts* Construct(std.ts* _this, std.string_allocator* b)
     {
-        return a;
+        return _this;
     }
 
     internal static void DestroyObject(std.rs._Node** _Ptr)
@@ -2644,9 +2644,9 @@ unsafe internal partial class Module1
     *_Right = t;
     }
 
-    internal static std.tr* Construct(std.tr* a, std.string_allocator* b)
+    internal static std.tr* Construct(std.tr* _this, std.string_allocator* b)
     {
-        return a;
+        return _this;
     }
 
     internal static void ConstructObject(std.rs._Node** _Ptr, std.rs._Node** _Val)
@@ -2655,9 +2655,9 @@ unsafe internal partial class Module1
         *_Ptr = *_Val;
     }
 
-    internal static std.tw* Construct(std.tw* a, std.pt* b)
+    internal static std.tw* Construct(std.tw* _this, std.pt* b)
     {
-        return a;
+        return _this;
     }
 
     internal static void DestroyObject(boost.ls* _Ptr)
@@ -2670,9 +2670,9 @@ unsafe internal partial class Module1
     StringDestroy((std.basic_string*)((byte*)_Ptr + 12));
     }
 
-    internal static std.tv* Construct(std.tv* a, std.pt* b)
+    internal static std.tv* Construct(std.tv* _this, std.pt* b)
     {
-        return a;
+        return _this;
     }
 
     internal static void DestroyObject(std.rz._Node* _Ptr)
@@ -2686,83 +2686,83 @@ unsafe internal partial class Module1
         *_Ptr = *_Val;
     }
 
-    internal static void Destroy(boost.algorithm.is_iequal* a)
+    internal static void Destroy(boost.algorithm.is_iequal* _this)
     {
-        LocaleDestroy((std.locale*)a);
+        LocaleDestroy((std.locale*)_this);
     }
 
-    internal static void* DeletingDestroy(boost.ls* a, uint b)
+    internal static void* DeletingDestroy(boost.ls* _this, uint b)
     {
-    cet(a);
+    cet(_this);
     // Bit 0 of the flag decides whether the memory is freed after the destructor runs. Without it,
     // only the object's contents are torn down. The address is returned either way.
     if ((b & 1) != 0)
-        delete(a);
-    return a;
+        delete(_this);
+    return _this;
     }
 
-    internal static void* DeletingDestroy(std.rs._Node* a, uint b)
+    internal static void* DeletingDestroy(std.rs._Node* _this, uint b)
     {
-    StringDestroy((std.basic_string*)((byte*)a + 12));
+    StringDestroy((std.basic_string*)((byte*)_this + 12));
     if ((b & 1) != 0)
-        delete(a);
-    return a;
+        delete(_this);
+    return _this;
     }
 
-    internal static void* DeletingDestroy(std.rz._Node* a, uint b)
+    internal static void* DeletingDestroy(std.rz._Node* _this, uint b)
     {
-    PathDestroy((boost.filesystem.path*)((byte*)a + 12));
+    PathDestroy((boost.filesystem.path*)((byte*)_this + 12));
     if ((b & 1) != 0)
-        delete(a);
-    return a;
+        delete(_this);
+    return _this;
     }
 
     [SpecialName]
-    internal static boost.algorithm.is_iequal* CopyAssign(boost.algorithm.is_iequal* a, boost.algorithm.is_iequal* b)
+    internal static boost.algorithm.is_iequal* CopyAssign(boost.algorithm.is_iequal* _this, boost.algorithm.is_iequal* b)
     {
-        LocaleCopy((std.locale*)a, (std.locale*)b);
-        return a;
+        LocaleCopy((std.locale*)_this, (std.locale*)b);
+        return _this;
     }
 
-    internal static void Destroy(std.rs._Node* a)
+    internal static void Destroy(std.rs._Node* _this)
     {
-        StringDestroy((std.basic_string*)((byte*)a + 12));
+        StringDestroy((std.basic_string*)((byte*)_this + 12));
     }
 
-    internal static void Destroy(std.rz._Node* a)
+    internal static void Destroy(std.rz._Node* _this)
     {
-        PathDestroy((boost.filesystem.path*)((byte*)a + 12));
+        PathDestroy((boost.filesystem.path*)((byte*)_this + 12));
     }
 
-    internal static boost.foreach_detail_.lr* Construct(boost.foreach_detail_.lr* a, std.nz* t)
+    internal static boost.foreach_detail_.lr* Construct(boost.foreach_detail_.lr* _this, std.nz* t)
     {
-        cqe((std.nz*)a, t);
-        return a;
+        cqe((std.nz*)_this, t);
+        return _this;
     }
 
-    internal static boost.foreach_detail_.vj* Construct(boost.foreach_detail_.vj* a, std.wf* t)
+    internal static boost.foreach_detail_.vj* Construct(boost.foreach_detail_.vj* _this, std.wf* t)
     {
-    ((uint*)a)[0] = 0;
-    ((uint*)a)[1] = ((uint*)t)[1];
-    ((uint*)a)[2] = ((uint*)t)[2];
-    return a;
+    ((uint*)_this)[0] = 0;
+    ((uint*)_this)[1] = ((uint*)t)[1];
+    ((uint*)_this)[2] = ((uint*)t)[2];
+    return _this;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsEqual(std.wf* a, std.wf* _Right)
+    internal static bool IsEqual(std.wf* _this, std.wf* _Right)
     {
-        uint _Myproxy = ((uint*)a)[1];
+        uint _Myproxy = ((uint*)_this)[1];
         if (_Myproxy == 0 || _Myproxy != ((uint*)_Right)[1])
         {
             _invalid_parameter_noinfo();
         }
-        return ((uint*)a)[2] == ((uint*)_Right)[2];
+        return ((uint*)_this)[2] == ((uint*)_Right)[2];
     }
 
-    internal static boost.foreach_detail_.vs* Construct(boost.foreach_detail_.vs* a, std.lp** t)
+    internal static boost.foreach_detail_.vs* Construct(boost.foreach_detail_.vs* _this, std.lp** t)
     {
-        ((std.lp**)a)[0] = t[0];
-        return a;
+        ((std.lp**)_this)[0] = t[0];
+        return _this;
     }
 
     internal static int Utf8Length(uint value)
@@ -2792,128 +2792,128 @@ unsafe internal partial class Module1
     /// registered with any container.
     /// </summary>
     [SpecialName]
-    internal static std.vx* CopyAssign(std.vx* a, std.vx* _Right)
+    internal static std.vx* CopyAssign(std.vx* _this, std.vx* _Right)
     {
-    ((int*)a)[0] = 0;
-    ((int*)a)[1] = ((int*)_Right)[1];
-    ((int*)a)[2] = ((int*)_Right)[2];
-    return a;
+    ((int*)_this)[0] = 0;
+    ((int*)_this)[1] = ((int*)_Right)[1];
+    ((int*)_this)[2] = ((int*)_Right)[2];
+    return _this;
     }
 
     [SpecialName]
-    internal static std.vy* CopyAssign(std.vy* a, std.vy* _Right)
+    internal static std.vy* CopyAssign(std.vy* _this, std.vy* _Right)
     {
-    ((int*)a)[0] = 0;
-    ((int*)a)[1] = ((int*)_Right)[1];
-    ((int*)a)[2] = ((int*)_Right)[2];
-    return a;
+    ((int*)_this)[0] = 0;
+    ((int*)_this)[1] = ((int*)_Right)[1];
+    ((int*)_this)[2] = ((int*)_Right)[2];
+    return _this;
     }
 
-    internal static std.wi* Construct(std.wi* a)
+    internal static std.wi* Construct(std.wi* _this)
     {
-    ((int*)a)[0] = 0;
-    return a;
+    ((int*)_this)[0] = 0;
+    return _this;
     }
 
-    internal static std.wj* Construct(std.wj* a)
+    internal static std.wj* Construct(std.wj* _this)
     {
-    ((int*)a)[0] = 0;
-    return a;
-    }
-
-    [SpecialName]
-    internal static std.wf* CopyAssign(std.wf* a, std.wf* _Right)
-    {
-    ((int*)a)[0] = 0;
-    ((uint*)a)[1] = ((uint*)_Right)[1];
-    ((uint*)a)[2] = ((uint*)_Right)[2];
-    return a;
-    }
-
-    internal static std.wl* Construct(std.wl* a)
-    {
-    ((int*)a)[0] = 0;
-    return a;
+    ((int*)_this)[0] = 0;
+    return _this;
     }
 
     [SpecialName]
-    internal static std.wk* CopyAssign(std.wk* a, std.wk* b)
+    internal static std.wf* CopyAssign(std.wf* _this, std.wf* _Right)
     {
-    ((int*)a)[0] = 0;
-    ((uint*)a)[1] = ((uint*)b)[1];
-    ((uint*)a)[2] = ((uint*)b)[2];
-    return a;
+    ((int*)_this)[0] = 0;
+    ((uint*)_this)[1] = ((uint*)_Right)[1];
+    ((uint*)_this)[2] = ((uint*)_Right)[2];
+    return _this;
     }
 
-    internal static std.wk* Begin(std.nz* a, std.wk* b)
+    internal static std.wl* Construct(std.wl* _this)
+    {
+    ((int*)_this)[0] = 0;
+    return _this;
+    }
+
+    [SpecialName]
+    internal static std.wk* CopyAssign(std.wk* _this, std.wk* b)
+    {
+    ((int*)_this)[0] = 0;
+    ((uint*)_this)[1] = ((uint*)b)[1];
+    ((uint*)_this)[2] = ((uint*)b)[2];
+    return _this;
+    }
+
+    internal static std.wk* Begin(std.nz* _this, std.wk* b)
     {
     // The same first-plus-size rule as MakeBegin. This overload returns the start offset held in
     // slot 3.
-    uint d_f = ((uint*)a)[3];
+    uint d_f = ((uint*)_this)[3];
     uint _Myfirst = d_f;
-    uint d_s = ((uint*)a)[4];
+    uint d_s = ((uint*)_this)[4];
     uint _Mylast = ((uint)(d_f + d_s));
     ((int*)b)[0] = 0;
     if (_Myfirst > _Mylast)
     {
     _invalid_parameter_noinfo();
     }
-    ((std.nz**)b)[1] = a;
+    ((std.nz**)b)[1] = _this;
     ((uint*)b)[2] = _Myfirst;
     return b;
     }
 
-    internal static std.wf* Begin(std.nz* a, std.wf* b)
+    internal static std.wf* Begin(std.nz* _this, std.wf* b)
     {
-        uint d_f = ((uint*)a)[3];
+        uint d_f = ((uint*)_this)[3];
         uint _Myfirst = d_f;
-        uint d_s = ((uint*)a)[4];
+        uint d_s = ((uint*)_this)[4];
         uint _Mylast = ((uint)(d_f + d_s));
         ((int*)b)[0] = 0;
         if (_Myfirst > _Mylast)
         {
             _invalid_parameter_noinfo();
         }
-        ((std.nz**)b)[1] = a;
+        ((std.nz**)b)[1] = _this;
         ((uint*)b)[2] = _Myfirst;
         return b;
     }
 
-    internal static std.wf* End(std.nz* a, std.wf* b)
+    internal static std.wf* End(std.nz* _this, std.wf* b)
     {
-    uint d_f = ((uint*)a)[3];
+    uint d_f = ((uint*)_this)[3];
     uint _Myfirst = d_f;
-    uint d_s = ((uint*)a)[4];
+    uint d_s = ((uint*)_this)[4];
     uint _Mylast = ((uint)(d_f + d_s));
     ((int*)b)[0] = 0;
     if (_Myfirst > _Mylast)
     {
         _invalid_parameter_noinfo();
     }
-    ((std.nz**)b)[1] = a;
+    ((std.nz**)b)[1] = _this;
     ((uint*)b)[2] = ((uint)(_Mylast));
     return b;
     }
 
-    internal static std.wm* Construct(std.wm* a, std.tx* _Al)
+    internal static std.wm* Construct(std.wm* _this, std.tx* _Al)
     {
-        return a;
+        return _this;
     }
 
     [SpecialName]
-    internal static std.tx* CopyAssign(std.tx* a, std.tx* b)
+    internal static std.tx* CopyAssign(std.tx* _this, std.tx* b)
     {
-        return a;
+        return _this;
     }
 
-    internal static std.wn* Construct(std.wn* a, std.tx* _Al)
+    internal static std.wn* Construct(std.wn* _this, std.tx* _Al)
     {
-        return a;
+        return _this;
     }
 
-    internal static std.wf* Construct(std.wf* a, uint _Off, std._Container_base* _Pdeque)
+    internal static std.wf* Construct(std.wf* _this, uint _Off, std._Container_base* _Pdeque)
     {
-        ((int*)a)[0] = 0;
+        ((int*)_this)[0] = 0;
         // The offset may run from the first offset up to and including first + size, so the end
         // position is accepted.
         if (_Pdeque == null
@@ -2921,64 +2921,64 @@ unsafe internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        ((std._Container_base**)a)[1] = _Pdeque;
-        ((uint*)a)[2] = _Off;
-        return a;
+        ((std._Container_base**)_this)[1] = _Pdeque;
+        ((uint*)_this)[2] = _Off;
+        return _this;
     }
 
-    internal static std.wk* Construct(std.wk* a, uint _Off, std._Container_base* _Pdeque)
+    internal static std.wk* Construct(std.wk* _this, uint _Off, std._Container_base* _Pdeque)
     {
-        ((int*)a)[0] = 0;
+        ((int*)_this)[0] = 0;
         if (_Pdeque == null
             || !(((uint*)_Pdeque)[3] <= _Off && _Off <= ((uint*)_Pdeque)[3] + ((uint*)_Pdeque)[4]))
         {
             _invalid_parameter_noinfo();
         }
-        ((std._Container_base**)a)[1] = _Pdeque;
-        ((uint*)a)[2] = _Off;
-        return a;
+        ((std._Container_base**)_this)[1] = _Pdeque;
+        ((uint*)_this)[2] = _Off;
+        return _this;
     }
 
-    internal static std.nz* AsRange(boost.foreach_detail_.auto_any_base* a)
+    internal static std.nz* AsRange(boost.foreach_detail_.auto_any_base* _this)
     {
-        return (std.nz*)a;
+        return (std.nz*)_this;
     }
 
-    internal static std.wf* RangeBegin(std.wf* a, std.nz* r)
+    internal static std.wf* RangeBegin(std.wf* _this, std.nz* r)
     {
         uint d_f = ((uint*)r)[3];
         uint _Myfirst = d_f;
         uint d_s = ((uint*)r)[4];
         uint _Mylast = ((uint)(d_f + d_s));
-        ((int*)a)[0] = 0;
+        ((int*)_this)[0] = 0;
         if (_Myfirst > _Mylast)
         {
             _invalid_parameter_noinfo();
         }
-        ((std.nz**)a)[1] = r;
-        ((uint*)a)[2] = _Myfirst;
-        return a;
+        ((std.nz**)_this)[1] = r;
+        ((uint*)_this)[2] = _Myfirst;
+        return _this;
     }
 
-    internal static std.wf* RangeEnd(std.wf* a, std.nz* r)
+    internal static std.wf* RangeEnd(std.wf* _this, std.nz* r)
     {
     uint d_f = ((uint*)r)[3];
     uint _Myfirst = d_f;
     uint d_s = ((uint*)r)[4];
     uint _Mylast = ((uint)(d_f + d_s));
-    ((int*)a)[0] = 0;
+    ((int*)_this)[0] = 0;
     if (_Myfirst > _Mylast)
     {
         _invalid_parameter_noinfo();
     }
-    ((std.nz**)a)[1] = r;
-    ((uint*)a)[2] = _Mylast;
-    return a;
+    ((std.nz**)_this)[1] = r;
+    ((uint*)_this)[2] = _Mylast;
+    return _this;
     }
 
-    internal static std.wf* AsIterator(boost.foreach_detail_.auto_any_base* a)
+    internal static std.wf* AsIterator(boost.foreach_detail_.auto_any_base* _this)
     {
-        return (std.wf*)a;
+        return (std.wf*)_this;
     }
 
     internal static std.lp* Contain(std.lp* v)
@@ -2986,9 +2986,9 @@ unsafe internal partial class Module1
         return v;
     }
 
-    internal static std.lp** AsRangePointer(boost.foreach_detail_.auto_any_base* a)
+    internal static std.lp** AsRangePointer(boost.foreach_detail_.auto_any_base* _this)
     {
-        return (std.lp**)a;
+        return (std.lp**)_this;
     }
 
     internal static std.lp* Unwrap(std.lp* t)
@@ -2996,24 +2996,24 @@ unsafe internal partial class Module1
         return t;
     }
 
-    internal static std.jg.iterator* RangeEnd(std.jg.iterator* a, std.lp* r)
+    internal static std.jg.iterator* RangeEnd(std.jg.iterator* _this, std.lp* r)
     {
-        ((std.rz._Node**)a)[1] = ((std.rz._Node**)r)[1];
-        ((std.lp**)a)[0] = r;
-        return a;
+        ((std.rz._Node**)_this)[1] = ((std.rz._Node**)r)[1];
+        ((std.lp**)_this)[0] = r;
+        return _this;
     }
 
-    internal static std.jg.iterator* AsTreeIterator(boost.foreach_detail_.auto_any_base* a)
+    internal static std.jg.iterator* AsTreeIterator(boost.foreach_detail_.auto_any_base* _this)
     {
-        return (std.jg.iterator*)a;
+        return (std.jg.iterator*)_this;
     }
 
-    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(std.basic_string** a, std.basic_string** b)
+    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(std.basic_string** _this, std.basic_string** b)
     {
         return new std._Nonscalar_ptr_iterator_tag();
     }
 
-    internal static std._Scalar_ptr_iterator_tag PointerCategory(uint** a, uint** b)
+    internal static std._Scalar_ptr_iterator_tag PointerCategory(uint** _this, uint** b)
     {
         return new std._Scalar_ptr_iterator_tag();
     }
@@ -3032,12 +3032,12 @@ unsafe internal partial class Module1
     }
     }
 
-    internal static std.ua* Construct(std.ua* a, std.tx* b)
+    internal static std.ua* Construct(std.ua* _this, std.tx* b)
     {
-        return a;
+        return _this;
     }
 
-    internal static void ConstructElement(std.string_allocator* a, std.basic_string* _Ptr, std.basic_string* _Val)
+    internal static void ConstructElement(std.string_allocator* _this, std.basic_string* _Ptr, std.basic_string* _Val)
     {
     // The flag turns true only after construction succeeds. A throw from StringConstruct reaches
     // the finally block with it false and calls the matching placement delete.
@@ -3055,7 +3055,7 @@ unsafe internal partial class Module1
     }
     }
 
-    internal static void DestroyElement(std.string_allocator* a, std.basic_string* _Ptr)
+    internal static void DestroyElement(std.string_allocator* _this, std.basic_string* _Ptr)
     {
         StringDestroy(_Ptr);
     }
@@ -3095,29 +3095,29 @@ unsafe internal partial class Module1
     };
     }
 
-    internal static std.jo* Construct(std.jo* a, std.wstring* _Cont)
+    internal static std.jo* Construct(std.jo* _this, std.wstring* _Cont)
     {
-    ((int*)a)[0] = 0;
-    ((std.wstring**)a)[1] = _Cont;
-    return a;
+    ((int*)_this)[0] = 0;
+    ((std.wstring**)_this)[1] = _Cont;
+    return _this;
     }
 
     [SpecialName]
-    internal static std.ws* CopyAssign(std.ws* a, std.ws* _Right)
+    internal static std.ws* CopyAssign(std.ws* _this, std.ws* _Right)
     {
-    ((int*)a)[0] = 0;
-    ((int*)a)[1] = ((int*)_Right)[1];
-    ((uint*)a)[2] = ((uint*)_Right)[2];
-    return a;
+    ((int*)_this)[0] = 0;
+    ((int*)_this)[1] = ((int*)_Right)[1];
+    ((uint*)_this)[2] = ((uint*)_Right)[2];
+    return _this;
     }
 
     [SpecialName]
-    internal static std.wt* CopyAssign(std.wt* a, std.wt* _Right)
+    internal static std.wt* CopyAssign(std.wt* _this, std.wt* _Right)
     {
-    ((int*)a)[0] = 0;
-    ((int*)a)[1] = ((int*)_Right)[1];
-    ((uint*)a)[2] = ((uint*)_Right)[2];
-    return a;
+    ((int*)_this)[0] = 0;
+    ((int*)_this)[1] = ((int*)_Right)[1];
+    ((uint*)_this)[2] = ((uint*)_Right)[2];
+    return _this;
     }
 
     internal static std.lp* Contain(std.lp* v, int __unnamed001)
@@ -3125,66 +3125,66 @@ unsafe internal partial class Module1
         return v;
     }
 
-    internal static boost.detail.wv* Construct(boost.detail.wv* a, std.lp* v)
+    internal static boost.detail.wv* Construct(boost.detail.wv* _this, std.lp* v)
     {
-        ((std.lp**)a)[0] = v;
-        return a;
+        ((std.lp**)_this)[0] = v;
+        return _this;
     }
 
-    internal static std.lp* Get(boost.detail.wv* a)
+    internal static std.lp* Get(boost.detail.wv* _this)
     {
-        return ((std.lp**)a)[0];
+        return ((std.lp**)_this)[0];
     }
 
-    internal static std._Outit* Construct(std._Outit* a)
+    internal static std._Outit* Construct(std._Outit* _this)
     {
-        ((int*)a)[0] = 0;
-        return a;
+        ((int*)_this)[0] = 0;
+        return _this;
     }
 
-    internal static std.ww* Construct(std.ww* a)
+    internal static std.ww* Construct(std.ww* _this)
     {
-        ((uint*)a)[0] = 0;
-        return a;
+        ((uint*)_this)[0] = 0;
+        return _this;
     }
 
-    internal static std.wf* Begin(std.wf* a, std.nz* c)
+    internal static std.wf* Begin(std.wf* _this, std.nz* c)
     {
         uint d_f = ((uint*)c)[3];
         uint _Myfirst = d_f;
         uint d_s = ((uint*)c)[4];
         uint _Mylast = ((uint)(d_f + d_s));
-        ((int*)a)[0] = 0;
+        ((int*)_this)[0] = 0;
         if (_Myfirst > _Mylast)
         {
             _invalid_parameter_noinfo();
         }
-        ((std.nz**)a)[1] = c;
-        ((uint*)a)[2] = _Myfirst;
-        return a;
+        ((std.nz**)_this)[1] = c;
+        ((uint*)_this)[2] = _Myfirst;
+        return _this;
     }
 
-    internal static std.wf* End(std.wf* a, std.nz* c)
+    internal static std.wf* End(std.wf* _this, std.nz* c)
     {
         uint d_f = ((uint*)c)[3];
         uint _Myfirst = d_f;
         uint d_s = ((uint*)c)[4];
         uint _Mylast = ((uint)(d_f + d_s));
-        ((int*)a)[0] = 0;
+        ((int*)_this)[0] = 0;
         if (_Myfirst > _Mylast)
         {
             _invalid_parameter_noinfo();
         }
-        ((std.nz**)a)[1] = c;
-        ((uint*)a)[2] = _Mylast;
-        return a;
+        ((std.nz**)_this)[1] = c;
+        ((uint*)_this)[2] = _Mylast;
+        return _this;
     }
 
-    internal static std.jg.iterator* End(std.jg.iterator* a, std.lp* c)
+    internal static std.jg.iterator* End(std.jg.iterator* _this, std.lp* c)
     {
-    ((std.rz._Node**)a)[1] = ((std.rz._Node**)c)[1];
-    ((std.lp**)a)[0] = c;
-    return a;
+    ((std.rz._Node**)_this)[1] = ((std.rz._Node**)c)[1];
+    ((std.lp**)_this)[0] = c;
+    return _this;
     }
 
     internal static std.basic_string* CheckedBase(std.ix* _It)
@@ -3192,15 +3192,15 @@ unsafe internal partial class Module1
         return ((std.basic_string**)_It)[1];
     }
 
-    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(std.ix* a, std.basic_string** b)
+    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(std.ix* _this, std.basic_string** b)
     {
     std._Nonscalar_ptr_iterator_tag _Ret = default;
     return _Ret;
     }
 
-    internal static std.random_access_iterator_tag* IteratorCategory(std.random_access_iterator_tag* a, std.wf* b)
+    internal static std.random_access_iterator_tag* IteratorCategory(std.random_access_iterator_tag* _this, std.wf* b)
     {
-        return a;
+        return _this;
     }
 
     internal static void ConstructObject(std.basic_string* _Ptr, std.basic_string* _Val)
@@ -3224,75 +3224,75 @@ unsafe internal partial class Module1
         StringDestroy(_Ptr);
     }
 
-    internal static void* DeletingDestroy(std.basic_string* a, uint b)
+    internal static void* DeletingDestroy(std.basic_string* _this, uint b)
     {
-    StringDestroy(a);
+    StringDestroy(_this);
     if ((b & 1) != 0)
-        delete(a);
-    return a;
+        delete(_this);
+    return _this;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsNotEqual(std.wf* a, std.wf* _Right)
+    internal static bool IsNotEqual(std.wf* _this, std.wf* _Right)
     {
-        uint _Myproxy = ((uint*)a)[1];
+        uint _Myproxy = ((uint*)_this)[1];
         if (_Myproxy == 0 || _Myproxy != ((uint*)_Right)[1])
         {
             _invalid_parameter_noinfo();
         }
-        return ((uint*)a)[2] != ((uint*)_Right)[2];
+        return ((uint*)_this)[2] != ((uint*)_Right)[2];
     }
 
-    internal static int Difference(std.wk* a, std.wf* _Right)
+    internal static int Difference(std.wk* _this, std.wf* _Right)
     {
-        uint _Myproxy = ((uint*)a)[1];
+        uint _Myproxy = ((uint*)_this)[1];
         if (_Myproxy == 0 || _Myproxy != ((uint*)_Right)[1])
         {
             _invalid_parameter_noinfo();
         }
         uint _Off = ((uint)(((int*)_Right)[2]));
-        uint _Off0 = ((uint)(((int*)a)[2]));
+        uint _Off0 = ((uint)(((int*)_this)[2]));
         return (int)((_Off <= _Off0) ? (_Off0 - _Off) : (_Off0 - _Off));
     }
 
-    internal static std.jo* Assign(std.jo* a, char* _Val)
+    internal static std.jo* Assign(std.jo* _this, char* _Val)
     {
         // Each assignment appends exactly one wide character to the target string in slot 1.
         // Dereference returns the iterator itself, so "*it = c" ends up here.
-        WStringPushBack(((std.wstring**)a)[1], (char)(((ushort*)_Val)[0U]));
-        return a;
+        WStringPushBack(((std.wstring**)_this)[1], (char)(((ushort*)_Val)[0U]));
+        return _this;
     }
 
-    internal static std.jo* Dereference(std.jo* a)
+    internal static std.jo* Dereference(std.jo* _this)
     {
-        return a;
+        return _this;
     }
 
-    internal static int Difference(std.wf* a, std.wf* _Right)
+    internal static int Difference(std.wf* _this, std.wf* _Right)
     {
-        uint _Myproxy = ((uint*)a)[1];
+        uint _Myproxy = ((uint*)_this)[1];
         if (_Myproxy == 0 || _Myproxy != ((uint*)_Right)[1])
         {
             _invalid_parameter_noinfo();
         }
         uint _Off = ((uint)(((int*)_Right)[2]));
-        uint _Off0 = ((uint)(((int*)a)[2]));
+        uint _Off0 = ((uint)(((int*)_this)[2]));
         return (int)((_Off <= _Off0) ? (_Off0 - _Off) : (_Off0 - _Off));
     }
 
-    internal static boost.ls* Dereference(std.wk* a)
+    internal static boost.ls* Dereference(std.wk* _this)
     {
-        return cpp((std.wf*)a);
+        return cpp((std.wf*)_this);
     }
 
-    internal static uint MaxSize(std.nz* a)
+    internal static uint MaxSize(std.nz* _this)
     {
         // 4294967295 / 8 = 536870911: each element is two 4-byte pointers, as Swap(boost.ls*)
         // shows.
         return 536870911;
     }
 
-    internal static uint MaxSize(std.tx* a)
+    internal static uint MaxSize(std.tx* _this)
     {
         return 536870911;
     }
@@ -3328,59 +3328,59 @@ unsafe internal partial class Module1
     }
 
     [SpecialName]
-    internal static std.xp* CopyAssign(std.xp* a, std.xp* b)
+    internal static std.xp* CopyAssign(std.xp* _this, std.xp* b)
     {
-    ((int*)a)[0] = 0;
-    ((int*)a)[1] = ((int*)b)[1];
-    ((uint*)a)[2] = ((uint*)b)[2];
-    return a;
+    ((int*)_this)[0] = 0;
+    ((int*)_this)[1] = ((int*)b)[1];
+    ((uint*)_this)[2] = ((uint*)b)[2];
+    return _this;
     }
 
-    internal static void Destroy(boost.xq* a)
+    internal static void Destroy(boost.xq* _this)
     {
         // Byte 0 is the "holds a value" flag and the locale starts at byte 4. The flag is cleared
         // after destruction, so a second Destroy does nothing.
-        if (*(byte*)a != 0)
+        if (*(byte*)_this != 0)
         {
-            LocaleDestroy((std.locale*)((byte*)a + 4));
-            *(sbyte*)a = 0;
+            LocaleDestroy((std.locale*)((byte*)_this + 4));
+            *(sbyte*)_this = 0;
         }
     }
 
-    internal static std.basic_string* Pointer(std.ix* a)
+    internal static std.basic_string* Pointer(std.ix* _this)
     {
-        return ((std.basic_string**)a)[1];
+        return ((std.basic_string**)_this)[1];
     }
 
-    internal static void Destroy(std.format_item_vector* a)
+    internal static void Destroy(std.format_item_vector* _this)
     {
-        Tidy(a);
+        Tidy(_this);
     }
 
     [SpecialName]
-    internal static std.xo* CopyAssign(std.xo* a, std.xo* _Right)
+    internal static std.xo* CopyAssign(std.xo* _this, std.xo* _Right)
     {
-    ((int*)a)[0] = 0;
-    ((int*)a)[1] = ((int*)_Right)[1];
-    ((uint*)a)[2] = ((uint*)_Right)[2];
-    return a;
+    ((int*)_this)[0] = 0;
+    ((int*)_this)[1] = ((int*)_Right)[1];
+    ((uint*)_this)[2] = ((uint*)_Right)[2];
+    return _this;
     }
 
-    internal static void Destroy(boost.optional_detail.xx* a)
+    internal static void Destroy(boost.optional_detail.xx* _this)
     {
-        if (*(byte*)a != 0)
+        if (*(byte*)_this != 0)
         {
-            LocaleDestroy((std.locale*)((byte*)a + 4));
-            *(sbyte*)a = 0;
+            LocaleDestroy((std.locale*)((byte*)_this + 4));
+            *(sbyte*)_this = 0;
         }
     }
 
-    internal static void Tidy(std.format_item_vector* a)
+    internal static void Tidy(std.format_item_vector* _this)
     {
-    boost.io.detail.format_item* _Myfirst = ((boost.io.detail.format_item**)a)[1];
+    boost.io.detail.format_item* _Myfirst = ((boost.io.detail.format_item**)_this)[1];
     if (_Myfirst != null)
     {
-    boost.io.detail.format_item* _Mylast = ((boost.io.detail.format_item**)a)[2];
+    boost.io.detail.format_item* _Mylast = ((boost.io.detail.format_item**)_this)[2];
     // Elements are 100 bytes apart, and each one is destroyed before the block is freed.
     for (boost.io.detail.format_item* _Ptr = _Myfirst; _Ptr != _Mylast; _Ptr = (boost.io.detail.format_item*)((byte*)_Ptr + 100))
     {
@@ -3388,21 +3388,21 @@ unsafe internal partial class Module1
     }
     delete(_Myfirst);
     }
-    ((int*)a)[1] = 0;
-    ((int*)a)[2] = 0;
-    ((int*)a)[3] = 0;
+    ((int*)_this)[1] = 0;
+    ((int*)_this)[2] = 0;
+    ((int*)_this)[3] = 0;
     }
 
-    internal static void Reset(boost.optional_detail.xx* a)
+    internal static void Reset(boost.optional_detail.xx* _this)
     {
-        if (*(byte*)a != 0)
+        if (*(byte*)_this != 0)
         {
-            LocaleDestroy((std.locale*)((byte*)a + 4));
-            *(sbyte*)a = 0;
+            LocaleDestroy((std.locale*)((byte*)_this + 4));
+            *(sbyte*)_this = 0;
         }
     }
 
-    internal static void DestroyRange(std.format_item_vector* a, boost.io.detail.format_item* _First, boost.io.detail.format_item* _Last)
+    internal static void DestroyRange(std.format_item_vector* _this, boost.io.detail.format_item* _First, boost.io.detail.format_item* _Last)
     {
     boost.io.detail.format_item* _Ptr = _First;
     while (_Ptr != _Last)
@@ -3412,7 +3412,7 @@ unsafe internal partial class Module1
     }
     }
 
-    internal static void Deallocate(std.format_item_allocator* a, boost.io.detail.format_item* _Ptr, uint __unnamed001)
+    internal static void Deallocate(std.format_item_allocator* _this, boost.io.detail.format_item* _Ptr, uint __unnamed001)
     {
         delete(_Ptr);
     }
@@ -3421,38 +3421,38 @@ unsafe internal partial class Module1
     /// Unlike Destroy and Reset, this does not check the flag. Callers must already know a value is
     /// present.
     /// </summary>
-    internal static void DestroyImpl(boost.optional_detail.xx* a, boost.mpl.ju b)
+    internal static void DestroyImpl(boost.optional_detail.xx* _this, boost.mpl.ju b)
     {
-        LocaleDestroy((std.locale*)((byte*)a + 4));
-        *(sbyte*)a = 0;
+        LocaleDestroy((std.locale*)((byte*)_this + 4));
+        *(sbyte*)_this = 0;
     }
 
-    internal static std.locale* GetImpl(boost.optional_detail.xx* a)
+    internal static std.locale* GetImpl(boost.optional_detail.xx* _this)
     {
-        return (std.locale*)((byte*)a + 4);
+        return (std.locale*)((byte*)_this + 4);
     }
 
-    internal static std.locale* GetPointer(boost.optional_detail.xx* a)
+    internal static std.locale* GetPointer(boost.optional_detail.xx* _this)
     {
-        return (std.locale*)((byte*)a + 4);
+        return (std.locale*)((byte*)_this + 4);
     }
 
-    internal static std.locale* CastPointer(boost.optional_detail.xx* a, std.locale* p, boost.mpl.ju __unnamed001)
+    internal static std.locale* CastPointer(boost.optional_detail.xx* _this, std.locale* p, boost.mpl.ju __unnamed001)
     {
         return p;
     }
 
-    internal static void* StorageAddress(boost.optional_detail.yb* a)
+    internal static void* StorageAddress(boost.optional_detail.yb* _this)
     {
-        return (void*)a;
+        return (void*)_this;
     }
 
-    internal static std.el* SeekOff(boost.io.xt* a, std.el* b, int off, int way, int which)
+    internal static std.el* SeekOff(boost.io.xt* _this, std.el* b, int off, int way, int which)
     {
     // The buffer keeps its high-water mark of written data at byte 60. Seeks may land anywhere
     // from the start of the buffer up to that mark, never beyond it.
-    std.streambuf* buffer = (std.streambuf*)a;
-    sbyte** putend = (sbyte**)((byte*)a + 60);
+    std.streambuf* buffer = (std.streambuf*)_this;
+    sbyte** putend = (sbyte**)((byte*)_this + 60);
     // The mark is raised to the current put position first. Without this, bytes written since the
     // last seek would be out of reach of an end-relative seek.
     if (PPtr(buffer) != null && *putend < PPtr(buffer))
@@ -3535,16 +3535,16 @@ unsafe internal partial class Module1
     /// <summary>
     /// The return value is the next character as an int, or -1 when no character is available.
     /// </summary>
-    internal static int Underflow(boost.io.xt* a)
+    internal static int Underflow(boost.io.xt* _this)
     {
-        std.streambuf* buffer = (std.streambuf*)a;
-        sbyte** putend = (sbyte**)((byte*)a + 60);
+        std.streambuf* buffer = (std.streambuf*)_this;
+        sbyte** putend = (sbyte**)((byte*)_this + 60);
         // No get area at all means there is nothing to read.
         if (GPtr(buffer) == null)
             return -1;
         else if (GPtr(buffer) < EGPtr(buffer))
             return ToIntType(GPtr(buffer));
-        else if ((((int*)a)[17] & 1) != 0 && PPtr(buffer) != null)
+        else if ((((int*)_this)[17] & 1) != 0 && PPtr(buffer) != null)
         {
             // Characters written past the end of the get area are made readable here by extending
             // the get area up to the high-water mark. This happens only when bit 1 of the mode
@@ -3562,12 +3562,12 @@ unsafe internal partial class Module1
         return -1;
     }
 
-    internal static void ClearBuffer(boost.io.xt* a)
+    internal static void ClearBuffer(boost.io.xt* _this)
     {
-        std.streambuf* buffer = (std.streambuf*)a;
+        std.streambuf* buffer = (std.streambuf*)_this;
         // Byte 64 records whether the buffer owns its storage. Only owned storage is returned to
         // the allocator kept at byte 72.
-        if (*((byte*)a + 64) != 0)
+        if (*((byte*)_this + 64) != 0)
         {
             sbyte* ptr;
             if (PPtr(buffer) != null)
@@ -3577,14 +3577,14 @@ unsafe internal partial class Module1
             // The size handed back is measured from the buffer start to the end of the put area,
             // or to the end of the get area when there is no put area. This matches how much was
             // allocated.
-            AllocatorDeallocate((std.ee*)((byte*)a + 72), EBack(buffer), (uint)(int)(ptr - EBack(buffer)));
+            AllocatorDeallocate((std.ee*)((byte*)_this + 72), EBack(buffer), (uint)(int)(ptr - EBack(buffer)));
         }
-        *((sbyte*)a + 64) = 0;
+        *((sbyte*)_this + 64) = 0;
         // All pointers and the high-water mark are cleared even for storage the buffer does not
         // own, so it never points into memory it no longer tracks.
         SetG(buffer, null, null, null);
         SetP(buffer, null, null);
-        *(sbyte**)((byte*)a + 60) = null;
+        *(sbyte**)((byte*)_this + 60) = null;
     }
 
     internal static void Distance(std.wf* _First, std.wf* _Last, uint* _Off, std.random_access_iterator_tag __unnamed003)
@@ -3602,38 +3602,38 @@ unsafe internal partial class Module1
         _Off[0U] = _Off[0U] + _Inc;
     }
 
-    internal static std.xo* Construct(std.xo* a, std.wf* _It)
+    internal static std.xo* Construct(std.xo* _this, std.wf* _It)
     {
-    ((int*)a)[0] = 0;
-    ((int*)a)[1] = ((int*)_It)[1];
-    ((int*)a)[2] = ((int*)_It)[2];
-    return a;
+    ((int*)_this)[0] = 0;
+    ((int*)_this)[1] = ((int*)_It)[1];
+    ((int*)_this)[2] = ((int*)_It)[2];
+    return _this;
     }
 
-    internal static std.random_access_iterator_tag* IteratorCategory(std.random_access_iterator_tag* a, std.wf* b, std.wk* c)
+    internal static std.random_access_iterator_tag* IteratorCategory(std.random_access_iterator_tag* _this, std.wf* b, std.wk* c)
     {
-        return a;
+        return _this;
     }
 
-    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(std.wf* a, std.wk* b)
+    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(std.wf* _this, std.wk* b)
     {
         return new std._Nonscalar_ptr_iterator_tag();
     }
 
-    internal static std.xp* Construct(std.xp* a, std.wk* _It)
+    internal static std.xp* Construct(std.xp* _this, std.wk* _It)
     {
-    ((int*)a)[0] = 0;
-    ((int*)a)[1] = ((int*)_It)[1];
-    ((int*)a)[2] = ((int*)_It)[2];
-    return a;
+    ((int*)_this)[0] = 0;
+    ((int*)_this)[1] = ((int*)_It)[1];
+    ((int*)_this)[2] = ((int*)_It)[2];
+    return _this;
     }
 
-    internal static std.random_access_iterator_tag* IteratorCategory(std.random_access_iterator_tag* a, std.wk* b, std.wk* c)
+    internal static std.random_access_iterator_tag* IteratorCategory(std.random_access_iterator_tag* _this, std.wk* b, std.wk* c)
     {
-        return a;
+        return _this;
     }
 
-    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(std.wk* a, std.wk* b)
+    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(std.wk* _this, std.wk* b)
     {
         return new std._Nonscalar_ptr_iterator_tag();
     }
@@ -3643,7 +3643,7 @@ unsafe internal partial class Module1
         return *_It;
     }
 
-    internal static std._Scalar_ptr_iterator_tag PointerCategory(boost.ls*** a, boost.ls*** b)
+    internal static std._Scalar_ptr_iterator_tag PointerCategory(boost.ls*** _this, boost.ls*** b)
     {
         return new std._Scalar_ptr_iterator_tag();
     }
@@ -3681,134 +3681,134 @@ unsafe internal partial class Module1
     }
 
     [SpecialName]
-    internal static std.xr* CopyAssign(std.xr* a, std.xr* b)
+    internal static std.xr* CopyAssign(std.xr* _this, std.xr* b)
     {
-        ((int*)a)[0] = ((int*)b)[0];
+        ((int*)_this)[0] = ((int*)b)[0];
         // The first word is copied directly and the vector at byte 4 is copied through its own
         // routine, because it owns memory and cannot be copied word by word.
-        AssignUIntVector((std.uint_vector*)((byte*)a + 4), (std.uint_vector*)((byte*)b + 4));
-        return a;
+        AssignUIntVector((std.uint_vector*)((byte*)_this + 4), (std.uint_vector*)((byte*)b + 4));
+        return _this;
     }
 
     [SpecialName]
-    internal static boost.xq* CopyAssign(boost.xq* a, boost.xq* rhs)
+    internal static boost.xq* CopyAssign(boost.xq* _this, boost.xq* rhs)
     {
-        *(sbyte*)a = 0;
+        *(sbyte*)_this = 0;
         // The target is marked empty before anything is copied. If LocaleCopy throws, the target
         // reads as having no value rather than holding a half-built locale.
         if (*(byte*)rhs != 0)
         {
-            std.locale* _Myptr = (std.locale*)((byte*)a + 4);
+            std.locale* _Myptr = (std.locale*)((byte*)_this + 4);
             if (_Myptr != null)
                 LocaleCopy(_Myptr, (std.locale*)((byte*)rhs + 4));
-            *(sbyte*)a = 1;
+            *(sbyte*)_this = 1;
         }
-        return a;
+        return _this;
     }
 
-    internal static uint Size(std.format_item_vector* a)
+    internal static uint Size(std.format_item_vector* _this)
     {
-        boost.io.detail.format_item* _Myfirst = ((boost.io.detail.format_item**)a)[1];
+        boost.io.detail.format_item* _Myfirst = ((boost.io.detail.format_item**)_this)[1];
         // Size is the byte distance divided by the 100-byte element size. For example, 300 bytes
         // gives 3.
-        return _Myfirst != null ? (uint)((int)((byte*)((boost.io.detail.format_item**)a)[2] - (byte*)_Myfirst) / 100) : 0u;
+        return _Myfirst != null ? (uint)((int)((byte*)((boost.io.detail.format_item**)_this)[2] - (byte*)_Myfirst) / 100) : 0u;
     }
 
-    internal static int Difference(std.xo* a, std.xo* _Right)
+    internal static int Difference(std.xo* _this, std.xo* _Right)
     {
         uint _Off = ((uint*)_Right)[2];
-        uint _Off0 = ((uint*)a)[2];
+        uint _Off0 = ((uint*)_this)[2];
         return (int)((_Off <= _Off0) ? (_Off0 - _Off) : (_Off0 - _Off));
     }
 
-    internal static int Difference(std.xp* a, std.xo* _Right)
+    internal static int Difference(std.xp* _this, std.xo* _Right)
     {
         uint _Off = ((uint*)_Right)[2];
-        uint _Off0 = ((uint*)a)[2];
+        uint _Off0 = ((uint*)_this)[2];
         return (int)((_Off <= _Off0) ? (_Off0 - _Off) : (_Off0 - _Off));
     }
 
     [SpecialName]
-    internal static boost.optional_detail.xx* CopyAssign(boost.optional_detail.xx* a, boost.optional_detail.xx* rhs)
+    internal static boost.optional_detail.xx* CopyAssign(boost.optional_detail.xx* _this, boost.optional_detail.xx* rhs)
     {
-        *(sbyte*)a = 0;
+        *(sbyte*)_this = 0;
         if (*(byte*)rhs != 0)
         {
-            std.locale* _Myptr = (std.locale*)((byte*)a + 4);
+            std.locale* _Myptr = (std.locale*)((byte*)_this + 4);
             if (_Myptr != null)
                 LocaleCopy(_Myptr, (std.locale*)((byte*)rhs + 4));
-            *(sbyte*)a = 1;
+            *(sbyte*)_this = 1;
         }
-        return a;
+        return _this;
     }
 
-    internal static std.jx* Begin(std.uint_vector* a, std.jx* b)
+    internal static std.jx* Begin(std.uint_vector* _this, std.jx* b)
     {
-        uint* _Myptr = ((uint**)a)[1];
+        uint* _Myptr = ((uint**)_this)[1];
         ((int*)b)[0] = 0;
-        if (!(_Myptr <= ((uint**)a)[2]))
+        if (!(_Myptr <= ((uint**)_this)[2]))
         {
             _invalid_parameter_noinfo();
         }
-        ((std.uint_vector**)b)[0] = a;
+        ((std.uint_vector**)b)[0] = _this;
         ((uint**)b)[1] = _Myptr;
         return b;
     }
 
-    internal static std.jx* End(std.uint_vector* a, std.jx* b)
+    internal static std.jx* End(std.uint_vector* _this, std.jx* b)
     {
-        uint* _Myptr = ((uint**)a)[2];
+        uint* _Myptr = ((uint**)_this)[2];
         ((int*)b)[0] = 0;
-        if (!(((uint**)a)[1] <= _Myptr))
+        if (!(((uint**)_this)[1] <= _Myptr))
         {
             _invalid_parameter_noinfo();
         }
-        ((std.uint_vector**)b)[0] = a;
+        ((std.uint_vector**)b)[0] = _this;
         ((uint**)b)[1] = _Myptr;
         return b;
     }
 
-    internal static std.jy* Begin(std.format_item_vector* a, std.jy* b)
+    internal static std.jy* Begin(std.format_item_vector* _this, std.jy* b)
     {
-        boost.io.detail.format_item* _Myptr = ((boost.io.detail.format_item**)a)[1];
+        boost.io.detail.format_item* _Myptr = ((boost.io.detail.format_item**)_this)[1];
         ((int*)b)[0] = 0;
-        if (!(_Myptr <= ((boost.io.detail.format_item**)a)[2]))
+        if (!(_Myptr <= ((boost.io.detail.format_item**)_this)[2]))
         {
             _invalid_parameter_noinfo();
         }
-        ((std.format_item_vector**)b)[0] = a;
+        ((std.format_item_vector**)b)[0] = _this;
         ((boost.io.detail.format_item**)b)[1] = _Myptr;
         return b;
     }
 
-    internal static std.jy* End(std.format_item_vector* a, std.jy* b)
+    internal static std.jy* End(std.format_item_vector* _this, std.jy* b)
     {
-        boost.io.detail.format_item* _Myptr = ((boost.io.detail.format_item**)a)[2];
+        boost.io.detail.format_item* _Myptr = ((boost.io.detail.format_item**)_this)[2];
         ((int*)b)[0] = 0;
-        if (!(((boost.io.detail.format_item**)a)[1] <= _Myptr))
+        if (!(((boost.io.detail.format_item**)_this)[1] <= _Myptr))
         {
             _invalid_parameter_noinfo();
         }
-        ((std.format_item_vector**)b)[0] = a;
+        ((std.format_item_vector**)b)[0] = _this;
         ((boost.io.detail.format_item**)b)[1] = _Myptr;
         return b;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool Buy(std.format_item_vector* a, uint _Capacity)
+    internal static bool Buy(std.format_item_vector* _this, uint _Capacity)
     {
-        ((int*)a)[1] = 0;
-        ((int*)a)[2] = 0;
-        ((int*)a)[3] = 0;
+        ((int*)_this)[1] = 0;
+        ((int*)_this)[2] = 0;
+        ((int*)_this)[3] = 0;
         if (_Capacity != 0)
         {
             // 4294967295 / 100 = 42949672 elements is the most whose byte count fits in 32 bits.
             if (42949672u < _Capacity)
                 FormatItemVectorLengthError();
-            boost.io.detail.format_item* _Ptr = FormatItemAllocatorAllocate((std.format_item_allocator*)a, _Capacity);
-            ((boost.io.detail.format_item**)a)[1] = _Ptr;
-            ((boost.io.detail.format_item**)a)[2] = _Ptr;
-            ((boost.io.detail.format_item**)a)[3] = (boost.io.detail.format_item*)((byte*)_Ptr + _Capacity * 100);
+            boost.io.detail.format_item* _Ptr = FormatItemAllocatorAllocate((std.format_item_allocator*)_this, _Capacity);
+            ((boost.io.detail.format_item**)_this)[1] = _Ptr;
+            ((boost.io.detail.format_item**)_this)[2] = _Ptr;
+            ((boost.io.detail.format_item**)_this)[3] = (boost.io.detail.format_item*)((byte*)_Ptr + _Capacity * 100);
             return true;
         }
         else
@@ -3817,112 +3817,112 @@ unsafe internal partial class Module1
         }
     }
 
-    internal static std.yj* Construct(std.yj* a, std.format_item_allocator* _Al)
+    internal static std.yj* Construct(std.yj* _this, std.format_item_allocator* _Al)
     {
-        return a;
+        return _this;
     }
 
     [SpecialName]
-    internal static std.format_item_allocator* CopyAssign(std.format_item_allocator* a, std.format_item_allocator* b)
+    internal static std.format_item_allocator* CopyAssign(std.format_item_allocator* _this, std.format_item_allocator* b)
     {
-        return a;
+        return _this;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsInitialized(boost.optional_detail.xx* a)
+    internal static bool IsInitialized(boost.optional_detail.xx* _this)
     {
-        return *(byte*)a != 0;
+        return *(byte*)_this != 0;
     }
 
     /// <summary>
     /// The locale is built first and the flag set only afterwards, so a throwing copy leaves the
     /// flag unchanged.
     /// </summary>
-    internal static void ConstructValue(boost.optional_detail.xx* a, std.locale* val)
+    internal static void ConstructValue(boost.optional_detail.xx* _this, std.locale* val)
     {
-        std.locale* _Myptr = (std.locale*)((byte*)a + 4);
+        std.locale* _Myptr = (std.locale*)((byte*)_this + 4);
         if (_Myptr != null)
             LocaleCopy(_Myptr, val);
-        *(sbyte*)a = 1;
+        *(sbyte*)_this = 1;
     }
 
-    internal static std.locale* GetAddress(boost.optional_detail.xx* a)
+    internal static std.locale* GetAddress(boost.optional_detail.xx* _this)
     {
-        return (std.locale*)((byte*)a + 4);
+        return (std.locale*)((byte*)_this + 4);
     }
 
-    internal static uint MaxSize(std.format_item_vector* a)
+    internal static uint MaxSize(std.format_item_vector* _this)
     {
         return 42949672;
     }
 
-    internal static std.jx* Construct(std.jx* a, uint* _Ptr, std._Container_base* _Pvector)
+    internal static std.jx* Construct(std.jx* _this, uint* _Ptr, std._Container_base* _Pvector)
     {
-        ((int*)a)[0] = 0;
+        ((int*)_this)[0] = 0;
         if (_Pvector == null
             || ((uint**)_Pvector)[1] > _Ptr || _Ptr > ((uint**)_Pvector)[2])
         {
             _invalid_parameter_noinfo();
         }
-        ((std._Container_base**)a)[0] = _Pvector;
-        ((uint**)a)[1] = _Ptr;
-        return a;
+        ((std._Container_base**)_this)[0] = _Pvector;
+        ((uint**)_this)[1] = _Ptr;
+        return _this;
     }
 
-    internal static std.jy* Construct(std.jy* a, boost.io.detail.format_item* _Ptr, std._Container_base* _Pvector)
+    internal static std.jy* Construct(std.jy* _this, boost.io.detail.format_item* _Ptr, std._Container_base* _Pvector)
     {
-        ((int*)a)[0] = 0;
+        ((int*)_this)[0] = 0;
         if (_Pvector == null
             || ((boost.io.detail.format_item**)_Pvector)[1] > _Ptr || _Ptr > ((boost.io.detail.format_item**)_Pvector)[2])
         {
             _invalid_parameter_noinfo();
         }
-        ((std._Container_base**)a)[0] = _Pvector;
-        ((boost.io.detail.format_item**)a)[1] = _Ptr;
-        return a;
+        ((std._Container_base**)_this)[0] = _Pvector;
+        ((boost.io.detail.format_item**)_this)[1] = _Ptr;
+        return _this;
     }
 
-    internal static std.yk* Construct(std.yk* a)
+    internal static std.yk* Construct(std.yk* _this)
     {
-        ((int*)a)[0] = 0;
-        return a;
+        ((int*)_this)[0] = 0;
+        return _this;
     }
 
-    internal static std.yl* Construct(std.yl* a)
+    internal static std.yl* Construct(std.yl* _this)
     {
-        ((int*)a)[0] = 0;
-        return a;
+        ((int*)_this)[0] = 0;
+        return _this;
     }
 
-    internal static std.locale* Storage(boost.optional_detail.xx* a)
+    internal static std.locale* Storage(boost.optional_detail.xx* _this)
     {
-        return (std.locale*)((byte*)a + 4);
+        return (std.locale*)((byte*)_this + 4);
     }
 
-    internal static std.locale* CastPointerConst(boost.optional_detail.xx* a, std.locale* p, boost.mpl.ju __unnamed001)
+    internal static std.locale* CastPointerConst(boost.optional_detail.xx* _this, std.locale* p, boost.mpl.ju __unnamed001)
     {
         return p;
     }
 
-    internal static uint MaxSize(std.format_item_allocator* a)
+    internal static uint MaxSize(std.format_item_allocator* _this)
     {
         return 42949672;
     }
 
-    internal static void* StorageAddressConst(boost.optional_detail.yb* a)
+    internal static void* StorageAddressConst(boost.optional_detail.yb* _this)
     {
-        return (void*)a;
+        return (void*)_this;
     }
 
-    internal static std.xo* Construct(std.xo* a, std.wf* _It, std._Different_checked_iterator_base_type_tag __unnamed001)
+    internal static std.xo* Construct(std.xo* _this, std.wf* _It, std._Different_checked_iterator_base_type_tag __unnamed001)
     {
-        ((int*)a)[0] = 0;
-        ((int*)a)[1] = ((int*)_It)[1];
-        ((int*)a)[2] = ((int*)_It)[2];
-        return a;
+        ((int*)_this)[0] = 0;
+        ((int*)_this)[1] = ((int*)_It)[1];
+        ((int*)_this)[2] = ((int*)_It)[2];
+        return _this;
     }
 
-    internal static std.xp* CopyRange(std.xp* a, std.xo* _First, std.xo* _Last, std.xp* _Dest, std.forward_iterator_tag __unnamed003, std._Nonscalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+    internal static std.xp* CopyRange(std.xp* _this, std.xo* _First, std.xo* _Last, std.xp* _Dest, std.forward_iterator_tag __unnamed003, std._Nonscalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
     {
         // Elements are copied one by one through the deque offsets in slot 2, and each offset is
         // advanced after its element is copied. The result is a fresh iterator with a zero proxy
@@ -3933,21 +3933,21 @@ unsafe internal partial class Module1
             ((int*)_Dest)[2] = ((int*)_Dest)[2] + 1;
             ((int*)_First)[2] = ((int*)_First)[2] + 1;
         }
-        ((int*)a)[0] = 0;
-        ((int*)a)[1] = ((int*)_Dest)[1];
-        ((int*)a)[2] = ((int*)_Dest)[2];
-        return a;
+        ((int*)_this)[0] = 0;
+        ((int*)_this)[1] = ((int*)_Dest)[1];
+        ((int*)_this)[2] = ((int*)_Dest)[2];
+        return _this;
     }
 
-    internal static std.xp* Construct(std.xp* a, std.wk* _It, std._Different_checked_iterator_base_type_tag __unnamed001)
+    internal static std.xp* Construct(std.xp* _this, std.wk* _It, std._Different_checked_iterator_base_type_tag __unnamed001)
     {
-        ((int*)a)[0] = 0;
-        ((int*)a)[1] = ((int*)_It)[1];
-        ((int*)a)[2] = ((int*)_It)[2];
-        return a;
+        ((int*)_this)[0] = 0;
+        ((int*)_this)[1] = ((int*)_It)[1];
+        ((int*)_this)[2] = ((int*)_It)[2];
+        return _this;
     }
 
-    internal static std.xp* CopyRange(std.xp* a, std.xp* _First, std.xp* _Last, std.xp* _Dest, std.forward_iterator_tag __unnamed003, std._Nonscalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+    internal static std.xp* CopyRange(std.xp* _this, std.xp* _First, std.xp* _Last, std.xp* _Dest, std.forward_iterator_tag __unnamed003, std._Nonscalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
     {
         while (((int*)_First)[2] != ((int*)_Last)[2])
         {
@@ -3956,13 +3956,13 @@ unsafe internal partial class Module1
             ((int*)_Dest)[2] = ((int*)_Dest)[2] + 1;
             ((int*)_First)[2] = ((int*)_First)[2] + 1;
         }
-        ((int*)a)[0] = 0;
-        ((int*)a)[1] = ((int*)_Dest)[1];
-        ((int*)a)[2] = ((int*)_Dest)[2];
-        return a;
+        ((int*)_this)[0] = 0;
+        ((int*)_this)[1] = ((int*)_Dest)[1];
+        ((int*)_this)[2] = ((int*)_Dest)[2];
+        return _this;
     }
 
-    internal static std.xp* CopyBackward(std.xp* a, std.xp* _First, std.xp* _Last, std.xp* _Dest, std.forward_iterator_tag __unnamed003, std._Nonscalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+    internal static std.xp* CopyBackward(std.xp* _this, std.xp* _First, std.xp* _Last, std.xp* _Dest, std.forward_iterator_tag __unnamed003, std._Nonscalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
     {
         // Both offsets are decremented before each read and write, so the copy goes from the back.
         // This is the order that works when the destination overlaps the later part of the source.
@@ -3973,10 +3973,10 @@ unsafe internal partial class Module1
             ((int*)_Dest)[2] = ((int*)_Dest)[2] - 1;
             cye(cyi((std.xo*)_Dest), value);
         }
-        ((int*)a)[0] = 0;
-        ((int*)a)[1] = ((int*)_Dest)[1];
-        ((int*)a)[2] = ((int*)_Dest)[2];
-        return a;
+        ((int*)_this)[0] = 0;
+        ((int*)_this)[1] = ((int*)_Dest)[1];
+        ((int*)_this)[2] = ((int*)_Dest)[2];
+        return _this;
     }
 
     internal static boost.ls** CheckedBase(boost.ls*** _It, std._Unchanged_checked_iterator_base_type_tag __unnamed001)
@@ -3991,7 +3991,7 @@ unsafe internal partial class Module1
             *_Next++ = *_Val;
     }
 
-    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(boost.io.detail.format_item** a, boost.io.detail.format_item** b)
+    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(boost.io.detail.format_item** _this, boost.io.detail.format_item** b)
     {
         return new std._Nonscalar_ptr_iterator_tag();
     }
@@ -4005,11 +4005,11 @@ unsafe internal partial class Module1
     }
     }
 
-    internal static void Destroy(boost.io.detail.ys* a)
+    internal static void Destroy(boost.io.detail.ys* _this)
     {
         // The optional locale of this object sits at byte 24. Its flag is at byte 24 and the
         // locale itself at byte 28.
-        boost.xq* _Ptr = (boost.xq*)((byte*)a + 24);
+        boost.xq* _Ptr = (boost.xq*)((byte*)_this + 24);
         if (*(byte*)_Ptr != 0)
         {
             LocaleDestroy((std.locale*)((byte*)_Ptr + 4));
@@ -4018,18 +4018,18 @@ unsafe internal partial class Module1
     }
 
     [SpecialName]
-    internal static boost.io.detail.ys* CopyAssign(boost.io.detail.ys* a, boost.io.detail.ys* b)
+    internal static boost.io.detail.ys* CopyAssign(boost.io.detail.ys* _this, boost.io.detail.ys* b)
     {
-    ((int*)a)[0] = ((int*)b)[0];
-    ((int*)a)[1] = ((int*)b)[1];
-    ((sbyte*)a)[8] = ((sbyte*)b)[8];
-    ((int*)a)[3] = ((int*)b)[3];
-    ((int*)a)[4] = ((int*)b)[4];
-    ((int*)a)[5] = ((int*)b)[5];
+    ((int*)_this)[0] = ((int*)b)[0];
+    ((int*)_this)[1] = ((int*)b)[1];
+    ((sbyte*)_this)[8] = ((sbyte*)b)[8];
+    ((int*)_this)[3] = ((int*)b)[3];
+    ((int*)_this)[4] = ((int*)b)[4];
+    ((int*)_this)[5] = ((int*)b)[5];
     // The plain fields are copied word by word first. The optional locale is then copied with the
     // same flag-first rule as CopyAssign(boost.xq*).
     boost.xq* _Right = (boost.xq*)((byte*)b + 24);
-    boost.xq* _Ptr = (boost.xq*)((byte*)a + 24);
+    boost.xq* _Ptr = (boost.xq*)((byte*)_this + 24);
     *(sbyte*)_Ptr = 0;
     byte _Right2 = *(byte*)_Right;
     if (_Right2 != 0)
@@ -4039,152 +4039,152 @@ unsafe internal partial class Module1
             LocaleCopy(_Myptr, (std.locale*)((byte*)_Right + 4));
         *(sbyte*)_Ptr = 1;
     }
-    return a;
+    return _this;
     }
 
-    internal static std.xo* ConvertTo(std.wf* a, std.xo* b)
+    internal static std.xo* ConvertTo(std.wf* _this, std.xo* b)
     {
         ((int*)b)[0] = 0;
-        ((int*)b)[1] = ((int*)a)[1];
-        ((int*)b)[2] = ((int*)a)[2];
+        ((int*)b)[1] = ((int*)_this)[1];
+        ((int*)b)[2] = ((int*)_this)[2];
         return b;
     }
 
-    internal static std.xp* ConvertTo(std.wk* a, std.xp* b)
+    internal static std.xp* ConvertTo(std.wk* _this, std.xp* b)
     {
         ((int*)b)[0] = 0;
-        ((int*)b)[1] = ((int*)a)[1];
-        ((int*)b)[2] = ((int*)a)[2];
+        ((int*)b)[1] = ((int*)_this)[1];
+        ((int*)b)[2] = ((int*)_this)[2];
         return b;
     }
 
-    internal static void DestroyElement(std.format_item_allocator* a, boost.io.detail.format_item* _Ptr)
+    internal static void DestroyElement(std.format_item_allocator* _this, boost.io.detail.format_item* _Ptr)
     {
         DestroyFormatItem(_Ptr);
     }
 
-    internal static std.xo* Increment(std.xo* a)
+    internal static std.xo* Increment(std.xo* _this)
     {
-    ((int*)a)[2] = ((int*)a)[2] + 1;
-    return a;
+    ((int*)_this)[2] = ((int*)_this)[2] + 1;
+    return _this;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsNotEqual(std.xo* a, std.xo* _Right)
+    internal static bool IsNotEqual(std.xo* _this, std.xo* _Right)
     {
-        return ((uint*)a)[2] != ((uint*)_Right)[2];
+        return ((uint*)_this)[2] != ((uint*)_Right)[2];
     }
 
-    internal static boost.ls* Dereference(std.xp* a)
+    internal static boost.ls* Dereference(std.xp* _this)
     {
-        return cyi((std.xo*)a);
+        return cyi((std.xo*)_this);
     }
 
-    internal static std.xp* Increment(std.xp* a)
+    internal static std.xp* Increment(std.xp* _this)
     {
-    ((int*)a)[2] = ((int*)a)[2] + 1;
-    return a;
+    ((int*)_this)[2] = ((int*)_this)[2] + 1;
+    return _this;
     }
 
-    internal static std.xp* Decrement(std.xp* a)
+    internal static std.xp* Decrement(std.xp* _this)
     {
-    ((int*)a)[2] = ((int*)a)[2] + -1;
-    return a;
+    ((int*)_this)[2] = ((int*)_this)[2] + -1;
+    return _this;
     }
 
-    internal static void Swap(boost.ls* a, boost.ls* other)
+    internal static void Swap(boost.ls* _this, boost.ls* other)
     {
-    MosaicManagerI* _Myptr = ((MosaicManagerI**)a)[0];
-    ((MosaicManagerI**)a)[0] = ((MosaicManagerI**)other)[0];
+    MosaicManagerI* _Myptr = ((MosaicManagerI**)_this)[0];
+    ((MosaicManagerI**)_this)[0] = ((MosaicManagerI**)other)[0];
     ((MosaicManagerI**)other)[0] = _Myptr;
     // Both halves are exchanged: the object pointer in slot 0 and the control block in slot 1.
     // Swapping only one would pair an object with another object's reference count.
     boost.detail.sp_counted_base* _Ptr = ((boost.detail.sp_counted_base**)other)[1];
-    ((boost.detail.sp_counted_base**)other)[1] = ((boost.detail.sp_counted_base**)a)[1];
-    ((boost.detail.sp_counted_base**)a)[1] = _Ptr;
+    ((boost.detail.sp_counted_base**)other)[1] = ((boost.detail.sp_counted_base**)_this)[1];
+    ((boost.detail.sp_counted_base**)_this)[1] = _Ptr;
     }
 
-    internal static std.xo* Construct(std.xo* a, uint _Off, std._Container_base* _Pdeque)
+    internal static std.xo* Construct(std.xo* _this, uint _Off, std._Container_base* _Pdeque)
     {
-        ((int*)a)[0] = 0;
-        ((std._Container_base**)a)[1] = _Pdeque;
-        ((uint*)a)[2] = _Off;
-        return a;
+        ((int*)_this)[0] = 0;
+        ((std._Container_base**)_this)[1] = _Pdeque;
+        ((uint*)_this)[2] = _Off;
+        return _this;
     }
 
-    internal static std.xo* Decrement(std.xo* a)
+    internal static std.xo* Decrement(std.xo* _this)
     {
-        ((uint*)a)[2] = ((uint*)a)[2] - 1;
-        return a;
+        ((uint*)_this)[2] = ((uint*)_this)[2] - 1;
+        return _this;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsEqual(std.xo* a, std.xo* _Right)
+    internal static bool IsEqual(std.xo* _this, std.xo* _Right)
     {
-        return ((uint*)a)[2] == ((uint*)_Right)[2];
+        return ((uint*)_this)[2] == ((uint*)_Right)[2];
     }
 
-    internal static std.xp* Construct(std.xp* a, uint _Off, std._Container_base* _Pdeque)
+    internal static std.xp* Construct(std.xp* _this, uint _Off, std._Container_base* _Pdeque)
     {
-    ((int*)a)[0] = 0;
-    ((std._Container_base**)a)[1] = _Pdeque;
-    ((uint*)a)[2] = _Off;
-    return a;
+    ((int*)_this)[0] = 0;
+    ((std._Container_base**)_this)[1] = _Pdeque;
+    ((uint*)_this)[2] = _Off;
+    return _this;
     }
 
     [SpecialName]
-    internal static std.yw* CopyAssign(std.yw* a, std.yw* b)
+    internal static std.yw* CopyAssign(std.yw* _this, std.yw* b)
     {
-        ((int*)a)[0] = 0;
-        ((int*)a)[1] = ((int*)b)[1];
-        ((uint*)a)[2] = ((uint*)b)[2];
+        ((int*)_this)[0] = 0;
+        ((int*)_this)[1] = ((int*)b)[1];
+        ((uint*)_this)[2] = ((uint*)b)[2];
         // The payload is copied with the proxy held at 0. The proxy is copied only after the
         // source has been checked to have a nonzero one.
         if (((int*)b)[0] == 0)
         {
             _invalid_parameter_noinfo();
         }
-        ((int*)a)[0] = ((int*)b)[0];
-        return a;
+        ((int*)_this)[0] = ((int*)b)[0];
+        return _this;
     }
 
     [SpecialName]
-    internal static std.yx* CopyAssign(std.yx* a, std.yx* b)
+    internal static std.yx* CopyAssign(std.yx* _this, std.yx* b)
     {
-        ((int*)a)[0] = 0;
-        ((int*)a)[1] = ((int*)b)[1];
-        ((uint*)a)[2] = ((uint*)b)[2];
+        ((int*)_this)[0] = 0;
+        ((int*)_this)[1] = ((int*)b)[1];
+        ((uint*)_this)[2] = ((uint*)b)[2];
         if (((int*)b)[0] == 0)
         {
             _invalid_parameter_noinfo();
         }
-        ((int*)a)[0] = ((int*)b)[0];
-        return a;
+        ((int*)_this)[0] = ((int*)b)[0];
+        return _this;
     }
 
     [SpecialName]
-    internal static std.za* CopyAssign(std.za* a, std.za* _Right)
+    internal static std.za* CopyAssign(std.za* _this, std.za* _Right)
     {
-        ((int*)a)[0] = 0;
-        ((int*)a)[1] = ((int*)_Right)[1];
-        ((uint*)a)[2] = ((uint*)_Right)[2];
+        ((int*)_this)[0] = 0;
+        ((int*)_this)[1] = ((int*)_Right)[1];
+        ((uint*)_this)[2] = ((uint*)_Right)[2];
     if (((int*)_Right)[0] == 0)
     {
     _invalid_parameter_noinfo();
     }
-    ((int*)a)[0] = ((int*)_Right)[0];
-    return a;
+    ((int*)_this)[0] = ((int*)_Right)[0];
+    return _this;
     }
 
-    internal static std.zb* Construct(std.zb* a)
+    internal static std.zb* Construct(std.zb* _this)
     {
-        ((int*)a)[0] = 0;
-        return a;
+        ((int*)_this)[0] = 0;
+        return _this;
     }
 
-    internal static std.random_access_iterator_tag* IteratorCategory(std.random_access_iterator_tag* a, boost.ls*** b)
+    internal static std.random_access_iterator_tag* IteratorCategory(std.random_access_iterator_tag* _this, boost.ls*** b)
     {
-        return a;
+        return _this;
     }
 
     internal static void FillN(boost.ls** _First, uint _Count, boost.ls** _Val, std.random_access_iterator_tag __unnamed003, std._Range_checked_iterator_tag __unnamed004)
@@ -4206,12 +4206,12 @@ unsafe internal partial class Module1
     _Right[0] = t;
     }
 
-    internal static void* DeletingDestroy(boost.io.detail.format_item* a, uint b)
+    internal static void* DeletingDestroy(boost.io.detail.format_item* _this, uint b)
     {
-    DestroyFormatItem(a);
+    DestroyFormatItem(_this);
     if ((b & 1) != 0)
-        delete(a);
-    return a;
+        delete(_this);
+    return _this;
     }
 
     internal static void FillN(boost.ls** _First, uint _Count, boost.ls** _Val, std._Range_checked_iterator_tag __unnamed003)
@@ -4226,7 +4226,7 @@ unsafe internal partial class Module1
         return ((uint**)_It)[1];
     }
 
-    internal static std._Scalar_ptr_iterator_tag PointerCategory(std.jx* a, uint** b)
+    internal static std._Scalar_ptr_iterator_tag PointerCategory(std.jx* _this, uint** b)
     {
         return new std._Scalar_ptr_iterator_tag();
     }
@@ -4248,13 +4248,13 @@ unsafe internal partial class Module1
         return ((boost.io.detail.format_item**)_It)[1];
     }
 
-    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(std.jy* a, boost.io.detail.format_item** b)
+    internal static std._Nonscalar_ptr_iterator_tag PointerCategory(std.jy* _this, boost.io.detail.format_item** b)
     {
     std._Nonscalar_ptr_iterator_tag _Ret = default;
     return _Ret;
     }
 
-    internal static void ConstructElement(std.format_item_allocator* a, boost.io.detail.format_item* _Ptr, boost.io.detail.format_item* _Val)
+    internal static void ConstructElement(std.format_item_allocator* _this, boost.io.detail.format_item* _Ptr, boost.io.detail.format_item* _Val)
     {
     bool constructed = false;
     try
@@ -4296,14 +4296,14 @@ unsafe internal partial class Module1
     }
     }
 
-    internal static uint* Pointer(std.jx* a)
+    internal static uint* Pointer(std.jx* _this)
     {
-        return ((uint**)a)[1];
+        return ((uint**)_this)[1];
     }
 
-    internal static boost.io.detail.format_item* Pointer(std.jy* a)
+    internal static boost.io.detail.format_item* Pointer(std.jy* _this)
     {
-        return ((boost.io.detail.format_item**)a)[1];
+        return ((boost.io.detail.format_item**)_this)[1];
     }
 
     internal static void InitPosixCategory3()
@@ -4324,14 +4324,14 @@ unsafe internal partial class Module1
         return;
     }
 
-    internal static void* DeletingDestroy(WaitMessageDialogActivator* a, uint b)
+    internal static void* DeletingDestroy(WaitMessageDialogActivator* _this, uint b)
     {
         // The dialog activator is destroyed first. Its memory is freed only when bit 0 of the flag
         // is set.
-        WaitMessageDialogActivatorDestroy(a);
+        WaitMessageDialogActivatorDestroy(_this);
         if ((b & 1) != 0)
-            delete(a);
-        return a;
+            delete(_this);
+        return _this;
     }
 
 }
