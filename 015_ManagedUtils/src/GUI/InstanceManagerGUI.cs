@@ -86,7 +86,7 @@ namespace ManagedUtils.GUI
             this.Name = "InstanceManagerGUI";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.InstanceManagerGUI_Load);
             this.ResumeLayout(false);
 
         }
@@ -127,7 +127,7 @@ namespace ManagedUtils.GUI
             }
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void InstanceManagerGUI_Load(object sender, EventArgs e)
         {
             
         }
