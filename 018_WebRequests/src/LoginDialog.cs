@@ -139,7 +139,7 @@ namespace WebRequests {
       this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
       this.Text = "Login";
       this.Load += new System.EventHandler(this.LoginDialog_Load);
-      this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.LoginParams_FormClosed);
+      this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.LoginDialog_FormClosed);
       this.ResumeLayout(false);
       this.PerformLayout();
 
@@ -220,7 +220,7 @@ namespace WebRequests {
     /// Runs after every close, but only an OK result records the entered values, so Cancel or Esc
     /// leaves the remembered pair unchanged.
     /// </summary>
-    private void LoginParams_FormClosed( object sender, FormClosedEventArgs e ) {
+    private void LoginDialog_FormClosed( object sender, FormClosedEventArgs e ) {
       if (this.DialogResult != DialogResult.OK)
         return;
 
