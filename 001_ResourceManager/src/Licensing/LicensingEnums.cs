@@ -241,27 +241,22 @@ namespace Licensing {
       DeactivatedLicense,
       LicenseNotFound,
    }
-}
 
-namespace Licensing
-{
-    internal enum ActivationError
-    {
-        Ok,
-        OkNeedsManualOperations,
-        NoRemainingActivations = 2,
-        InvalidLicenseStatus = 3,
-        InvalidActivationData = 4,
-        NoRemainingDeactivations = 5,
-        DeactivatedInstallation = 6,
-        InvalidInstallationID = 7,
-    }
+   internal enum ActivationError {
+      Ok,
+      OkNeedsManualOperations,
+      NoRemainingActivations = 2,
+      InvalidLicenseStatus = 3,
+      InvalidActivationData = 4,
+      NoRemainingDeactivations = 5,
+      DeactivatedInstallation = 6,
+      InvalidInstallationID = 7,
+   }
 
-    internal enum AuthorizationStatus
-    {
-        AuthorizationOk = 0,
-        isNotAutorized = 1,
-        isExpired = 2,
-        requiresOlderVersion = 3
-    }
+   internal enum AuthorizationStatus {
+      AuthorizationOk = 0,
+      isNotAutorized = 1,
+      isExpired = 2,
+      requiresOlderVersion = 3
+   }
 }
